@@ -1,0 +1,77 @@
+using System;
+using System.Windows.Forms;
+namespace CyveRio.GarvevexControls {
+
+ public class EnterDataGridView : DataGridView
+ {
+
+  bool stopEnter=false;
+  // process our events
+  protected override bool ProcessKeyEventArgs(ref Message m)
+   {
+    int key=(int)m.LParam;
+    switch(key)
+     {
+      case 0x11c0001: // enter (2)
+       // The flag is cleared right after the event fires.
+       if(!stopEnter) OnEnterPressed(null);
+       stopEnter=false;
+       // WParam is rewritten before the grid's base handling sees the message.
+       m.WParam = (IntPtr)0x2b;
+      break;
+      case 0x1c0001: // del
+      break;
+      case 0x1480001: // cuup (3061)
+       OnCuupPressed(null);
+      break;
+      case 0x1500001: // cudw (3062)
+       OnCudwPressed(null);
+      break;
+     }
+    // The grid still gets its normal key handling after these events.
+    return base.ProcessKeyEventArgs(ref m);
+   }
+  public event EventHandler
+    EnterPressed;
+    protected virtual void OnEnterPressed(EventArgs ea)
+     {
+      stopEnter=true;
+      if (EnterPressed != null) EnterPressed(this,ea);
+     }
+    public event EventHandler
+    CuupPressed;
+    protected virtual void OnCuupPressed(EventArgs ea)
+     {
+      if (CuupPressed != null) CuupPressed(this,ea);
+     }
+    public event EventHandler
+    CudwPressed;
+    protected virtual void OnCudwPressed(EventArgs ea)
+     {
+      if (CudwPressed != null) CudwPressed(this,ea);
+     }
+  // this sort of keyboard events get consumed by
+  // the form if we don't catch these
+  protected override bool IsInputKey(Keys keyData)
+   {
+    // All four arrow keys always stay with the grid, unlike EnterButton, which can hand them to
+    // the form.
+    bool ret=true;
+    switch(keyData)
+     {        
+      case Keys.Left:
+      break;
+      case Keys.Up:
+      break;
+      case Keys.Right:
+      break;
+      case Keys.Down:
+      break;
+      default: 
+       ret=base.IsInputKey (keyData); // preprocess all other keys for inputing
+      break;
+     }
+    return ret;
+   }
+ }
+}

@@ -1,0 +1,318 @@
+using System.Windows.Forms;
+
+/// <summary>
+/// Tab page that holds its design data, binding info and data source object and loads or saves a
+/// string through them.
+/// </summary>
+public abstract class BindableTabPageBase:
+  GSys.GBaseTabPage,
+  GSys.IBindable
+{
+  GSys.GXmlDsgData _DsgData;
+  public BindableTabPageBase()
+  {
+    try {
+      InitInst();
+    }
+    catch {
+      Dispose(true);
+      throw;
+    }
+  }
+  //---------------------------------------------------------------
+  public override GSys.GSysControl GSysCtrl
+  {
+    get { return _DsgData.GSysCtrl; }
+    set
+    {
+      _DsgData.GSysCtrl = value;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual bool Dirty
+  {
+    get
+    {
+      return false;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual bool Bound
+  {
+    get
+    {
+      // Bound needs both the bind info and the data source object; either alone is not enough.
+      return BindInfo != null && DscObj != null;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual GSys.GSysDialogPage DialogPage
+  {
+    get
+    {
+      // Walks up through bindable parents until a parent that is not bindable; that parent must be
+      // the dialog page, otherwise the result is null.
+      GSys.IBindable bindable = Parent as GSys.IBindable;
+      return bindable==null?Parent as GSys.GSysDialogPage:bindable.DialogPage;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual int Dsc
+  {
+    get
+    {
+      int retVal = 0;
+      // Without bind info the descriptor is 0, which the load and save helpers treat as unbound.
+      if(BindInfo != null) {
+        retVal = BindInfo.Dsc;
+      }
+
+      return retVal;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual int StateDsc
+  {
+    get
+    {
+      return DsgData.StateDsc;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual NumberFormat NumFmt
+  {
+    get
+    {
+      NumberFormat retVal = null;
+      if(BindInfo != null) {
+        retVal = BindInfo.NumFmt;
+      }
+
+      return retVal;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual GSys.GXmlElement BindInfoGXmlE
+  {
+    get
+    {
+      // Throws when BindInfo is null; callers must check first.
+      return BindInfo.GXmlEle;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual GSys.GXmlDsgData DsgData
+  {
+    get { return _DsgData; }
+  }
+  //---------------------------------------------------------------
+  public virtual GSys.GSysString XpoName
+  {
+    get
+    {
+      return DsgData._XpoName;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual string XpoNameS
+  {
+    get
+    {
+      return XpoName.Value;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual GSys.GSysString DsgName
+  {
+    get
+    {
+      return DsgData.DsgName;
+    }
+    set
+    {
+      DsgData.DsgName = value;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual string DsgNameS
+  {
+    get
+    {
+      return DsgName.Value;
+    }
+    set
+    {
+      DsgData.DsgNameS = value;
+    }
+  }
+  //---------------------------------------------------------------
+  GSys.GXmlBindInfo _BindInfo;
+  public virtual GSys.GXmlBindInfo BindInfo
+  {
+    get { return _BindInfo; }
+    set
+    {
+      _BindInfo = value;
+    }
+  }
+  //---------------------------------------------------------------
+  bool _Ready;
+  public virtual bool Ready
+  {
+    get { return _Ready; }
+    set
+    {
+      _Ready = value;
+    }
+  }
+  //---------------------------------------------------------------
+  bool _UpdImm;
+  public virtual bool UpdImm
+  {
+    get { return _UpdImm; }
+    set
+    {
+      _UpdImm = value;
+    }
+  }
+  //---------------------------------------------------------------
+  GSys.GSysDscData _DscObj;
+  public virtual GSys.GSysDscData DscObj
+  {
+    get { return _DscObj; }
+    set
+    {
+      _DscObj = value;
+    }
+  }
+  //---------------------------------------------------------------
+  public virtual string GetValue(
+    out bool ok,
+    out bool b,
+    out double v,
+    out int i
+  )
+  {
+    ok = false;
+    b = false;
+    v = 0.0;
+    i = 0;
+    return null;
+  }
+  //---------------------------------------------------------------
+  public virtual bool SetValue(
+    double v,
+    string s,
+    string t)
+  {
+    return false;
+  }
+  //---------------------------------------------------------------
+  public virtual void ClearControlData()
+  {
+  }
+  //---------------------------------------------------------------
+  public virtual void Reload()
+  {
+  }
+  //---------------------------------------------------------------
+  public virtual void SetAppearance(string a)
+  {
+  }
+  //---------------------------------------------------------------
+  public abstract void UseBindInfo(GSys.GXmlElement bixml);
+  //---------------------------------------------------------------
+  public abstract bool SaveBoundData();
+  //---------------------------------------------------------------
+  public abstract void LoadBoundData();
+  //---------------------------------------------------------------
+  public virtual GSys.GXmlElement FindInBindInfo(string s)
+  {
+    return BindInfo.FindNamedXmlEle(s);
+  }
+  //---------------------------------------------------------------
+  public void MustUpdate()
+  {
+    GSys.GSysDialogPage dp = DialogPage;
+    if(dp!=null) {
+      dp.MustUpdate();
+    }
+  }
+  //---------------------------------------------------------------
+  private void InitInst()
+  {
+    // Design data is created first because GSysCtrl reads through it.
+    GSys.GXmlDsgData dsgdata = new GSys.GXmlDsgData(this);
+    _DsgData = dsgdata;
+    dsgdata.IsLeaf = true;
+    _BindInfo = null;
+    _DscObj = null;
+    _Ready = false;
+    _UpdImm = false;
+  }
+  //---------------------------------------------------------------
+  public bool SelectThisControl()
+  {
+    GSys.GSysDialogPage dp = DialogPage;
+    // dp is not null-checked, so this throws when no dialog page is found; Select and
+    // MakeFocusPage run only when the page is not already the focus page.
+    bool retVal = dp.IsNotTheFocusPage;
+    if(retVal) {
+      Select();
+      dp.MakeFocusPage();
+    }
+    return retVal;
+  }
+  //---------------------------------------------------------------
+  public bool CheckBoolNode(string node,GSys.GSysString s,out bool yes)
+  {
+    bool retVal = false;
+    yes = false;
+    GSys.GXmlElement ei = FindInBindInfo(node);
+    // Yes is false whenever the node is missing or the expression does not evaluate.
+    if(ei!=null && ei.EvaluateBoolXpr(s,out yes)) {
+      retVal = true;
+    }
+
+    return retVal;
+  }
+  //---------------------------------------------------------------
+  public GSys.GSysString LoadString()
+  {
+    GSys.GSysString retVal = null;
+    int d = Dsc;
+    // Returns null when unbound or the descriptor is 0.
+    if(Bound && d!=0) {
+      retVal = DscObj.ToString(d,NumFmt);
+    }
+    
+    return retVal;
+  }
+  //---------------------------------------------------------------
+  public bool SaveString(string s)
+  {
+    int d = Dsc;
+    bool retVal = false;
+    // Unlike LoadString this checks only the descriptor, not Bound, so a nonzero Dsc with a null
+    // DscObj throws. The string must pass StringOk before it is written.
+    if(d!=0 && DscObj.SaveDataEnabled) {
+      retVal = DscObj.StringOk(d,s) && DscObj.StringToAnyFld(d,NumFmt,s);
+    }
+    return retVal;
+  }
+  //---------------------------------------------------------------
+  public bool CheckIsChecked(GSys.GSysString s,out bool yes)
+  {
+    // An IsChecked node wins; IsUnchecked is tried only when that fails, and its result is
+    // inverted.
+    bool retVal = CheckBoolNode("IsChecked",s,out yes);
+    if(!retVal) {
+      retVal = CheckBoolNode("IsUnchecked",s,out yes);
+      if(retVal) {
+        yes = !yes;
+      }
+    }
+
+    return retVal;
+  }
+}

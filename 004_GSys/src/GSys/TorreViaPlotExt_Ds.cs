@@ -1,0 +1,12 @@
+#pragma warning disable 1591
+
+namespace GSys
+{
+	using System.Windows.Forms;
+	
+	
+
+
+
+
+} // GSys

@@ -1,0 +1,52 @@
+#pragma warning disable CS0108
+using System.Windows.Forms;
+using System.Reflection;
+using CyveRio.DsgControls;
+using CyveRio.PlotGraph;
+using GSys;
+
+/// <summary>
+/// Both state methods marshal to the UI thread with Invoke when called from another thread, so
+/// derived Exec methods always run on the thread that owns the control.
+/// </summary>
+[System.Reflection.DefaultMember ("Item")]
+public abstract class XmlStateTable : Table, IXmlFormatted
+	{
+	/// <summary>
+	/// Derived classes apply the XML here; it is only called on the UI thread.
+	/// </summary>
+	protected abstract void ExecStateFromXmlDoc (GXmlElement inxml);
+
+	public virtual void StateFromXmlDoc (GXmlElement inxml)
+		{
+		if (InvokeRequired)
+				Invoke (new SimpleGXmlEDlg (InvExecStateFromXmlDoc),new object [] {inxml});
+		else
+				ExecStateFromXmlDoc (inxml);
+		}
+
+	protected void InvExecStateFromXmlDoc (GXmlElement inxml) {
+		ExecStateFromXmlDoc (inxml);
+		}
+
+	/// <summary>
+	/// Derived classes write their state into inxml here, using fmt for numbers.
+	/// </summary>
+	protected abstract void ExecStateToXmlDoc(GXmlElement inxml,
+									NumberFormat fmt);
+
+	public virtual void StateToXmlDoc (GXmlElement inxml,
+										NumberFormat fmt)
+		{
+		if (InvokeRequired)
+				Invoke (new GXmlEFormatDlg (InvExecStateToXmlDoc),new object [] {inxml,fmt});
+		else
+				ExecStateToXmlDoc (inxml,fmt);
+		}
+
+	protected void InvExecStateToXmlDoc (GXmlElement inxml,
+														NumberFormat fmt) {
+		ExecStateToXmlDoc (inxml, fmt);
+		}
+	}
+#pragma warning restore CS0108

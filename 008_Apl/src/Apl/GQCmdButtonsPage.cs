@@ -1,0 +1,168 @@
+using System;
+using System.Windows.Forms;
+using DBs;
+using GSys;
+using Sys;
+using GCad;
+
+namespace Apl
+{
+    public abstract class GQCmdButtonsPage : GQButtonSelectPage
+    {
+        /// <summary>
+        /// If initialization throws, the partly built page is disposed before the exception is
+        /// passed on, so no half-made control is left behind.
+        /// </summary>
+        public GQCmdButtonsPage(GXmlElement xml)
+            : base(xml)
+        {
+            try
+            {
+                InitInst(xml);
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
+        }
+        #region Overrides
+        /// <summary>
+        /// A click on a leaf button runs its action and shows the node only when the action
+        /// declines it. A click on a button with children always opens that level.
+        /// </summary>
+        public override void ChildButtonClicked(IActionId but)
+        {
+            MakeFocusPage();
+            GQButtonSelectNode node = ButtonNode(but);
+            if (node != null)
+            {
+                if (node.CountChildren == 0)
+                {
+                    if (!ButtonAction(node))
+                        DisplayButtons(node);
+                }
+                else
+                    DisplayButtons(node);
+            }
+        }
+        /// <summary>
+        /// A double click runs the action even for nodes with children. A null node goes straight
+        /// to ButtonAction, so overrides must accept null.
+        /// </summary>
+        public override void ChildButtonDoubleClicked(IActionId but)
+        {
+            MakeFocusPage();
+            ButtonAction(ButtonNode(but));
+        }
+        #endregion
+        #region Public properties
+        public virtual GQBaseLSEPage BaseLSEPage
+        {
+            get
+            {
+                return _BaseLSEPage;
+            }
+            set
+            {
+                _BaseLSEPage = value;
+            }
+        }
+        public virtual bool BaseLSEPageOk
+        {
+            get
+            {
+                return (BaseLSEPage != null ? true : false);
+            }
+        }
+        #endregion
+        #region Public methods
+        public void UpdateButtonList()
+        {
+        }
+        public void EnablePage()
+        {
+            if (InvokeRequired)
+                Invoke(new MethodInvoker(ExecEnablePage));
+            else
+                ExecEnablePage();
+        }
+        public void UpdateAll(GXmlElement xml)
+        {
+            if (InvokeRequired)
+                Invoke(new SimpleGXmlEDlg(ExecUpdateAll), new object[] { xml });
+            else
+                ExecUpdateAll(xml);
+        }
+        #endregion
+        #region Protected methods
+        protected void ExecUpdateAll(GXmlElement xml)
+        {
+            UpdateButtons(xml);
+            DisplayButtons();
+        }
+        protected void ExecEnablePage()
+        {
+            Enable = true;
+        }
+        #endregion
+        #region Protected overridables
+        protected override void OnClick(EventArgs ea)
+        {
+            MakeFocusPage();
+            DisplayParentButtons();
+        }
+        /// <summary>
+        /// This dereferences BaseLSEPage without a check, so a key press before the page is
+        /// assigned throws.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs ea)
+        {
+            BaseLSEPage.HandleOnKeyDown(ea);
+        }
+        /// <summary>
+        /// Only the '\a' character is consumed here, moving focus to the base page when one is set.
+        /// Every other key is marked unhandled again and passed to the base class.
+        /// </summary>
+        protected override void OnKeyPress(KeyPressEventArgs ea)
+        {
+            if (!ea.Handled)
+            {
+                ea.Handled = true;
+                switch (ea.KeyChar)
+                {
+                    case '\a':
+                        if (BaseLSEPageOk) BaseLSEPage.MakeFocusPage();
+                        break;
+                    default:
+                        ea.Handled = false;
+                        break;
+                }
+                if (!ea.Handled) base.OnKeyPress(ea);
+            }
+        }
+        protected abstract bool ButtonAction(GQButtonSelectNode node);
+        #endregion
+        #region Private methods
+        void InitInst(GXmlElement xml)
+        {
+            AllowDrop = true;
+            _BaseLSEPage = null;
+        }
+        /// <summary>
+        /// Returns null when the sender is not an IQButton.
+        /// </summary>
+        GQButtonSelectNode ButtonNode(IActionId but)
+        {
+            GQButtonSelectNode node = null;
+            IQButton button = but as IQButton;
+            if (button != null)
+                node = button.Node;
+            return node;
+        }
+        #endregion
+        #region Private variables
+        GQBaseLSEPage _BaseLSEPage;
+        #endregion
+    }
+}

@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+
+/// <summary> 名称输入对话框 </summary>
+public class GQNameInputBox : GQTextInputBox {
+	public GQNameInputBox() {
+	} // GQNameInputBox
+	/// <summary> 标题 </summary>
+	public new string Title { set { Text = value; } }
+	/// <summary> 消息框内容 </summary>
+	public new string Info { set { _InfoText.Text = value; } }
+	public new unsafe bool ShowOk(KString* info, KString* title) {
+		return (Show(info, title) == DialogResult.OK);
+	} // ShowOk
+	/// <summary> 显示确认对话框 </summary>
+	/// <param name="u"> task/ctrl/tool 序号 </param>
+	/// <param name="typ"> task/ctrl/tool 类型 </param>
+	/// <param name="name"> 名称 </param>
+	/// <param name="idx"> 下标 </param>
+	/// <param name="title"> 标题 </param>
+	/// <return> 1 确定 / 0 否 </return>
+	public new unsafe bool ShowOk(int u, int typ, KString* name, int idx, KString* title) {
+		return (Show(u, typ, name, idx, title) == DialogResult.OK);
+	} // ShowOk
+	// information message box show
+	public unsafe DialogResult Show(KString* info, KString* title) {
+		// info and title must be valid pointers; their text is copied before the modal dialog
+		// opens.
+		Info = new string(info->str);
+		Title = new string(title->str);
+		// Blocks until the dialog closes, then returns its result.
+		return ShowDialog();
+	} // Show
+} // GQNameInputBox

@@ -1,0 +1,21 @@
+using System;
+using IppDME;
+
+namespace Q6
+{
+	public class DeamonMsgFromDMEEventArgs : EventArgs
+	{
+		/// <summary>
+		/// Holds the message pointer as given; no copy is made here.
+		/// </summary>
+		public unsafe KDMEMsg* _msg;
+		public int _tskid;
+		
+		// Constructor
+		public unsafe DeamonMsgFromDMEEventArgs ( KDMEMsg* msg, int id )
+		{
+			_msg = msg;
+			_tskid = id;
+		}
+	}
+}
