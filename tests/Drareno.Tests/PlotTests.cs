@@ -1,0 +1,90 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Drareno.PlotControls;
+using Drareno.PlotControls.Data;
+using Xunit;
+
+namespace Drareno.Tests
+{
+    public class PlotTests
+    {
+        static int Count(Control c, Color col)
+        {
+            using (var bmp = new Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+                int n = 0;
+                for (int y = 0; y < bmp.Height; y++)
+                    for (int x = 0; x < bmp.Width; x++)
+                        if (bmp.GetPixel(x, y).ToArgb() == col.ToArgb()) n++;
+                return n;
+            }
+        }
+
+        // J006-1: the measurement plots of the quad view draw their points, unselected in one colour and selected in another.
+        [Fact]
+        public void QuadViewPlotsDrawTheirPointsAndSelection()
+        {
+            var polar = new PolarPlotControl();
+            var linear = new LinearPlotControl();
+            var dev = new DevControl();
+            var plane = new PlaneControl();
+            for (int i = 0; i < 12; i++)
+            {
+                polar.Points.Add(new Point2d(i, i * 30, (i % 3) * 0.01f));
+                linear.Points.Add(new Point2d(i, i, (i % 3) * 0.01f));
+                dev.Deviations.Add(new Deviation(i, (i % 4) * 0.01f - 0.015f));
+                plane.Points.Add(new Point3d(i, i % 4, i / 4, (i % 3) * 0.01f));
+            }
+            var quad = new QuadControl { Size = new Size(600, 600) };
+            quad.TopLeft = polar; quad.TopRight = linear; quad.BottomLeft = dev; quad.BottomRight = plane;
+            using (var form = new Form { ClientSize = quad.Size })
+            {
+                form.Controls.Add(quad);
+                form.Show();
+                foreach (ControlBase c in new ControlBase[] { polar, linear, dev, plane })
+                {
+                    c.SelectedColor = Color.Lime;
+                    Assert.True(c.Width > 250 && c.Height > 250, c.GetType().Name + " not laid out: " + c.Size);
+                    Assert.True(Count(c, Color.Blue) > 0, c.GetType().Name + " draws no point");
+                    if (c != plane) // the plane draws every arrow head in the selection colour
+                        Assert.True(Count(c, Color.Lime) == 0, c.GetType().Name + " shows a selection before any");
+                }
+                polar.Points.SetSelected(3, true);
+                linear.Points.SetSelected(3, true);
+                dev.Deviations.SetSelected(3, true);
+                foreach (Control c in new Control[] { polar, linear, dev })
+                    Assert.True(Count(c, Color.Lime) > 0, c.GetType().Name + " does not show the selection");
+            }
+        }
+    
+
+        class DragPolar : PolarPlotControl
+        {
+            public void Drag(int x0, int y0, int x1, int y1)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x0, y0, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, x1, y1, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
+            }
+        }
+
+        // J006-1: dragging a frame over a plot zooms into it, so points outside the frame leave the view.
+        [Fact]
+        public void DraggingAFrameZoomsIn()
+        {
+            var polar = new DragPolar { Size = new Size(300, 300) };
+            for (int i = 0; i < 36; i++)
+                polar.Points.Add(new Point2d(i, i * 10, 0.01f));
+            using (var form = new Form { ClientSize = polar.Size })
+            {
+                form.Controls.Add(polar);
+                form.Show();
+                int before = Count(polar, Color.Blue);
+                polar.Drag(160, 40, 260, 140);
+                int after = Count(polar, Color.Blue);
+                Assert.True(after > 0 && after < before / 2, before + " -> " + after);
+            }
+        }
+    }
+}
