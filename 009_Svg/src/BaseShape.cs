@@ -26,6 +26,13 @@ namespace Svg
 			svg=s;
 		}
 		/// <summary>
+		/// wraps an element given by its interface; elements of this library are SvgElements
+		/// </summary>
+		public BaseShape(ISvgElement s)
+		{
+			svg=s as SvgElement;
+		}
+		/// <summary>
 		/// whether or not this baseshape is selected
 		/// </summary>
 		public bool IsSelected

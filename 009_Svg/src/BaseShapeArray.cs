@@ -12,7 +12,7 @@ namespace Svg
 	/// shape, and the resize handle rectangles plus the selection bounds are used as the drag
 	/// geometry.
 	/// </summary>
-	public class BaseShapeArray : ArrayList, ITransformable
+	public partial class BaseShapeArray : ArrayList, ITransformable
 	{
 		private RectangleF rNW;
 		private RectangleF rNE;

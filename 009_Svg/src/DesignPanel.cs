@@ -9,7 +9,7 @@ namespace Svg
 	/// <summary>
 	/// Zeicheneditorpanel
 	/// </summary>
-	internal class DesignPanel : Panel
+	internal partial class DesignPanel : Panel
 	{
 		/// <summary>
 		/// In pixels: a zoom rectangle needs at least this width and height, and the drawing is

@@ -96,8 +96,8 @@ namespace Svg
 
 			if(xn.Name=="text") 
 			{
-				// Add throws ArgumentException if the node also had an attribute named "text".
-				Add("text",false,xn.InnerXml);
+				// The text content, entities resolved; an attribute named "text" is overruled.
+				Set("text",xn.InnerText);
 			}
 		}
 

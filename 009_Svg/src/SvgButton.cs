@@ -64,6 +64,15 @@ namespace Svg
 			set
 			{
 				svgNode = value;
+				if (svgNode != null)
+				{
+					// As for a file, the image size defaults to the button size minus 10.
+					if (svgWidth == 0)
+						svgWidth = this.Width - 10;
+					if (svgHeight == 0)
+						svgHeight = this.Height - 10;
+					base.Image = SvgToImg.GetImg(svgNode, (int)svgWidth, (int)svgHeight);
+				}
 				this.Invalidate();
 			}
 		}
@@ -86,6 +95,10 @@ namespace Svg
 					{
 						base.Image = SvgExec.GetImage(fileName, svgWidth, svgHeight);
 					}
+					else if (svgNode != null)
+					{
+						base.Image = SvgToImg.GetImg(svgNode, (int)svgWidth, (int)svgHeight);
+					}
 					this.Invalidate();
 				}
 			}
@@ -107,6 +120,10 @@ namespace Svg
 					if (fileName != null)
 					{
 						base.Image = SvgExec.GetImage(fileName, svgWidth, svgHeight);
+					}
+					else if (svgNode != null)
+					{
+						base.Image = SvgToImg.GetImg(svgNode, (int)svgWidth, (int)svgHeight);
 					}
 					this.Invalidate();
 				}

@@ -10,12 +10,12 @@ namespace Svg {
 		private Region reg;
 		private GraphicsPath pointsPath = new GraphicsPath ();
 
-		internal SvgCircleElement(XmlNode xn, SvgProperties inhProps) : base (xn, inhProps) {
+		public SvgCircleElement(XmlNode xn, SvgProperties inhProps) : base (xn, inhProps) {
 
 			CreateRegion();
 		}
 
-		internal SvgCircleElement(float cx, float cy, float r) {
+		public SvgCircleElement(float cx, float cy, float r) {
 			props.Set("cx", cx.ToString(CultureInfo.InvariantCulture));
 			props.Set("cy", cy.ToString(CultureInfo.InvariantCulture));
 			props.Set("r", r.ToString(CultureInfo.InvariantCulture));

@@ -13,12 +13,12 @@ namespace Svg {
 		/// </summary>
 		private Region reg = new Region (new Rectangle(-1, -1, 1, 1));
 
-		internal SvgCommentElement(XmlNode xn) : base (xn) {
+		public SvgCommentElement(XmlNode xn) : base (xn) {
 
 			text = xn.InnerText;
 		}
 
-		internal SvgCommentElement() {
+		public SvgCommentElement() {
 		}
 
 		[Browsable(false)]

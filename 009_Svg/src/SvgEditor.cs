@@ -34,7 +34,7 @@ namespace Svg
 		private System.Windows.Forms.ImageList icoList;
 		private Matrix zoomMatrix;
 
-		private System.Windows.Forms.Cursor _currentCursor=Cursors.Default;
+		private System.Windows.Forms.Cursor _currentCursor=System.Windows.Forms.Cursors.Default;
 
 		private System.Windows.Forms.Panel _panel2;
 		private System.Windows.Forms.Panel _panel3;
@@ -121,7 +121,7 @@ namespace Svg
 					// and otherwise the design panel refits to the drawing.
 					if (_codeEditor.Visible)
 					{
-						BackupCursor(Cursors.WaitCursor);
+						BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 						_codeEditor.Text=_svgObject.SvgString();
 						RestoreCursor();
 					}
@@ -171,8 +171,8 @@ namespace Svg
 		}
 
 		/// <summary>
-		/// Formats the drawing into a fresh svg element that carries the current viewBox, then
-		/// returns the drawing's own node.
+		/// Formats the drawing, with its edits, into a fresh svg element that carries the current
+		/// viewBox, and returns that element.
 		/// </summary>
 		public XmlNode ResultXml
 		{
@@ -183,7 +183,7 @@ namespace Svg
 				XmlElement node=doc.CreateElement("svg");
 				node.SetAttribute("viewBox",_svgObject.SvgViewBoxString);
 				_svgObject.Format(node);
-				return _svgObject.SvgNode;
+				return node;
 			}
 		}
 
@@ -589,7 +589,7 @@ namespace Svg
 		/// </summary>
 		private void tbbNew_Click(object sender, System.EventArgs e)
 		{
-			BackupCursor(Cursors.WaitCursor);
+			BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 			_svgObject=NewSvgObject(800,600);
 			_designPanel.SvgObject=_svgObject;
 			_designPanel.AutoScale=false;
@@ -610,7 +610,7 @@ namespace Svg
 			if (dlg.ShowDialog(this)==DialogResult.OK)
 			{
 				this.Invalidate();
-				BackupCursor(Cursors.WaitCursor);
+				BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 				SourceFile=dlg.FileName;
 				RestoreCursor();
 			}
@@ -854,7 +854,7 @@ namespace Svg
 		{
 			if (tbbCode.ToggleState)
 			{
-				BackupCursor(Cursors.WaitCursor);
+				BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 				_codeEditor.Text=_svgObject.SvgString();
 				_codeEditor.Visible=true;
 				_codeEditor.BringToFront();
@@ -865,7 +865,7 @@ namespace Svg
 			}
 			else
 			{
-				BackupCursor(Cursors.WaitCursor);
+				BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 				_svgObject.Parse(new StringReader(_codeEditor.Text));
 				// If the text does not parse, the toggle is set on again so the editor stays open
 				// with the user's text and nothing is lost.

@@ -6,7 +6,7 @@ using System.Globalization;
 using System.Drawing.Drawing2D;
 
 namespace Svg {
-	public abstract class SvgElement {
+	public abstract partial class SvgElement {
 
 		public SvgProperties props;
 		public Object P;

@@ -10,12 +10,12 @@ namespace Svg {
 		private Region reg;
 		private GraphicsPath pointsPath = new GraphicsPath();
 
-		internal SvgEllipseElement (XmlNode xn, SvgProperties inhProps) : base (xn, inhProps) {
+		public SvgEllipseElement (XmlNode xn, SvgProperties inhProps) : base (xn, inhProps) {
 
 			CreateRegion();
 		}
 
-		internal SvgEllipseElement(float x, float y, float width, float height) {
+		public SvgEllipseElement(float x, float y, float width, float height) {
 
 			// Converts the bounding box to centre and radii. For example, x=10, y=20, width=40,
 			// height=30 gives cx=30, cy=35, rx=20, ry=15.

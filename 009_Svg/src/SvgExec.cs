@@ -105,16 +105,58 @@ namespace Svg
 			return nde;
 		}
 
+		/// <summary>
+		/// Draws the file fitted into width x height; null when the file can't be read or drawn.
+		/// </summary>
 		public static Image GetImage(string filename, float width, float height)
 		{
-			Image i = new System.Drawing.Bitmap((int)width,(int)height);
-			return i;
+			XmlNode node = GetSvgNode(filename);
+			if(node==null)
+				return null;
+			using(SvgObject so = new SvgObject())
+			{
+				so.SvgNode = node;
+				return GetImage(so, width, height);
+			}
 		}
 
 		public static Image GetImage(XmlDocument svg, float width, float height)
 		{
-			Image i = new System.Drawing.Bitmap((int)width,(int)height);
-			return i;
+			if(svg==null || svg.DocumentElement==null)
+				return null;
+			using(SvgObject so = new SvgObject())
+			{
+				so.SvgNode = svg.DocumentElement;
+				return GetImage(so, width, height);
+			}
+		}
+
+		/// <summary>
+		/// Draws the drawing fitted into a new bitmap of at least 16 x 16 pixels. Sizes are cut to
+		/// whole pixels for the bitmap (20.7 gives 20) while the fitting uses the exact size. Any
+		/// drawing failure gives null.
+		/// </summary>
+		public static Image GetImage(SvgObject svgObject, float width, float height)
+		{
+			width = Math.Max(width, 16);
+			height = Math.Max(height, 16);
+			Bitmap bmp = new Bitmap((int)width, (int)height);
+
+			try
+			{
+				using (Graphics graph = Graphics.FromImage(bmp))
+				{
+					svgObject.Scale(graph, width, height);
+					svgObject.BaseShapes.Draw(graph);
+				}
+			}
+			catch (Exception)
+			{
+				bmp.Dispose();
+				bmp = null;
+			}
+
+			return bmp;
 		}
 
 		public static Rectangle GetSvgViewBox(XmlNode svgNode)
@@ -132,10 +174,10 @@ namespace Svg
 					switch(a.Name)
 					{
 						case "viewBox":
-							// Splits on single spaces only. Fewer than four parts throw
-							// IndexOutOfRangeException, and commas or double spaces make GetFloat
-							// fail.
-							string[] v = a.InnerXml.Split(' ');
+							// Spaces and commas separate the four numbers, as SVG allows
+							// ("0 0 100 100", "0,0,100,100", "0, 0 100  100"). Fewer than four
+							// parts throw IndexOutOfRangeException.
+							string[] v = a.InnerXml.Split(new char[] {' ', ',', '\t', '\r', '\n'}, StringSplitOptions.RemoveEmptyEntries);
 							left   = SvgValue.GetFloat(v[0]);
 							top    = SvgValue.GetFloat(v[1]);
 							width  = SvgValue.GetFloat(v[2]);
@@ -156,8 +198,7 @@ namespace Svg
 		public static ArrayList GetSvgArray(XmlNode svgNode)
 		{
 
-			// A fresh table is created for each load. A repeated id in defs throws
-			// ArgumentException from Hashtable.Add.
+			// A fresh table is created for each load.
 			defs = new Hashtable();
 
 			ArrayList al = new ArrayList();
@@ -172,19 +213,24 @@ namespace Svg
 			{
 				foreach(XmlNode cxn in xn.ChildNodes)
 				{
+					// A group's properties pass to its children only, not to later siblings.
+					SvgProperties childProps = inhProps;
 					switch(cxn.Name)
 					{
 						case "g":
-							inhProps = new SvgProperties(cxn,inhProps);
+							childProps = new SvgProperties(cxn,inhProps);
 							break;
 						case "defs":
 							foreach(XmlNode dxn in cxn.ChildNodes)
 							{
-								// Every child of defs must be an element. A comment or whitespace
-								// node there throws InvalidCastException.
-								XmlElement e = (XmlElement)dxn;
+								// Whitespace and comments are skipped; for a repeated id the
+								// first definition is kept.
+								XmlElement e = dxn as XmlElement;
+								if(e==null)
+									continue;
 								string id = e.GetAttribute("id");
-								defs.Add(id, new SvgDefsElement(dxn));
+								if(!defs.ContainsKey(id))
+									defs.Add(id, new SvgDefsElement(dxn));
 							}
 							break;
 						case "line":
@@ -211,6 +257,9 @@ namespace Svg
 						case "text":
 							al.Add(new SvgTextElement(cxn,inhProps));
 							break;
+						case "image":
+							al.Add(new SvgImageElement(cxn,inhProps));
+							break;
 						case "#comment":
 							al.Add(new SvgCommentElement(cxn));
 							break;
@@ -218,10 +267,10 @@ namespace Svg
 							break;
 					}
 					// Children are visited after the node itself, so shapes stay in document order
-					// in the list.
-					if(cxn.HasChildNodes)
+					// in the list. Shapes inside defs are definitions, not drawn.
+					if(cxn.HasChildNodes && cxn.Name!="defs")
 					{
-						al = CreateArrayRecursiv(al,cxn,inhProps);
+						al = CreateArrayRecursiv(al,cxn,childProps);
 					}
 				}
 			}

@@ -20,7 +20,8 @@ namespace Svg
 		SizeNW = 2,
 		SizeNE = 3,
 		SizeSE = 4,
-		SizeSW = 5
+		SizeSW = 5,
+		MovePoint = 6
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ namespace Svg
 	/// <summary>
 	/// Shape of type <line>
 	/// </summary>
-	public class SvgLineElement:SvgElement
+	public class SvgLineElement:SvgElement, ISvgLine
 	{
 		/// <summary>
 		/// the region where the mouse is active
@@ -31,7 +31,7 @@ namespace Svg
 		/// </summary>
 		/// <param name="xn">The Xml Node</param>
 		/// <param name="inhProps">the inherited properties</param>
-		internal SvgLineElement(XmlNode xn, SvgProperties inhProps)
+		public SvgLineElement(XmlNode xn, SvgProperties inhProps)
 		:
 			base(xn, inhProps)
 		{
@@ -41,7 +41,7 @@ namespace Svg
 		/// <summary>
 		/// Constructor of a Line Shape with the given positions
 		/// </summary>
-		internal SvgLineElement(float x1, float y1, float x2, float y2) : base()
+		public SvgLineElement(float x1, float y1, float x2, float y2) : base()
 		{
 			props.Set("x1", x1.ToString(CultureInfo.InvariantCulture));
 			props.Set("y1", y1.ToString(CultureInfo.InvariantCulture));
@@ -62,18 +62,20 @@ namespace Svg
 			float x2 = SvgValue.GetFloat(props.GetValue("x2"));
 			float y2 = SvgValue.GetFloat(props.GetValue("y2"));
 			
-			// A start point off the origin is moved into transMatrix, so the stored x1,y1 become 0
-			// and x2,y2 become offsets. Example: (10,20)-(40,60) becomes a translate of (10,20)
-			// and the line (0,0)-(30,40).
-			if(x1+y1!=0)
+			// A non-identity transform is baked into the stored end points and the matrix is reset,
+			// so the points always hold where the line is drawn. Example: translate (10,20) and the
+			// line (0,0)-(30,40) become the line (10,20)-(40,60) with an identity matrix.
+			if(transMatrix!=null && !transMatrix.IsIdentity)
 			{
-				transMatrix.Translate(x1,y1);
-				x2=x2-x1;
-				y2=y2-y1;
-				x1=0;
-				y1=0;
-				props.Set("x1","0");
-				props.Set("y1","0");
+				PointF[] pts = new PointF[] { new PointF(x1,y1), new PointF(x2,y2) };
+				transMatrix.TransformPoints(pts);
+				transMatrix = new Matrix();
+				x1=pts[0].X;
+				y1=pts[0].Y;
+				x2=pts[1].X;
+				y2=pts[1].Y;
+				props.Set("x1",x1.ToString(CultureInfo.InvariantCulture));
+				props.Set("y1",y1.ToString(CultureInfo.InvariantCulture));
 				props.Set("x2",x2.ToString(CultureInfo.InvariantCulture));
 				props.Set("y2",y2.ToString(CultureInfo.InvariantCulture));
 			}

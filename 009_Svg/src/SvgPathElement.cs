@@ -31,7 +31,7 @@ namespace Svg
 		/// </summary>
 		/// <param name="xn">The Xml Node</param>
 		/// <param name="inhProps">the inherited properties</param>
-		internal SvgPathElement(XmlNode xn, SvgProperties inhProps)
+		public SvgPathElement(XmlNode xn, SvgProperties inhProps)
 		:
 			base(xn, inhProps)
 		{
@@ -41,7 +41,7 @@ namespace Svg
 		/// <summary>
 		/// Constructor of a Path Shape with the given path data
 		/// </summary>
-		internal SvgPathElement(string d) : base()
+		public SvgPathElement(string d) : base()
 		{
 
 			props.Set("d", d.ToString(CultureInfo.InvariantCulture));
@@ -102,11 +102,11 @@ namespace Svg
 			{
 				return props.GetValue("d");
 			}
-			// Unlike the other setters this one does not call CreateRegion, so drawing and hit
-			// testing keep the old path until CreateRegion runs again.
+			// The path and region are rebuilt from the new data, so drawing and hit testing follow it.
 			set
 			{
 				props.Set("d", value);
+				CreateRegion();
 			}
 		}				
 		#endregion

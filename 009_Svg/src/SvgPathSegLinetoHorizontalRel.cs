@@ -9,7 +9,7 @@ namespace Svg {
 			this.x = x;
 		}
 
-		public float X {
+		public override float X {
 			get {
 				return x;
 			}

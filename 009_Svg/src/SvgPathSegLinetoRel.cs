@@ -11,13 +11,13 @@ namespace Svg {
 			this.y = y;
 		}
 
-		public float X {
+		public override float X {
 			get {
 				return x;
 			}
 		}
 
-		public float Y {
+		public override float Y {
 			get {
 				return y;
 			}

@@ -44,13 +44,13 @@ namespace Svg {
 			}
 		}
 		
-		public float X {
+		public override float X {
 			get {
 				return x;
 			}
 		}
 		
-		public float Y {
+		public override float Y {
 			get {
 				return y;
 			}

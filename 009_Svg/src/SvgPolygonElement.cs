@@ -12,7 +12,7 @@ namespace Svg
 	/// <summary>
 	/// Shape of type <polygone>
 	/// </summary>
-	public class SvgPolygonElement:SvgElement
+	public class SvgPolygonElement:SvgElement, ISvgPoly
 	{
 		/// <summary>
 		/// the region where the mouse is active
@@ -32,7 +32,7 @@ namespace Svg
 		/// </summary>
 		/// <param name="xn">The Xml Node</param>
 		/// <param name="inhProps">the inherited properties</param>
-		internal SvgPolygonElement(XmlNode xn, SvgProperties inhProps)
+		public SvgPolygonElement(XmlNode xn, SvgProperties inhProps)
 		:
 			base(xn, inhProps)
 		{
@@ -42,7 +42,7 @@ namespace Svg
 		/// <summary>
 		/// Constructor of a Polygon Shape with the given points
 		/// </summary>
-		internal SvgPolygonElement(string points) : base()
+		public SvgPolygonElement(string points) : base()
 		{
 
 			props.Set("points", points.ToString(CultureInfo.InvariantCulture));
@@ -98,13 +98,24 @@ namespace Svg
 			{
 				return props.GetValue("points");
 			}
-			// Setting Points does not rebuild the region, so the shape keeps its old outline until
-			// CreateRegion runs again.
+			// The outline and region are rebuilt at once, so the new points show and hit-test.
 			set
 			{
 				props.Set("points", value);
+				CreateRegion();
 			}
 		}				
+		/// <summary>
+		/// The points as whole numbers, in local coordinates (before the transform).
+		/// </summary>
+		[Browsable(false)]
+		public Point[] PointsArr
+		{
+			get
+			{
+				return GetGraphicsPath(props.GetValue("points"));
+			}
+		}
 		#endregion
 		
 		#region V6 Shape Methoden

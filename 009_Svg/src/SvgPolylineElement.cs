@@ -12,7 +12,7 @@ namespace Svg
 	/// <summary>
 	/// Shape of type <polyline>
 	/// </summary>
-	public class SvgPolylineElement:SvgElement
+	public class SvgPolylineElement:SvgElement, ISvgPoly
 	{
 		/// <summary>
 		/// the region where the mouse is active
@@ -32,7 +32,7 @@ namespace Svg
 		/// </summary>
 		/// <param name="xn">The Xml Node</param>
 		/// <param name="inhProps">the inherited properties</param>
-		internal SvgPolylineElement(XmlNode xn, SvgProperties inhProps)
+		public SvgPolylineElement(XmlNode xn, SvgProperties inhProps)
 		:
 			base(xn, inhProps)
 		{
@@ -42,7 +42,7 @@ namespace Svg
 		/// <summary>
 		/// Constructor of a Polyline Shape with the given points
 		/// </summary>
-		internal SvgPolylineElement(string points) : base()
+		public SvgPolylineElement(string points) : base()
 		{
 
 			props.Set("points", points.ToString(CultureInfo.InvariantCulture));
@@ -97,13 +97,33 @@ namespace Svg
 			{
 				return props.GetValue("points");
 			}
-			// As with the polygon, this setter leaves the region stale until CreateRegion is
-			// called.
+			// As with the polygon, the outline and region are rebuilt at once.
 			set
 			{
 				props.Set("points", value);
+				CreateRegion();
 			}
 		}				
+		/// <summary>
+		/// The points as whole numbers, in local coordinates (before the transform).
+		/// </summary>
+		[Browsable(false)]
+		public Point[] PointsArr
+		{
+			get
+			{
+				GraphicsPath gp = GetGraphicsPath(props.GetValue("points"));
+				PointF[] pf = gp.PointCount > 0 ? gp.PathPoints : new PointF[0];
+				System.Collections.ArrayList al = new System.Collections.ArrayList();
+				foreach(PointF p in pf)
+				{
+					Point pt = new Point((int)p.X, (int)p.Y);
+					if(al.Count==0 || !al[al.Count-1].Equals(pt))
+						al.Add(pt);
+				}
+				return (Point[])al.ToArray(typeof(Point));
+			}
+		}
 		#endregion
 		
 		#region V6 Shape Methoden

@@ -29,7 +29,7 @@ namespace Svg
 		/// </summary>
 		/// <param name="xn">The Xml Node</param>
 		/// <param name="inhProps">the inherited properties</param>
-		internal SvgRectElement(XmlNode xn, SvgProperties inhProps)
+		public SvgRectElement(XmlNode xn, SvgProperties inhProps)
 		:
 			base(xn, inhProps)
 		{
@@ -39,7 +39,7 @@ namespace Svg
 		/// <summary>
 		/// Constructor of a Rectangle Shape with the given bounds
 		/// </summary>
-		internal SvgRectElement(Rectangle r) : base()
+		public SvgRectElement(Rectangle r) : base()
 		{
 			props.Set("x", r.X.ToString(CultureInfo.InvariantCulture));
 			props.Set("y", r.Y.ToString(CultureInfo.InvariantCulture));

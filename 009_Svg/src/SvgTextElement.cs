@@ -29,7 +29,7 @@ namespace Svg
 		/// </summary>
 		/// <param name="xn">The Xml Node</param>
 		/// <param name="inhProps">the inherited properties</param>
-		internal SvgTextElement(XmlNode xn, SvgProperties inhProps)
+		public SvgTextElement(XmlNode xn, SvgProperties inhProps)
 		:
 			base(xn, inhProps)
 		{
@@ -39,7 +39,7 @@ namespace Svg
 		/// <summary>
 		/// Constructor of a Text Shape with default positions
 		/// </summary>
-		internal SvgTextElement() : base()
+		public SvgTextElement() : base()
 		{
 			CreateRegion();
 		}
@@ -57,6 +57,9 @@ namespace Svg
 			
 			SvgFont svgf = new SvgFont(props);
 			F = svgf.Font;
+			// SVG places the baseline at y; the text is drawn from the top of its line, one
+			// ascent higher.
+			y -= F.Size * F.FontFamily.GetCellAscent(F.Style) / F.FontFamily.GetEmHeight(F.Style);
 			
 			// A small scratch bitmap only supplies a Graphics to measure the text. Its size does
 			// not limit the measurement.
@@ -167,7 +170,11 @@ namespace Svg
 		{
 			XmlDocument xDoc = xn.OwnerDocument;
 			XmlElement node=xDoc.CreateElement("text");
-			xn.AppendChild(base.FormatMe(node));
+			base.FormatMe(node);
+			// The text is the element's content, not an attribute.
+			node.RemoveAttribute("text");
+			node.InnerText = props.GetValue("text");
+			xn.AppendChild(node);
 			return xn;			
 		}		
 		

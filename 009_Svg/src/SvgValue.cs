@@ -83,7 +83,22 @@ namespace Svg
 			}
 		}
 
+		/// <summary>Writes a number with '.' as decimal separator, e.g. 1.5 gives "1.5".</summary>
+		public static string Format(float f)
+		{
+			return f.ToString(enCI);
+		}
 
+		public static bool NotEmpty(string s)
+		{
+			return s!=null && s.Trim().Length>0;
+		}
+
+		/// <summary>Reads a number with '.' as decimal separator; units are handled as GetFloat does.</summary>
+		public static float Parse(string s)
+		{
+			return GetFloat(s.Trim());
+		}
 
 	}
 }

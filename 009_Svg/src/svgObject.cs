@@ -13,14 +13,14 @@ namespace Svg
 	/// Holds one drawing: its svg root node, the shape list built from it, and design surface
 	/// settings that are never written to markup.
 	/// </summary>
-	public class SvgObject : IPage
+	public partial class SvgObject : IPage
 	{
 		private SvgEditor _svgEditor;
 		private string _svgFileName;
 		private XmlNode _svgNode;
 		private Color _svgBackColor = Color.Empty;
 		
-		private BaseShapeArray _aBS = new BaseShapeArray();
+		private BaseShapeArray _aBS;
 
 		private DesignBackImage _backImage = new DesignBackImage();
 		private int _gridSize = 10;
@@ -33,6 +33,7 @@ namespace Svg
 
 		public SvgObject()
 		{
+			_aBS = CreateShapeArray();
 			// New drawings get an 800x600 viewBox. The SvgEditor constructor leaves the node null,
 			// and Width, Height, Top and Left throw until a drawing is loaded.
 			_svgNode = SvgExec.NewSvgNode(new Rectangle(0,0,800,600));
@@ -40,6 +41,7 @@ namespace Svg
 		
 		public SvgObject(SvgEditor se)
 		{
+			_aBS = CreateShapeArray();
 			_svgEditor = se;
 		}
 
@@ -73,7 +75,8 @@ namespace Svg
 			if(xn!=null)
 			{
 				// Parsing runs before the clear, so an exception here keeps the previous shapes.
-				// Items that are not SvgElement, such as comments, get no shape.
+				// Items that are not SvgElement get no shape. Shapes are added through the
+				// array's CreateBaseShape hook, so a subclass array gets its own shape type.
 				ArrayList al = SvgExec.GetSvgArray(xn);
 				_aBS.Clear();
 				foreach(object o in al) 
@@ -81,8 +84,7 @@ namespace Svg
 					SvgElement svgE = o as SvgElement;
 					if(svgE!=null)
 					{
-						BaseShape s = new BaseShape(svgE);
-						_aBS.Add(s);
+						_aBS.Add((ISvgElement)svgE);
 					}
 				}
 			}
@@ -276,7 +278,7 @@ namespace Svg
 		{
 			get 
 			{
-				return SvgExec.GetSvgViewBox(_svgNode);
+				return CheckBounds(SvgExec.GetSvgViewBox(_svgNode));
 			}
 			set
 			{

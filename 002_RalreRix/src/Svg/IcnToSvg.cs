@@ -4,7 +4,7 @@ using System.Xml;
 using System.Threading;
 using System.Globalization;
 
-namespace Svg
+namespace Svg.IcnToSvg
 {
 	/// <summary>
 	/// Converts an icon description string into an SVG XmlDocument. Commands are read in order, and

@@ -11,6 +11,8 @@ namespace Svg
     {
         string _href;
         Image _img;
+        GraphicsPath _path = new GraphicsPath();
+        Region _reg;
 
         public SvgImageElement(XmlNode xn, SvgProperties inhProps)
             : base(xn, inhProps)
@@ -59,14 +61,22 @@ namespace Svg
             set
             {
                 _href = value;
-                _props.SetString("href", _href);
+                props.Set("href", _href);
                 SetImage();
             }
         }
 
-        protected override string RootName
+        [Browsable(false)]
+        public override Region Region
         {
-            get { return "image"; }
+            get { return _reg; }
+        }
+
+        public override XmlNode FormatMe(XmlNode xn)
+        {
+            XmlElement node = xn.OwnerDocument.CreateElement("image");
+            xn.AppendChild(base.FormatMe(node));
+            return xn;
         }
 
         public override void CreateRegion()
@@ -85,21 +95,22 @@ namespace Svg
                     SetValue("y", 0f);
                 }
 
-                InitPath();
+                _path.Reset();
                 RectangleF r = new RectangleF(0, 0, dx, dy);
                 _path.AddRectangle(r);
 
                 using (GraphicsPath gpTmp = new GraphicsPath())
                 {
                     gpTmp.AddPath(_path, false);
-                    InitRegion(gpTmp);
+                    gpTmp.Transform(TransMatrix);
+                    _reg = new Region(gpTmp);
                 }
             }
         }
 
-        public override void DrawMe(Graphics g)
+        public override void DrawMe(Graphics g, bool selected)
         {
-            base.DrawMe(g);
+            base.DrawMe(g, selected);
 
             if (_img != null)
             {

@@ -56,9 +56,9 @@ namespace Svg
             return node;
         }
 
-        public override void DrawMe(Graphics g)
+        public override void DrawMe(Graphics g, bool selected)
         {
-            base.DrawMe(g);
+            base.DrawMe(g, selected);
             if (this.marker1.Marker != Marker.None)
             {
                 // Marker points are recomputed just before drawing so they follow the current

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing.Drawing2D;
 using System.Text;
+using Svg.Transforms;
 
 namespace Svg {
     public class SvgTransform : SvgValue {
@@ -63,9 +64,9 @@ namespace Svg {
                     // Drops exactly the last character, which is taken to be ")". For
                     // "translate(10,20)", args is "10,20".
                     string args = trans.Substring(i + 1, trans.Length - i - 2);
-                    // Every single space or comma is a separator. "10, 20" therefore splits into
-                    // three entries, one of them empty, and cnt counts all of them.
-                    string[] svals = args.Split(new char[] { ' ', ',' });
+                    // Spaces and commas separate the values; runs of them count once, so "10, 20"
+                    // gives two entries.
+                    string[] svals = args.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
                     int cnt = svals.Length;
                     float[] vals = new float[cnt];
                     for (int k = 0; k < cnt; k++) {

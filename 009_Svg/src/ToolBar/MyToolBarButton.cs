@@ -380,6 +380,13 @@ namespace Svg.ToolBar
 			int width = Width;
 			int height= Height;
 			
+			// The area that takes mouse presses, and the shadow strips of a disabled button along
+			// its bottom and right edges.
+			bounds = new Rectangle(0, 0, width, height);
+			rects1 = new Rectangle[] {
+				new Rectangle(3, height - 4, width - 6, 1),
+				new Rectangle(width - 4, 3, 1, height - 6) };
+			
 			#region Image and thumb
 			brush00 = ColorManager.Brush00(new Rectangle(0, 0, width, height));
 			brush02 = ColorManager.Brush02(new Rectangle(2, 3, width - 4, height - 7));
