@@ -29,19 +29,23 @@ namespace Drareno.Tests
             var linear = new LinearPlotControl();
             var dev = new DevControl();
             var plane = new PlaneControl();
+            var hist = new HistControl { Bounds = new Rectangle(600, 0, 300, 300) };
             for (int i = 0; i < 12; i++)
             {
                 polar.Points.Add(new Point2d(i, i * 30, (i % 3) * 0.01f));
                 linear.Points.Add(new Point2d(i, i, (i % 3) * 0.01f));
                 dev.Deviations.Add(new Deviation(i, (i % 4) * 0.01f - 0.015f));
+                hist.Deviations.Add(new Deviation(i, (i % 4) * 0.01f - 0.015f));
                 plane.Points.Add(new Point3d(i, i % 4, i / 4, (i % 3) * 0.01f));
             }
             var quad = new QuadControl { Size = new Size(600, 600) };
             quad.TopLeft = polar; quad.TopRight = linear; quad.BottomLeft = dev; quad.BottomRight = plane;
-            using (var form = new Form { ClientSize = quad.Size })
+            using (var form = new Form { ClientSize = new Size(900, 600) })
             {
                 form.Controls.Add(quad);
+                form.Controls.Add(hist);
                 form.Show();
+                Assert.True(Count(hist, hist.UnselectedColor) > 0, "the histogram draws no bar");
                 foreach (ControlBase c in new ControlBase[] { polar, linear, dev, plane })
                 {
                     c.SelectedColor = Color.Lime;
