@@ -2,8 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
-using RalreRix.Menu;
+using CyveRio.MagicLibrary.Menus;
 using MenuCommand = System.ComponentModel.Design.MenuCommand;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix {
     /// <summary>
@@ -11,7 +12,7 @@ namespace RalreRix {
     /// one designer MenuCommand or one DesignerVerb. Each constructor sets at most one of the two
     /// wrapped objects, so an item never carries both.
     /// </summary>
-    public class ContextMenuCommand : RalreRix.Menu.MenuCommand
+    public class ContextMenuCommand : CyveRio.MagicLibrary.Menus.MenuCommand
     {
         #region Fields
 

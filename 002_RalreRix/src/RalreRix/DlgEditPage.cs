@@ -10,6 +10,7 @@ using CyveRio.MagicLibrary.Controls;
 using RalreRix.Editors;
 using RalreRix.QControls;
 using RalreRix.QControls.Dialog;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {
@@ -299,7 +300,7 @@ namespace RalreRix
 
       void ShowCode()
       {
-         Util.BackupCursor(Cursors.WaitCursor);
+         Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
          designer.Tools.Visible = false;
          StringWriter sw = new StringWriter();
          this.GetXml().Save(sw);
@@ -316,7 +317,7 @@ namespace RalreRix
 
       void ShowLngEditor()
       {
-         Util.BackupCursor(Cursors.WaitCursor);
+         Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
          designer.Tools.Visible = false;
          // GetXml here runs while both editors are hidden, so it reads straight from the designer.
          lngEditor.Xml = this.GetXml();
@@ -329,7 +330,7 @@ namespace RalreRix
       
       void ShowDesign()
       {
-         Util.BackupCursor(Cursors.WaitCursor);
+         Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 			try

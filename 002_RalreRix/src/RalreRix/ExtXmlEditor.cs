@@ -8,6 +8,7 @@ using System.Xml;
 using System.Data;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {
@@ -259,7 +260,7 @@ namespace RalreRix
 			{
                 return;
 			}
-			this.Cursor = Cursors.WaitCursor;
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             try
             {
                 // The tree is rebuilt from scratch. Only the root label carries the id attribute,
@@ -279,7 +280,7 @@ namespace RalreRix
             }
             catch (Exception ex)
             { MessageBox.Show("SetupTreeView: " + ex.ToString()); }
-			this.Cursor = Cursors.Default;
+			this.Cursor = System.Windows.Forms.Cursors.Default;
 		}
 
 
@@ -923,7 +924,7 @@ namespace RalreRix
 		// When treenode is selected, update the edit-and attribute- controls
 		private void tvwMain_AfterSelect(object sender, TreeViewEventArgs e)
 		{
-			this.Cursor = Cursors.WaitCursor;
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			if (tvwMain.SelectedNode != null)
 			{
 				activeTreeNode = tvwMain.SelectedNode;
@@ -978,7 +979,7 @@ namespace RalreRix
 				    }
                 }
 			}
-			this.Cursor = Cursors.Default;
+			this.Cursor = System.Windows.Forms.Cursors.Default;
 		}
 
 		//Disable text-controls
@@ -1431,7 +1432,7 @@ namespace RalreRix
 					}
 				}
 			}
-			this.Cursor = Cursors.Default;
+			this.Cursor = System.Windows.Forms.Cursors.Default;
 			tvwMain.AllowDrop = false;
         }
 		#endregion
@@ -1592,7 +1593,7 @@ namespace RalreRix
 		private void UpdateData()
 		{
 			IsDirty = true;
-			this.Cursor = Cursors.WaitCursor;
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			if (activeTreeNode != null)
 			{
 				XmlNode node = (XmlNode)activeTreeNode.Tag;
@@ -1633,7 +1634,7 @@ namespace RalreRix
                         }
 					}
 				}
-				this.Cursor = Cursors.Default;
+				this.Cursor = System.Windows.Forms.Cursors.Default;
 			}
 		}
 

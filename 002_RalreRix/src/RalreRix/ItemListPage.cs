@@ -7,6 +7,7 @@ using System.Xml.Xsl;
 using CyveRio.MagicLibrary.Controls;
 using RalreRix.Editors;
 using RalreRix.QControls;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {
@@ -132,7 +133,7 @@ namespace RalreRix
       void ShowCode()
       {
          code = true;
-         Util.BackupCursor(Cursors.WaitCursor);
+         Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
          designer.Tools.Visible = false;
          StringWriter sw = new StringWriter();
          this.GetXml().Save(sw);
@@ -150,7 +151,7 @@ namespace RalreRix
       
 		void ShowDesign()
 		{
-			Util.BackupCursor(Cursors.WaitCursor);
+			Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 			XmlDocument xmlDoc = new XmlDocument();
 			// With no resolver, loading the edited text never fetches external entities or DTDs.
 			xmlDoc.XmlResolver = null;

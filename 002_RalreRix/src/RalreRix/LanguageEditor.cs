@@ -7,6 +7,7 @@ namespace RalreRix
   using System.Drawing;
   using System.Windows.Forms;
   using System.Xml;
+  using Util = CyveRio.DsgControls.Util;
 
   public class LanguageEditor : UserControl
   {

@@ -7,6 +7,7 @@ using System.Xml.Xsl;
 using CyveRio.MagicLibrary.Controls;
 using RalreRix.Editors;
 using RalreRix.QControls;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {
@@ -181,7 +182,7 @@ namespace RalreRix
       void ShowCode()
       {
          code = true;
-         Util.BackupCursor(Cursors.WaitCursor);
+         Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
          designer.Tools.Visible = false;
          codeEditor.Text = designPanel.DesignSvgObject.SvgString;
          // The handler is attached on each switch to code and removed on the way back; a second
@@ -195,7 +196,7 @@ namespace RalreRix
 
       void ShowDesign()
       {
-         Util.BackupCursor(Cursors.WaitCursor);
+         Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
          // The markup is parsed before anything is hidden; if IsWrong is set, the page stays in
          // code view so the user can correct the text.
          designPanel.DesignSvgObject.Parse(new StringReader(codeEditor.Text));

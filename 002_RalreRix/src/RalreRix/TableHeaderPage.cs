@@ -7,7 +7,6 @@ using System.IO;
 
 
 using RalreRix.Editors;
-using RalreRix.HelperClasses;
 using CyveRio.MagicLibrary.Controls;
 using CyveRio.DsgControls;
 using RalreRix.QControls;
@@ -157,7 +156,7 @@ namespace RalreRix
         private void ShowCode()
         {
             code = true;
-            Util.BackupCursor(Cursors.WaitCursor);
+            Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 
             designer.Tools.Visible = false;
 
@@ -183,7 +182,7 @@ namespace RalreRix
 
         private void ShowDesign()
         {
-            Util.BackupCursor(Cursors.WaitCursor);
+            Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
 
             // Check that the meta data is ok
             XmlDocument metaDoc = new XmlDocument();

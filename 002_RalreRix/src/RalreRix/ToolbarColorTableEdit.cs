@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {
@@ -58,7 +59,7 @@ namespace RalreRix
 		}
 			
 														
-		private void CreateTbButton(string name, ToolBarButtonStyle style, string tooltip, string image, Menu ddMenu)
+		private void CreateTbButton(string name, ToolBarButtonStyle style, string tooltip, string image, System.Windows.Forms.Menu ddMenu)
 		{
 			ToolBarButton Tbb = new ToolBarButton();
 			Tbb.Style = style;

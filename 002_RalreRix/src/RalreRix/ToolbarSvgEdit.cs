@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Util = CyveRio.DsgControls.Util;
 
 
 namespace RalreRix
@@ -70,7 +71,7 @@ namespace RalreRix
 		/// <summary>
 		/// The Tag holds the button name, which the click handler uses to tell buttons apart.
 		/// </summary>
-		private void CreateTbButton(string name, ToolBarButtonStyle style, string tooltip, string image, Menu ddMenu)
+		private void CreateTbButton(string name, ToolBarButtonStyle style, string tooltip, string image, System.Windows.Forms.Menu ddMenu)
 		{
 			ToolBarButton Tbb = new ToolBarButton();
 			Tbb.Style = style;

@@ -12,6 +12,7 @@ using RalreRix.QControls.Dialog;
 using CyveRio.MagicLibrary.Controls;
 using CyveRio.MagicLibrary.Menus;
 using CyveRio.Common;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using System.Drawing.Design;
 using CyveRio.Common;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {
@@ -14,7 +15,7 @@ namespace RalreRix
 	/// from the ListBox's own SelectedIndex; drawing and key or mouse handling follow
 	/// selectedIndex.
 	/// </summary>
-	public class ViewDlgToolbox : System.Windows.Forms.UserControl
+	public class ViewDlgToolbox : System.Windows.Forms.UserControl, IToolboxService
 	{
 		private bool initialPaint = true;
 		private DefaultDesignerHost host;
@@ -58,8 +59,9 @@ namespace RalreRix
 
 		public string SelectedCategory
 		{
-			// Always the same category, whatever the list holds.
+			// Always the same category, whatever the list holds; a set is ignored.
 			get { return "QControls"; }
+			set { }
 		}
 
 		/// <summary>

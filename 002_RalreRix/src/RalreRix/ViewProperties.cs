@@ -4,6 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix
 {

@@ -8,7 +8,7 @@ using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
 
 using CyveRio.Common;
-using RalreRix.Menu;
+using CyveRio.MagicLibrary.Menus;
 
 namespace RalreRix
 {
@@ -176,9 +176,9 @@ namespace RalreRix
 			
 			if(popup != null) 
 			{				
-				// Every entry in ml must be assignable to RalreRix.Menu.MenuCommand, or ToArray
+				// Every entry in ml must be assignable to CyveRio.MagicLibrary.Menus.MenuCommand, or ToArray
 				// throws.
-				popup.MenuCommands.AddRange((RalreRix.Menu.MenuCommand[])ml.ToArray(typeof(RalreRix.Menu.MenuCommand)));				
+				popup.MenuCommands.AddRange((CyveRio.MagicLibrary.Menus.MenuCommand[])ml.ToArray(typeof(CyveRio.MagicLibrary.Menus.MenuCommand)));				
 				popup.TrackPopup(new Point(x,y));
 			}
 		}

@@ -18,7 +18,7 @@ namespace CyveRio.DsgControls
 			// sending an OnEnterPressed event
 		{
 			
-			int iData = m.LParam.ToInt32();
+			int iData = Util.KeyLParam(m);
 			// The LParam values are matched exactly, so a different repeat count or flag bits in
 			// the message will not match.
 			if (iData == 18612225) // enter

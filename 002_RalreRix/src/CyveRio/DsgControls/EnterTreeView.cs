@@ -21,7 +21,7 @@ namespace CyveRio.DsgControls {
         protected override bool ProcessKeyEventArgs(ref Message m) {
             // The whole LParam (repeat count, scan code and flags) must match exactly, so an
             // auto-repeated key or one with different flags does not match.
-            int lp = (int)m.LParam;
+            int lp = Util.KeyLParam(m);
             if (lp == 18612225) {   //ENTER!
                 // OnEnterPressed sets stopEnter and it is cleared right after, so a key message
                 // processed inside an EnterPressed handler does not raise the event again.

@@ -1137,9 +1137,8 @@ namespace CyveRio.DsgControls
 
         protected override bool ProcessKeyEventArgs(ref Message m)
         {
-            // LParam is truncated to its low 32 bits. The unchecked cast avoids an overflow
-            // exception on 64-bit processes, where LParam is 64 bits wide.
-            int eventcode = unchecked((int)m.LParam.ToInt64());
+            // LParam is truncated to its low 32 bits, in the Windows layout (Util.KeyLParam).
+            int eventcode = Util.KeyLParam(m);
             // This compares the whole LParam, not the key code, so the same key with a different
             // repeat count or different flag bits does not match any branch. The base call below
             // always runs, so the key still gets its normal processing as well.

@@ -148,7 +148,7 @@ public class TableHeader : System.IComparable
     n=xn.Attributes.GetNamedItem("Pos");
     if(n!=null) Pos=Convert.ToInt32(n.Value);
     n=xn.Attributes.GetNamedItem("Units");
-    if(n!=null) units=(CyveRio.Util.Units)Enum.Parse(typeof(CyveRio.Util.Units),n.Value);
+    if(n!=null) units=(Util.Units)Enum.Parse(typeof(Util.Units),n.Value);
     // Caption must be parsed before the name fallback below, because the fallback reads its
     // English entry.
     n=xn.SelectSingleNode("Caption");

@@ -87,6 +87,31 @@ namespace CyveRio.DsgControls
     }
   }
 
+  /// <summary>
+  /// The lParam of a key message in the Windows layout that the Enter* controls compare (repeat
+  /// count, scan code, extended flag, state bits). Under Mono on X11 the message carries the X key
+  /// code in bits 16-23 and sets bits 24 and 30 for every key; there the keys the controls tell
+  /// apart (Return, keypad Enter, Up, Down, Tab) get their Windows scan codes, from the virtual key
+  /// in WParam and, for keypad Enter, the X key code 104. Other keys and Windows pass unchanged.
+  /// </summary>
+  public static int KeyLParam(Message m)
+  {
+      int lp = unchecked((int)m.LParam.ToInt64());
+      if (Type.GetType("Mono.Runtime") == null || Environment.OSVersion.Platform != PlatformID.Unix)
+          return lp;
+      int scan;
+      switch (unchecked((int)m.WParam.ToInt64()))
+      {
+          case 0x0D: scan = (((lp >> 16) & 0xFF) == 104) ? 0x11C : 0x1C; break;
+          case 0x26: scan = 0x148; break;
+          case 0x28: scan = 0x150; break;
+          case 0x09: scan = 0x0F; break;
+          default: return lp;
+      }
+      // A released key keeps the previous-state and transition bits (0xC0000000).
+      return (lp & 0xFFFF) | (scan << 16) | ((lp < 0) ? unchecked((int)0xC0000000) : 0);
+  }
+
   public static bool ProcessNumericKeypadKeys(ref Message m)
   {
       bool b = false;
@@ -96,7 +121,7 @@ namespace CyveRio.DsgControls
       // nVkey=0x0D (virtual Keycode=Enter) is handled separately
       if (nVkey == 0x0D)
       {
-          int n = m.LParam.ToInt32();
+          int n = KeyLParam(m);
           // Bit 24 of lParam is the extended-key flag, set for the Enter key on the numeric keypad
           // and clear for the main Enter key.
           bool bExtended = ((n & 0x1000000) != 0);
@@ -143,6 +168,16 @@ namespace CyveRio.DsgControls
   {
       string s = (b) ? "Y" : "N";
       return s;
+  }
+
+  /// <summary>
+  /// "none" (any case) or an empty text is no colour (Color.Empty); otherwise as ColorHelper.
+  /// </summary>
+  public static Color GetColor(string s)
+  {
+      if (s == null || s.Trim().Length == 0 || String.Compare(s.Trim(), "none", true) == 0)
+          return Color.Empty;
+      return ColorHelper.GetColor(s);
   }
 
   public interface IToolTip

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
     /// <summary>
     /// Path entry made of either a recent-entries combo or a plain text box, with a dialog button

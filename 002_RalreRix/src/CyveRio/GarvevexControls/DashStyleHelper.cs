@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Svg;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
     internal class DashStyleHelper
     {

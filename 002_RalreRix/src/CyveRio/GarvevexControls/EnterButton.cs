@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-namespace CyveRio.GarvevexControls {
+namespace CyveRio.DsgControls {
 #region public class EnterButton : Button 
 	public class EnterButton : Button
 	{
@@ -40,7 +40,7 @@ namespace CyveRio.GarvevexControls {
 		// process our events
 		protected override bool ProcessKeyEventArgs(ref Message m)
 		{
-			int key=(int)m.LParam;
+			int key=Util.KeyLParam(m);
 			switch(key)
 			{
 				case 0x11c0001: // enter (2)

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
     /// <summary>
     /// Combo box that raises events for specific key messages, which are matched on the exact
@@ -15,7 +15,7 @@ namespace CyveRio.GarvevexControls
         {
             // Any other LParam value, including one differing only in repeat count, gets default
             // handling.
-            switch (m.LParam.ToInt32())
+            switch (Util.KeyLParam(m))
             {
                 case 0x11C0001:
                     // Raised unless a previous OnEnterPressed call left the flag set. The flag is

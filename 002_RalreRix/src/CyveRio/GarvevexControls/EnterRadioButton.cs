@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-namespace CyveRio.GarvevexControls {
+namespace CyveRio.DsgControls {
     public class EnterRadioButton : RadioButton {
         private bool stopEnter;
         protected override bool ProcessKeyEventArgs(ref Message m) {
-            int a=m.LParam.ToInt32();
+            int a=Util.KeyLParam(m);
             // The whole LParam value is compared, not just the key code, so the keypad Enter, the
             // main Enter and the arrows are told apart by that full value.
             if(a==18612225) {// keypad enter

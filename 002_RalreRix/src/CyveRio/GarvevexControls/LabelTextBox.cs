@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
 	/// <summary>
 	/// Caption label plus single-line text box. LabelWidth 0 stacks the label above the box; any

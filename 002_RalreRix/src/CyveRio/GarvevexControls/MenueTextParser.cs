@@ -1,6 +1,6 @@
 using System;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
 	/// <summary>
 	/// Parses a $TEXT(ms-text definition) - section.

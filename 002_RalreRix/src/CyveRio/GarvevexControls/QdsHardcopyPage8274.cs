@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using Svg;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
     /// <summary>
     /// Base for parsed lines, identified by a row number and a tag.

@@ -11,7 +11,7 @@ using System.Globalization;
 using System.Text;
 using System.Resources;
 #pragma warning disable 108
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
 public class Table : EnterDataGridView
     {
@@ -1031,7 +1031,7 @@ public class Table : EnterDataGridView
         {
             // The key is identified from the raw lParam of the message and kept in key until
             // OnKeyUp clears it. OnKeyDown and OnKeyPress read it from there.
-            int value = m.LParam.ToInt32();
+            int value = Util.KeyLParam(m);
             switch (value)
             {
                 case 1835009: 

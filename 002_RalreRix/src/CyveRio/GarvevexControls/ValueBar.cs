@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
     public class ValueBar : Control
     {

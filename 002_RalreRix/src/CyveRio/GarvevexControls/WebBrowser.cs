@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Svg;
 using System.Security.Permissions;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
     /// <summary>
     /// Bordered panel hosting a docked browser control. The inner type is fully qualified because

@@ -9,7 +9,7 @@ using System.Xml.Schema;
 using System.Windows.Forms;
 using System.Collections;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
 	public class XmlEditControl: UserControl
 	{
@@ -86,7 +86,7 @@ namespace CyveRio.GarvevexControls
             this.childElementToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.commentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._textBox = new CyveRio.SearchableControls.SearchableRichTextBox();
-            this._treeView = new CyveRio.GarvevexControls.XmlEditTreeView();
+            this._treeView = new CyveRio.DsgControls.XmlEditTreeView();
             this._toolStrip.SuspendLayout();
             this._contextMenuTreeView.SuspendLayout();
             this.SuspendLayout();
@@ -287,7 +287,7 @@ namespace CyveRio.GarvevexControls
             this._treeView.StartLevel = 0;
             this._treeView.StartLevelCount = 0;
             this._treeView.TabIndex = 0;
-            this._treeView.TreeViewMode = CyveRio.GarvevexControls.EditTreeViewMode.None;
+            this._treeView.TreeViewMode = CyveRio.DsgControls.EditTreeViewMode.None;
             // 
             // XmlEditControl
             // 

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-namespace CyveRio.GarvevexControls {
+namespace CyveRio.DsgControls {
 	internal partial class XmlEditTreeView {
 
 		/// <summary> 

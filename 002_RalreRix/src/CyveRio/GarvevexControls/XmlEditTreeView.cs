@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Threading;
 using System.Data.SqlTypes;
 
-namespace CyveRio.GarvevexControls {
+namespace CyveRio.DsgControls {
 
 	internal partial class XmlEditTreeView : EnterTreeView {
 		//#################################### konstruktors ####################################

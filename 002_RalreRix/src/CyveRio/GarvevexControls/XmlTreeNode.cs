@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Svg;
 
-namespace CyveRio.GarvevexControls
+namespace CyveRio.DsgControls
 {
     /// <summary>
     /// Tree node that keeps the XML element it was built from.

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using RalreRix.Controls;
+using static CyveRio.DsgControls.Util;
 
 namespace RalreRix.Controls
 {

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Collections;
 using System.Windows.Forms;
+using Svg.ToolBar;
 
 namespace RalreRix.MyToolBar
 {

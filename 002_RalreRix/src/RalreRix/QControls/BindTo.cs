@@ -885,13 +885,13 @@ namespace RalreRix.QControls
 				
 		public void FormatItemList (XmlElement xbi)
 		{
-			if (itemList.Typ != ItemListTyp.None)
+			if (itemList.Typ != DBListTyp.None)
 				itemList.Format(xbi);
 		}
 
 		public void FormatPopupList (XmlElement xbi)
 		{
-			if (popupList.Typ != PopupListTyp.None)
+			if (popupList.Typ != DBListTyp.None)
 				popupList.Format(xbi);
 		}
 
@@ -1008,13 +1008,13 @@ namespace RalreRix.QControls
 
 		public void FormatPictList (XmlElement xbi)
 		{
-			if (pictList.Typ != PictListTyp.None)
+			if (pictList.Typ != DBListTyp.None)
 				pictList.Format(xbi);
 		}	
 
 		public void FormatXmlObjList (XmlElement xbi)
 		{
-			if (xmlObjList.Typ != XmlObjListTyp.None)
+			if (xmlObjList.Typ != DBListTyp.None)
 				xmlObjList.Format(xbi);
 		}	
 
@@ -1031,7 +1031,7 @@ namespace RalreRix.QControls
 
 		public void FormatTableHeader (XmlElement xbi)
 		{
-			if (headerList.Typ != TableHeaderListTyp.None)
+			if (headerList.Typ != DBListTyp.None)
 				headerList.Format(xbi);
 		}
 	    

@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using Util = CyveRio.DsgControls.Util;
+using static CyveRio.DsgControls.Util;
 
 namespace RalreRix.QControls
 {

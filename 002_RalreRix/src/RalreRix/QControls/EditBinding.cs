@@ -3,6 +3,8 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Util = CyveRio.DsgControls.Util;
+using static CyveRio.DsgControls.Util;
 
 namespace RalreRix.QControls
 {

@@ -5,6 +5,7 @@ using System.Data;
 using CyveRio.DsgControls;
 
 using System.Drawing.Text;
+using static CyveRio.DsgControls.Util;
 
 namespace RalreRix.QControls
 {	

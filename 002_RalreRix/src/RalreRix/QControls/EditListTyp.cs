@@ -6,6 +6,7 @@ namespace RalreRix.QControls
 	using System.Windows.Forms;
 
 	using CyveRio.DsgControls;
+	using static CyveRio.DsgControls.Util;
 
 	public class EditListTyp : System.Windows.Forms.UserControl, IToolTip
 	{

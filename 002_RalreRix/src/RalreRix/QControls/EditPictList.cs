@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using RalreRix.Controls;
+using Util = CyveRio.DsgControls.Util;
+using static CyveRio.DsgControls.Util;
 
 namespace RalreRix.QControls
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CyveRio.DsgControls;
 using System.Collections;
 using System.Runtime.CompilerServices;
+using static CyveRio.DsgControls.Util;
 
 namespace RalreRix.QControls {
 	/// <summary>

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CyveRio;
 using RalreRix.Controls;
 using CyveRio.DsgControls;
+using static CyveRio.DsgControls.Util;
 
 #endregion // Using directives
 

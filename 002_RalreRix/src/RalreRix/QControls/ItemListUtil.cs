@@ -1,5 +1,4 @@
 using CyveRio.DsgControls;
-using CyveRio.Dialog;
 using System.Windows.Forms;
 using RalreRix.QDesigner;
 

@@ -7,6 +7,7 @@ using System.Xml;
 using System.IO;
 using Svg;
 using System.Drawing;
+using Util = CyveRio.DsgControls.Util;
 
 
 namespace RalreRix.QControls.Dialog

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CyveRio.DsgControls;
 using RalreRix.QDesigner;
-using RalreRix.Qbj;
 
 namespace RalreRix.QControls.Dialog
 {

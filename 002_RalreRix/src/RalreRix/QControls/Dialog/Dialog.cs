@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Collections;
-using CyveRio.Dialog;
 using System.Reflection;
 using RalreRix.QDesigner;
 using System.Collections.Specialized;

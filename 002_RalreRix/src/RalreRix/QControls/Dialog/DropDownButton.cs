@@ -8,10 +8,7 @@ using System.Xml;
 using CyveRio;
 using CyveRio.DsgControls;
 using RalreRix.QDesigner;
-using RalreRix.Dlgs;
 using RalreRix.QControls.Dialog;
-using RalreRix.Dlgs.dlgResponse;
-using RalreRix.Qbj;
 
 
 namespace RalreRix.QControls.Dialog

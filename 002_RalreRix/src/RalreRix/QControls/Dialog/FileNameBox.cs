@@ -26,7 +26,7 @@ namespace RalreRix.QControls.Dialog
 	/// SaveFileDialog or OpenFileDialog
 	/// </summary>
 	[Designer(typeof(RalreRix.QDesigner.QControlDesigner))]
-	[TypeConverterAttribute(typeof(RalreRix.QControls.Dialog.PropertyConverter))]
+	[TypeConverterAttribute(typeof(RalreRix.QControls.PropertyConverter))]
 	public class FileNameBox : CyveRio.DsgControls.ButtonFileNameBox, RalreRix.QControls.Dialog.IDialog
 	{
 		/// <summary>

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using RalreRix.QDesigner;
 using DC = CyveRio.DsgControls;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix.QControls.Dialog
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CyveRio;
 using CyveRio.DsgControls;
 using RalreRix.QDesigner;
-using RalreRix.Dlgs;
 
 namespace RalreRix.QControls.Dialog
 {

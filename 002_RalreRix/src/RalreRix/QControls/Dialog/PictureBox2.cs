@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Svg;
 using CyveRio.DsgControls;
 using DsgControls = CyveRio.DsgControls;
+using Util = CyveRio.DsgControls.Util;
 namespace RalreRix.QControls.Dialog
 {
     /// <summary>

@@ -19,6 +19,7 @@ using RalreRix.QControls.Dialog;
 
 using Svg;
 using Svg.Transforms;
+using Util = CyveRio.DsgControls.Util;
 
 namespace RalreRix.QControls.Dialog
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Svg;
 using CyveRio.DsgControls;
+using Util = CyveRio.DsgControls.Util;
 
 
 

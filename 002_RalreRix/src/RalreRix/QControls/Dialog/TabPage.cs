@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using CyveRio.DsgControls;
 using RalreRix.QDesigner;
-using RalreRix.Designer;
 using RalreRix.QControls.PropertyFormatter;
 
 namespace RalreRix.QControls.Dialog

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using RalreRix.DsgControls;
 
 namespace RalreRix.QControls.Dialog {
 

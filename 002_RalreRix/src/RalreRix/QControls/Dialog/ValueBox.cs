@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using CyveRio.DsgControls;
-using CyveRio.DsgControls.Util;
+using static CyveRio.DsgControls.Util;
 using RalreRix.QControls.Dialog;
 using RalreRix.QDesigner;
 

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 
 using RalreRix.QDesigner;
 using CyveRio.DsgControls;
-using CyveRio.DsgControls.Converter;
-using Designer;
+using static RalreRix.Designer;
 
 namespace RalreRix.QControls.Dialog
 {

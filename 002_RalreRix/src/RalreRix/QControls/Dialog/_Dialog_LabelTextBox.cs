@@ -7,7 +7,6 @@ using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using System.Collections;    
 using CyveRio.DsgControls;
-using DsgControls;
 using RalreRix.QDesigner;
 
 

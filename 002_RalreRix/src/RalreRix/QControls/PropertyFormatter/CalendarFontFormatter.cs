@@ -4,7 +4,6 @@ using System.Xml;
 using System.ComponentModel;
 using CyveRio.DsgControls;
 using RalreRix.QDesigner;
-using RalreRix.Designer;
 using RalreRix.QControls.Dialog;
 using System.Drawing;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using CyveRio.DsgControls;
 using RalreRix.QControls.PropertyFormatter;
-using RalreRix.DsgControls;
 using RalreRix.QControls.Dialog;
 
 namespace RalreRix.QControls.PropertyFormatter {
