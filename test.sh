@@ -1,10 +1,14 @@
 #!/bin/sh
-# Builds every part that is in the build (All.slnx) and runs its test assemblies under Mono.
+# Builds every part that is in the build (All.slnx) and runs its test assemblies under Mono,
+# each in a process of its own (the parts keep process-wide state such as GSys's statics).
 set -e
 cd "$(dirname "$0")"
 dotnet build All.slnx -v q -nologo
 export MONO_IOMAP=all
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-TESTS=$(sed -n 's|.*Path="tests/\([^/]*\)/.*|bin/Debug/\1.dll|p' All.slnx)
 run() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
-run mono "$RUNNER" $TESTS -noappdomain -parallel none
+failed=""
+for t in $(sed -n 's|.*Path="tests/\([^/]*\)/.*|\1|p' All.slnx); do
+  run mono "$RUNNER" "bin/Debug/$t.dll" -noappdomain -parallel none $XUNIT_ARGS || failed="$failed $t"
+done
+[ -z "$failed" ] || { echo "FAILED:$failed"; exit 1; }

@@ -140,7 +140,7 @@ using GSys;
 
 	public virtual IGSysControl FindParentSysControl(Control  inctr)
 	{
-		IGSysControl gsc = GSysCtrl;
+		IGSysControl gsc = GSysCtrl as IGSysControl;
 		return  GSysControl.FindParentSysControl(inctr);
 	}
 

@@ -143,6 +143,7 @@ public abstract class BindableComboBoxBase : GBaseComboBox, IBindable
       get { return _DscObj; }
       set { _DscObj = value; }
    }
+   public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(ref *ok, out *b, out *v, out *i); }
    public virtual string GetValue(ref bool ok, out bool b, out double v, out int i)
    {
       b = false; v = 0; i = 0;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DrareNoZipUtil;
 using CyveRio;
 using GSys;
 

@@ -206,6 +206,7 @@ public abstract class BindablePictureBox:
 	public abstract bool SaveBoundData();
 	public abstract void LoadBoundData();
 
+	public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(out *ok, out *b, out *v, out *i); }
 	public virtual string GetValue(out bool ok,out bool b,out double v,out int i)
 	{ ok=false; b=false; v=0.0d; i=0; return(null); }
 	public virtual bool SetValue(double v,string s,string t) { return(false); }

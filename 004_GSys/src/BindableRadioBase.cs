@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CyveRio;
-using DrareNoPlotControls;
 using GSys;
 
 /// <summary>

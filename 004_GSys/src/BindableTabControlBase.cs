@@ -2,7 +2,6 @@
 
 using System;
 using System.Windows.Forms;
-using DrareNoUtil;
 using CyveRio.DsgControls;
 
 #endregion
@@ -210,6 +209,11 @@ public abstract class BindableTabControlBase : GSys.GBaseTabControl, GSys.IBinda
 
   public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) {
 
+    return GetValue(out *ok, out *b, out *v, out *i);
+  }
+
+  public virtual string GetValue(out bool ok, out bool b, out double v, out int i) {
+    ok = false; b = false; v = 0.0; i = 0;
     return null;
   }
 

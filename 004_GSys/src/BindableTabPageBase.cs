@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using GSys;
 
 /// <summary>
 /// Tab page that holds its design data, binding info and data source object and loads or saves a
@@ -186,6 +187,7 @@ public abstract class BindableTabPageBase:
     }
   }
   //---------------------------------------------------------------
+  public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(out *ok, out *b, out *v, out *i); }
   public virtual string GetValue(
     out bool ok,
     out bool b,

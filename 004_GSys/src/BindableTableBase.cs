@@ -2,7 +2,6 @@
 using System.Windows.Forms;
 using System.Reflection;
 using CyveRio.DsgControls;
-using CyveRio.PlotGraph;
 using GSys;
 
 /// <summary>
@@ -183,6 +182,7 @@ public abstract class BindableTableBase : GBaseTable, IBindable
 
 	// others ..
 
+	public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(out *ok, out *b, out *v, out *i); }
 	public virtual string GetValue(out bool ok,
 									out bool b,
 									out double v,

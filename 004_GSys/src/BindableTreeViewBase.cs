@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using GSys;
 
 /// <summary>
 /// Tree view that holds its design data, binding info and data source object; it loads a bound
@@ -184,6 +185,7 @@ public abstract class BindableTreeViewBase: GSys.GBaseXmlTreeView,
     }
   }
   //---------------------------------------------------------------
+  public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(out *ok, out *b, out *v, out *i); }
   public virtual string GetValue(
     out bool ok,
     out bool b,

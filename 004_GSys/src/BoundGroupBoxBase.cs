@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using GSys;
 
 using CyveRio;
-using DrareNoPlotControls;
 
-using DrareNoZipUtil;
 
 /* 
    TorreVia_DsgGroupBox_BoundGroupBoxBase.cs
@@ -227,6 +225,7 @@ public abstract class BoundGroupBoxBase : GBaseGroupBox, IBindable
 		}
 	}
 
+	public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(out *ok, out *b, out *v, out *i); }
 	public virtual string GetValue (out bool ok, out bool b, out double v, out int i)
 	{
 		ok = false;

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using GSys;
 
 using CyveRio;
-using DrareNoPlotControls;
 
-using DrareNoZipUtil;
 
 /*
    TorreVia_DsgTrackBar_BoundTrackBarBase.cs
@@ -233,6 +231,7 @@ public abstract class BoundTrackBarBase : GBaseTrackBar, IBindable
 	/// <summary>
 	/// The base result means no value: ok false, minimum values in the outs and a null string.
 	/// </summary>
+	public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(out *ok, out *b, out *v, out *i); }
 	public virtual string GetValue (out bool ok, out bool b, out double v, out int i)
 	{
 		ok = false;

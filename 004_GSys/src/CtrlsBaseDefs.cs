@@ -238,6 +238,20 @@ class DragDropComboBase
     return ret;
   }  //  DragDropDataValid
 
+  /// <summary>
+  /// A drop the control accepts (GetDragDropSourceData) goes to DropDataHere with the allowed
+  /// effects; without Ctrl held the copy bit is cleared.
+  /// </summary>
+  protected unsafe bool DoOnDragDrop(DragEventArgs ea)
+  {
+      IDragDropSource dds = GetDragDropSourceData(ea);
+      if (dds == null)
+          return false;
+      uint eff = (uint)ea.AllowedEffect;
+      DDCheckCtrlDown(ea, &eff);
+      return DropDataHere(ea, dds, eff);
+  }
+
   protected 
   override
   void OnDragDrop(DragEventArgs ea)

@@ -30,6 +30,20 @@ public virtual bool DragDropDataValid(DragEventArgs ea, IDragDropSource dds)
 
 public abstract bool DropDataHere(DragEventArgs ea, IDragDropSource dds, uint eff);
 
+/// <summary>
+/// A drop the control accepts (GetDragDropSourceData) goes to DropDataHere with the allowed
+/// effects; without Ctrl held the copy bit is cleared.
+/// </summary>
+protected unsafe bool DoOnDragDrop(DragEventArgs ea)
+{
+    IDragDropSource dds = GetDragDropSourceData(ea);
+    if (dds == null)
+        return false;
+    uint eff = (uint)ea.AllowedEffect;
+    DDCheckCtrlDown(ea, ref eff);
+    return DropDataHere(ea, dds, eff);
+}
+
 protected override void OnDragDrop(DragEventArgs ea)
 	{
 	DoOnDragDrop(ea);

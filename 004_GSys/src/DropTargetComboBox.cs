@@ -24,6 +24,20 @@ public abstract class DropTargetComboBox : SysComboBoxBase, IDragDropDestination
             return (dds != null && dds.FirstItemToDrop != null);
         }
 
+	/// <summary>
+	/// A drop the control accepts (GetDragDropSourceData) goes to DropDataHere with the allowed
+	/// effects; without Ctrl held the copy bit is cleared.
+	/// </summary>
+	protected bool DoOnDragDrop(DragEventArgs ea)
+	{
+	    IDragDropSource dds = GetDragDropSourceData(ea);
+	    if (dds == null)
+	        return false;
+	    uint eff = (uint)ea.AllowedEffect;
+	    DDCheckCtrlDown(ea, ref eff);
+	    return DropDataHere(ea, dds, eff);
+	}
+
 	protected override void OnDragDrop(DragEventArgs ea)
 	{
 	    this.DoOnDragDrop(ea);

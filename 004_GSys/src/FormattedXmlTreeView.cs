@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using GSys;
 
 /// <summary>
 /// Tree view that always runs its XML read and write on the UI thread, marshalling through Invoke

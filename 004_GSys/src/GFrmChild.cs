@@ -168,6 +168,20 @@ public abstract class DragDropControlBase : BaseSysControl, IDragDropDestination
         return result;
     }
 
+    /// <summary>
+    /// A drop the control accepts (GetDragDropSourceData) goes to DropDataHere with the allowed
+    /// effects; without Ctrl held the copy bit is cleared.
+    /// </summary>
+    protected unsafe bool DoOnDragDrop(DragEventArgs ea)
+    {
+        IDragDropSource dds = GetDragDropSourceData(ea);
+        if (dds == null)
+            return false;
+        uint eff = (uint)ea.AllowedEffect;
+        DDCheckCtrlDown(ea, &eff);
+        return DropDataHere(ea, dds, eff);
+    }
+
     protected override void OnDragDrop(DragEventArgs ea)
     {
         DoOnDragDrop(ea);

@@ -4,8 +4,6 @@ using System;
 using System.Windows.Forms;
 
 using GSys;
-using DrareNoPlotControls;
-using DrareNoZipUtil;
 
 internal partial class Module1
 {

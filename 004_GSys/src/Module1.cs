@@ -46,32 +46,32 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int BufferLength;
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="__CxxQueryExceptionSize", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="__CxxDetectRethrow", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="__CxxUnregisterExceptionObject", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="__CxxExceptionFilter", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="__CxxRegisterExceptionObject", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="malloc", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* @new(uint p0);
@@ -84,22 +84,22 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void ClearError(KErro* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="free", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="copysign", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern double _copysign(double p0, double p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="modf", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe double modf(double p0, double* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="memmove", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
@@ -112,7 +112,7 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint CountDigits(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="strchr", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe byte* strchr(byte* p0, int p1);
@@ -155,17 +155,17 @@ internal partial class Module1 {
     /// LoadImageW and DeleteObject use StdCall, matching the Win32 convention, while the C runtime
     /// helpers use Cdecl.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("user32", EntryPoint="LoadImageW", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* LoadImageW(HINSTANCE__* p0, char* p1, uint p2, int p3, int p4, uint p5);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("gdi32", EntryPoint="DeleteObject", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int DeleteObject(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("shell32", EntryPoint="SHGetFileInfoW", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint SHGetFileInfoW(char* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4);
@@ -173,7 +173,7 @@ internal partial class Module1 {
     /// <summary>
     /// ExitProcess ends the process at once, without returning to managed code.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint="ExitProcess", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ExitProcess(uint p0);
@@ -251,7 +251,7 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _getFiberPtrId();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="_amsg_exit", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int p0);
@@ -260,62 +260,62 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint="Sleep", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="ReportFailure", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ReportFailure(string p0, System.Exception p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="ReportFailure", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ReportFailure(string p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="ShutdownModule", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ShutdownModule();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="ReportNestedFailure", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ReportNestedFailure(System.Exception p0, System.Exception p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="RegisterUnloadHandler", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void RegisterUnloadHandler(System.EventHandler p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="_cexit", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="terminate", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="__FrameUnwindFilter", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="_encode_pointer", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="_decode_pointer", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _decode_pointer(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint="_encoded_null", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encoded_null();
@@ -370,23 +370,23 @@ internal partial class Module1 {
     /// <summary>
     /// Sorts one character code into the class the formula parser uses to split tokens.
     /// </summary>
-    internal static Module1.CharType ChType(uint ic) {
-        Module1.CharType result;
+    internal static GSys.CharType ChType(uint ic) {
+        GSys.CharType result;
         // The mask 95 clears bit 5 and every bit from 7 upward, so lower-case letters fold onto
         // upper case before the range test. The unsigned subtraction wraps codes below 65 to huge
         // values, letting one comparison test 65..90. Because of the mask, some codes outside
         // plain ASCII letters also pass this test, for example 0xC1..0xDA and 0xE1..0xFA.
         if ((ic & 95u) - 65u <= 25u) {
-            result = CharType.Identifier;
+            result = GSys.CharType.Identifier;
         } else if (ic - 48u <= 9u) {
-            result = CharType.Digit;
+            result = GSys.CharType.Digit;
         } else {
             switch (ic) {
                 // Space, comma and the zero terminator all end a token, so reaching the end of a
                 // string closes the last token just as a separator does.
                 case 32:
                 case 44:
-                case 0: result = CharType.Separator;
+                case 0: result = GSys.CharType.Separator;
                     break;
                 // Besides letters, '$', '_', '~', '@' and the Latin-1 codes 223, 252 and 220 may
                 // appear inside identifiers.
@@ -396,7 +396,7 @@ internal partial class Module1 {
                 case 64:
                 case 223:
                 case 252:
-                case 220: result = CharType.Identifier;
+                case 220: result = GSys.CharType.Identifier;
                     break;
                 // These five arithmetic symbols are classed as operators. The '^' character is
                 // included alongside + - * /.
@@ -404,7 +404,7 @@ internal partial class Module1 {
                 case 45:
                 case 42:
                 case 47:
-                case 94: result = CharType.Operator;
+                case 94: result = GSys.CharType.Operator;
                     break;
                 // Brackets and the '.' character are grouped as punctuation. Whether '.' forms
                 // part of a number is therefore decided by the parser, not here.
@@ -412,11 +412,11 @@ internal partial class Module1 {
                 case 41:
                 case 46:
                 case 91:
-                case 93: result = CharType.Punctuation;
+                case 93: result = GSys.CharType.Punctuation;
                     break;
                 // Anything not listed above, including tabs and other control codes, falls into
                 // Other.
-                default: result = CharType.Other;
+                default: result = GSys.CharType.Other;
                     break;
             }
         }

@@ -65,7 +65,7 @@ public abstract class SysComboBoxBase : XmlStateComboBox, GSys.IActionId, GSys.I
 //
         public virtual IGSysControl FindParentSysControl(Control inctr)
 								{
-									IGSysControl igc = GSysCtrl;
+									IGSysControl igc = GSysCtrl as IGSysControl;
 									// The lookup is static and starts from inctr, so igc does not
 									// change the result.
 									return GSysControl.FindParentSysControl(inctr);

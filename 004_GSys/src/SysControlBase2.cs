@@ -1,7 +1,6 @@
 #region Using directives
 
 using System.Windows.Forms;
-using DrareNoUtil;
 using System.Runtime.InteropServices;
 using GSys;
 

@@ -66,7 +66,7 @@ public abstract class SysFileNameBoxBase : XmlStateFileNameBox, IActionId, IGSys
 //
         public virtual IGSysControl FindParentSysControl(Control inctr)
 								{
-									IGSysControl igc = GSysCtrl;
+									IGSysControl igc = GSysCtrl as IGSysControl;
 									// The static lookup starts from inctr, so igc does not affect
 									// the result.
 									return GSysControl.FindParentSysControl(inctr);

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using GSys;
 
 /// <summary>
 /// Tab page base that forwards action, help and lifecycle calls to the GSysControl returned by

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using GSys;
 
 /// <summary>
 /// Tree view base that forwards action, help and lifecycle calls to the GSysControl from GSysCtrl,

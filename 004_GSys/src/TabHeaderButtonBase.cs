@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using GSys;
 
 using CyveRio;
-using DrareNoPlotControls;
 
-using DrareNoZipUtil;
 
 /*
    TorreVia_TabHeaderButtonBase.cs

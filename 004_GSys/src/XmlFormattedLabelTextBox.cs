@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using CyveRio.DsgControls;
-using DrareNoZipUtil;
 using GSys;
 
 

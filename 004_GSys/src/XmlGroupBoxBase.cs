@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using GSys;
 
 using CyveRio;
-using DrareNoPlotControls;
 
-using DrareNoZipUtil;
 
 /*
    TorreVia_XmlGroupBoxBase.cs

@@ -2,8 +2,6 @@
 using System.Windows.Forms;
 
 using CyveRio.DsgControls;
-using CyveRio.PlotGraph;
-using CyveRio.MenuHelper;
 
 using GSys;
 

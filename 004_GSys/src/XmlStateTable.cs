@@ -2,7 +2,6 @@
 using System.Windows.Forms;
 using System.Reflection;
 using CyveRio.DsgControls;
-using CyveRio.PlotGraph;
 using GSys;
 
 /// <summary>

@@ -19,10 +19,9 @@ namespace TalteTia
 			Assembly asm  = type.Module.Assembly;
 			foreach( string name in asm.GetManifestResourceNames() )
 			{
-				// Manifest names are namespace-qualified; dropping the first 11 characters leaves
-				// the part after that prefix, such as "icons.open.ico". A name of 11 or fewer
-				// characters throws here and stops the type from loading.
-				string fname = name.Substring( 11 ); // minus TalteTia prefix
+				// Manifest names are namespace-qualified; dropping "TalteTia." leaves the part
+				// after that prefix, such as "icons.open.ico".
+				string fname = name.Substring( type.Namespace.Length + 1 ); // minus TalteTia prefix
 				// Keyed by lower case so lookups ignore case; two names differing only in case
 				// make Add throw.
 				_resources.Add( fname.ToLower(), fname );

@@ -988,7 +988,7 @@ namespace ValteTec
         {
             string name = this.tbxNewEnvName.Text.Trim();
             // Any branch that does not assign the name leaves this value, and it still goes to
-            // EnvCreated below. That covers a failed Leitz lookup and the virtual machine branch.
+            // EnvCreated below. That covers a failed Leitz lookup.
             string createdEnvName = "empty";
             // A whitespace-only name returns silently. CheckInputsForOK normally keeps OK disabled
             // below three characters anyway.
@@ -1061,6 +1061,7 @@ namespace ValteTec
                         tmpEnv.DriverShowConsole = false;
                         tmpEnv.IppSrvShowConsole = false;
                         tmpEnv.SettingsMode = "Random";
+                        createdEnvName = name;
                     }
                     else if (this.rbtSIM.Checked == true)
                     {
@@ -1114,8 +1115,8 @@ namespace ValteTec
             // The lookup blocks the UI thread. Refresh above paints the "looking up" text first,
             // because no paint messages are handled until this returns.
             string[] ser = ((StartForm)this.ParentForm).IMResolver.GetMachineClassAndSerial(thirdPartyIpp, address);
-            this.lblLookingForMachine1.Text = ((StartForm)this.ParentForm).GetLangString("machineClass") + " " + ser[0];
-            this.lblLookingForMachine2.Text = ((StartForm)this.ParentForm).GetLangString("serialNo") + " " + ser[1];
+            this.lblLookingForMachine1.Text = ((StartForm)this.ParentForm).GetLangString("machineClass") + " " + ser?[0];
+            this.lblLookingForMachine2.Text = ((StartForm)this.ParentForm).GetLangString("serialNo") + " " + ser?[1];
             this.Refresh();
             // Keeps the found class and serial on screen for about a second before the labels are
             // cleared. Each Leitz creation therefore blocks for at least 1.5 s plus the lookup.

@@ -271,7 +271,8 @@ namespace ValteTec
 		{
 			selectedEnvName = lvEnv.SelectedItems[0].Text;
 			this.DialogResult = DialogResult.OK;
-			Close();
+			// The OK path clears an enforced environment in HKCU, writes LastUsed and closes.
+			btmOK_Click(sender, e);
 		}
 
 		//click on Action Button is selection of Advanced setting
@@ -310,7 +311,7 @@ namespace ValteTec
 							ucAdvanced.rbtVIM.Checked = true;
 							ucAdvanced.tbxDriverExecutable.Text = env.DriverExecutable;
 						}
-						else ucAdvanced.rbtDORDAVIK.Checked = true;
+						else ucAdvanced.rbtLEITZ.Checked = true;
 					}
 				}
 			}

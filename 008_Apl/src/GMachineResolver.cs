@@ -1,7 +1,7 @@
 using ValteTec;
 
 /// <summary>
-/// Has no members of its own beyond a default constructor.
+/// Answers the environment chooser's machine lookup.
 /// </summary>
 public class GMachineResolver : IMachineResolver
 {
@@ -9,7 +9,13 @@ public class GMachineResolver : IMachineResolver
     {
     }
 
-   
-    
+    /// <summary>
+    /// No measuring device is attached, so no machine answers at any address: the class is "RMT"
+    /// (not found) with an empty serial.
+    /// </summary>
+    public string[] GetMachineClassAndSerial(string thirdPartyIpp, string address)
+    {
+        return new string[] { "RMT", "" };
+    }
 
 }

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Apl;
 
 using GSys;
 
@@ -7,9 +8,9 @@ public class GQAxisInputBox : GQTextInputBox {
 	public GQAxisInputBox() {
 	} // GQAxisInputBox
 	/// <summary> 标题 </summary>
-	public new GString Title { set { Text = value.S; } }
+	public new GString Title { set { Text = value.Value; } }
 	/// <summary> 消息框内容 </summary>
-	public new GString Info { set { _InfoText.Text = value.S; } }
+	public new GString Info { set { _InfoText.Text = value.Value; } }
 	public new unsafe bool ShowOk(KString* info, KString* title) {
 		return (Show(info, title) == DialogResult.OK);
 	} // ShowOk

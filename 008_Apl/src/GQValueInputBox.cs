@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Apl;
 
 /// <summary> 数值输入对话框 </summary>
 public class GQValueInputBox : GSys.GSysValueInputBox {

@@ -1,5 +1,4 @@
 using System;
-using DrareNoGSys;
 using DBs;
 
 partial class Module1

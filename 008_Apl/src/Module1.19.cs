@@ -220,7 +220,7 @@ partial class Module1 : object
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ayck(Module1.KFileName* a)
+    internal unsafe static bool ayck(KFileName* a)
     {
         return Module1.bhdw(a->field_30) == 1;
     }
@@ -260,7 +260,7 @@ partial class Module1 : object
         Module1.qob = (float)Module1.qpa;
     }
 
-    internal unsafe static long aycw(Module1.tm* _Tm)
+    internal unsafe static long aycw(tm* _Tm)
     {
         return Module1._mktime64(_Tm);
     }
@@ -269,7 +269,7 @@ partial class Module1 : object
     /// Zeroes field_0 before the two calls initialise the stamp and fill it from b, and returns a
     /// for chaining.
     /// </summary>
-    internal unsafe static Module1.KTimeStamp* aujm(Module1.KTimeStamp* a, Module1.KStr* b)
+    internal unsafe static KTimeStamp* aujm(KTimeStamp* a, KStr* b)
     {
         a->field_0 = 0;
         Module1.bgvu(a);
@@ -346,7 +346,7 @@ partial class Module1 : object
     /// All four words are zeroed. aydo then reports the block as empty, because it tests only
     /// field_0 for zero.
     /// </summary>
-    internal unsafe static Module1.Cq_acb* aydn(Module1.Cq_acb* a)
+    internal unsafe static Cq_acb* aydn(Cq_acb* a)
     {
         a->field_0 = 0;
         a->field_4 = 0;
@@ -356,35 +356,35 @@ partial class Module1 : object
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool aydo(Module1.Cq_acb* a)
+    internal unsafe static bool aydo(Cq_acb* a)
     {
         return a->field_0 == 0;
     }
 
-    internal unsafe static void aydp(Module1.Cq_acb* a)
+    internal unsafe static void aydp(Cq_acb* a)
     {
         a->field_8 = 0;
     }
 
-    internal unsafe static void aydq(Module1.Cq_acb* a)
+    internal unsafe static void aydq(Cq_acb* a)
     {
         a->field_8 = -1;
     }
 
-    internal unsafe static void aydr(Module1.Cq_acb* a)
+    internal unsafe static void aydr(Cq_acb* a)
     {
         a->field_8 = 4;
     }
 
-    internal unsafe static void ayds(Module1.KQIpArgsEco* a)
+    internal unsafe static void ayds(KQIpArgsEco* a)
     {
         a->field_28 = 0;
     }
 
-    internal unsafe static void aydv(Module1.Cq_txt* a, DBs.DBsU chanel)
+    internal unsafe static void aydv(Cq_txt* a, DBs.DBsU chanel)
     {
         // The record at offset 56 inside the text object is the one handed to bhjo.
-        Module1.bhjo((Module1.Cq_rab*)((int)a + 56), chanel);
+        Module1.bhjo((Cq_rab*)((int)a + 56), chanel);
     }
 
     /// <summary>
@@ -454,13 +454,13 @@ partial class Module1 : object
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ayek(DBs.KQDBVFR* a, int dsc, Module1.KString* s)
+    internal unsafe static bool ayek(DBs.KQDBVFR* a, int dsc, KString* s)
     {
         return 0 == 1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ayel(DBs.KQDBVFR* a, int dsc, Module1.KString* s)
+    internal unsafe static bool ayel(DBs.KQDBVFR* a, int dsc, KString* s)
     {
         return 0 == 1;
     }
@@ -726,13 +726,13 @@ partial class Module1 : object
         Module1.rak = (float)Module1.rbn;
     }
 
-    internal unsafe static Module1.KYStr* aygs(Module1.KYStr* a, Module1.KTimeStamp* now)
+    internal unsafe static KYStr* aygs(KYStr* a, KTimeStamp* now)
     {
         Module1.bhjt(a, now);
         return Module1.bhju(a, now, true);
     }
 
-    internal unsafe static long aygt(Module1.tm* _Tm)
+    internal unsafe static long aygt(tm* _Tm)
     {
         return Module1._mktime64(_Tm);
     }
@@ -748,13 +748,13 @@ partial class Module1 : object
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ayhb(DBs.KQDBPrb* a, int dsc, Module1.KString* s)
+    internal unsafe static bool ayhb(DBs.KQDBPrb* a, int dsc, KString* s)
     {
         return 0 == 1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ayhc(DBs.KQDBPrb* a, int dsc, Module1.KString* s)
+    internal unsafe static bool ayhc(DBs.KQDBPrb* a, int dsc, KString* s)
     {
         return 1 == 1;
     }
@@ -984,7 +984,7 @@ partial class Module1 : object
     /// True only when the byte at offset 340 is nonzero and field_11C is nonzero.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ayjm(Module1.KQDMEXeEng* a)
+    internal unsafe static bool ayjm(KQDMEXeEng* a)
     {
         int v1;
 
@@ -995,22 +995,22 @@ partial class Module1 : object
         return v1 == 1;
     }
 
-    internal unsafe static Module1.KQDBsNameMap* ayjn(Module1.KQDMEXeEng* a)
+    internal unsafe static KQDBsNameMap* ayjn(KQDMEXeEng* a)
     {
-        return (Module1.KQDBsNameMap*)((int)a + 408);
+        return (KQDBsNameMap*)((int)a + 408);
     }
 
-    internal unsafe static uint ayjt(Module1.apk* a)
-    {
-        return (uint)a->field_C;
-    }
-
-    internal unsafe static uint ayju(Module1.app* a)
+    internal unsafe static uint ayjt(apk* a)
     {
         return (uint)a->field_C;
     }
 
-    internal unsafe static uint ayjv(Module1.apm* a)
+    internal unsafe static uint ayju(app* a)
+    {
+        return (uint)a->field_C;
+    }
+
+    internal unsafe static uint ayjv(apm* a)
     {
         return (uint)a->field_4;
     }
@@ -1019,7 +1019,7 @@ partial class Module1 : object
     /// Entries are 4-byte pointers and i is 1-based, so i = 1 addresses field_10 itself and i = 3
     /// addresses field_10 + 8.
     /// </summary>
-    internal unsafe static DBs.KQDBsName* * ayjw(Module1.apm* a, uint i)
+    internal unsafe static DBs.KQDBsName* * ayjw(apm* a, uint i)
     {
         // The cast result is a pointer to a pointer, so callers dereference once to reach the
         // name.
@@ -1035,7 +1035,7 @@ partial class Module1 : object
             v2 = (DBs.KQDBsName*)((int)b + 12);
         else
             v2 = null;
-        Module1.aqwv((Module1.KName*)((int)a + 12), (Module1.KName*)v2);
+        Module1.aqwv((KName*)((int)a + 12), (KName*)v2);
         Module1.aqyi((DBs.KQName*)a, (DBs.KIQNamBlk*)b);
         return a;
     }
@@ -1110,13 +1110,13 @@ partial class Module1 : object
         Module1.rhx = (float)Module1.rin;
     }
 
-    internal unsafe static Module1.KString* ayks(Module1.KString* a, uint bgn, Module1.KString* b, uint from, uint to)
+    internal unsafe static KString* ayks(KString* a, uint bgn, KString* b, uint from, uint to)
     {
         // Forwards with a zero inserted as the third argument.
         return Module1.ayks(a, bgn, 0, b, from, to);
     }
 
-    internal unsafe static Module1.KString* aykt(Module1.KString* a, Module1.KString* b, uint from, uint to)
+    internal unsafe static KString* aykt(KString* a, KString* b, uint from, uint to)
     {
         // bgn, to and the third argument are all passed as 0, and only from is forwarded.
         return Module1.ayks(a, 0, 0, b, from, 0);
@@ -1158,7 +1158,7 @@ partial class Module1 : object
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool aylb(Module1.KQDMEXeEng* a)
+    internal unsafe static bool aylb(KQDMEXeEng* a)
     {
         int v1;
 
@@ -1170,7 +1170,7 @@ partial class Module1 : object
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool aylc(Module1.KQDMEXeEng* a)
+    internal unsafe static bool aylc(KQDMEXeEng* a)
     {
         int v1;
 
@@ -1280,7 +1280,7 @@ partial class Module1 : object
         return Math.Acos(v2) * Module1.rmi;
     }
 
-    internal unsafe static double aqtr(Module1.KV3* a, Module1.KV3* b)
+    internal unsafe static double aqtr(KV3* a, KV3* b)
     {
         // Dot product over the three components at offsets 8, 0x10 and 0x18. The added zero leaves
         // the sum unchanged.
@@ -1288,7 +1288,7 @@ partial class Module1 : object
         return v2;
     }
 
-    internal unsafe static Module1.KV3* ayll(Module1.KV3* a, Module1.KV3* b)
+    internal unsafe static KV3* ayll(KV3* a, KV3* b)
     {
         a->field_8 = b->field_8 + a->field_8;
         a->field_10 = b->field_10 + a->field_10;
@@ -1296,7 +1296,7 @@ partial class Module1 : object
         return a;
     }
 
-    internal unsafe static Module1.KV3* awlr(Module1.KV3* a, Module1.KV3* b)
+    internal unsafe static KV3* awlr(KV3* a, KV3* b)
     {
         a->field_8 = a->field_8 - b->field_8;
         a->field_10 = a->field_10 - b->field_10;
@@ -1304,38 +1304,38 @@ partial class Module1 : object
         return a;
     }
 
-    internal unsafe static void ayln(Module1.KXYZAry* a, Module1.KV3* b)
+    internal unsafe static void ayln(KXYZAry* a, KV3* b)
     {
-        Module1.ayml((Module1.ka*)((int)a + 4), b);
+        Module1.ayml((ka*)((int)a + 4), b);
     }
 
     /// <summary>
     /// Takes the dot product of the two vectors and passes it to Acosd. The result is an angle only
     /// when both vectors have unit length, and the clamp in Acosd absorbs small rounding past 1.
     /// </summary>
-    internal static unsafe double aylo(Module1.KD3* a, Module1.KD3* b)
+    internal static unsafe double aylo(KD3* a, KD3* b)
     {
         double v2 = b->field_8 * a->field_8 + 0 + b->field_10 * a->field_10 + b->field_18 * a->field_18;
         return Module1.Acosd(v2);
     }
 
-    internal static unsafe Module1.KV3* aylp(Module1.K3DP* a, Module1.KV3* b)
+    internal static unsafe KV3* aylp(K3DP* a, KV3* b)
     {
         a->field_8 = b->field_8 + a->field_8;
         a->field_10 = b->field_10 + a->field_10;
         a->field_18 = b->field_18 + a->field_18;
-        return (Module1.KV3*)a;
+        return (KV3*)a;
     }
 
-    internal static unsafe Module1.KV3* aylq(Module1.K3DP* a, Module1.KV3* b)
+    internal static unsafe KV3* aylq(K3DP* a, KV3* b)
     {
         a->field_8 = a->field_8 - b->field_8;
         a->field_10 = a->field_10 - b->field_10;
         a->field_18 = a->field_18 - b->field_18;
-        return (Module1.KV3*)a;
+        return (KV3*)a;
     }
 
-    internal unsafe static void aylv(DBs.KQDBPrb* a, Module1.KD3* pd, Module1.KD3* sd)
+    internal unsafe static void aylv(DBs.KQDBPrb* a, KD3* pd, KD3* sd)
     {
         Module1.bhkq(a, pd);
         Module1.bhkn(sd, pd);
@@ -1388,7 +1388,7 @@ partial class Module1 : object
     /// returns its 1-based index. Each element is 32 bytes, so index n starts at field_10 + (n - 1)
     /// * 32. For n = 3 that is field_10 + 64.
     /// </summary>
-    internal static unsafe uint ayml(Module1.ka* a, Module1.KV3* b)
+    internal static unsafe uint ayml(ka* a, KV3* b)
     {
         uint v2 = (uint)(a->field_4 + 1);
         // Storage is enlarged only when the new count exceeds the capacity in field_8. The count
@@ -1396,7 +1396,7 @@ partial class Module1 : object
         if (v2 > a->field_8)
             Module1.avhp(a, v2);
         a->field_4 = (int)v2;
-        Module1.KV3* v3 = (Module1.KV3*)((int)a->field_10 + (int)(v2 * 32) - 32);
+        KV3* v3 = (KV3*)((int)a->field_10 + (int)(v2 * 32) - 32);
         v3->field_8 = b->field_8;
         v3->field_10 = b->field_10;
         v3->field_18 = b->field_18;
@@ -1404,7 +1404,7 @@ partial class Module1 : object
         return (uint)a->field_4;
     }
 
-    internal unsafe static uint aymn(Module1.od* a)
+    internal unsafe static uint aymn(od* a)
     {
         return Module1.aymu(a, 0);
     }
@@ -1413,7 +1413,7 @@ partial class Module1 : object
     /// Reserves one more slot the same way without writing it and returns the new 1-based count.
     /// The caller fills the slot.
     /// </summary>
-    internal unsafe static uint aymp(Module1.ka* a)
+    internal unsafe static uint aymp(ka* a)
     {
         uint result = (uint)(a->field_4 + 1);
         if (result > a->field_8)
@@ -1422,7 +1422,7 @@ partial class Module1 : object
         return result;
     }
 
-    internal unsafe static uint aymr(Module1.lw* a)
+    internal unsafe static uint aymr(lw* a)
     {
         uint result = (uint)(a->field_4 + 1);
         if (result > a->field_8)
@@ -1431,7 +1431,7 @@ partial class Module1 : object
         return result;
     }
 
-    internal unsafe static uint ayms(Module1.bj* a)
+    internal unsafe static uint ayms(bj* a)
     {
         uint result = (uint)(a->field_4 + 1);
         if (result > a->field_8)
@@ -1440,7 +1440,7 @@ partial class Module1 : object
         return result;
     }
 
-    internal unsafe static uint aymv(Module1.oe* a)
+    internal unsafe static uint aymv(oe* a)
     {
         return (uint)a->field_8;
     }
@@ -1448,12 +1448,12 @@ partial class Module1 : object
     /// <summary>
     /// Same 1-based, 4-byte-stride addressing as ayjw. i = 0 would point one slot before field_10.
     /// </summary>
-    internal unsafe static DBs.KQName* * aymw(Module1.oe* a, uint i)
+    internal unsafe static DBs.KQName* * aymw(oe* a, uint i)
     {
         return (DBs.KQName* *)(i * 4 + a->field_10 - 4);
     }
 
-    internal unsafe static uint aymx(Module1.oe* a, uint l)
+    internal unsafe static uint aymx(oe* a, uint l)
     {
         // Reduces the count in field_4 by l with unsigned arithmetic. An l larger than the count
         // wraps around instead of stopping at zero.
@@ -1581,10 +1581,10 @@ partial class Module1 : object
         Module1.rsj = (float)Module1.rsz;
     }
 
-    internal unsafe static void aynw(Module1.KQIpArgs* b, int a)
+    internal unsafe static void aynw(KQIpArgs* b, int a)
     {
         // Sets state code 21 with severity 4 and the given value, via aqsg.
-        Module1.aqsg((Module1.KState*)b, 21, (uint)a, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
+        Module1.aqsg((KState*)b, 21, (uint)a, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
     }
 
     internal static void aynx()

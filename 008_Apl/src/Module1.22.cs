@@ -3,8 +3,6 @@ using System.Data.OracleClient;
 using CyveRio;
 using DBs;
 using IppDME;
-using DrareNoGSys;
-using DrarenoPlotz;
 using ValteTec;
 
 unsafe partial class Module1

@@ -165,11 +165,11 @@ internal partial class Module1
 		return l;
 	}
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitSqrt2A() => vmj = Math.Sqrt(2.0);
+	internal static void InitSqrt2A_24() => vmj = Math.Sqrt(2.0);
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitSqrt3A() => vmb = Math.Sqrt(3.0);
+	internal static void InitSqrt3A_24() => vmb = Math.Sqrt(3.0);
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitInvSqrt2A() => vmh = 1.0 / vmj;
+	internal static void InitInvSqrt2A_24() => vmh = 1.0 / vmj;
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
 	internal static void InitFloatA1() => vme = (float)vmz;
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
@@ -374,11 +374,11 @@ internal partial class Module1
 		}
 	}
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitSqrt2B() => vod = Math.Sqrt(2.0);
+	internal static void InitSqrt2B_24() => vod = Math.Sqrt(2.0);
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitSqrt3B() => vnq = Math.Sqrt(3.0);
+	internal static void InitSqrt3B_24() => vnq = Math.Sqrt(3.0);
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitInvSqrt2B() => vob = 1.0 / vod;
+	internal static void InitInvSqrt2B_24() => vob = 1.0 / vod;
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
 	internal static void InitFloatB1() => vnw = (float)voz;
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
@@ -458,11 +458,11 @@ internal partial class Module1
         baea().UpdateGSysUnits(ln, an, p);
     }
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitSqrt2C() => vpz = Math.Sqrt(2.0);
+	internal static void InitSqrt2C_24() => vpz = Math.Sqrt(2.0);
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitSqrt3C() => vpr = Math.Sqrt(3.0);
+	internal static void InitSqrt3C_24() => vpr = Math.Sqrt(3.0);
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
-	internal static void InitInvSqrt2C() => vpx = 1.0 / vpz;
+	internal static void InitInvSqrt2C_24() => vpx = 1.0 / vpz;
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
 	internal static void InitFloatC1() => vpu = (float)vqr;
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]

@@ -1,4 +1,4 @@
-using System;
+using System; using GSys;
 using System.Runtime.InteropServices;
 
 internal partial class Module1

@@ -1,20 +1,17 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using QuindoStd;
 using CyveRio;
 using Apl;
-using QuindoStd8;
 using DBs;
-using Ws;
 using OCAS;
 
 internal unsafe partial class Module1
 {
-internal static void InitSqrt3_1() {
+internal static void InitSqrt3_1_26() {
 xlq = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_1() {
+internal static void InitInvSqrt2_1_26() {
 // The value it divides by must already be set, or the result becomes infinity when that value is
 // still zero.
 xmb = 1.0 / xmd;
@@ -41,13 +38,13 @@ xln = xmx * 0.016666666666666666;
 internal static void InitPerMinuteB_1() {
 xly = xmx * 0.016666666666666666;
 }
-internal static void InitSqrt2_2() {
+internal static void InitSqrt2_2_26() {
 xoe = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_2() {
+internal static void InitSqrt3_2_26() {
 xnt = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_2() {
+internal static void InitInvSqrt2_2_26() {
 // The square root of 2 must be set first, since this step relies on it.
 xoa = 1.0 / xoe;
 }
@@ -132,15 +129,15 @@ internal static KString * SadNameConst(KQDBSAD * a)
 {
 return (KString*) ((byte*) a- 96);
 }
-internal static void InitSqrt2_3()
+internal static void InitSqrt2_3_26()
 {
 xqg = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_3()
+internal static void InitSqrt3_3_26()
 {
 xpy = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_3()
+internal static void InitInvSqrt2_3_26()
 {
 xqe = 1.0 / xqg;
 }
@@ -160,15 +157,15 @@ internal static void InitSingleD_3()
 {
 xpv = (float)xql;
 }
-internal static void InitSqrt2_4()
+internal static void InitSqrt2_4_26()
 {
 xrw = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_4()
+internal static void InitSqrt3_4_26()
 {
 xro = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_4()
+internal static void InitInvSqrt2_4_26()
 {
 xru = 1.0 / xrw;
 }
@@ -188,15 +185,15 @@ internal static void InitSingleD_4()
 {
 xrl = (float)xsb;
 }
-internal static void InitSqrt2_5()
+internal static void InitSqrt2_5_26()
 {
 xtl = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_5()
+internal static void InitSqrt3_5_26()
 {
 xtc = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_5()
+internal static void InitInvSqrt2_5_26()
 {
 xtj = 1.0 / xtl;
 }
@@ -216,15 +213,15 @@ internal static void InitSingleD_5()
 {
 xta = (float)xtq;
 }
-internal static void InitSqrt2_6()
+internal static void InitSqrt2_6_26()
 {
 xvj = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_6()
+internal static void InitSqrt3_6_26()
 {
 xuw = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_6()
+internal static void InitInvSqrt2_6_26()
 {
 xvh = 1.0 / xvj;
 }
@@ -248,23 +245,23 @@ internal static void InitCopy_6()
 {
 xva = xuz;
 }
-internal static void InitPerMinuteA_6()
+internal static void InitPerMinuteA_6_26()
 {
 xut = xwc * 0.016666666666666666;
 }
-internal static void InitPerMinuteB_6()
+internal static void InitPerMinuteB_6_26()
 {
 xve = xwc * 0.016666666666666666;
 }
-internal static void InitSqrt2_7()
+internal static void InitSqrt2_7_26()
 {
 xxd = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_7()
+internal static void InitSqrt3_7_26()
 {
 xwv = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_7()
+internal static void InitInvSqrt2_7_26()
 {
 xxb = 1.0 / xxd;
 }
@@ -293,15 +290,15 @@ internal static double RealValue(KReal * a)
 {
 return * (double*) ((byte*) a+ 8);
 }
-internal static void InitSqrt2_8()
+internal static void InitSqrt2_8_26()
 {
 xzk = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_8()
+internal static void InitSqrt3_8_26()
 {
 xyr = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_8()
+internal static void InitInvSqrt2_8_26()
 {
 xze = 1.0 / xzk;
 }
@@ -533,15 +530,15 @@ internal static KString * PcdNameConst(KQDBPcd * a)
 {
 return (KString*) ((byte*) a- 96);
 }
-internal static void InitSqrt2_9()
+internal static void InitSqrt2_9_26()
 {
 ycs = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_9()
+internal static void InitSqrt3_9_26()
 {
 yck = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_9()
+internal static void InitInvSqrt2_9_26()
 {
 ycq = 1.0 / ycs;
 }
@@ -561,15 +558,15 @@ internal static void InitSingleD_9()
 {
 ych = (float)ycx;
 }
-internal static void InitSqrt2_10()
+internal static void InitSqrt2_10_26()
 {
 yej = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_10()
+internal static void InitSqrt3_10_26()
 {
 yeb = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_10()
+internal static void InitInvSqrt2_10_26()
 {
 yeh = 1.0 / yej;
 }
@@ -589,15 +586,15 @@ internal static void InitSingleD_10()
 {
 ydx = (float)yeo;
 }
-internal static void InitSqrt2_11()
+internal static void InitSqrt2_11_26()
 {
 yga = System.Math.Sqrt(2);
 }
-internal static void InitSqrt3_11()
+internal static void InitSqrt3_11_26()
 {
 yfs = System.Math.Sqrt(3);
 }
-internal static void InitInvSqrt2_11()
+internal static void InitInvSqrt2_11_26()
 {
 yfy = 1.0 / yga;
 }

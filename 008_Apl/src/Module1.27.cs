@@ -542,17 +542,17 @@ internal partial class Module1
 		zjf = (float)zju;
 	}
 
-	internal static void InitSqrt2_10()
+	internal static void InitSqrt2_10_27()
 	{
 		zld = Math.Sqrt(2.0);
 	}
 
-	internal static void InitSqrt3_10()
+	internal static void InitSqrt3_10_27()
 	{
 		zkv = Math.Sqrt(3.0);
 	}
 
-	internal static void InitInvSqrt2_10()
+	internal static void InitInvSqrt2_10_27()
 	{
 		zlb = 1.0 / zld;
 	}
@@ -577,17 +577,17 @@ internal partial class Module1
 		zks = (float)zli;
 	}
 
-	internal static void InitSqrt2_11()
+	internal static void InitSqrt2_11_27()
 	{
 		zmr = Math.Sqrt(2.0);
 	}
 
-	internal static void InitSqrt3_11()
+	internal static void InitSqrt3_11_27()
 	{
 		zmj = Math.Sqrt(3.0);
 	}
 
-	internal static void InitInvSqrt2_11()
+	internal static void InitInvSqrt2_11_27()
 	{
 		zmp = 1.0 / zmr;
 	}
@@ -612,17 +612,17 @@ internal partial class Module1
 		zmh = (float)zmw;
 	}
 
-	internal static void InitSqrt2_12()
+	internal static void InitSqrt2_12_27()
 	{
 		zod = Math.Sqrt(2.0);
 	}
 
-	internal static void InitSqrt3_12()
+	internal static void InitSqrt3_12_27()
 	{
 		znv = Math.Sqrt(3.0);
 	}
 
-	internal static void InitInvSqrt2_12()
+	internal static void InitInvSqrt2_12_27()
 	{
 		zob = 1.0 / zod;
 	}
@@ -647,17 +647,17 @@ internal partial class Module1
 		znt = (float)zoi;
 	}
 
-	internal static void InitSqrt2_13()
+	internal static void InitSqrt2_13_27()
 	{
 		zpr = Math.Sqrt(2.0);
 	}
 
-	internal static void InitSqrt3_13()
+	internal static void InitSqrt3_13_27()
 	{
 		zpj = Math.Sqrt(3.0);
 	}
 
-	internal static void InitInvSqrt2_13()
+	internal static void InitInvSqrt2_13_27()
 	{
 		zpp = 1.0 / zpr;
 	}
@@ -682,17 +682,17 @@ internal partial class Module1
 		zpg = (float)zpw;
 	}
 
-	internal static void InitSqrt2_14()
+	internal static void InitSqrt2_14_27()
 	{
 		zrh = Math.Sqrt(2.0);
 	}
 
-	internal static void InitSqrt3_14()
+	internal static void InitSqrt3_14_27()
 	{
 		zqz = Math.Sqrt(3.0);
 	}
 
-	internal static void InitInvSqrt2_14()
+	internal static void InitInvSqrt2_14_27()
 	{
 		zrf = 1.0 / zrh;
 	}
@@ -717,17 +717,17 @@ internal partial class Module1
 		zqw = (float)zrm;
 	}
 
-	internal static void InitSqrt2_15()
+	internal static void InitSqrt2_15_27()
 	{
 		zsx = Math.Sqrt(2.0);
 	}
 
-	internal static void InitSqrt3_15()
+	internal static void InitSqrt3_15_27()
 	{
 		zsp = Math.Sqrt(3.0);
 	}
 
-	internal static void InitInvSqrt2_15()
+	internal static void InitInvSqrt2_15_27()
 	{
 		zsv = 1.0 / zsx;
 	}
@@ -752,17 +752,17 @@ internal partial class Module1
 		zsm = (float)ztc;
 	}
 
-	internal static void InitSqrt2_16()
+	internal static void InitSqrt2_16_27()
 	{
 		zuo = Math.Sqrt(2.0);
 	}
 
-	internal static void InitSqrt3_16()
+	internal static void InitSqrt3_16_27()
 	{
 		zug = Math.Sqrt(3.0);
 	}
 
-	internal static void InitInvSqrt2_16()
+	internal static void InitInvSqrt2_16_27()
 	{
 		zum = 1.0 / zuo;
 	}

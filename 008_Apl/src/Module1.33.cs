@@ -73,16 +73,16 @@ internal partial class Module1 {
   /// Narrowing to float keeps about seven significant digits. The source double must already hold
   /// its final value, or the float keeps the default 0.
   /// </summary>
-  internal static void InitFloatA1() {
+  internal static void InitFloatA1_33() {
     ajwa = (float)ajwx;
   }
-  internal static void InitFloatB1() {
+  internal static void InitFloatB1_33() {
     ajvz = (float)ajwv;
   }
-  internal static void InitFloatC1() {
+  internal static void InitFloatC1_33() {
     ajwz = (float)ajvp;
   }
-  internal static void InitFloatD1() {
+  internal static void InitFloatD1_33() {
     ajvt = (float)ajwk;
   }
   internal static void InitSqrtTwo2() {
@@ -94,16 +94,16 @@ internal partial class Module1 {
   internal static void InitInverseSqrtTwo2() {
     ajxv = 1d / ajxx;
   }
-  internal static void InitFloatA2() {
+  internal static void InitFloatA2_33() {
     ajxs = (float)ajyp;
   }
-  internal static void InitFloatB2() {
+  internal static void InitFloatB2_33() {
     ajxr = (float)ajyn;
   }
-  internal static void InitFloatC2() {
+  internal static void InitFloatC2_33() {
     ajyr = (float)ajxh;
   }
-  internal static void InitFloatD2() {
+  internal static void InitFloatD2_33() {
     ajxl = (float)ajyc;
   }
   internal static void InitSqrtTwo3() {
@@ -115,16 +115,16 @@ internal partial class Module1 {
   internal static void InitInverseSqrtTwo3() {
     ajzn = 1d / ajzp;
   }
-  internal static void InitFloatA3() {
+  internal static void InitFloatA3_33() {
     ajzk = (float)akah;
   }
-  internal static void InitFloatB3() {
+  internal static void InitFloatB3_33() {
     ajzj = (float)akaf;
   }
-  internal static void InitFloatC3() {
+  internal static void InitFloatC3_33() {
     akaj = (float)ajyz;
   }
-  internal static void InitFloatD3() {
+  internal static void InitFloatD3_33() {
     ajzd = (float)ajzu;
   }
   internal static void InitSqrtTwo4() {
@@ -136,16 +136,16 @@ internal partial class Module1 {
   internal static void InitInverseSqrtTwo4() {
     akbf = 1d / akbh;
   }
-  internal static void InitFloatA4() {
+  internal static void InitFloatA4_33() {
     akbc = (float)akbz;
   }
-  internal static void InitFloatB4() {
+  internal static void InitFloatB4_33() {
     akbb = (float)akbx;
   }
-  internal static void InitFloatC4() {
+  internal static void InitFloatC4_33() {
     akcb = (float)akar;
   }
-  internal static void InitFloatD4() {
+  internal static void InitFloatD4_33() {
     akav = (float)akbm;
   }
   internal static void InitSqrtTwo5() {

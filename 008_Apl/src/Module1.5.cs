@@ -1,4 +1,4 @@
-using System;
+using System; using DBs;
 
 internal partial class Module1 {
 

@@ -14,7 +14,7 @@ unsafe partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 	public static  extern int NativeNameCompare(KName* left,KName* right);
 	
-	[DllImport("?", EntryPoint="?", SetLastError = true, CallingConvention=CallingConvention.Cdecl)]
+	[DllImport("libc", EntryPoint="memmove", SetLastError = true, CallingConvention=CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void* memmove(void* dst,void* src,UInt32 count);
@@ -23,7 +23,7 @@ unsafe partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 	public static extern KString* NativeStringAssign(KString* target,KStr* source);
 	
-	[DllImport("?", EntryPoint="?", SetLastError = true, CallingConvention=CallingConvention.Cdecl)]
+	[DllImport("libm.so.6", EntryPoint="sqrt", SetLastError = true, CallingConvention=CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern double Sqrt(double value);	

@@ -5,7 +5,7 @@ using GSys;
  /// <summary>
  /// These are delegate shapes for calls that pass formatted XML elements or plain values.
  /// </summary>
- internal delegate void GXmlEFormatDlg (GXmlElement xmle, GNumFmt fmt);
+ internal delegate void GXmlEFormatDlg (GXmlElement xmle, NumberFormat fmt);
  internal delegate void SimpleGXmlEDlg (GXmlElement xmle);
 
  internal delegate void SimpleI4I4Dlg (int v1, int v2);

@@ -34,7 +34,7 @@ namespace RalreRix
          designer.ViewProperties.PropertyValueChanged += new PropertyValueChangedEventHandler(ViewProperties_PropertyValueChanged);
          
          // DESIGN PANEL
-         designPanel = new Panel();
+         designPanel = new System.Windows.Forms.Panel();
          designPanel.Dock = DockStyle.Fill;
          designPanel.BackColor = System.Drawing.SystemColors.ControlLightLight;
          designPanel.BorderStyle = BorderStyle.None;
@@ -79,7 +79,7 @@ namespace RalreRix
 
       #region Fields and Properties
       DefaultDesignerHost host;
-      Panel designPanel;
+      System.Windows.Forms.Panel designPanel;
       CodeEditor codeEditor;
       LanguageEditor lngEditor;
       Designer designer;
@@ -148,7 +148,7 @@ namespace RalreRix
          }
          return true;
       }
-      public Panel DesignPanel
+      public System.Windows.Forms.Panel DesignPanel
       {
          get { return designPanel; }
          // The setter ignores its value, so the panel cannot be replaced.

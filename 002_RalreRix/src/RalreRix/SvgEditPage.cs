@@ -69,9 +69,12 @@ namespace RalreRix
       {
          XmlDocument xmlDoc = new XmlDocument();
          xmlDoc.AppendChild(xmlDoc.CreateElement("Root"));
-         // SelectNodes("svg") is a relative path, so it matches only an "svg" element that is a
-         // direct child of the document node.
-         XmlNodeList nl = designPanel.DesignSvgObject.SvgNode.OwnerDocument.SelectNodes("svg");
+         // The drawing is written from its shapes, so moves and new elements are saved; the
+         // name goes back on the svg element.
+         XmlDocument svgDoc = new XmlDocument();
+         svgDoc.LoadXml(designPanel.DesignSvgObject.SvgString());
+         svgDoc.DocumentElement.SetAttribute("QdsName", GetQdsName());
+         XmlNodeList nl = svgDoc.SelectNodes("svg");
          foreach (XmlNode n in nl)
          {
             XmlNode i = xmlDoc.ImportNode(n, true);
@@ -184,7 +187,7 @@ namespace RalreRix
          code = true;
          Util.BackupCursor(System.Windows.Forms.Cursors.WaitCursor);
          designer.Tools.Visible = false;
-         codeEditor.Text = designPanel.DesignSvgObject.SvgString;
+         codeEditor.Text = designPanel.DesignSvgObject.SvgString();
          // The handler is attached on each switch to code and removed on the way back; a second
          // tbbCode without tbbDesign between them attaches it twice.
          codeEditor.DirtyChanged += new CodeEditor.DirtyChangeHandler(DirtyHasChanged);

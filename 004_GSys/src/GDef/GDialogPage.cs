@@ -31,7 +31,7 @@ namespace GDef
         public override void StateFromXmlDoc(GXmlElement inxml) { ExecStateFromXmlDoc(inxml); }
         public override void StateToXmlDoc(GXmlElement inxml, NumberFormat fmt) { ExecStateToXmlDoc(inxml,fmt); }
 
-        protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+        public override void ExecStateFromXmlDoc(GXmlElement inxml)
         {
             if (inxml != null)
             {
@@ -43,7 +43,7 @@ namespace GDef
 
                     if (lans != null)
                     {
-                        TabLabel = lans.S;
+                        TabLabel = lans.Value;
                     }
                 }
 
@@ -54,7 +54,7 @@ namespace GDef
         /// Saving goes only through DsgData, not the base class, so base state is written only if
         /// DsgData writes it.
         /// </summary>
-        protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
+        public override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
         {
             DsgData.StateToXmlDoc(inxml, fmt);
         }

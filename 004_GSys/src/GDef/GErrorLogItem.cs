@@ -41,11 +41,10 @@ namespace GDef
 			this._ErrorName = em;
 			this._ErrorMessage = ms;
 
-            // SetIconName reads _SevCodeChar, which is only assigned below, so here it still holds
-            // the value from before this constructor ran.
-            this.SetIconName();
+            // The severity code is taken from ErrPosId first, so SetIconName picks the icon for it.
             int num = this._ErrPosId.Length;
 			this._SevCodeChar = (num <= 0) ? 0x53 : ((int) this._ErrPosId[0]);
+            this.SetIconName();
 		}
 
 		public GErrorLogItem() : base()
@@ -67,13 +66,13 @@ namespace GDef
 			set { this._ErrPosId = value; }
 		}
 
-		public string ErrorName
+		public string CdHNam
 		{
 			get { return this._ErrorName; }
 			set { this._ErrorName = value; }
 		}
 
-		public string ErrorMessage
+		public string Emsg
 		{
 			get	{ return this._ErrorMessage; }
 			set { this._ErrorMessage = value; }

@@ -14,6 +14,17 @@ namespace GDef
       private const uint DbaLog = 1;
       private const int FldTypeString = 4;
 
+      /// <summary>
+      /// Descriptor codes of the log item fields: '$' and a letter, low byte first (Time is "$T").
+      /// </summary>
+      protected enum Ident
+      {
+         Time = DscTimeStamp,
+         GInfoName = 0x4E24,
+         GInfoText = 0x4924,
+         Trace = 0x5224
+      }
+
       private string _now;
       protected string _IconName;
 

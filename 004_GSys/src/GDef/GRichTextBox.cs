@@ -1,7 +1,5 @@
 using System.Windows.Forms ;
 using GSys ;
-using GMat ;
-using GDat ;
 
 namespace GDef
 {

@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Windows.Forms.ComponentModel;
 using GSys ;
-using GMat ;
-using GDat ;
-using MPsa ;
 
 namespace GDef
 {

@@ -3,7 +3,7 @@ namespace GDef {
     /// <summary>
     /// UI host that also owns the trace and error log registries.
     /// </summary>
-    public abstract class GUI: GSysUI 
+    public abstract partial class GUI: GSysUI 
     {
 	private GTraceLogs _TraceLogs;
 	private GLogs _ErrorLogs;

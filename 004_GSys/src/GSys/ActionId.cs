@@ -15,7 +15,7 @@ namespace GSys
     /// <summary>
     /// Action known by name but not yet given a meaning.
     /// </summary>
-    AcIdUndefAction,
+    AcIdUndefined,
     /// <summary>
     /// Explicit do-nothing action, distinct from invalid or undefined.
     /// </summary>

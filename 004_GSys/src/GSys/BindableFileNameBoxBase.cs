@@ -395,6 +395,14 @@ public class GDsgFileNameBox : BindableFileNameBoxBase
     FillComboBoxItemList();
   }
 
+  /// <summary>
+  /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+  /// </summary>
+  protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+  {
+      base.ExecStateFromXmlDoc(inxml);
+      DsgData.StateFromXmlDoc(inxml);
+  }
   protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
   {
     DsgData.StateToXmlDoc(inxml, fmt);

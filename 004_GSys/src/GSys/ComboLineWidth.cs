@@ -132,6 +132,7 @@ namespace GSys
 {
   public abstract partial class GBaseComboLineWidth : GSysControlBase
   {
+    private enum IdAttr { AIdNoOp }
     private static GXmlEnumProps _Props;
 
     private enum IdProp { 
@@ -147,6 +148,13 @@ namespace GSys
     {
     }
 
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: the shared control state is read.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        GSysCtrl.StateFromXmlDoc(inxml);
+    }
     protected 
     override
     void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
@@ -565,6 +573,14 @@ namespace GSys
     {
     }
 
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        base.ExecStateFromXmlDoc(inxml);
+        DsgData.StateFromXmlDoc(inxml);
+    }
     protected 
     override
     void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
@@ -595,6 +611,20 @@ namespace GSys
       // Ready is set only after loading, so selection events raised by the load do not mark the
       // control dirty.
       Ready = true;
+    }
+
+    /// <summary>
+    /// Mirror of SaveBoundData: the bound field names the entry.
+    /// </summary>
+    public override void LoadBoundData()
+    {
+      GSysString s = LoadString();
+      if( s != null )
+      {
+        s.XmlTrim();
+        this.LineWidthName = s.Value;
+        _Dirty = false;
+      }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

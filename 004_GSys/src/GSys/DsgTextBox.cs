@@ -158,6 +158,14 @@ public override void Reload () {
     // do nothing now
 }
 
+/// <summary>
+/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+/// </summary>
+protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+{
+    base.ExecStateFromXmlDoc(inxml);
+    DsgData.StateFromXmlDoc(inxml);
+}
 protected override void ExecStateToXmlDoc (GXmlElement inxml, NumberFormat fmt) {
     DsgData.StateToXmlDoc (inxml, fmt);
     base.ExecStateToXmlDoc (inxml, fmt);
@@ -567,6 +575,15 @@ private void SendText (String s) {
         }
     }
 }
+
+/// <summary>
+/// The bound field as text; empty when it cannot be read.
+/// </summary>
+private string GetBoundedString() { GSysString s = LoadString(); return s == null ? "" : s.Value; }
+
+// Focused and Modified read on the UI thread.
+private bool GetFocused() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetFocused)) : ExecGetFocused()); }
+private bool GetModified() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetModified)) : ExecGetModified()); }
 
 private object ExecGetFocused()
 {

@@ -111,6 +111,14 @@ public override bool DropDataHere (DragEventArgs ea, IDragDropSource dds, uint e
 
 //IXmlFormatted interface implementation
 
+/// <summary>
+/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+/// </summary>
+protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+{
+    base.ExecStateFromXmlDoc(inxml);
+    DsgData.StateFromXmlDoc(inxml);
+}
 protected override void ExecStateToXmlDoc (GXmlElement inxml, NumberFormat fmt) {
     DsgData.StateToXmlDoc (inxml, fmt);
     base.ExecStateToXmlDoc (inxml, fmt);
@@ -137,6 +145,28 @@ public override bool PreProcessMessage (ref Message m) {
     return ok;
 }
 
+/// <summary>
+/// Shows the bound field, unless the user is typing in the box.
+/// </summary>
+public override void LoadBoundData () {
+    GSysString s = LoadString ();
+    if (s != null && !Focused) {
+        SendText (s.Value.Trim ());
+        _Dirty = false;
+    }
+}
+
+/// <summary>
+/// Mirror of LoadBoundData: a changed text of an enabled box is written to the bound field.
+/// </summary>
+public override bool SaveBoundData () {
+    bool ok = true;
+    if (Bound && _Dirty && Enabled) {
+        ok = SaveString (Text.Trim ());
+        if (ok) _Dirty = false;
+    }
+    return ok;
+}
 public override void UseBindInfo (GXmlElement bixml) {
     if (bixml != null) {
         _MultiString = bixml.GetBoolAttr ("MultiString", false);
@@ -244,6 +274,15 @@ private unsafe void CheckLimits (double* v) {
     part = part > n ? part : n;
     *v = part;
 }
+
+/// <summary>
+/// v as text, by the bound number format when there is one.
+/// </summary>
+private string Format(double v) { return NumFmt != null ? NumFmt.FormatR8(v) : v.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+
+// Focused and Modified read on the UI thread.
+private bool GetFocused() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetFocused)) : ExecGetFocused()); }
+private bool GetModified() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetModified)) : ExecGetModified()); }
 
 private object ExecGetFocused()
 {

@@ -87,7 +87,7 @@ public abstract class GBaseComboBox : DropTargetComboBox
 
     public override bool DropDataHere(DragEventArgs ea, GSys.IDragDropSource dds, uint eff)
     {
-        uint n = dds.ItemsToDrop;
+        uint n = (uint)dds.ItemsToDrop;
         if (n > 0)
         {
             string sds = null;
@@ -278,6 +278,13 @@ public abstract class GBaseComboBox : DropTargetComboBox
         return ret;
     }
     //-------------------------------
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: the shared control state is read.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        GSysCtrl.StateFromXmlDoc(inxml);
+    }
     protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
     {
         // Saving uses the linked GSysCtrl state, not this control's own properties.

@@ -1,7 +1,6 @@
 #pragma warning disable CS0108
 using System;
 using System.Windows.Forms;
-using Lum.XmlRdWrt;
 using CyveRio.DsgControls;
 
 using GSys;
@@ -12,6 +11,7 @@ namespace GSys
 
 	public abstract partial class GBaseComboColorPicker : SysComboColorPickerBase
 		{
+		  private enum IdAttr { AIdNoOp }
 
 		#region statics
 
@@ -38,6 +38,13 @@ namespace GSys
 
 		#region virtual instance methods
 
+		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: the shared control state is read.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    GSysCtrl.StateFromXmlDoc(inxml);
+		}
 		/// <summary>
 		/// Only the shared control state is written; no picker-specific settings are saved.
 		/// </summary>

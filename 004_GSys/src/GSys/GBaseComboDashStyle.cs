@@ -6,6 +6,7 @@ namespace GSys
   {
   public abstract partial class GBaseComboDashStyle : ActionDashStyleBase
     {
+      private enum IdAttr { AIdNoOp }
     private static GXmlEnumProps _Props;
 
     static GBaseComboDashStyle()
@@ -17,6 +18,13 @@ namespace GSys
       {
       }
 
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: the shared control state is read.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        GSysCtrl.StateFromXmlDoc(inxml);
+    }
     /// <summary>
     /// Writes only the GSysCtrl state; subclasses add their own entries before calling this.
     /// </summary>

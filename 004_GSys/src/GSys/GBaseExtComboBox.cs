@@ -366,6 +366,13 @@ namespace GSys
 
 
 
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: the shared control state is read.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        GSysCtrl.StateFromXmlDoc(inxml);
+    }
     protected 
     override
     void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)

@@ -12,7 +12,7 @@ namespace GSys
 	/// <summary>
 	/// 	Base file name box. Here, we add a Xml properties management interface.
 	/// </summary>
-	public abstract class GBaseFileNameBox : DropTargetFileNameBox
+	public abstract partial class GBaseFileNameBox : DropTargetFileNameBox
 	{
 //
 		private enum IdProp : int
@@ -122,7 +122,7 @@ namespace GSys
 //--------------------------------------
 	public override bool DropDataHere(DragEventArgs ea, IDragDropSource dds, uint eff)
 	{
-		uint n = dds.ItemsToDrop;
+		uint n = (uint)dds.ItemsToDrop;
 		if (n > 0)
 		{
 			string sds = null;
@@ -183,6 +183,13 @@ namespace GSys
 		}
 //--------------------------------------------------
 //--------------------------------------------------
+		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: the shared control state is read.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    GSysCtrl.StateFromXmlDoc(inxml);
+		}
 		protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 		{
             // State is saved through GSysCtrl, not from this box's own fields.

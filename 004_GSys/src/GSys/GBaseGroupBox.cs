@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using CyveRio;
-using DrareNoPlotControls;
 
-using DrareNoZipUtil;
 
 /*
    TorreVia_GroupBox.cs

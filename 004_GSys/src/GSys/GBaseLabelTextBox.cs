@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CyveRio.DsgControls;
-using DrareNoZipUtil;
 
 
 namespace GSys
@@ -43,6 +42,13 @@ namespace GSys
 		{
 		}
 		
+		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: the shared control state is read.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    GSysCtrl.StateFromXmlDoc(inxml);
+		}
 		protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 		{
 			// Only the shared control state is written.

@@ -50,6 +50,13 @@ namespace GSys
 		}
 
 		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: the shared control state is read.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    GSysCtrl.StateFromXmlDoc(inxml);
+		}
+		/// <summary>
 		/// Writes only the shared GSysControl state; subclasses write their own design data first
 		/// and then call this.
 		/// </summary>

@@ -37,6 +37,13 @@ namespace GSys
     public void MakeEditBox() { }
 
     #region State Exchange with XmlDoc
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: the shared control state is read.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        GSysCtrl.StateFromXmlDoc(inxml);
+    }
     protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
     {
       GSysCtrl.StateToXmlDoc(inxml, fmt);
@@ -44,7 +51,7 @@ namespace GSys
     #endregion
 
     #region private members
-    void InitInst()
+    unsafe void InitInst()
     {
       // Starting with the full decimal range means the box clamps nothing until limits are loaded.
       Minimum = decimal.MinValue;

@@ -9,8 +9,8 @@ namespace GSys
     using Svg;
 
     /// <summary>
-    /// Variant built on the standard PictureBox, which zooms the image itself. It reads no state
-    /// from XML here and only writes text, border and padding back.
+    /// Variant built on the standard PictureBox, which zooms the image itself. It reads only the
+    /// shared control state from XML and writes text, border and padding back.
     /// </summary>
     public abstract class GBasePictureBox2
         : SysActionPictureBox
@@ -59,6 +59,11 @@ namespace GSys
             }
         }
         
+        protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+        {
+            GSysCtrl.StateFromXmlDoc(inxml);
+        }
+
         protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
         {
             GXmlElement gxe;

@@ -2,7 +2,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using Lum.XmlRdWrt;
 using CyveRio.DsgControls;
 
 using GSys;

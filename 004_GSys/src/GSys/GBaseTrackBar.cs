@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 
 using CyveRio;
-using DrareNoPlotControls;
 
-using DrareNoZipUtil;
 
 /*
    TorreVia_BaseTrackBar.cs
@@ -56,6 +54,13 @@ namespace GSys
 		{
 		}
 
+		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: the shared control state is read.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    GSysCtrl.StateFromXmlDoc(inxml);
+		}
 		protected override void ExecStateToXmlDoc (GXmlElement inxml, NumberFormat fmt)
 		{
 		   GSysCtrl.StateToXmlDoc (inxml, fmt);

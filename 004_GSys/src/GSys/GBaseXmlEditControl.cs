@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 
-using Drareno.Util;
 using CyveRio;
 using GSys;
 

@@ -39,6 +39,13 @@ namespace GSys
 			LoadBoundData();
 		}//UseBindInfo
 
+		/// <summary>
+		/// Has no value of its own to show; clicks and keys write the bound field directly.
+		/// </summary>
+		public override void LoadBoundData()
+		{
+		}
+
 		public override bool    SaveBoundData()
 		{
 			return true;

@@ -171,6 +171,20 @@ namespace GSys
          }
          LoadBoundData();
       }
+      /// <summary>
+      /// Mirror of SaveBoundData: checked when the bound field holds the OnChecked text.
+      /// </summary>
+      public override void LoadBoundData()
+      {
+      	GSysString s = LoadString();
+      	GXmlElement xml = FindInBindInfo("OnChecked");
+      	if (s != null && xml != null)
+      	{
+      		s.XmlTrim();
+      		Checked = GSysString.AreEqual(s, new GSysString(xml.InText));
+      	}
+      }
+
       public override bool SaveBoundData()
       {
          GSysString s;

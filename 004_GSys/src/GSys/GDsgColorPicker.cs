@@ -77,6 +77,19 @@ public class GDsgColorPicker : BindableColorPickerBase
       LoadBoundData();
     }
 
+    /// <summary>
+    /// Mirror of SaveBoundData: the bound field names the colour.
+    /// </summary>
+    public override void LoadBoundData()
+    {
+      GSysString s = LoadString();
+      if( s != null )
+      {
+        s.NewLen( s.TrimCharLen( ' ' ) );
+        ColorName = s.Value;
+      }
+    }
+
     public override bool SaveBoundData()
     {
       bool ok = true;

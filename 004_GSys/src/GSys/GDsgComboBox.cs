@@ -5,7 +5,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
-using DrareNoZipUtil;
 
 namespace GSys {
     //----------------------------- GDsgComboBox ------------------------------
@@ -123,6 +122,14 @@ namespace GSys {
         }
 
         // virtual protected method overrides
+        /// <summary>
+        /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+        /// </summary>
+        protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+        {
+            base.ExecStateFromXmlDoc(inxml);
+            DsgData.StateFromXmlDoc(inxml);
+        }
         protected override void ExecStateToXmlDoc(GXmlElement inxml,
               NumberFormat fmt) {
             DsgData.StateToXmlDoc(inxml, fmt);
@@ -154,6 +161,35 @@ namespace GSys {
                 this.Ready = true;
             }
         }
+        /// <summary>
+        /// Mirror of SaveBoundData: the bound field, without the brackets and quotes saving adds, selects
+        /// its pair (pair mode) or becomes the text.
+        /// </summary>
+        public override void LoadBoundData() {
+          GSysString s = this.LoadString();
+          if (s == null) return;
+          s.RemQuotes(); s.RemApos(); s.RemBrackets();
+          string str = s.Value;
+          if (_Pairs) {
+            for (int k = 0; k < this.Items.Count; k++) {
+              GStrValPair pair = this.Items[k] as GStrValPair;
+              if (pair != null && pair.StringVal == str) { this.SelectedIndex = k; break; }
+            }
+          } else this.Text = str;
+          this._Dirty = false;
+        }
+
+        /// <summary>
+        /// Position of the first entry shown as s (ordinal, case-sensitive), or -1.
+        /// </summary>
+        private int FindItemIndex(string s)
+        {
+            for (int a = 0; a < Items.Count; a++)
+                if (string.CompareOrdinal(Items[a] == null ? null : Items[a].ToString(), s) == 0)
+                    return a;
+            return -1;
+        }
+
         public override bool SaveBoundData() {
             string str = null; GSysString string0;
             GSysStringSplit sp; bool fOk = true; string txt; uint skippedLen;
@@ -433,8 +469,8 @@ namespace GSys {
                         if (_Pairs) {
                             GLanString lstr = new GLanString(xml);
                             if (_onlyUppercase)
-                                  lstr.S = lstr.S.ToUpperInvariant();
-                            this.Items.Add(new GStrValPair(lstr.S, vstr));
+                                  lstr.Value = lstr.Value.ToUpperInvariant();
+                            this.Items.Add(new GStrValPair(lstr.Value, vstr));
                         }
                         else this.Items.Add(vstr);
                     }
@@ -450,7 +486,7 @@ namespace GSys {
             _Props.Props = Enum.GetNames(typeof(IdProp));
         }
 
-        private void InitInst() {
+        private unsafe void InitInst() {
             this.AllowDrop = true;
             this.DisplayMember = "DispMbr";
             this.ValueMember = "Val";

@@ -55,6 +55,13 @@ public class GDsgDropDownButton : BindableDropDownButtonBase
       LoadBoundData();
     }
 
+    /// <summary>
+    /// Has no value of its own to show; clicks and keys write the bound field directly.
+    /// </summary>
+    public override void LoadBoundData()
+    {
+    }
+
     public override bool SaveBoundData()
     {
       // The button has no value of its own to store; clicks and keys write the field directly.

@@ -3,8 +3,6 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using DrareNoUtil;
-using DrarenoGlobals;
 
 #endregion
 
@@ -160,6 +158,14 @@ namespace GSys {
       return base.DropDataHere(ea, dds, eff);
     }
 
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        base.ExecStateFromXmlDoc(inxml);
+        DsgData.StateFromXmlDoc(inxml);
+    }
     protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt) {
 
       this.DsgData.StateToXmlDoc(inxml, fmt);
@@ -171,7 +177,7 @@ namespace GSys {
       bool fooAU;
       // The Enter key filter gets first claim on the message; the base class sees it only if the
       // filter does not consume it.
-      fooAU = GSys.Module1.FilterEnterKey(ref m);
+      fooAU = Module1.FilterEnterKey(ref m);
       if (fooAU == false) {
         fooAU = base.PreProcessMessage(ref m);
       }
@@ -201,6 +207,35 @@ namespace GSys {
 
         this.Ready = true;
       }
+    }
+
+    /// <summary>
+    /// Mirror of SaveBoundData: the bound field, without the brackets and quotes saving adds, selects
+    /// its pair (pair mode) or becomes the text.
+    /// </summary>
+    public override void LoadBoundData() {
+      GSysString s = this.LoadString();
+      if (s == null) return;
+      s.RemQuotes(); s.RemApos(); s.RemBrackets();
+      string str = s.Value;
+      if (_Pairs) {
+        for (int k = 0; k < this.Items.Count; k++) {
+          GStrValPair pair = this.Items[k] as GStrValPair;
+          if (pair != null && pair.StringVal == str) { this.SelectedIndex = k; break; }
+        }
+      } else this.Text = str;
+      this._Dirty = false;
+    }
+
+    /// <summary>
+    /// Position of the first entry shown as s (ordinal, case-sensitive), or -1.
+    /// </summary>
+    private int FindItemIndex(string s)
+    {
+        for (int a = 0; a < Items.Count; a++)
+            if (string.CompareOrdinal(Items[a] == null ? null : Items[a].ToString(), s) == 0)
+                return a;
+        return -1;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.@U1)]
@@ -272,7 +307,7 @@ namespace GSys {
           this.ApnUniqueItem(fooAN);
           fooAO = this.CreateXmlItemListFromItems();
           if (fooAO != null) {
-            GSys.Module1.GetDbsManager().SaveSysStr(this._NamedItemList, fooAO);
+            Module1.GetDbsManager().SaveSysStr(this._NamedItemList, fooAO);
           }
         }
       }
@@ -492,7 +527,7 @@ namespace GSys {
             if (this._Pairs) {
               GSys.GLanString fooAY;
               fooAY = new GLanString(fooAD);
-              base.Items.Add(new GStrValPair(fooAY.S, fooAV));
+              base.Items.Add(new GStrValPair(fooAY.Value, fooAV));
             }
             else {
               base.Items.Add(fooAV);
@@ -504,7 +539,7 @@ namespace GSys {
       return cnt;
     }
 
-    private void InitInst() {
+    private unsafe void InitInst() {
       this.AllowDrop = true;
       base.DisplayMember = "DispMbr";
       base.ValueMember = "Val";
@@ -524,9 +559,9 @@ namespace GSys {
       this._oldLength = 0;
       this._type = GSysString.GInputPatternType.None;
       this._AllowLeave = true;
-      GSys.Module1.GblUnits();
+      Module1.GblUnits();
       // GblUnits is called first, as it provides the value read from vhh for the decimal places.
-      this._DecimalPlaces = (int)GSys.Module1.vhh;
+      this._DecimalPlaces = (int)Module1.vhh;
       this._MultiExtended = true;
       this._ShowValueMbr = false;
       this._AppendItems = false;
@@ -561,18 +596,18 @@ namespace GSys {
             // generated list is not a named list that can have items appended.
             val = new GSysString("XML:Temp$ItemList");
             if (System.String.Compare(itemListSrc.Value, "InstalledPrinters") == 0) {
-              GSys.Module1.GetDbsManager().CreatePrintersItemList(val);
+              Module1.GetDbsManager().CreatePrintersItemList(val);
             }
             else {
               addEmptyItem = itemList.GetBoolAttr("AddEmptyItem", false);
-              GSys.Module1.GetDbsManager().CreateXmlItemList(val, itemListSrc.Value, addEmptyItem);
+              Module1.GetDbsManager().CreateXmlItemList(val, itemListSrc.Value, addEmptyItem);
             }
             this._NamedItemList = null;
           }
 
           foo = itemList;
           if (val.LenNot0()) {
-            foo = GSys.GXmlElement.TopKwdFromString(GSys.Module1.GetDbsManager().LoadGSysStr(val), "ItemList");
+            foo = GSys.GXmlElement.TopKwdFromString(Module1.GetDbsManager().LoadGSysStr(val), "ItemList");
           }
           if (foo != null) {
             base.Items.Clear();

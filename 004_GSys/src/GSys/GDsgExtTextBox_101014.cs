@@ -153,6 +153,14 @@ namespace GSys
     public override void Reload() { }
     #endregion
     #region State Exchange with XmlDoc
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        base.ExecStateFromXmlDoc(inxml);
+        DsgData.StateFromXmlDoc(inxml);
+    }
     protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
     {
       DsgData.StateToXmlDoc(inxml, fmt);
@@ -388,6 +396,15 @@ namespace GSys
     }
     #endregion
     #region Invoke-catching
+    /// <summary>
+    /// The bound field as text; empty when it cannot be read.
+    /// </summary>
+    private string GetBoundedString() { GSysString s = LoadString(); return s == null ? "" : s.Value; }
+
+    // Focused and Modified read on the UI thread.
+    private bool GetFocused() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetFocused)) : ExecGetFocused()); }
+    private bool GetModified() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetModified)) : ExecGetModified()); }
+
     object ExecGetFocused() { return Focused; }
     object ExecGetModified() { return Modified; }
     void ExecSetModified([MarshalAs(UnmanagedType.U1)] bool b) 

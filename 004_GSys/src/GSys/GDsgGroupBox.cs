@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using CyveRio;
-using DrareNoPlotControls;
 
 /*
    TorreVia_DsgGroupBox.cs
@@ -118,6 +117,13 @@ namespace GSys
 			}
 
 		   LoadBoundData ();
+		}
+
+		/// <summary>
+		/// A container shows no bound value; its children load their own.
+		/// </summary>
+		public override void LoadBoundData()
+		{
 		}
 
 		public override bool SaveBoundData ()

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using CyveRio;
 using CyveRio.DsgControls;
-using DrareNoPlotControls.PlotBoxes;
 
 namespace GSys
 {
@@ -123,6 +122,14 @@ namespace GSys
 		{
 		}
 
+		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    base.ExecStateFromXmlDoc(inxml);
+		    DsgData.StateFromXmlDoc(inxml);
+		}
 		protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 		{
 			DsgData.StateToXmlDoc(inxml, fmt);

@@ -68,6 +68,16 @@ namespace GSys
 			LoadBoundData();
 		}
 
+		/// <summary>
+		/// Shows the bound field as the label text.
+		/// </summary>
+		public override void LoadBoundData()
+		{
+			GSysString s = LoadString();
+			if(s != null)
+				Text = s.Value;
+		}
+
 		public override Boolean SaveBoundData()
 		{
 			return(true);
@@ -93,6 +103,14 @@ namespace GSys
 			base.OnMouseDown(ea);
 		}
 
+		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    base.ExecStateFromXmlDoc(inxml);
+		    DsgData.StateFromXmlDoc(inxml);
+		}
 		protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 		{
 			// Design data is written before the base state so both end up in the same element.

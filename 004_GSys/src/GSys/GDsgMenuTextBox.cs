@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using DrareNoZipUtil;
 using CyveRio;
 using CyveRio.DsgControls;
 
@@ -427,7 +426,7 @@ namespace GSys
 						if (_Pairs)
 						{
 							GLanString lan = new GLanString(qxe);
-							Items.Add(new GStrValPair(lan.S, si));
+							Items.Add(new GStrValPair(lan.Value, si));
 						}
 						else
 							Items.Add(si);

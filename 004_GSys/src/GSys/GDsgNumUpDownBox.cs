@@ -76,6 +76,19 @@ namespace GSys
       LoadBoundData();
     }
 
+    /// <summary>
+    /// Mirror of SaveBoundData: the bound field's value, within the control's range.
+    /// </summary>
+    public override unsafe void LoadBoundData()
+    {
+      double v;
+      if (Bound && DscObj.AnyFldToValue(Dsc, &v))
+      {
+        decimal d = (decimal)v;
+        Value = Math.Max(Minimum, Math.Min(Maximum, d));
+      }
+    }
+
     public override bool SaveBoundData()
     {
       bool ok = true;

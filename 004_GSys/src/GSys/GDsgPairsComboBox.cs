@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using DrareNoZipUtil;
 
 namespace GSys {
 //------------------------- GDsgPairsComboBox --------------------------
@@ -74,6 +73,18 @@ namespace GSys {
             LoadBoundData();
             this.Ready = true;
         }
+        /// <summary>
+        /// Mirror of SaveBoundData: selects the pair whose stored string is the bound field.
+        /// </summary>
+        public override void LoadBoundData() {
+            GSysString s = LoadString();
+            if (s == null) return;
+            for (int k = 0; k < this.Items.Count; k++) {
+                GStrValPair pair = this.Items[k] as GStrValPair;
+                if (pair != null && pair.StringVal == s.Value) { this.SelectedIndex = k; break; }
+            }
+        }
+
         public override bool SaveBoundData() {
             bool fOk = true; string str;
             if (this.Dirty && this.Enabled && this.SelectedIndex >= 0) {
@@ -119,7 +130,7 @@ namespace GSys {
                         numadded++;
                         vstr = xml.XmlEle.GetAttribute("Value");
                         GLanString lstr = new GLanString(xml);
-                        this.Items.Add(new GStrValPair(lstr.S, vstr));
+                        this.Items.Add(new GStrValPair(lstr.Value, vstr));
                     }
                 }
             }

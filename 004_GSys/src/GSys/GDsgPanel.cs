@@ -92,6 +92,13 @@ namespace GSys
 		public override void UseBindInfo(GXmlElement bixml)
 		{ LoadBoundData(); }
 
+		/// <summary>
+		/// A container shows no bound value; its children load their own.
+		/// </summary>
+		public override void LoadBoundData()
+		{
+		}
+
 		public override bool SaveBoundData()
 		{ return(true); }
 

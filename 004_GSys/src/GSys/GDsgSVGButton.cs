@@ -86,6 +86,13 @@ namespace GSys
 			this.LoadBoundData();
 		}
 
+		/// <summary>
+		/// Has no value of its own to show; clicks and keys write the bound field directly.
+		/// </summary>
+		public override void LoadBoundData()
+		{
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool SaveBoundData()
 		{

@@ -131,6 +131,14 @@ namespace GSys
 		}
 
 		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    base.ExecStateFromXmlDoc(inxml);
+		    DsgData.StateFromXmlDoc(inxml);
+		}
+		/// <summary>
 		/// Own design data is written first, then the base class adds the shared control state to
 		/// the same element.
 		/// </summary>
@@ -142,6 +150,15 @@ namespace GSys
 			base.ExecStateToXmlDoc (inxml, fmt);
 			}
 
+		/// <summary>
+		/// UpdImm defaults to true when the bind info does not set it; the bound data is loaded either way.
+		/// </summary>
+		public override void UseBindInfo (GXmlElement bixml)
+		{
+			if (bixml != null)
+				UpdImm = bixml.GetBoolAttr ("UpdImm", true);
+			LoadBoundData ();
+		}
 		public override bool SaveBoundData ()
 		{
 			if (!SaveString (ItemDesc))

@@ -128,6 +128,18 @@ namespace GSys {
       Ready = true;
     }
 
+    /// <summary>
+    /// Mirror of SaveBoundData: the page counts as checked when the field holds the OnChecked text.
+    /// </summary>
+    public override void LoadBoundData() {
+      GSysString s = LoadString();
+      GSys.GXmlElement ei = FindInBindInfo("OnChecked");
+      if(s != null && ei != null) {
+        s.XmlTrim();
+        _Checked = GSysString.AreEqual(s, new GSysString(ei.InText));
+      }
+    }
+
     public override bool SaveBoundData() {
       bool retVal = false;
       // Saves the OnChecked text only for an enabled page that is checked; otherwise it returns

@@ -4,7 +4,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using CyveRio.DsgControls;
-using Lum.XmlRdWrt;
 
 using GSys;
 
@@ -173,6 +172,14 @@ public class GDsgTable : BindableTableBase
 		return false;
 	}
 
+	/// <summary>
+	/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+	/// </summary>
+	protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+	{
+	    base.ExecStateFromXmlDoc(inxml);
+	    DsgData.StateFromXmlDoc(inxml);
+	}
 	protected override void ExecStateToXmlDoc(GXmlElement inxml,
 													NumberFormat fmt)
 		{

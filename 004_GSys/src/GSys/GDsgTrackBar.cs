@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 
 using CyveRio;
-using DrareNoPlotControls;
 
-using DrareNoZipUtil;
 
 /*
    TorreVia_DsgTrackBar.cs
@@ -92,6 +90,16 @@ namespace GSys
 		public override void UseBindInfo (GXmlElement bixml)
 		{
 		   LoadBoundData ();
+		}
+
+		/// <summary>
+		/// Mirror of SaveBoundData: the bound field's value, within the bar's range.
+		/// </summary>
+		public override unsafe void LoadBoundData ()
+		{
+			double v;
+			if (Bound && DscObj.AnyFldToValue (Dsc, &v))
+				Value = Math.Max (Minimum, Math.Min (Maximum, (int)Math.Round (v)));
 		}
 
 		public override bool SaveBoundData ()

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CyveRio.DsgControls;
-using DrareNoZipUtil;
 
 namespace GSys
 {
@@ -117,6 +116,14 @@ namespace GSys
 		{
 		}
 		
+		/// <summary>
+		/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+		/// </summary>
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+		{
+		    base.ExecStateFromXmlDoc(inxml);
+		    DsgData.StateFromXmlDoc(inxml);
+		}
 		protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 		{
 			// Design data is written first, then the shared control state from the base.
@@ -138,6 +145,13 @@ namespace GSys
 			}	
 			// Loads even when the element is null, using the settings already held.
 			LoadBoundData();
+		}
+
+		/// <summary>
+		/// Mirror of SaveBoundData, which stores nothing: the bar keeps its value.
+		/// </summary>
+		public override void LoadBoundData()
+		{
 		}
 
 		/// <summary>

@@ -74,6 +74,13 @@ namespace GSys
 			this.LoadBoundData();
 		}
 
+		/// <summary>
+		/// A container shows no bound value; its children load their own.
+		/// </summary>
+		public override void LoadBoundData()
+		{
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool SaveBoundData()
 		{

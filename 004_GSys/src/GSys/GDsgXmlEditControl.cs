@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 
-using Drareno.Util;
 
 using CyveRio;
 using GSys;
@@ -77,6 +76,14 @@ namespace GSys
       }
 
 
+      /// <summary>
+      /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+      /// </summary>
+      protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+      {
+          base.ExecStateFromXmlDoc(inxml);
+          DsgData.StateFromXmlDoc(inxml);
+      }
       protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
       {
       // Design data is written before the base state.

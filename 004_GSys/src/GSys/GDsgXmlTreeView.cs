@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 
-using Drareno.Util;
 using CyveRio;
 using GSys;
 
@@ -78,6 +77,14 @@ namespace GSys
       {
       }
 
+      /// <summary>
+      /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+      /// </summary>
+      protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+      {
+          base.ExecStateFromXmlDoc(inxml);
+          DsgData.StateFromXmlDoc(inxml);
+      }
       protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
       {
       // Design data is written first, then the base writes the control's own state into the same

@@ -14,6 +14,13 @@ namespace GSys
 			
 			_ImageList32.ImageSize = new Size(32,32);
 		}
+		/// <summary>
+		/// Index of the icon registered for id (loaded on first use).
+		/// </summary>
+		public int GetIconIdx(GSysString id)
+		{
+			return GetImageIdx(id);
+		}
 		public ImageList IconList16
 		{
 			get

@@ -87,7 +87,7 @@ namespace GSys
          return csr;
       }
    
-      public System.Windows.Forms.Cursor SizeNwSe
+      public System.Windows.Forms.Cursor NwSe
       {
          get 
          {
@@ -95,7 +95,7 @@ namespace GSys
          }
       }
 
-      public System.Windows.Forms.Cursor SizeNeSw
+      public System.Windows.Forms.Cursor NeSw
       {
          get 
          {
@@ -103,7 +103,7 @@ namespace GSys
          }
       }
 
-      public System.Windows.Forms.Cursor SizeNoSo
+      public System.Windows.Forms.Cursor NoSo
       {
          get 
          {
@@ -111,7 +111,7 @@ namespace GSys
          }
       }
 
-      public System.Windows.Forms.Cursor SizeWeEa
+      public System.Windows.Forms.Cursor WeEa
       {
          get 
          {
@@ -177,7 +177,7 @@ namespace GSys
                   // Loads the image as an icon at the requested size; the handle is only used to
                   // build the Bitmap.
                   hImage = Module1.LoadImageW(
-                     0,
+                     (HINSTANCE__*)null,
                      fname,
                      1, // IMAGE_ICON     
                      cx,
@@ -534,7 +534,7 @@ namespace GSys
    {  // keys are Sys-Icon-msg-ID's and corres. handles
       //  managed by GDefault-Files
       protected GDefaultFiles _Files;
-      static private Icon zfo;
+      static private Icon zfo = SystemIcons.Application;
 
       public GIconsList()
       {

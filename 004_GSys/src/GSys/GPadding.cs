@@ -17,6 +17,27 @@ namespace GSys
         }
         private GPadding(){}
         /// <summary>
+        /// Mirror of FmtPadding: reads the Left, Right, Top and Bottom children (missing ones are 0).
+        /// </summary>
+        public static System.Windows.Forms.Padding GetPadding(GXmlElement xml)
+        {
+            System.Windows.Forms.Padding padd = new System.Windows.Forms.Padding(0);
+            for (uint i = 1; xml != null && i <= (uint)xml.Childs; i++)
+            {
+                System.Xml.XmlElement xe = xml.NthXmlEle(i);
+                if (xe == null) continue;
+                GXmlElement gx = new GXmlElement(xe);
+                switch (_Props.GetXmlProp(gx))
+                {
+                    case (int)IdProp.PIdLeft: padd.Left = gx.InTxtI4(0); break;
+                    case (int)IdProp.PIdRight: padd.Right = gx.InTxtI4(0); break;
+                    case (int)IdProp.PIdTop: padd.Top = gx.InTxtI4(0); break;
+                    case (int)IdProp.PIdBottom: padd.Bottom = gx.InTxtI4(0); break;
+                }
+            }
+            return padd;
+        }
+        /// <summary>
         /// Appends new children each call, so writing twice into one element duplicates them.
         /// </summary>
         public static void FmtPadding(System.Windows.Forms.Padding padd, GXmlElement xml)

@@ -258,7 +258,7 @@ namespace GSys
             _SVGPanelBox = new GSysSVGPanel();
             _PictureBox = new GSysAutoSizePicBox();
             _Splitter = new Splitter();
-            GStdButton but = _CancelBut = new GStdButton();
+            GStdButton but = (GStdButton)(_CancelBut = new GStdButton());
             but.Anchor = AnchorStyles.None;
             but.Text = "Cancel";
             but.Click += new EventHandler(WhenCancelClick);

@@ -120,8 +120,8 @@ namespace GSys
                 {
                     case (int)IdProp.PIdX: gx.FmtInTxtVal(fmt, _Rect.X); break;
                     case (int)IdProp.PIdY: gx.FmtInTxtVal(fmt, _Rect.Y); break;
-                    case (int)IdProp.PIdW: gx.FmtInTxtVal(fmt, _Rect.Width); break;
-                    case (int)IdProp.PIdH: gx.FmtInTxtVal(fmt, _Rect.Height); break;
+                    case (int)IdProp.PIdWidth: gx.FmtInTxtVal(fmt, _Rect.Width); break;
+                    case (int)IdProp.PIdHeight: gx.FmtInTxtVal(fmt, _Rect.Height); break;
                 }
             }
         }

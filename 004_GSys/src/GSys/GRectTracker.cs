@@ -393,6 +393,18 @@ namespace GSys {
         public abstract GSysControl HostControl {
             get;
         }
+        /// <summary>
+        /// The control this tracker moves and sizes.
+        /// </summary>
+        public GSysControl GSysCtrl {
+            get { return HostControl; }
+        }
+        /// <summary>
+        /// Handle code of screen point smp on this tracker (see HitTestHandle).
+        /// </summary>
+        public int InAt(Point smp) {
+            return HitTestHandle(smp);
+        }
         static GRectTracker() {
             InitStatic();
         }

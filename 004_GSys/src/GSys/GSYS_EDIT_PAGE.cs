@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using Drareno;
-using Drareno.Sq;
-using GSys.Properties;
 namespace GSys
 {
 	public abstract class GSysEditPage : GSysLineControl, IDragDropSource, IDragDropDestination
@@ -231,12 +229,12 @@ namespace GSys
 			return _MarkerAreaBrushes[_MarkerAreaBrushIndex];
 		}
 	}
-	public abstract int ActiveCharPos {get;}
+	public virtual int ActiveCharPos { get { return 0; } set { } }
 	public abstract bool ActiveObjOk {get;}
 	public abstract int GetCellDsc(int i);
 	public abstract uint CellLen(int line,int dsc);
 	public abstract uint CellTrimLen(int line,int dsc);
-	public abstract uint ActiveLine {get;}
+	public virtual uint ActiveLine { get { return 0; } set { } }
 	/// <summary>
 	/// Scrolls only when the active line lies outside the visible rows; a line above the view is
 	/// placed one fifth down, one below is placed four fifths down. E.g. with 20 visible lines and
@@ -528,6 +526,20 @@ base.OnKeyPress(ea);
 	{
 		return false;
 	}
+	/// <summary>
+	/// A drop the control accepts (GetDragDropSourceData) goes to DropDataHere with the allowed
+	/// effects; without Ctrl held the copy bit is cleared.
+	/// </summary>
+	protected unsafe bool DoOnDragDrop(DragEventArgs ea)
+	{
+	    IDragDropSource dds = GetDragDropSourceData(ea);
+	    if (dds == null)
+	        return false;
+	    uint eff = (uint)ea.AllowedEffect;
+	    DDCheckCtrlDown(ea, &eff);
+	    return DropDataHere(ea, dds, eff);
+	}
+
 	protected override void OnDragDrop(DragEventArgs ea)
 	{
 		DoOnDragDrop(ea);

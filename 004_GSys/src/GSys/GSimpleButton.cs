@@ -1,4 +1,3 @@
-using Drareno.Util;
 using CyveRio;
 
 namespace GSys

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Drareno.Util;
 using CyveRio;
 
 namespace GSys

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Drareno.Util;
 using CyveRio;
 
 namespace GSys

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 
-using Drareno.Util;
 using CyveRio;
 
 namespace GSys

@@ -38,6 +38,17 @@ namespace GSys
             }
         }
 
+        /// <summary>
+        /// The value as an int; 0 when it is not one.
+        /// </summary>
+        public int I4Val
+        {
+            get
+            {
+                return (_val is int) ? (int)_val : 0;
+            }
+        }
+
         public GStrValPair(string s, int v)
         {
             _str = s;

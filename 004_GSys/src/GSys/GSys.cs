@@ -103,8 +103,8 @@ namespace GSys
             System.Drawing.Point spt = new System.Drawing.Point(ea.X, ea.Y);
             // Snaps the mouse point to the grid before converting to screen coordinates, so
             // trackers only ever see grid-aligned points.
-            spt.X = Module.Multiple(spt.X, GridDis);
-            spt.Y = Module.Multiple(spt.Y, GridDis);
+            spt.X = Module1.Multiple(spt.X, GridDis);
+            spt.Y = Module1.Multiple(spt.Y, GridDis);
             System.Drawing.Point fpt = PointToScreen(spt);
             System.Drawing.Point pt = fpt;
             uint nrc = TrackedControls;
@@ -137,8 +137,8 @@ namespace GSys
         {
             FocusInOnPage();
             System.Drawing.Point spt = new System.Drawing.Point(ea.X, ea.Y);
-            spt.X = Module.Multiple(spt.X, GridDis);
-            spt.Y = Module.Multiple(spt.Y, GridDis);
+            spt.X = Module1.Multiple(spt.X, GridDis);
+            spt.Y = Module1.Multiple(spt.Y, GridDis);
             System.Drawing.Point fpt = PointToScreen(spt);
             System.Drawing.Point pt = fpt;
             _Trackers.OnMouseDown(pt, CtrlDown);
@@ -168,8 +168,8 @@ namespace GSys
             // = 3/4) and height by 0x384/0x4b0 (900/1200 = 3/4). For example 1600 x 1200 gives
             // 1200 x 900. Multiplying first keeps integer division from losing precision, until
             // the product overflows int.
-            int wdt = Module.zmv() * 0x4b0 / 0x640;
-            int hgt = Module.zmw() * 0x384 / 0x4b0;
+            int wdt = Module1.zmv() * 0x4b0 / 0x640;
+            int hgt = Module1.zmw() * 0x384 / 0x4b0;
             System.Drawing.Rectangle rct = new System.Drawing.Rectangle(0, 0, wdt, hgt);
             System.Drawing.Color clr = BackColor;
             System.Windows.Forms.ControlPaint.DrawGrid(ea.Graphics, rct, _Grid, clr);
@@ -327,7 +327,7 @@ namespace GSys
             XmlDsgDoc.RemoveNamedChilds();
             XmlDsgDoc.AddNamedChilds();
             XmlDsgDoc.FormatDeep();
-            _DesignedXmlS = XmlDsgDoc.SaveToSysString();
+            _DesignedXmlS = XmlDsgDoc.SaveToString();
             return;
         }
 
@@ -361,7 +361,7 @@ namespace GSys
                 return _DesignedXmlS;
             }
         }
-        public override ActionCode this[MenuActionId i]
+        public override ActionCode this[ActionId i]
         {
             get
             {
@@ -441,7 +441,7 @@ namespace GDef
         }
         public void OnTreeViewMenuItemAction(object sender, GSys.TreeViewMenuItemActionEventArgs ea)
         {
-            HandleMenuItemAction(null, ea._mia);
+            HandleMenuItemAction(null, ea.ActionInfo);
             return;
         }
         public override void StateFromXmlDoc(GSys.GXmlElement inxml)
@@ -461,7 +461,7 @@ namespace GDef
             }
             return;
         }
-        public override void StateToXmlDoc(GSys.GXmlElement inxml, GSys.GNumFmt fmt)
+        public override void StateToXmlDoc(GSys.GXmlElement inxml, GSys.NumberFormat fmt)
         {
             if (InvokeRequired)
             {
@@ -482,17 +482,17 @@ namespace GDef
             ExecStateFromXmlDoc(inxml);
             return;
         }
-        protected override void ExecStateFromXmlDoc(GSys.GXmlElement inxml)
+        public override void ExecStateFromXmlDoc(GSys.GXmlElement inxml)
         {
             DsgData.StateFromXmlDoc(inxml);
             return;
         }
-        protected void InvExecStateToXmlDoc(GSys.GXmlElement inxml, GSys.GNumFmt fmt)
+        protected void InvExecStateToXmlDoc(GSys.GXmlElement inxml, GSys.NumberFormat fmt)
         {
             ExecStateToXmlDoc(inxml, fmt);
             return;
         }
-        protected override void ExecStateToXmlDoc(GSys.GXmlElement inxml, GSys.GNumFmt fmt)
+        public override void ExecStateToXmlDoc(GSys.GXmlElement inxml, GSys.NumberFormat fmt)
         {
             DsgData.StateToXmlDoc(inxml, fmt);
             return;
@@ -507,7 +507,7 @@ namespace GDef
             ExecStateFromXmlDoc(inxml);
             return;
         }
-        public void FmtXmlState(GSys.GXmlElement inxml, GSys.GNumFmt fmt)
+        public void FmtXmlState(GSys.GXmlElement inxml, GSys.NumberFormat fmt)
         {
             ExecStateToXmlDoc(inxml, fmt);
             return;
@@ -535,33 +535,33 @@ namespace GDef
                 }
             }
         }
-        public override GSys.ActionCode this[GSys.MenuActionId i]
+        public override GSys.ActionCode this[GSys.ActionId i]
         {
             get
             {
                 switch (i)
                 {
-                    case GSys.MenuActionId.MiEditCut:
+                    case GSys.ActionId.AcIdCut:
                         {
-                            return MarkedItems != 0 ? GSys.ActionCode.AcCodeEnb : GSys.ActionCode.AcCodeDis;
+                            return MarkedItems != 0 ? GSys.ActionCode.AcCodeEnb : GSys.ActionCode.AcCodeDsb;
                         }
-                    case GSys.MenuActionId.MiEditCopy:
+                    case GSys.ActionId.AcIdCopy:
                         {
-                            return MarkedItems != 0 ? GSys.ActionCode.AcCodeEnb : GSys.ActionCode.AcCodeDis;
+                            return MarkedItems != 0 ? GSys.ActionCode.AcCodeEnb : GSys.ActionCode.AcCodeDsb;
                         }
-                    case GSys.MenuActionId.MiEditPaste:
+                    case GSys.ActionId.AcIdPaste:
                         {
-                            return PasteEmpty ? GSys.ActionCode.AcCodeDis : GSys.ActionCode.AcCodeEnb;
+                            return PasteEmpty ? GSys.ActionCode.AcCodeDsb : GSys.ActionCode.AcCodeEnb;
                         }
-                    case GSys.MenuActionId.MiEditDelete:
+                    case GSys.ActionId.AcIdDelete:
                         {
-                            return MarkedItems != 0 ? GSys.ActionCode.AcCodeEnb : GSys.ActionCode.AcCodeDis;
+                            return MarkedItems != 0 ? GSys.ActionCode.AcCodeEnb : GSys.ActionCode.AcCodeDsb;
                         }
-                    case GSys.MenuActionId.MiFileSave:
+                    case GSys.ActionId.AcIdSave:
                         {
                             return GSys.ActionCode.AcCodeEnb;
                         }
-                    case GSys.MenuActionId.MiEditSelall:
+                    case GSys.ActionId.AcIdSelectAll:
                         {
                             return GSys.ActionCode.AcCodeEnb;
                         }
@@ -575,7 +575,7 @@ namespace GDef
             bool pasc = ShiftDown;
             switch (ai.ActionId)
             {
-                case GSys.MenuActionId.MiEditCut:
+                case GSys.ActionId.AcIdCut:
                     {
                         // Cut is copy then delete, in that order; delete clears the paste buffer
                         // first, so what was just copied does not survive the cut.
@@ -583,29 +583,29 @@ namespace GDef
                         DeleteMarkedItems();
                         break;
                     }
-                case GSys.MenuActionId.MiEditCopy:
+                case GSys.ActionId.AcIdCopy:
                     {
                         CopyMarkedItems(pasc);
                         break;
                     }
-                case GSys.MenuActionId.MiEditPaste:
+                case GSys.ActionId.AcIdPaste:
                     {
                         Paste();
                         break;
                     }
-                case GSys.MenuActionId.MiEditDelete:
+                case GSys.ActionId.AcIdDelete:
                     {
                         DeleteMarkedItems();
                         break;
                     }
-                case GSys.MenuActionId.MiFileSave:
+                case GSys.ActionId.AcIdSave:
                     {
                         // Save first writes the design into DesignedXmlS, then passes the action
                         // on to the base handler.
                         SaveToString();
                         return base.HandleMenuItemAction(mi, ai);
                     }
-                case GSys.MenuActionId.MiEditSelall:
+                case GSys.ActionId.AcIdSelectAll:
                     {
                         SelectAllItems();
                         break;
@@ -1023,7 +1023,7 @@ namespace GSys
         }
         public unsafe void Open(GSysString FilNam)
         {
-            _File = new System.IO.FileInfo(FilNam.S);
+            _File = new System.IO.FileInfo(FilNam.Value);
             switch (omode)
             {
                 case GFOpnMod.RdO:
@@ -1050,7 +1050,7 @@ namespace GSys
                 // routine, with code 0xE001.
                 default:
                     {
-                        Module.xbe(0xE001, -9998, 0);
+                        Module1.xbe(0xE001, -9998, 0);
                         break;
                     }
             }

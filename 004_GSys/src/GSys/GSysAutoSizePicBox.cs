@@ -8,7 +8,7 @@ namespace GSys
     /// Panel that scales its picture to fit inside itself, keeping the picture's aspect ratio, with
     /// a 10% margin, and centered.
     /// </summary>
-    public class GSysAutoSizePicBox: Panel
+    public partial class GSysAutoSizePicBox: Panel
     {
         public GSysAutoSizePicBox() {
             bool ok = false;

@@ -31,7 +31,7 @@ namespace GSys
 		 void  ReleaseResources()
 		 {
 			  _Target = null;
-			  _CreatedEv.Close();
+			  if (_CreatedEv != null) _CreatedEv.Close();
 			  if (_CreatedEv != null)
 			_CreatedEv.Dispose();
 			  // After release, WaitForCreated and SetCreated become no-ops.
@@ -41,14 +41,14 @@ namespace GSys
 		 {
 			 get
 			 {
-				return GModule.GetGuis().MainUIForm.MainMenu;
+				return Module1.GetGuis().MainUIForm.MainMenu;
 			 }
 		 }
 		 public GSysMainWindow SysMainWnd
 		 {
 			 get
 			 {
-				return GModule.GetGuis().MainUIForm;
+				return Module1.GetGuis().MainUIForm;
 			 }
 		 }
 		 public GSysControl SelfControl
@@ -121,27 +121,27 @@ namespace GSys
 			 {
 			// This is set before the call so that a thrown exception can reset it to false.
 			result = true;
-			if (GModule.IsAltKeyDown())
+			if (Module1.IsAltKeyDown())
 			Help.ShowHelp(fm, surl, HelpNavigator.KeywordIndex, skwd);
-			else if (GModule.IsCtrlKeyDown())
+			else if (Module1.IsCtrlKeyDown())
 			{
-			if (GModule.IsShiftKeyDown())
+			if (Module1.IsShiftKeyDown())
 			Help.ShowHelp(fm, surl, HelpNavigator.TableOfContents, null);
 			else
 			Help.ShowHelp(fm, surl, HelpNavigator.Find, null);
 			}
 			else
-			if (GModule.IsShiftKeyDown())
+			if (Module1.IsShiftKeyDown())
 			Help.ShowHelpIndex(fm, surl);
 			else
-			if (GModule.StringNotEmpty(skwd))
+			if (Module1.StringNotEmpty(skwd))
 			Help.ShowHelp(fm, surl, skwd);
 			else
 			Help.ShowHelp(fm, surl, HelpNavigator.TableOfContents, null);
 			 }
 			 catch (Exception e)
 			 {
-			GModule.GetGuis().MainUIForm.ShowInStatusStrip(e.Message);
+			Module1.GetGuis().MainUIForm.ShowInStatusStrip(e.Message);
 			result = false;
 			 }
 			 }
@@ -166,7 +166,7 @@ namespace GSys
 			fok = shu != null;
 			if (!fok)
 			{
-			shu= GModule.GetEnv().QuindosDocuDir() + "Q7.chm";
+			shu= Module1.GetEnv().QuindosDocuDir() + "Q7.chm";
 			fok = File.Exists(shu);
 			}
 			 }
@@ -176,7 +176,7 @@ namespace GSys
 			fok = File.Exists(shu);
 			if (!fok)
 			{
-			string sp= GModule.GetEnv().QuindosDocuDir();
+			string sp= Module1.GetEnv().QuindosDocuDir();
 			string ss= _HelpUrl;
 			shu = sp + ss;
 			fok = File.Exists(shu);
@@ -219,7 +219,7 @@ namespace GSys
 			GSysContextMenu scm= _ctr.ContextMenu as GSysContextMenu; 
 			if (scm != null)
 			 { scm.Target= _Target; stb= scm.ToolBar; scm.UpdateState(); } 
-			GModule.GetGuis().MainUIForm.NewContextToolBar(stb); }
+			Module1.GetGuis().MainUIForm.NewContextToolBar(stb); }
 		 }
 		 /// <summary>
 		 /// The event is manual-reset, so once SetCreated runs, every later wait returns at once.
@@ -340,13 +340,13 @@ namespace GSys
 			case (int) GSysControl.IdProp.PIdBackColor:
 			{ GSysString ss;
 			Color cl = _ctr.BackColor;
-			ss= GModule.GetColors().GetColorName(cl);
+			ss= Module1.GetColors().GetColorName(cl);
 			gc.InText = ss.Value; }
 			break;
 
 			case (int) GSysControl.IdProp.PIdCursor:
 			{ Cursor co; GSysString sn= new GSysString(gc.InText);
-			co= GModule.GetCursors().GetCursor(sn);
+			co= Module1.GetCursors().GetCursor(sn);
 			if (co != null)
 			_ctr.Cursor = co; }
 			break;

@@ -14,6 +14,20 @@ public abstract partial class DragDropListView : System.Windows.Forms.ListView ,
         return (dds != null && (dds.FirstItemToDrop != null));
     }
 
+    /// <summary>
+    /// A drop the control accepts (GetDragDropSourceData) goes to DropDataHere with the allowed
+    /// effects; without Ctrl held the copy bit is cleared.
+    /// </summary>
+    protected unsafe bool DoOnDragDrop(System.Windows.Forms.DragEventArgs ea)
+    {
+        GSys.IDragDropSource dds = GetDragDropSourceData(ea);
+        if (dds == null)
+            return false;
+        uint eff = (uint)ea.AllowedEffect;
+        DDCheckCtrlDown(ea, &eff);
+        return DropDataHere(ea, dds, eff);
+    }
+
     protected override void OnDragDrop(System.Windows.Forms.DragEventArgs ea)
     {
         DoOnDragDrop(ea);

@@ -146,9 +146,9 @@ namespace GSys {
             return r;
          }
       }
-      public virtual ContainerSlot ContainerIndex {
+      public virtual ContainerIndex ContainerIndex {
          get {
-            ContainerSlot r = (IsEmbedded)? HostTabPage.ContainerIndex: ContainerSlot.NotInIdx;
+            ContainerIndex r = (IsEmbedded)? HostTabPage.ContainerIndex: ContainerIndex.NotInIdx;
             return r;
          }
       }
@@ -533,7 +533,7 @@ namespace GSys {
                         // in their original order.
                         for (k = 0u, j = NumOfRows; k < j; k++) {
                            if (IsSelected((int)k)) {
-                              GSysDscData rec = (DataBuffer.get_DataItemAtn(k) as GSysDscData).Clone();
+                              GSysDscData rec = (DataBuffer.get_DataItemAtn(k + 1u) as GSysDscData).Clone();
                               DataBuffer.InsertItem(ip, rec);
                               ip++;
                            }
@@ -546,7 +546,7 @@ namespace GSys {
                         DataBuffer.LockW();
                         for (k = 0u, j = dg.NumOfRows; k < j; k++) {
                            if (dg.IsSelected((int)k)) {
-                              GSysDscData rec = (dg.DataBuffer.get_DataItemAtn(k) as GSysDscData).Clone();
+                              GSysDscData rec = (dg.DataBuffer.get_DataItemAtn(k + 1u) as GSysDscData).Clone();
                               DataBuffer.InsertItem(ip, rec);
                               ip++;
                            }

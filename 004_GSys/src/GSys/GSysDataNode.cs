@@ -231,7 +231,7 @@ namespace GSys
     protected void InitData(uint ll) { _Data=new GArrayList(ll); }
     protected void InitData() { _Data=new GArrayList(); }
     protected void AddData(ISysDataNode d) { if (NoData) _Data=new GArrayList(); _Data.Add(d); }
-    private ISysDataNode GetDataAtn(uint n) { ISysDataNode res=null; ExpandData(); if (n<=DataCount) res=_Data[(int)n-1] as ISysDataNode; return res; }
+    protected virtual ISysDataNode GetDataAtn(uint n) { ISysDataNode res=null; ExpandData(); if (n<=DataCount) res=_Data[(int)n-1] as ISysDataNode; return res; }
     private GSysDataNode GetNodeAtn(uint n) { GSysDataNode res=null; ExpandData(); if (n<=DataCount) res=_Data[(int)n-1] as GSysDataNode; return res; }
     /// <summary>
     /// A new node starts valid and unmarked. It is not a leaf, is not expanded and has no child

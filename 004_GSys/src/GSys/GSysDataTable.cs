@@ -150,9 +150,9 @@ public abstract class GSysDataTable : DataTable, IXmlFormatted
 					DataRow dr=NewRow();
 					GSysString s;
 					int dsc;
-					// Buffer records are read 1-based; each cell is the record's text for the
+					// Row i (1-based) is buffer record i-1; each cell is the record's text for the
 					// descriptor of that column.
-					GSysDscData r=((DataBuffer.ValidObjAtn((int)i) as GSysDscData));
+					GSysDscData r=((DataBuffer.ValidObjAtn((int)i-1) as GSysDscData));
 					for(uint j=(1); j<=(cols); ++j)
 					{
 						dsc=GetVisiColumn(((uint)j)).DescriptorIndex;

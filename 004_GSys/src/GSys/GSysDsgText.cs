@@ -137,6 +137,14 @@ public override bool DropDataHere(DragEventArgs ea, IDragDropSource dds, uint ef
 	}
 
 
+/// <summary>
+/// Mirror of ExecStateToXmlDoc: control state, then the design data.
+/// </summary>
+protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+{
+    base.ExecStateFromXmlDoc(inxml);
+    DsgData.StateFromXmlDoc(inxml);
+}
 protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 	{
 	DsgData.StateToXmlDoc(inxml, fmt);
@@ -339,6 +347,15 @@ private void SendText(string s)
 		}
 	}
 
+
+/// <summary>
+/// v as text, by the bound number format when there is one.
+/// </summary>
+private string Format(double v) { return NumFmt != null ? NumFmt.FormatR8(v) : v.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+
+// Focused and Modified read on the UI thread.
+private bool GetFocused() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetFocused)) : ExecGetFocused()); }
+private bool GetModified() { return (bool)(InvokeRequired ? Invoke(new ObjectSimpleDlg(ExecGetModified)) : ExecGetModified()); }
 
 private object ExecGetFocused()
 	{

@@ -4,7 +4,7 @@ namespace GSys
     //  - implementors override NthLine interface
     // char position access model 
     //  - implementors get/put char position as needed used ActiveCharPos
-    public abstract class GSysEditLinePage : GSysEditPage
+    public abstract partial class GSysEditLinePage : GSysEditPage
     {
         protected int _ActiveCharPos;
         public GSysEditLinePage()

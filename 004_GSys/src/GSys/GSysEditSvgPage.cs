@@ -4,7 +4,6 @@ using System.Xml;
 using System.Runtime.CompilerServices;
 using CyveRio;
 using Drareno;
-using DrareNoZipUtil;
 using Drareno.Services;
 
 
@@ -57,7 +56,7 @@ public class GSysEditSvgPage : RalreRix.Designer, IHasPId, IGSysControl, IXmlFor
 	public GSysFloatContainer Container => (IsEmbedded) ? HostTabPage.Cntnr : null ;
 
 	public virtual bool IsInContainer => IsEmbedded && HostTabPage.IsInContainer ;
-	public virtual ContainerSlot ContainerIndex => (IsEmbedded) ? HostTabPage.ContainerIndex : ContainerSlot.NotInIdx ;
+	public virtual ContainerIndex ContainerIndex => (IsEmbedded) ? HostTabPage.ContainerIndex : ContainerIndex.NotInIdx ;
 	public virtual bool IsSelectedPage => IsEmbedded && HostTabPage.IsSelectedPage ;
 	public virtual bool IsTopPage => IsEmbedded && HostTabPage.IsTopPage ;
 	public virtual bool IsHidden => IsEmbedded && HostTabPage.IsHidden ;
@@ -74,9 +73,9 @@ public class GSysEditSvgPage : RalreRix.Designer, IHasPId, IGSysControl, IXmlFor
 	public virtual ActionCode this [ActionId macid]
 	{	get
 		{	
-			ActionCode result = ActionCode.ActionDisable ;
+			ActionCode result = ActionCode.AcCodeDsb ;
 			if (macid == ActionId.AcIdExit)
-				result = ActionCode.ActionEnable ;
+				result = ActionCode.AcCodeEnb ;
 			return result ; }	}
 
 	public virtual void MakeFocusPage()
@@ -127,7 +126,7 @@ public class GSysEditSvgPage : RalreRix.Designer, IHasPId, IGSysControl, IXmlFor
 	public virtual bool ShowHelpForControl() { return GSysCtrl.ShowHelpForControl(); }
 
 	public  virtual IGSysControl FindParentSysControl (Control inctr)
-	{	IGSysControl result = GSysCtrl ; 
+	{	IGSysControl result = GSysCtrl as IGSysControl ; 
 		return GSysControl.FindParentSysControl(inctr) ;	}
 
 	public virtual string FindHelpFileUrl() { return GSysCtrl.FindHelpFileUrl(); }

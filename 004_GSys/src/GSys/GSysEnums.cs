@@ -5,7 +5,10 @@ internal enum GFOpnMod
   Unk,
   New,
   Alw,
-  Old
+  Old,
+  RdW,
+  WrF,
+  WrO
   }
 
 namespace GSys
@@ -181,18 +184,6 @@ namespace GSys
 
 
   /// <summary>
-  /// Dsb and Enb are 0 and 1. The checked states follow as 2 and 3.
-  /// </summary>
-  public enum ActionCode
-    {
-    AcCodeDsb,
-    AcCodeEnb,
-    AcCodeEnbCheck,
-    AcCodeDsbCheck
-    }
-
-
-  /// <summary>
   /// Starts at 1, so 0 is not a valid language. IdGer through IdHun are 1 to 8.
   /// </summary>
   public enum IdLan
@@ -205,5 +196,9 @@ namespace GSys
     IdPor,
     IdSpa,
     IdHun,
+    English = 0,
+    German = 1,
+    French = 2,
+    NUMLAN = 3,
     }
   }

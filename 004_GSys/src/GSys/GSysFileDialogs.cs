@@ -4,14 +4,13 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Drawing;
 using GSys;
-using GMod;
 
 namespace GSys {
     /// <summary>
     /// Wraps a file dialog. The filter is chosen from the static last-used directory ids, which
     /// must be set before construction.
     /// </summary>
-    public abstract class GSysFileDialog {
+    public abstract partial class GSysFileDialog {
 	protected FileDialog dialog;
 	protected DialogResult _res;
 	protected abstract FileDialog CreateFileDialog();

@@ -17,7 +17,7 @@ namespace GSys {
 		/// controls already added are released. This calls base.Dispose directly, so ReleaseMembers
 		/// does not run here.
 		/// </summary>
-		public GSysFloatContainer(ContainerSlot ci) {
+		public GSysFloatContainer(ContainerIndex ci) {
 			bool initialized = false;
 			try {
 				InitInst(ci);
@@ -43,7 +43,7 @@ namespace GSys {
 		//#ClkInd Member GSysFloatContainer.IsVisible
 		public bool IsVisible { get { return _IsVisible; } set { _IsVisible = value; } }
 		//#ClkInd Member GSysFloatContainer.CntnrIndex$get
-		public ContainerSlot CntnrIndex { get { return _TabControl.CntnrIndex; } }
+		public ContainerIndex CntnrIndex { get { return _TabControl.CntnrIndex; } }
 		//#ClkInd Member GSysFloatContainer.TheWidth$get
 		public int TheWidth { get { return _TheWidth; } }
 		//#ClkInd Member GSysFloatContainer.TheHeight$get
@@ -288,7 +288,7 @@ namespace GSys {
 		// Initialization
 
 		//#ClkInd Member GSysFloatContainer.InitInst
-		private void InitInst(ContainerSlot ci) {
+		private void InitInst(ContainerIndex ci) {
 			GSysFloatHeader header;
 
 			GSysFloatTabControl tabctrl = new GSysFloatTabControl(ci);

@@ -530,7 +530,7 @@ namespace GSys
 				{
 					Module1.GetMainWindow().CollapseAllPanels();
 				}
-				else if (gSysFloatContainer.CntnrIndex != ContainerSlot.MainWIdx)
+				else if (gSysFloatContainer.CntnrIndex != ContainerIndex.MainWIdx)
 				{
 					gSysFloatContainer.CollapseExpandPanel(PanelName.Collapse);
 				}

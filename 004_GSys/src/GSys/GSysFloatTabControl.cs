@@ -14,12 +14,12 @@ namespace GSys
 		/// <summary>
 		/// <para> Container index (non-multiple TabControl) </para>
 		/// </summary>
-		protected ContainerSlot _MyIndex;
+		protected ContainerIndex _MyIndex;
 
 		/// <summary>
 		/// <para> Constructor </para>
 		/// </summary>
-		public GSysFloatTabControl(ContainerSlot ci) : base()
+		public GSysFloatTabControl(ContainerIndex ci) : base()
 		{
 			InitInst(ci);
 		}
@@ -35,7 +35,7 @@ namespace GSys
 		/// <summary>
 		/// <para> The container index </para>
 		/// </summary>
-		public virtual ContainerSlot CntnrIndex { get { return _MyIndex; } }
+		public virtual ContainerIndex CntnrIndex { get { return _MyIndex; } }
 
 		/// <summary>
 		/// <para> Add a page if not already included. If a TabOrder is
@@ -62,7 +62,7 @@ namespace GSys
 		/// <summary>
 		/// <para> Private Init. Called by constructor </para>
 		/// </summary>
-		private void InitInst(ContainerSlot ci)
+		private void InitInst(ContainerIndex ci)
 		{
 			Anchor=(System.Windows.Forms.AnchorStyles.Left |
 					System.Windows.Forms.AnchorStyles.Right);

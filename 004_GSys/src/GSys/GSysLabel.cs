@@ -162,7 +162,7 @@ namespace GSys
                     case (int)IdProp.PIdTextAlign:
                         ContentAlignment a = TextAlign;
                         {
-                            string smod = xml.SysInText;
+                            string smod = xml.SysInText.Value;
                             TextAlign = xml.GetContentAln(a);
                         }
                         break;

@@ -6,7 +6,6 @@ using System.Xml;
 using System.Reflection;
 using System.Globalization;
 using CyveRio;
-using DrareNoZipUtil;
 
 namespace GSys
 {
@@ -130,7 +129,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 		get {return true;}
 		}
 
-	public override Size DefaultSize      // normal size of main window
+	protected override Size DefaultSize      // normal size of main window
 		{
 		get
 			{
@@ -445,7 +444,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	/// Returns whether the container was already visible. The layout is rebuilt only if it was
 	/// hidden and exists.
 	/// </summary>
-	public bool AddContainer(ContainerSlot n)		// add a container
+	public bool AddContainer(ContainerIndex n)		// add a container
 		{
 		bool wasvisible = Visi((int)n);
 		if(!wasvisible && ViewExists((int)n))
@@ -460,7 +459,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	/// Returns true when the container was already hidden. The layout is rebuilt only on an actual
 	/// change.
 	/// </summary>
-	public bool RemContainer(ContainerSlot n)		// remove a container
+	public bool RemContainer(ContainerIndex n)		// remove a container
 		{
 		bool wasvis = Visi((int)n);
 		if(wasvis && ViewExists((int)n))
@@ -1369,10 +1368,10 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 
 // ( general ui functions
 
-	protected delegate object AddToCntnrDlg(string s, string gs,ContainerSlot ci);
-	protected delegate object AddDBsViewIDlg(string s, string gs,ContainerSlot ci,ValueType gto);
-	protected delegate object AddDBsViewBDlg(string s, string gs,ContainerSlot ci,ValueType glnk);
-	protected delegate void AddToCntnrOnlyDlg(string s, Control c,ContainerSlot ci);
+	protected delegate object AddToCntnrDlg(string s, string gs,ContainerIndex ci);
+	protected delegate object AddDBsViewIDlg(string s, string gs,ContainerIndex ci,ValueType gto);
+	protected delegate object AddDBsViewBDlg(string s, string gs,ContainerIndex ci,ValueType glnk);
+	protected delegate void AddToCntnrOnlyDlg(string s, Control c,ContainerIndex ci);
 
 	delegate object ShowMessageBoxDlg(string text,string caption,Enum mbb,Enum mbi,Enum dfb );
 	delegate object ShowCommonDialogDlg(CommonDialog dlg);
@@ -1666,7 +1665,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	/// as do indices 6 and higher. Indices 0 to 5 map to slots 1 to 6; for example, prop index 2
 	/// gives slot 3.
 	/// </summary>
-	protected ContainerSlot GetContainerIdx(GSysString cntnr)
+	protected ContainerIndex GetContainerIdx(GSysString cntnr)
 		{
 		int idx = _Props.GetPropA(cntnr.Value);
 
@@ -1675,7 +1674,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 		else
 			idx = 2;
 
-		return (ContainerSlot)idx;
+		return (ContainerIndex)idx;
 		}
 
 	/// <summary>
@@ -2328,10 +2327,10 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	/// Unlike GetContainerIdx, there is no fallback here. A name that is not found (-1) yields slot
 	/// 0.
 	/// </summary>
-	public  ContainerSlot	ContnrIndex(GSysString cntrnam)
+	public  ContainerIndex	ContnrIndex(GSysString cntrnam)
 		{// find container type from name as given in _Refs
 		int cntind = _Props.GetPropA(cntrnam.Value);
-		return (ContainerSlot)(cntind + 1);
+		return (ContainerIndex)(cntind + 1);
 		}
 
 	public  int	ContnrNameOk(GSysString cntrnam)	// return prop index( <0 not found )
@@ -2345,9 +2344,9 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	public int GetCntnrIndex(int pid)
 		{
 		GSysFloatContainer cnt = FindContainer(pid);
-		ContainerSlot idx;
+		ContainerIndex idx;
 		if(cnt == null)
-			idx = ContainerSlot.NotInIdx;
+			idx = ContainerIndex.NotInIdx;
 		else
 			idx = cnt.CntnrIndex;
 		return (int)idx;

@@ -66,10 +66,10 @@ namespace GSys
             get
             {
                 // Every action except AcIdExit reports disabled.
-                int code = (int)ActionCode.CaDisabled;
+                int code = (int)ActionCode.AcCodeDsb;
                 if (macid == ActionId.AcIdExit)
                 {
-                    code = (int)ActionCode.CaEnabled;
+                    code = (int)ActionCode.AcCodeEnb;
                 }
                 return (ActionCode)code;
             }

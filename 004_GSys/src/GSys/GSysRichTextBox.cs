@@ -137,9 +137,9 @@ namespace GSys
       get { return IsEmbedded && HostTabPage.IsInContainer ; } 
     }
       
-    public virtual ContainerSlot ContainerIndex 
+    public virtual ContainerIndex ContainerIndex 
     { 
-      get { return IsEmbedded ? HostTabPage.ContainerIndex : ContainerSlot.NotInIdx ; } 
+      get { return IsEmbedded ? HostTabPage.ContainerIndex : ContainerIndex.NotInIdx ; } 
     }
       
     public virtual bool IsSelectedPage 
@@ -227,7 +227,7 @@ namespace GSys
     
     public virtual IGSysControl FindParentSysControl (Control inctr)
     {
-      IGSysControl hsc = GSysCtrl ;
+      IGSysControl hsc = GSysCtrl as IGSysControl ;
 
       // The result comes from the static lookup on the given control; hsc is not used.
       return GSysControl.FindParentSysControl (inctr) ;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CyveRio;
 
 using System.Drawing.Drawing2D;
-using DrareNoPlotControls;
 
 namespace GSys
 {

@@ -1,5 +1,6 @@
 using System;
 using CyveRio;
+using CyveRio.DsgControls;
 using System.Windows.Forms;
 using System.Collections;
 using System.Drawing;
@@ -12,7 +13,7 @@ namespace GSys
     /// The GSys.GSysTab may only hold
     /// GSys.GSysTabPages (see). 
     /// </summary>
-    public class GSysTabControl : FlatTabControl
+    public partial class GSysTabControl : FlatTabControl
 	{
 	    /// <summary>
 		/// Alt mask is set

@@ -24,7 +24,7 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
     protected bool _StillValid;
     protected GSysDockForm _DockForm;
     protected bool _ChangeDocking;
-    protected ContainerSlot _DefaultCntnrIdx;
+    protected ContainerIndex _DefaultCntnrIdx;
     protected ActionCode _CloseStatus;
     protected ActionCode _dirty;
     protected ActionCode _ReadWrite;
@@ -124,7 +124,7 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
         get {
             GSysControl sc;
             if (HasEmbdCtrl) {
-                sc = BaseCtrl as GSysControl;
+                sc = (BaseCtrl as IGSysControl)?.GSysCtrl;
                 if (sc == null) sc = _SysCtrl;
             } else {
                 sc = _SysCtrl;
@@ -319,12 +319,12 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
         if (ContainsFocus && !force) return false;
         return true;
     }
-    public virtual ContainerSlot DefaultCntnrIdx { set { _DefaultCntnrIdx  = value; } }
+    public virtual ContainerIndex DefaultCntnrIdx { set { _DefaultCntnrIdx  = value; } }
     /// <summary>
     /// A value of 0 is returned when the parent is not a float tab control; it is expected to equal
     /// NotInIdx.
     /// </summary>
-    public virtual ContainerSlot ContainerIndex { 
+    public virtual ContainerIndex ContainerIndex { 
         get {
             int i = 0;
             GSysFloatTabControl ftc = Parent as GSysFloatTabControl;
@@ -333,11 +333,11 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
                 i = (int)ftc.CntnrIndex;
             }
 
-            return (ContainerSlot)i;
+            return (ContainerIndex)i;
         }
     }
     public virtual bool IsInContainer { get {
-        return ContainerIndex!=ContainerSlot.NotInIdx;
+        return ContainerIndex!=ContainerIndex.NotInIdx;
     }}
     public GSysFloatContainer Cntnr
     {
@@ -403,7 +403,7 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
     public virtual System.Drawing.Bitmap BitMap {
         get { 
             unsafe {
-                void* p = Module1.MakeHBitMapFromHWND(Handle.ToInt32());
+                void* p = Module1.MakeHBitMapFromHWND((WindowHandle*)Handle.ToPointer());
                 Bitmap returnBitMap = Image.FromHbitmap(new IntPtr(p));
                 Module1.DeleteObject(p);
                 return returnBitMap;
@@ -534,10 +534,10 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
         case PanelName.Dirty:			sts = _dirty;			break;
         case PanelName.ReadWrite:		sts = _ReadWrite;		break;
         case PanelName.Docked:			sts = _Dockable;		break;
-        case PanelName.LeftTypePanel:	sts = ActionCode.AcCodeEnb;	break;
-        case PanelName.LeftLockPanel:	sts = ActionCode.AcCodeEnb;	break;
-        case PanelName.LeftModePanel:	sts = ActionCode.AcCodeEnb;	break;
-        case PanelName.RightPanel:		sts = _CloseStatus;		break;
+        case PanelName.Collapse:	sts = ActionCode.AcCodeEnb;	break;
+        case PanelName.Expand:	sts = ActionCode.AcCodeEnb;	break;
+        case PanelName.AutoHide:	sts = ActionCode.AcCodeEnb;	break;
+        case PanelName.ClosePanel:		sts = _CloseStatus;		break;
         }
         return sts;
     }
@@ -698,7 +698,7 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
     /// </summary>
     public bool AddPageToContainer() {
         bool ok = false;
-        if(ContainerIndex==ContainerSlot.NotInIdx)
+        if(ContainerIndex==ContainerIndex.NotInIdx)
         {
             int i =  (int)_DefaultCntnrIdx;
             if(SysMainWnd.ViewExists(i)) {
@@ -1180,6 +1180,20 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
     public virtual bool DropDataHere(DragEventArgs ea, IDragDropSource dds, uint eff) {
         return false;
     }
+    /// <summary>
+    /// A drop the control accepts (GetDragDropSourceData) goes to DropDataHere with the allowed
+    /// effects; without Ctrl held the copy bit is cleared.
+    /// </summary>
+    protected unsafe bool DoOnDragDrop(System.Windows.Forms.DragEventArgs ea)
+    {
+        IDragDropSource dds = GetDragDropSourceData(ea);
+        if (dds == null)
+            return false;
+        uint eff = (uint)ea.AllowedEffect;
+        DDCheckCtrlDown(ea, &eff);
+        return DropDataHere(ea, dds, eff);
+    }
+
     protected override void OnDragDrop(DragEventArgs ea) {
         DoOnDragDrop(ea);
     }
@@ -1476,7 +1490,7 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
         case PanelName.Dirty:			_dirty = code;			break;
         case PanelName.ReadWrite:		_ReadWrite = code;		break;
         case PanelName.Docked:			_Dockable = code;		break;
-        case PanelName.RightPanel:		_CloseStatus = code;	break;
+        case PanelName.ClosePanel:		_CloseStatus = code;	break;
         }
         UpdContainerHeader();
     }

@@ -506,7 +506,7 @@ namespace GSys
         {
             ExecStateFromXmlDoc(inxml);
         }
-        public virtual void StateToXmlDoc(GXmlElement inxml, GNumFmt fmt)
+        public virtual void StateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
         {
             ExecStateToXmlDoc(inxml, fmt);
         }
@@ -602,7 +602,7 @@ namespace GSys
         /// Only fills existing TableColHdr children whose Dsc matches a known column. Columns
         /// without an element in inxml are not written, and no elements are added.
         /// </summary>
-        protected virtual void ExecStateToXmlDoc(GXmlElement inxml, GNumFmt fmt)
+        protected virtual void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
         {
             int num;
             if (inxml == null)

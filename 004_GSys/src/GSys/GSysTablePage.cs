@@ -360,7 +360,7 @@ namespace GSys
                     {
                         // The last usable offset is the smaller of the cell width minus one and
                         // the current content length.
-                        maxRelPos = this[ActiveCell] - 1;
+                        maxRelPos = this[(int)ActiveCell] - 1;
                         cellLen = (int)ActiveCellLen;
                         int x;
                         if (cellLen < maxRelPos)

@@ -4,7 +4,6 @@ using System.Drawing;
 
 namespace GSys
 {
-    using MTypes;
 
     public class GSysToolBarButton : System.Windows.Forms.ToolBarButton, IXmlFormatted
     {

@@ -130,7 +130,7 @@ namespace GSys
 
         if (_HScB.Visible)
           {
-          Result = Module.inint (_HScB.Value);
+          Result = Module1.inint (_HScB.Value);
           } else
           {
           Result = 1;
@@ -160,7 +160,7 @@ namespace GSys
 
       FVis = (uint)CharColumns;
       NrVisbl = (uint) VisibleColumns;
-      _HScB.Upd (FVis, NrVisbl);
+      _HScB.SetRange (FVis, NrVisbl);
       }
     //=====
 

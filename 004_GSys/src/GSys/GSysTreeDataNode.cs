@@ -157,6 +157,8 @@ namespace GSys
             get {
                 return null;
             }
+            set {
+            }
         }
 
         /// <summary>

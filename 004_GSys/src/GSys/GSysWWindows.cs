@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Microsoft.VisualC;
 using CyveRio;
-using CyveRio.Dll;
 using System.Xml;
 
 namespace GSys
@@ -226,18 +225,18 @@ namespace GSys
 		}
 	}
 
-	public virtual ContainerSlot ContainerIndex
+	public virtual ContainerIndex ContainerIndex
 	{
 		get
 		{
-			ContainerSlot rslt;
+			ContainerIndex rslt;
 			if( IsEmbedded )
 			{
 				rslt = HostTabPage.ContainerIndex;
 			}
 			else
 			{
-				rslt = ContainerSlot.NotInIdx;
+				rslt = ContainerIndex.NotInIdx;
 			}
 			return rslt;
 		}
@@ -1011,7 +1010,7 @@ namespace GSys
 		return gc.MeasureString( s, Font );
 	}
 
-	private void InitInst()
+	protected void InitInst()
 	{
 		Color bc;
 		_EventsEnabled = true;

@@ -8,6 +8,13 @@ namespace GSys
 	/// </summary>
 	public class GToolBarButtonStyle
 	{
+		/// <summary>
+		/// Reads the member name back; an unknown name gives PushButton.
+		/// </summary>
+		public static System.Windows.Forms.ToolBarButtonStyle Style(GSysString s) {
+			System.Windows.Forms.ToolBarButtonStyle v;
+			return System.Enum.TryParse(s == null ? "" : s.Value.Trim(), true, out v) ? v : System.Windows.Forms.ToolBarButtonStyle.PushButton;
+		}
 		private GToolBarButtonStyle() {}
 	
 		/// <summary>

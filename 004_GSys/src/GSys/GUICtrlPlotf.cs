@@ -412,6 +412,14 @@ namespace GSys
         }//SetAppearance(a)
 
         #region XML Content
+        /// <summary>
+        /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+        /// </summary>
+        protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+        {
+            base.ExecStateFromXmlDoc(inxml);
+            DsgData.StateFromXmlDoc(inxml);
+        }
         protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt) 
         {
             DsgData.StateToXmlDoc(inxml, fmt);
@@ -436,6 +444,16 @@ namespace GSys
             }
             LoadBoundData();
         }//UseBindInfo(bixml)
+
+        /// <summary>
+        /// Mirror of SaveBoundData: the bound field's value.
+        /// </summary>
+        public override unsafe void LoadBoundData()
+        {
+            double v;
+            if (Bound && DscObj.AnyFldToValue(Dsc, &v))
+                Value = v;
+        }
 
         public override bool SaveBoundData() 
         {
@@ -718,6 +736,13 @@ namespace GSys
         static GBaseSlcTable() { InitStatic(); }
         public GBaseSlcTable() : base() { }
 
+        /// <summary>
+        /// Mirror of ExecStateToXmlDoc: the shared control state is read.
+        /// </summary>
+        protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+        {
+            GSysCtrl.StateFromXmlDoc(inxml);
+        }
         protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt) { GSysCtrl.StateToXmlDoc(inxml, fmt); }
 
         /// <summary>
@@ -848,7 +873,8 @@ public abstract class BindableTable : GBaseSlcTable, IBindable
         set { _DscObj = value; }
     }//DscObj
     
-    public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return null; }
+    public virtual unsafe string GetValue(bool* ok, bool* b, double* v, int* i) { return GetValue(out *ok, out *b, out *v, out *i); }
+    public virtual string GetValue(out bool ok, out bool b, out double v, out int i) { ok = false; b = false; v = 0.0; i = 0; return null; }
     public virtual bool SetValue(double v, string s, string t) { return false; }
     public virtual void ClearControlData(){}
     public virtual void Reload() { }

@@ -24,7 +24,7 @@ namespace GSys
 			{
 				// Enum.Parse is case-sensitive here, and any unknown or empty name throws and
 				// falls back to None.
-				p = (ColumnHeaderStyle)Enum.Parse(typeof(ColumnHeaderStyle), s.S);
+				p = (ColumnHeaderStyle)Enum.Parse(typeof(ColumnHeaderStyle), s.Value);
 			}
 			catch
 			{
@@ -47,7 +47,7 @@ namespace GSys
 			{
 				// Any name that fails to parse, including empty text, yields OneClick rather than
 				// an error.
-				p = (ItemActivation)Enum.Parse(typeof(ItemActivation), s.S);
+				p = (ItemActivation)Enum.Parse(typeof(ItemActivation), s.Value);
 			}
 			catch
 			{

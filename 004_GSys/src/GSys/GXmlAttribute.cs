@@ -1,6 +1,5 @@
 namespace GSys
 {
-    using DrareNoZipUtil;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
@@ -95,7 +94,7 @@ namespace GSys
 
         // Properties
         [IndexerName("DataAtn")]
-        public override ISysDataNode this[uint n] {
+        public override ISysTreeDataNode this[uint n] {
             get {
                 return null;
             }

@@ -9,13 +9,13 @@ namespace GSys {
     {
         private GSysString _BindInfoName;
         private GXmlElement _xml;
-        private DesignData _DsgData;
+        private GXmlDsgData _DsgData;
         private NumberFormat _Fmt;
         private bool _LookInChilds;
         private int _Dsc;
         private int _Position;
 
-        public GXmlBindInfo(GXmlElement xml, DesignData dsgd)
+        public GXmlBindInfo(GXmlElement xml, GXmlDsgData dsgd)
         {
             _BindInfoName = xml.Name;
             _xml = xml;
@@ -41,7 +41,7 @@ namespace GSys {
             get { return (_xml.Document); }
         }
 
-        public DesignData DsgData
+        public GXmlDsgData DsgData
         {
             get { return (_DsgData); }
         }

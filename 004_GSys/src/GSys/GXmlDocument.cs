@@ -1,6 +1,5 @@
 namespace GSys
 {
-    using DrareNoZipUtil;
     using System.IO;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
@@ -10,7 +9,7 @@ namespace GSys
     /// Wraps an XmlDocument whose resolver is cleared, so external entities and DTDs are not
     /// fetched while loading. Valid is set once a root is added and gates SaveToString.
     /// </summary>
-    public class GXmlDocument
+    public partial class GXmlDocument
     {
         // Fields
         private static GDefaultFiles _Files;

@@ -9,7 +9,7 @@ namespace GSys
 	/// methods rely on that uniqueness to refresh an existing control instead of adding a second
 	/// one.
 	/// </summary>
-	public class GXmlDsgData: GSysXpaTreeNodeData, IGSysControl, IXmlFormatted
+	public partial class GXmlDsgData: GSysXpaTreeNodeData, IGSysControl, IXmlFormatted
 	{
 		/// <summary>
 		/// The member names are handed to _Props in InitStatic, and GetXmlProp matches XML elements

@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 
 namespace GSys
 {
-    using MTypes;
 
     public class GXmlDsgDocument : GXmlDsgData
     {

@@ -476,7 +476,7 @@ namespace GSys
 			String r = zen.InnerText;
 			var p = Module1.GetDbsManager();
 
-			return p.EvaluateBoolXpr(s,r,res);
+			return p.EvaluateBoolXpr(s,r,out *res);
 		}
 
 		public unsafe bool EvaluateBoolXpr(GSysString s,bool* res)
@@ -487,13 +487,13 @@ namespace GSys
 				r = zen.InnerText;
 				var p = Module1.GetDbsManager();
 
-				return p.EvaluateBoolXpr(null,r,res);
+				return p.EvaluateBoolXpr(null,r,out *res);
 			} else {
 				String str = s.Value;
 				r = zen.InnerText;
 				var p = Module1.GetDbsManager();
 				
-				return p.EvaluateBoolXpr(str,r,res);
+				return p.EvaluateBoolXpr(str,r,out *res);
 			}
 		}
 
@@ -1119,7 +1119,7 @@ namespace GSys
 		{
 			GLanString s = new GLanString(this);
 
-			return s.S;
+			return s.Value;
 		}
 
 		public void FmtLanStr(string s)
@@ -1430,7 +1430,7 @@ namespace GSys
 						s = c.zen.GetAttribute("Value");
 						if (b) {
 							GLanString n = new GLanString(c);
-							box.AddStrObjPair(n.S,s);
+							box.AddStrObjPair(n.Value,s);
 						} else {
 							box.AddString(s);
 						}

@@ -270,7 +270,7 @@ namespace GSys
 			
 		}
 
-		public override ISysDataNode get_DataAtn(uint n)
+		protected override ISysDataNode GetDataAtn(uint n)
 		{
 				
 			GXmlNodeElement ret = null;

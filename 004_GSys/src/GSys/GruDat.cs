@@ -357,18 +357,18 @@ namespace GSys
             }
         }
 
-        public virtual ContainerSlot ContainerIndex
+        public virtual ContainerIndex ContainerIndex
         {
             get
             {
-                ContainerSlot rhs;
+                ContainerIndex rhs;
                 if (IsEmbedded)
                 {
                     rhs = HostTabPage.ContainerIndex;
                 }
                 else
                 {
-                    rhs = ContainerSlot.NotInIdx;
+                    rhs = ContainerIndex.NotInIdx;
                 }
                 return rhs;
             }

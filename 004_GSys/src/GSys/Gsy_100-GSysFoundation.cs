@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using Drareno.Util;
 using CyveRio;
 using GSys;
 
@@ -160,6 +159,7 @@ public interface IDragDropSource
    Type TypeOfItems {get;}
    int ItemsToDrop {get;}
    object FirstItemToDrop {get;}
+   object this[uint n] {get;}
    }
 
 public interface IFindReplace

@@ -36,6 +36,12 @@ namespace GSys
     /// </summary>
     void SetContextTlB();
 
+    /// <summary>
+    ///  Enable/check state of an action on this target.
+    /// </summary>
+    ActionCode this[ActionId macid]
+      { get; }
+
   }; // end-public-interface-IMenuItemActionTarget
 
 

@@ -194,7 +194,7 @@ namespace GSys
         /// True for sexagesimal degrees and for every unit from RadUn through DegOfDecUn. Adding a
         /// unit inside that enum range silently makes it an angle.
         /// </summary>
-        public bool IsAngle
+        public unsafe bool IsAngle
         {
             [return: MarshalAs(UnmanagedType.U1)]
             get
@@ -324,7 +324,7 @@ namespace GSys
         /// Precision starts at the global maximum rather than zero. A fresh format therefore does
         /// not inherit precision from its parent until RealPrecision is set to zero.
         /// </summary>
-        private void InitInst()
+        private unsafe void InitInst()
         {
             _Name = null;
             _Parent = null;
@@ -353,7 +353,7 @@ namespace GSys
         /// Inherits precision like the width does, then caps it at Module1.MaxPrecision. For
         /// example, with a maximum of 10, a stored value of 12 yields 10.
         /// </summary>
-        private int GetP()
+        private unsafe int GetP()
         {
             int num = _RealPrecision;
             if (num == 0 && _Parent != null)

@@ -735,7 +735,7 @@ namespace GSys {
   /////====MSCLR Entity: standard class GLanString
   public
   unsafe
-  class GLanString : GSysString {
+  partial class GLanString : GSysString {
     public enum LanguageId {
       IdBul = 14,IdRus = 13,IdPol = 12,IdChi = 11,
       IdKor = 10,IdJap = 9,IdHun = 8,IdSpa = 7,

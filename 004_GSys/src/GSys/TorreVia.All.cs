@@ -382,7 +382,7 @@ namespace GSys {
             
             if ((s != null) && (sz != 0 ))
             {
-                b = DrareNo.Zip.ZipUtil.CompressZip(s, CompressionLevel);
+                b = ZipUtil.CompressZip(s, CompressionLevel);
                 _Bytes = b;
                 res = (uint)b.Length;
             }
@@ -401,7 +401,7 @@ namespace GSys {
             uint res = 0;
             if ((a != null) && (a.Count != 0))
             {
-                b = DrareNo.Zip.ZipUtil.Zip(a._Bytes, CompressionLevel);
+                b = ZipUtil.Zip(a._Bytes, CompressionLevel);
                 _Bytes = b;
                 res = (uint)b.Length;
             }
@@ -419,7 +419,7 @@ namespace GSys {
             var res = "";
             var b = _Bytes;
             if (b != null) {
-                res = DrareNo.Zip.ZipUtil.UncompressZip(b);
+                res = ZipUtil.UncompressZip(b);
             }
             return (res);
         }
@@ -428,7 +428,7 @@ namespace GSys {
             var res = "";
             var b = _Bytes;
             if (b != null) {
-                res = DrareNo.Zip.ZipUtil.UncompressZip(b);
+                res = ZipUtil.UncompressZip(b);
             }
             return(new GSysString(res));
         }
@@ -439,17 +439,17 @@ namespace GSys {
             b = _Bytes;
             if (b != null)
             {
-                res._Bytes = DrareNo.Zip.ZipUtil.UnzipToBytes(b);
+                res._Bytes = ZipUtil.UnzipToBytes(b);
             }
             return res;
         }
         public byte[] UnZipthisToByte()
         {
-	        return(DrareNo.Zip.ZipUtil.UnzipToBytes(_Bytes));
+	        return(ZipUtil.UnzipToBytes(_Bytes));
         }
         public char[] UnZipthisToChar()
         {
-	        return(DrareNo.Zip.ZipUtil.UnzipToChars(_Bytes));
+	        return(ZipUtil.UnzipToChars(_Bytes));
         }
         public override string ToString()
         {

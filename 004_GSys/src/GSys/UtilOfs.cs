@@ -88,7 +88,7 @@ namespace GSys
 			
 			// GetPropA returns a negative value when the name is absent. Non-negative values are
 			// indexes into Enum.GetNames.
-			ii = _PictureBoxSizeModes.GetPropA(v.S);
+			ii = _PictureBoxSizeModes.GetPropA(v.Value);
 			
 			if (ii>=0)
 				return (PictureBoxSizeMode) ii;
@@ -385,7 +385,7 @@ namespace GSys
 
     public void InsBefore(GSysString p, UInt32 n)
     {
-      _List.InsBefore(p, n);
+      _List.InsBefore(p, (int)n);
       _TagList.Insert((int)n - 1, null);
     }
 
@@ -520,7 +520,7 @@ namespace GSys
 		{
 			_c = c;
 		}
-		public override GSysControl GSysCtrl{get {return _c;}}
+		public override GSysControl HostControl{get {return _c;}}
 		public Control BaseCtrl{get {return _c.BaseCtrl;}}
 
 		private GSysControl _c;

@@ -307,6 +307,14 @@ namespace GSys
 
     #region Serialize/Deserialize
     /// <summary>
+    /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        base.ExecStateFromXmlDoc(inxml);
+        DsgData.StateFromXmlDoc(inxml);
+    }
+    /// <summary>
     /// The design data is written before the base state, so the design entries come first in the
     /// element.
     /// </summary>
@@ -339,6 +347,20 @@ namespace GSys
     #endregion Methods
 
     #region BoundCapability
+    /// <summary>
+    /// Mirror of SaveBoundData: the bound field names the entry.
+    /// </summary>
+    public override void LoadBoundData()
+    {
+      GSysString s = LoadString();
+      if( s != null )
+      {
+        s.XmlTrim();
+        this.ColorName = s.Value;
+        _Dirty = false;
+      }
+    }
+
     /// <summary>
     /// Saves only a changed value on an enabled control; the dirty flag clears only when the save
     /// succeeds, so a failed save is retried later.

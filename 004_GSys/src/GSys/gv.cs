@@ -298,6 +298,14 @@ namespace GSys
     #endregion Props
 
     #region Serialize/Deserialize
+    /// <summary>
+    /// Mirror of ExecStateToXmlDoc: control state, then the design data.
+    /// </summary>
+    protected override void ExecStateFromXmlDoc(GXmlElement inxml)
+    {
+        base.ExecStateFromXmlDoc(inxml);
+        DsgData.StateFromXmlDoc(inxml);
+    }
     protected override void ExecStateToXmlDoc( GXmlElement inxml, NumberFormat fmt )
       {
       this.DsgData.StateToXmlDoc( inxml, fmt );
@@ -324,6 +332,20 @@ namespace GSys
     #endregion Methods
 
     #region BoundCapability
+    /// <summary>
+    /// Mirror of SaveBoundData: the bound field names the entry.
+    /// </summary>
+    public override void LoadBoundData()
+    {
+      GSysString s = LoadString();
+      if( s != null )
+      {
+        s.XmlTrim();
+        this.DashStyleName = s.Value;
+        _Dirty = false;
+      }
+    }
+
     /// <summary>
     /// Only a changed value on an enabled control is saved; a failed save keeps the dirty flag so a
     /// later call tries again.

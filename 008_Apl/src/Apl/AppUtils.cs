@@ -10,7 +10,7 @@ namespace Apl
   *    class GQPrintDocument : PrintDocument.                            *
   *																		 *
   ***********************************************************************/
-  internal class GQPrintDocument : PrintDocument
+  internal partial class GQPrintDocument : PrintDocument
   {
     IPrintable	_ToPrint ;
     int			_LinesPrinted ;
@@ -59,7 +59,7 @@ namespace Apl
     {
       PrintDocument	prd = new PrintDocument () ;
 
-      GGlobalFunctions.GToKString(prd.PrinterSettings.PrinterName,pna) ;
+      Module1.GToKString(prd.PrinterSettings.PrinterName,pna) ;
     }
   }
 }

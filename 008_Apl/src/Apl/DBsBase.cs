@@ -36,7 +36,7 @@ namespace Apl
         }
     }
 
-    public abstract unsafe class GQDscData : GSysDscData
+    public abstract unsafe partial class GQDscData : GSysDscData
     {
         // Constructors
         public GQDscData()
@@ -126,25 +126,25 @@ namespace Apl
         {
             // The value getters and setters forward the descriptor index to the native object and
             // return its success flag unchanged.
-            return Native.ascm(this.DscData, dsc, v);
+            return Module1.ascm(this.DscData, dsc, v);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool GetRVal(int dsc, double* v)
         {
-            return Native.ascn(this.DscData, dsc, v);
+            return Module1.ascn(this.DscData, dsc, v);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetIVal(int dsc, int v)
         {
-            return Native.ascq(this.DscData, dsc, v);
+            return Module1.ascq(this.DscData, dsc, v);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetRVal(int dsc, double v)
         {
-            return Native.ascr(this.DscData, dsc, v);
+            return Module1.ascr(this.DscData, dsc, v);
         }
 
         /// <summary>
@@ -187,14 +187,14 @@ namespace Apl
                 // The native workpiece takes 292 bytes. The memory is freed here only if the
                 // native constructor throws; once it returns, ownership passes to the native
                 // object.
-                KQDBWkP* mem = (KQDBWkP*)Native.@new(292u);
+                KQDBWkP* mem = (KQDBWkP*)Module1.@new(292u);
                 KQDBWkP* wkp = null;
                 bool initialized = false;
                 try
                 {
                     if (mem != null)
                     {
-                        wkp = Native.ashz(mem, u, n, i, 1);
+                        wkp = Module1.ashz(mem, u, n, i, 1);
                     }
                     initialized = true;
                 }
@@ -202,7 +202,7 @@ namespace Apl
                 {
                     if (!initialized)
                     {
-                        Native.delete(mem);
+                        Module1.delete(mem);
                     }
                 }
                 // _obj points at the descriptor part, which sits 12 bytes into the workpiece. It
@@ -223,14 +223,14 @@ namespace Apl
             bool constructed = false;
             try
             {
-                KQDBWkP* mem = (KQDBWkP*)Native.@new(292u);
+                KQDBWkP* mem = (KQDBWkP*)Module1.@new(292u);
                 KQDBWkP* wkp = null;
                 bool initialized = false;
                 try
                 {
                     if (mem != null)
                     {
-                        wkp = Native.ashz(mem, u, n, i, 1);
+                        wkp = Module1.ashz(mem, u, n, i, 1);
                     }
                     initialized = true;
                 }
@@ -238,7 +238,7 @@ namespace Apl
                 {
                     if (!initialized)
                     {
-                        Native.delete(mem);
+                        Module1.delete(mem);
                     }
                 }
                 this._obj = (wkp != null) ? (KQDBDscObj*)((byte*)wkp + 12) : null;
@@ -257,14 +257,14 @@ namespace Apl
             bool constructed = false;
             try
             {
-                KQDBWkP* mem = (KQDBWkP*)Native.@new(292u);
+                KQDBWkP* mem = (KQDBWkP*)Module1.@new(292u);
                 KQDBWkP* wkp = null;
                 bool initialized = false;
                 try
                 {
                     if (mem != null)
                     {
-                        wkp = Native.ashz(mem, n, 1);
+                        wkp = Module1.ashz(mem, n, 1);
                     }
                     initialized = true;
                 }
@@ -272,7 +272,7 @@ namespace Apl
                 {
                     if (!initialized)
                     {
-                        Native.delete(mem);
+                        Module1.delete(mem);
                     }
                 }
                 this._obj = (wkp != null) ? (KQDBDscObj*)((byte*)wkp + 12) : null;
@@ -296,7 +296,7 @@ namespace Apl
         }
     }
 
-    public unsafe class GKQDBEle : GKQDBDscObj
+    public unsafe partial class GKQDBEle : GKQDBDscObj
     {
         // Fields
         private static KTag* _OrderByTag;
@@ -306,7 +306,7 @@ namespace Apl
         {
             // The block holds three ints: the last tag issued, the step, and the divisor used in
             // NewOrderByTag.
-            int* tag = (int*)Native.@new(12u);
+            int* tag = (int*)Module1.@new(12u);
             if (tag != null)
             {
                 tag[0] = 0;
@@ -324,14 +324,14 @@ namespace Apl
             try
             {
                 // The native element takes 1128 bytes and is freed only if its constructor throws.
-                KQDBEle* mem = (KQDBEle*)Native.@new(1128u);
+                KQDBEle* mem = (KQDBEle*)Module1.@new(1128u);
                 KQDBEle* ele = null;
                 bool initialized = false;
                 try
                 {
                     if (mem != null)
                     {
-                        ele = Native.asqz(mem, u, n, i, 1);
+                        ele = Module1.asqz(mem, u, n, i, 1);
                     }
                     initialized = true;
                 }
@@ -339,7 +339,7 @@ namespace Apl
                 {
                     if (!initialized)
                     {
-                        Native.delete(mem);
+                        Module1.delete(mem);
                     }
                 }
                 // For elements, the descriptor part sits 712 bytes into the object, not 12 as for
@@ -360,14 +360,14 @@ namespace Apl
             bool constructed = false;
             try
             {
-                KQDBEle* mem = (KQDBEle*)Native.@new(1128u);
+                KQDBEle* mem = (KQDBEle*)Module1.@new(1128u);
                 KQDBEle* ele = null;
                 bool initialized = false;
                 try
                 {
                     if (mem != null)
                     {
-                        ele = Native.asqz(mem, (KIQNamBlk*)n, 1);
+                        ele = Module1.asqz(mem, (KIQNamBlk*)n, 1);
                     }
                     initialized = true;
                 }
@@ -375,7 +375,7 @@ namespace Apl
                 {
                     if (!initialized)
                     {
-                        Native.delete(mem);
+                        Module1.delete(mem);
                     }
                 }
                 this._obj = (ele != null) ? (KQDBDscObj*)((byte*)ele + 712) : null;
@@ -417,9 +417,9 @@ namespace Apl
         {
             // Report text is passed on only when the environment check succeeds. Otherwise the
             // call does nothing and reports nothing back.
-            if (Native.bhte(Native.Env()))
+            if (Module1.bhte(Module1.Env()))
             {
-                Native.ReportText(rpohndl, txtnam, khash, newrpid);
+                Module1.ReportText(rpohndl, txtnam, khash, newrpid);
             }
         }
 
@@ -437,7 +437,7 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public bool NewReportId()
         {
-            return Native.bgsg(this.cEle());
+            return Module1.bgsg(this.cEle());
         }
 
         public KQPtsRAB* NPts()

@@ -36,7 +36,7 @@ public delegate void ExecutePendingOperationsEventHandler (object s, EventArgs e
 /// </summary>
 public interface IQButton : IXmlFormatted
 {
- MAId ActionId {get;}
+ ActionId ActionId {get;}
  int TopPos {set;}
  int LeftPos {set;}
  string ShowInHeader {set;}

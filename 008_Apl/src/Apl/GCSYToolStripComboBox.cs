@@ -19,7 +19,7 @@ namespace Apl
             // The item name is the name of the status panel id, so the item can be matched to its
             // status panel by name.
             Name = Enum.GetName(typeof(GSysStatusStrip.StatusPanelId),
-                GSysStatusStrip.StatusPanelId.SPId_StringPanelCSYName);
+                GSysStatusStrip.StatusPanelId.Csy);
             AutoToolTip = false;
             ToolTipText = "Change Active CoordinateSystem";
         }
@@ -29,7 +29,7 @@ namespace Apl
         /// </summary>
         protected override void OnDropDownClosed(EventArgs ea)
         {
-            GSysMainWindow MW = ApplicationContext.Context.MainWindow as GSysMainWindow;
+            GSysMainWindow MW = Module1.badu() as GSysMainWindow;
             MW.FocusTimerEnabled = true;
             base.OnDropDownClosed(ea);
         }

@@ -218,7 +218,7 @@ namespace Apl
 		/// Pointers travel as IntPtr inside the argument array.
 		/// </summary>
 		public unsafe GQViewBox AddViewBox(string label, OCAS.KOCXDEDoc* doc, 
-			CntnrIdx idx, bool meas)
+			ContainerIndex idx, bool meas)
 		{
 			object obj;
 			if (this._MainWnd.InvokeRequired)
@@ -237,7 +237,7 @@ namespace Apl
 			return obj as GQViewBox;
 		}
 		
-		public GQViewBox AddViewBox(string label, string fileName, CntnrIdx idx, bool meas)
+		public GQViewBox AddViewBox(string label, string fileName, ContainerIndex idx, bool meas)
 		{
 			object obj;
 			if (this._MainWnd.InvokeRequired)
@@ -256,7 +256,7 @@ namespace Apl
 			return obj as GQViewBox;
 		}
 		
-		public GQViewBox AddNptViewBox(CntnrIdx idx)
+		public GQViewBox AddNptViewBox(ContainerIndex idx)
 		{
 			object obj;
 			if (this._MainWnd.InvokeRequired)
@@ -272,7 +272,7 @@ namespace Apl
 			return obj as GQViewBox;
 		}
 		
-		public GQLegendViewBox AddLegendViewBox(string label, string viewName, CntnrIdx idx,RectangleF psz, RectangleF bnds )
+		public GQLegendViewBox AddLegendViewBox(string label, string viewName, ContainerIndex idx,RectangleF psz, RectangleF bnds )
 		{
 			object obj;
 			if (this._MainWnd.InvokeRequired)
@@ -292,7 +292,7 @@ namespace Apl
 			return obj as GQLegendViewBox;
 		}
 		
-		public GQLayoutViewBox AddLayoutViewBox(string label, string viewName, CntnrIdx idx, 
+		public GQLayoutViewBox AddLayoutViewBox(string label, string viewName, ContainerIndex idx, 
 			RectangleF psz, RectangleF bnds)
 		{
 			object obj;
@@ -313,7 +313,7 @@ namespace Apl
 			return obj as GQLayoutViewBox;
 		}
 		
-		public OcMultipleTreeView AddCadTreeViewsPage(string label, CntnrIdx i)
+		public OcMultipleTreeView AddCadTreeViewsPage(string label, ContainerIndex i)
 		{
 			object obj;
 			if (this._MainWnd.InvokeRequired)
@@ -331,7 +331,7 @@ namespace Apl
 			return obj as OcMultipleTreeView;
 		}
 		
-		public GQViewerPage AddCadDialogPage(string label, CntnrIdx i)
+		public GQViewerPage AddCadDialogPage(string label, ContainerIndex i)
 		{
 			object obj;
 			if (this._MainWnd.InvokeRequired)
@@ -349,7 +349,7 @@ namespace Apl
 			return obj as GQViewerPage;
 		}
 		
-		public void CopyViewBox(GQViewBox vbox, CntnrIdx i)
+		public void CopyViewBox(GQViewBox vbox, ContainerIndex i)
 		{
 			if (this._MainWnd.InvokeRequired)
 			{
@@ -533,7 +533,7 @@ namespace Apl
 			}
 		}
 		
-		public void ActivateDialog(MAId macid)
+		public void ActivateDialog(ActionId macid)
 		{
 			GQViewBox vb;
 			if (this._MainWnd.InvokeRequired)
@@ -631,7 +631,7 @@ namespace Apl
 		
 		private void OnViewCopied(object s, EventArgs ea)
 		{
-			this.CopyViewBox(s as GQViewBox, CntnrIdx.MdiCntnr);
+			this.CopyViewBox(s as GQViewBox, ContainerIndex.MainWIdx);
 		}
 		
 		/// <summary>
@@ -639,7 +639,7 @@ namespace Apl
 		/// as a CAD library initialisation error, and the field is returned whatever its state,
 		/// possibly null.
 		/// </summary>
-		private object ExecAddNptViewBox(CntnrIdx ci)
+		private object ExecAddNptViewBox(ContainerIndex ci)
 		{
 			try
 			{
@@ -660,7 +660,7 @@ namespace Apl
 			return this._NPtViewPage;
 		}
 		
-		private void ExecCopyViewBox(GQViewBox vbox, CntnrIdx ci)
+		private void ExecCopyViewBox(GQViewBox vbox, ContainerIndex ci)
 		{
 			if (vbox != null)
 			{
@@ -680,7 +680,7 @@ namespace Apl
 			{
 				try
 				{
-					bool rv = GPropsXmlFormat.SaveProfile(vbox, dbName.S);
+					bool rv = GPropsXmlFormat.SaveProfile(vbox, dbName.Value);
 					if (!rv)
 					{
 						rc = 1;
@@ -708,7 +708,7 @@ namespace Apl
 			{
 				try
 				{
-					bool rv = GPropsXmlFormat.LoadProfile(vbox, dbName.S);
+					bool rv = GPropsXmlFormat.LoadProfile(vbox, dbName.Value);
 					if (!rv)
 					{
 						rc = 3;
@@ -852,7 +852,7 @@ namespace Apl
 			GQViewBox vb = this.NPtViewToUse;
 			if (vb != null)
 			{
-				vb.ActivateDialog((MAId) macid);
+				vb.ActivateDialog((ActionId) macid);
 			}
 		}
 		
@@ -1257,9 +1257,9 @@ namespace Apl
 			return valid != 0;
 		}
 		
-		private delegate void ViewBoxDlg(GQViewBox view, CntnrIdx ci);
+		private delegate void ViewBoxDlg(GQViewBox view, ContainerIndex ci);
 		
-		private delegate object NptViewBoxDlg(CntnrIdx ci);
+		private delegate object NptViewBoxDlg(ContainerIndex ci);
 		
 		private delegate object CadModelDlg(string dbName);
 		
@@ -1267,14 +1267,14 @@ namespace Apl
 		
 		private delegate void SimpleDrwRectDlg(ValueType rc, bool topmost);
 		
-		private delegate object AddViewBoxDlg(string label, string fnam, CntnrIdx ci, ValueType meas);
+		private delegate object AddViewBoxDlg(string label, string fnam, ContainerIndex ci, ValueType meas);
 		
-		private delegate object AddViewBoxDlg2(string label, ValueType ptr, CntnrIdx ci, ValueType meas);
+		private delegate object AddViewBoxDlg2(string label, ValueType ptr, ContainerIndex ci, ValueType meas);
 		
-		private delegate object AddLayoutViewBoxDlg(string label, string fnam, CntnrIdx ci, 
+		private delegate object AddLayoutViewBoxDlg(string label, string fnam, ContainerIndex ci, 
 			object psz, object bnds);
 		
-		private delegate object AddCadViewDlg(string label, CntnrIdx ci);
+		private delegate object AddCadViewDlg(string label, ContainerIndex ci);
 		
 		private delegate object CadLoadModelDlg(XmlDocument xdoc);
 		

@@ -21,7 +21,7 @@ namespace Apl
         /// </summary>
         public override GSys.GSysString LoadGSysStr(GSys.GSysString gn)
         {
-            return LoadGSysStr(gn.S);
+            return LoadGSysStr(gn.Value);
         }
         public override String LoadSysStringFromDBs(String gn)
         {
@@ -29,7 +29,7 @@ namespace Apl
         }
         public override void SaveSysStr(GSys.GSysString gn, String s)
         {
-            SaveSysStr(gn.S, s);
+            SaveSysStr(gn.Value, s);
         }
         public override void SaveSysStringToDBs(String gn, String s)
         {
@@ -39,9 +39,9 @@ namespace Apl
         {
             // A null or empty name returns null here instead of being looked up, so callers must
             // handle a null image.
-            if (gn != null && gn.S.Length > 0)
+            if (gn != null && gn.Value.Length > 0)
             {
-                return GetImage(gn.S);
+                return GetImage(gn.Value);
             }
             return null;
         }
@@ -57,34 +57,34 @@ namespace Apl
         }
         public override System.Drawing.Image GetScaledImage(GSys.GSysString gn, int inw, int inh)
         {
-            if (gn != null && gn.S.Length > 0)
+            if (gn != null && gn.Value.Length > 0)
             {
-                return GetScaledImage(gn.S, inw, inh);
+                return GetScaledImage(gn.Value, inw, inh);
             }
             return null;
         }
         public override Object GetPicture(GSys.GSysString gn)
         {
-            if (gn != null && gn.S.Length > 0)
+            if (gn != null && gn.Value.Length > 0)
             {
-                return GetPicture(gn.S);
+                return GetPicture(gn.Value);
             }
             return null;
         }
         public override GSys.GXmlElement GetSVGXml(GSys.GSysString gn)
         {
-            if (gn != null && gn.S.Length > 0)
+            if (gn != null && gn.Value.Length > 0)
             {
-                return GetSVGXml(gn.S);
+                return GetSVGXml(gn.Value);
             }
             return null;
         }
         public override GSys.GXmlElement GetXml(GSys.GSysString gn, GSys.GSysString nname)
         {
-            if (gn != null && gn.S.Length > 0)
+            if (gn != null && gn.Value.Length > 0)
             {
                 // Only gn is checked for null; a null nname throws when its S is read.
-                return GetXml(gn.S, nname.S);
+                return GetXml(gn.Value, nname.Value);
             }
             return null;
         }

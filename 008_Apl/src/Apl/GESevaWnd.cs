@@ -22,7 +22,7 @@ private int            _Lines;
 private void UpdateHeader(GXmlElement child1, string nam)
 {
 var e = new GLanString (child1.FindNamedXmlEle(nam));
-Columns[nam].Text = e.S;
+Columns[nam].Text = e.Value;
 }
 public    override Type  TypeOfItems        {get{return null;}}
 public    virtual  int   Lines               {get{return _Lines;}}
@@ -70,7 +70,7 @@ public bool UpdValueAt (int lin,int col,GSysString s)
 bool  res = (lin>=1)&&(lin<=_Lines)&&(col>=2)&&(col<=5);
 if (res)
 	{
-	Items[lin-1].SubItems[col-1].Text = s.S; 
+	Items[lin-1].SubItems[col-1].Text = s.Value; 
 	}
 return res;
 }

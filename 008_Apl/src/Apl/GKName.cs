@@ -1,14 +1,10 @@
-using DrareNoClassId=System.Int32;
 using DrareNoNetId=System.Int32;
 using DrareNoStructId=System.Int32;
 using DrareNoObjId=System.Int32;
 using DrareNoVarId=System.Int32;
-using A=Apl.Module1;
-using static AplEvAux;
+using A=global::Module1;
 using System;
 using System.Drawing.Drawing2D;
-using QDO;
-using DrareNoGSys;
 using CyveRio;
 namespace Apl
 {

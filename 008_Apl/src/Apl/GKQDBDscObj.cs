@@ -1,11 +1,9 @@
 using System;
 using GSys;
-using GKis;
-using GGen;
 
 namespace Apl
 {
-    public class GKQDBDscObj : GQDscData, IDisposable
+    public partial class GKQDBDscObj : GQDscData, IDisposable
     {
         protected bool DelByDestructor
         {
@@ -78,6 +76,14 @@ namespace Apl
         public virtual unsafe DBs.KQDBDscObj*  DBDscObj 
         {
             get { return _obj; }
+        }
+
+        /// <summary>
+        /// The DB object is the kernel's descriptor data of this object.
+        /// </summary>
+        public override unsafe KADscData* DscData
+        {
+            get { return (KADscData*)_obj; }
         }
 
         public override bool SaveDataEnabled 

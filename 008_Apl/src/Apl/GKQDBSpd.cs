@@ -1,17 +1,11 @@
 using DBs;
 using Apl;
-using GLib;
-using GSpk;
 using GSys;
-using Mwz.Geom2D;
-using Mwz.Geom3D;
 using OCAS;
 using System.Drawing.Printing;
-using Quindos.Apl;
-using K=Quindos.K;
+using K=global::Module1;
 using System;
 using GCad;
-using DCad;
 
 namespace Apl
 {

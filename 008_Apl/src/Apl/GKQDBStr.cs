@@ -21,13 +21,13 @@ namespace Apl
             KQDBStr* a; bool c; KQDBStr* b;
             // Raw block of 0x98 (152) bytes; the record queue, count and addresses are read at
             // fixed offsets inside it.
-            a = (KQDBStr*) MSCRT.@new(0x98);
+            a = (KQDBStr*) Module1.@new(0x98);
             c = false;
             try
             {
                 if (a != null)
                 {
-                    b = MSCRT.arca(a, 0, 1);
+                    b = Module1.arca(a, 0, 1);
                     c = true;
                 }
                 else
@@ -41,7 +41,7 @@ namespace Apl
                 // c stays false only if the constructor call throws, so the raw block is freed
                 // once before the exception propagates.
                 if (!c)
-                    MSCRT.delete(a);
+                    Module1.delete(a);
             }
 
             this._DBStr = b;
@@ -69,7 +69,7 @@ namespace Apl
             get
             {
                 // Count, NextDBA and Requeue all act on the structure at offset 92.
-                return MSCRT.bgsm((KQRAB*) ((byte*) this._DBStr + 92));
+                return Module1.bgsm((KQRAB*) ((byte*) this._DBStr + 92));
             }
         }
         public uint FrsDBA
@@ -92,12 +92,12 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public bool NextDBA()
         {
-            return MSCRT.asfq((KQRAB*) ((byte*) this._DBStr + 92));
+            return Module1.asfq((KQRAB*) ((byte*) this._DBStr + 92));
         }
 
         public unsafe void Requeue(KDBAAry* newdbas)
         {
-            MSCRT.bgum((KQRAB*) ((byte*) this._DBStr + 92), (KDBAAry*) newdbas);
+            Module1.bgum((KQRAB*) ((byte*) this._DBStr + 92), (KDBAAry*) newdbas);
         }
         public void AccFirst()
         {
@@ -106,7 +106,7 @@ namespace Apl
 
         public unsafe void UpdStringInDB(uint adr, KString* s, [MarshalAs(UnmanagedType.U1)] bool bs)
         {
-            MSCRT.bgtq(this._DBStr, adr, s, bs);
+            Module1.bgtq(this._DBStr, adr, s, bs);
         }
         public int DscObjectType()
         {
@@ -115,7 +115,7 @@ namespace Apl
 
         public unsafe void SetRAB(KQDataBase* dbs, uint frs, uint lst, uint ths)
         {
-            MSCRT.bgtr((KQDBSqO*) this._DBStr, (KQDataBase*) dbs, frs, lst, ths);
+            Module1.bgtr((KQDBSqO*) this._DBStr, (KQDataBase*) dbs, frs, lst, ths);
         }
 
         private void InitInst()

@@ -3,16 +3,9 @@ using System.Windows.Forms;
 using Apl;
 using DBs;
 using GCad;
-using GDrw;
-using GNur;
 using GSys;
-using KSrf;
 using Microsoft.VisualBasic;
-using MScripts;
 using CyveRio;
-using DrareNoGSys;
-using Scg.Arbor;
-using SM;
 
 namespace Apl
 {

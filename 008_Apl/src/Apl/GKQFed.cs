@@ -2,8 +2,6 @@
 //GKQFed
 //###############################################
 using System;
-using DrareNo;
-using DB;
 using DBs;
 using GSys;
 

@@ -2,8 +2,6 @@
 //GKQPcd
 //###############################################
 using System;
-using DrareNo;
-using DB;
 using DBs;
 using GSys;
 

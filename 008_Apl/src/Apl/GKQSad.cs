@@ -2,8 +2,6 @@
 //GKQSad
 //###############################################
 using System;
-using DrareNo;
-using DB;
 using DBs;
 using GSys;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using GSys;
-using GSysControls;
 
 namespace Apl
 {
@@ -165,7 +164,6 @@ namespace Apl
       public override uint DBA
       {
        get { return _dba; }
-       set { _dba = value; }
       }
 
       public override bool IsReadOnly
@@ -903,7 +901,7 @@ namespace Apl
       public override bool SetGSVal(int dsc, GSysString s)
       {
          // s.S is read without a null check, so a null s throws NullReferenceException.
-         return StringToAnyFld(dsc,null,s.S);
+         return StringToAnyFld(dsc,null,s.Value);
       }
       #endregion
 

@@ -8,7 +8,7 @@ namespace Apl
 {
   public partial class GMW : GMainWindow, IMainWindow
   {
-    public override void InitInst()
+    protected override void InitInst()
     {
       // The base initialisation runs first; the status strip, layout helper and dialog boxes below
       // are created after it.
@@ -94,7 +94,7 @@ namespace Apl
     /** @} Private types  and   data **/
     #region Private types and data
 
-    public delegate object AddQBaseLSEPageDlg(string label, string xmls, GKQDBStr buf, CntnrIdx ci);
+    public delegate object AddQBaseLSEPageDlg(string label, string xmls, GKQDBStr buf, ContainerIndex ci);
 
     public enum PhaseId : int
     {
@@ -149,7 +149,7 @@ namespace Apl
     /** @name MWnd services
      *** @{ **/
     /* From IMainWindow */
-    public GQInfoBox AddGQInfoBox(string label, string xmls, GSys.CntnrIdx ci)
+    public GQInfoBox AddGQInfoBox(string label, string xmls, ContainerIndex ci)
     {
       // Invoke blocks until the UI thread has run the Exec method and then hands back its result.
       // Every public Add method below follows this pattern so that controls are always created on
@@ -161,7 +161,7 @@ namespace Apl
       }
       else return ExecAddGQInfoBox(label, xmls, ci) as GQInfoBox;
     }
-    public GQDBsView AddQDBsView(string label, string xmls, GSys.CntnrIdx ci, int to)
+    public GQDBsView AddQDBsView(string label, string xmls, ContainerIndex ci, int to)
     {
       if(this.InvokeRequired) {
         // The int tab order is boxed by Invoke. ExecAddQDBsView receives it as ValueType and casts
@@ -171,7 +171,7 @@ namespace Apl
       else return ExecAddQDBsView(label, xmls, ci, to) as GQDBsView;
     }
     
-    public GQDBsSearchView AddQDBsSearchView(string label, string xmls, GSys.CntnrIdx ci, int to)
+    public GQDBsSearchView AddQDBsSearchView(string label, string xmls, ContainerIndex ci, int to)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddDBsViewIDlg(ExecAddQDBsSearchView),label, xmls, ci, to) as GQDBsSearchView;
@@ -179,28 +179,28 @@ namespace Apl
       else return ExecAddQDBsSearchView(label, xmls, ci, to) as GQDBsSearchView;
     }
     
-    public GQDialogPage AddGQDialogPage(string label, string xmls, CntnrIdx ci)
+    public GQDialogPage AddGQDialogPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQDialogPage),label, xmls, ci) as GQDialogPage;
       }
       else return ExecAddGQDialogPage(label, xmls, ci) as GQDialogPage;
     }
-    public GQMainLSEPage AddGQMainLSEPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQMainLSEPage AddGQMainLSEPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQMainLSEPage),label, xmls, ci) as GQMainLSEPage;
       }
       else return ExecAddGQMainLSEPage(label, xmls, ci) as GQMainLSEPage;
     }
-    public GQCmdTreePage AddGQCmdTreePage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQCmdTreePage AddGQCmdTreePage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQCmdTreePage),label, xmls, ci) as GQCmdTreePage;
       }
       else return ExecAddGQCmdTreePage(label, xmls, ci) as GQCmdTreePage;
     }
-    public GQEditObjPage AddQEditObjPage(string label, string xmls, GSys.CntnrIdx ci, bool lnk)
+    public GQEditObjPage AddQEditObjPage(string label, string xmls, ContainerIndex ci, bool lnk)
     {
       if(this.InvokeRequired) {
         // The bool lnk is passed boxed for the same reason and is unboxed with (bool) in the Exec
@@ -209,56 +209,56 @@ namespace Apl
       }
       else return ExecAddQEditObjPage(label, xmls, ci, lnk) as GQEditObjPage;
     }
-    public GQViewAttrPage AddQViewAttrPage(string label, string xmls, GSys.CntnrIdx ci, bool lnk)
+    public GQViewAttrPage AddQViewAttrPage(string label, string xmls, ContainerIndex ci, bool lnk)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddDBsViewBDlg(ExecAddQViewAttrPage),label, xmls, ci, lnk) as GQViewAttrPage;
       }
       else return ExecAddQViewAttrPage(label, xmls, ci, lnk) as GQViewAttrPage;
     }
-    public GQTablePage AddGQTablePage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQTablePage AddGQTablePage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQTablePage),label, xmls, ci) as GQTablePage;
       }
       else return ExecAddGQTablePage(label, xmls, ci) as GQTablePage;
     }
-    public GQPicTextBox AddGQPicTextBox(string label, string xmls, GSys.CntnrIdx ci)
+    public GQPicTextBox AddGQPicTextBox(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQPicTextBox),label, xmls, ci) as GQPicTextBox;
       }
       else return ExecAddGQPicTextBox(label, xmls, ci) as GQPicTextBox;
     }
-    public GQHelpDialogPage AddGQHelpDialogPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQHelpDialogPage AddGQHelpDialogPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQHelpDialogPage),label, xmls, ci) as GQHelpDialogPage;
       }
       else return ExecAddGQHelpDialogPage(label, xmls, ci) as GQHelpDialogPage;
     }
-    public GQEditButtonPage AddGQEditButtonPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQEditButtonPage AddGQEditButtonPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg( ExecAddGQEditButtonPage),label, xmls, ci) as GQEditButtonPage;
       }
       else return ExecAddGQEditButtonPage(label, xmls, ci) as GQEditButtonPage;
     }
-    public GQToolCollectionView AddGQToolCollectionView(string label, string xmls, GSys.CntnrIdx ci)
+    public GQToolCollectionView AddGQToolCollectionView(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg( ExecAddGQToolCollectionView),label, xmls, ci) as GQToolCollectionView;
       }
       else return ExecAddGQToolCollectionView(label, xmls, ci) as GQToolCollectionView;
     }
-    public GQFeatureTreePage AddGQFeatureTreePage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQFeatureTreePage AddGQFeatureTreePage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg( ExecAddGQFeatureTreePage),label, xmls, ci) as GQFeatureTreePage;
       }
       else return ExecAddGQFeatureTreePage(label, xmls, ci) as GQFeatureTreePage;
     }
-    public GQEditTolBandPage AddGQEditTolBandPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQEditTolBandPage AddGQEditTolBandPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg( ExecAddGQEditTolBandPage),label, xmls, ci) as GQEditTolBandPage;
@@ -266,21 +266,21 @@ namespace Apl
       else return ExecAddGQEditTolBandPage(label, xmls, ci) as GQEditTolBandPage;
     }
 
-    public GQEditNPtPage AddGQEditNPtPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQEditNPtPage AddGQEditNPtPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg( ExecAddGQEditNPtPage),label, xmls, ci) as GQEditNPtPage;
       }
       else return ExecAddGQEditNPtPage(label, xmls, ci) as GQEditNPtPage;
     }
-    public GQEditEvaPage AddGQEditEvaPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQEditEvaPage AddGQEditEvaPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg( ExecAddGQEditEvaPage),label, xmls, ci) as GQEditEvaPage;
       }
       else return ExecAddGQEditEvaPage(label, xmls, ci) as GQEditEvaPage;
     }
-    public GQBaseLSEPage AddQBaseLSEPage(string label, string xmls, GKQDBStr buf, GSys.CntnrIdx ci)
+    public GQBaseLSEPage AddQBaseLSEPage(string label, string xmls, GKQDBStr buf, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         // This uses its own delegate type because the four-argument signature with the buffer
@@ -289,7 +289,7 @@ namespace Apl
       }
       else return ExecAddQBaseLSEPage(label, xmls, buf, ci) as GQBaseLSEPage;
     }
-    public GQNPtMeasPage AddGQNPtMeasPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQNPtMeasPage AddGQNPtMeasPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQNPtMeasPage),label, xmls, ci) as GQNPtMeasPage;
@@ -308,14 +308,14 @@ namespace Apl
       MainNPtMeas.AddDMEIdleDelegate();
       MainNPtMeas.HidePage();
     }
-    public GQEvaEvalPage AddGQEvaEvalPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQEvaEvalPage AddGQEvaEvalPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQEvaEvalPage),label, xmls, ci) as GQEvaEvalPage;
       }
       else return ExecAddGQEvaEvalPage(label, xmls, ci) as GQEvaEvalPage;
     }
-    public GQVisuEvalPage AddGQVisuEvalPage(string label, string xmls, GSys.CntnrIdx ci)
+    public GQVisuEvalPage AddGQVisuEvalPage(string label, string xmls, ContainerIndex ci)
     {
       if(this.InvokeRequired) {
         return  this.Invoke(new GSysMainWindow.AddToCntnrDlg(ExecAddGQVisuEvalPage),label, xmls, ci) as GQVisuEvalPage;
@@ -382,20 +382,20 @@ namespace Apl
     }
     #region View Services
     /* From IMainWindow */
-    public GCad.GQViewBox AddViewBox(string label, string fnam, GSys.CntnrIdx cidx, bool meas)
+    public GCad.GQViewBox AddViewBox(string label, string fnam, ContainerIndex cidx, bool meas)
     {
       return _cadService.AddViewBox(label, fnam, cidx, meas);
     }
-    public GCad.GQLegendViewBox AddLegendViewBox(string label, string fnam, GSys.CntnrIdx cidx, System.Drawing.RectangleF psz, System.Drawing.RectangleF imgBnds)
+    public GCad.GQLegendViewBox AddLegendViewBox(string label, string fnam, ContainerIndex cidx, System.Drawing.RectangleF psz, System.Drawing.RectangleF imgBnds)
     {
       return _cadService.AddLegendViewBox(label, fnam, cidx, psz, imgBnds);
     }
     #endregion View Services
-    public GCad.OcMultipleTreeView AddCadTreeViewsPage(string label, GSys.CntnrIdx ci)
+    public GCad.OcMultipleTreeView AddCadTreeViewsPage(string label, ContainerIndex ci)
     {
       return _cadService.AddCadTreeViewsPage(label, ci);
     }
-    public GCad.GQViewerPage AddCadDialogPage(string label, GSys.CntnrIdx ci)
+    public GCad.GQViewerPage AddCadDialogPage(string label, ContainerIndex ci)
     {
       return _cadService.AddCadDialogPage(label, ci);
     } /* End QMWnd services */
@@ -677,7 +677,7 @@ namespace Apl
     {
       return _MainFormLyo.SaveLayout(tosave);
     }
-    protected object ExecAddQBaseLSEPage(string label, string xmls, GKQDBStr buf, GSys.CntnrIdx ci)
+    protected object ExecAddQBaseLSEPage(string label, string xmls, GKQDBStr buf, ContainerIndex ci)
     {
       // The page must be in a container before it is linked to the command dialog page.
       GQBaseLSEPage page = new GQBaseLSEPage(GSys.GXmlElement.TopFromString(xmls),buf);
@@ -686,7 +686,7 @@ namespace Apl
       page.MakeHorzScrollable();
       return page;
     }
-    protected object ExecAddGQEditNPtPage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQEditNPtPage(string label, string xmls, ContainerIndex ci)
     {
       GQEditNPtPage page = new GQEditNPtPage(GSys.GXmlElement.TopFromString(xmls));
       // Each page is added to its container before WaitForCreated. Waiting on a control that has
@@ -696,7 +696,7 @@ namespace Apl
       page.MakeHorzScrollable();
       return page;
     }
-    protected object ExecAddGQNPtMeasPage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQNPtMeasPage(string label, string xmls, ContainerIndex ci)
     {
       GQNPtMeasPage page = new GQNPtMeasPage(GSys.GXmlElement.TopFromString(xmls));
       /* set up page tab */
@@ -713,7 +713,7 @@ namespace Apl
       page.HidePage();
       return page;
     }
-    protected object ExecAddGQEditEvaPage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQEditEvaPage(string label, string xmls, ContainerIndex ci)
     {
       GQEditEvaPage page = new GQEditEvaPage(GSys.GXmlElement.TopFromString(xmls));
       /* set up page tab */
@@ -722,7 +722,7 @@ namespace Apl
       page.MakeHorzScrollable();
       return page;
     }
-    protected object ExecAddGQEvaEvalPage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQEvaEvalPage(string label, string xmls, ContainerIndex ci)
     {
       // The parsed XML element is kept because the visual evaluation child page is built from the
       // same element as its parent.
@@ -738,7 +738,7 @@ namespace Apl
       page.HidePage();
       return page;
     }
-    protected object ExecAddGQVisuEvalPage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQVisuEvalPage(string label, string xmls, ContainerIndex ci)
     {
       GQVisuEvalPage page = new GQVisuEvalPage(GSys.GXmlElement.TopFromString(xmls));
       /* set up page tab */
@@ -747,7 +747,7 @@ namespace Apl
       return page;
     }
     
-    protected object ExecAddQDBsView(string label, string xmls, GSys.CntnrIdx ci, System.ValueType gto)
+    protected object ExecAddQDBsView(string label, string xmls, ContainerIndex ci, System.ValueType gto)
     {
       // Only the DBsView keyword element of the XML is used.
       GQDBsView page = new GQDBsView(GSys.GXmlElement.TopKwdFromString(xmls,"DBsView"));
@@ -761,7 +761,7 @@ namespace Apl
       page.AddDelegates();
       return page;
     }
-    protected object ExecAddQDBsSearchView(string label, string xmls, GSys.CntnrIdx ci, System.ValueType gto)
+    protected object ExecAddQDBsSearchView(string label, string xmls, ContainerIndex ci, System.ValueType gto)
     {
       GQDBsSearchView page = new GQDBsSearchView(GSys.GXmlElement.TopKwdFromString(xmls,"DBsView"));
       page.TabOrder = (int)gto;
@@ -771,7 +771,7 @@ namespace Apl
       page.AddDelegates();
       return page;
     }
-    protected object ExecAddGQMainLSEPage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQMainLSEPage(string label, string xmls, ContainerIndex ci)
     {
       GQMainLSEPage page =  new GQMainLSEPage(GSys.GXmlElement.TopFromString(xmls));
       ExecAddToContainer(label, (System.Windows.Forms.Control)page, ci);
@@ -790,7 +790,7 @@ namespace Apl
       stmk.HidePage();
       return page;
     }
-    protected object ExecAddGQDialogPage(string label, string xmls, CntnrIdx ci)
+    protected object ExecAddGQDialogPage(string label, string xmls, ContainerIndex ci)
     {
       string pnam;
       // An empty XML string is passed on as null.
@@ -811,7 +811,7 @@ namespace Apl
       dlgp.WaitForCreated();
       return dlgp;
     }
-    protected object ExecAddQEditObjPage(string label, string xmls, GSys.CntnrIdx ci, System.ValueType glnk)
+    protected object ExecAddQEditObjPage(string label, string xmls, ContainerIndex ci, System.ValueType glnk)
     {
       GQEditObjPage page =  new GQEditObjPage(GSys.GXmlElement.TopFromString(xmls));
       ExecAddToContainer(label, (System.Windows.Forms.Control)page, ci);
@@ -820,7 +820,7 @@ namespace Apl
       if((bool)glnk) page.AddDelegates();
       return page;
     }
-    protected object ExecAddGQTablePage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQTablePage(string label, string xmls, ContainerIndex ci)
     {
       GQTablePage page =  new GQTablePage(GSys.GXmlElement.TopFromString(xmls));
       ExecAddToContainer(label, (System.Windows.Forms.Control)page, ci);
@@ -828,7 +828,7 @@ namespace Apl
       page.MakeHorzScrollable();
       return page;
     }
-    protected object ExecAddQViewAttrPage(string label, string xmls, GSys.CntnrIdx ci, System.ValueType glnk)
+    protected object ExecAddQViewAttrPage(string label, string xmls, ContainerIndex ci, System.ValueType glnk)
     {
       GQViewAttrPage page =  new GQViewAttrPage(GSys.GXmlElement.TopKwdFromString(xmls,"AttrView"));
       ExecAddToContainer(label, (System.Windows.Forms.Control)page, ci);
@@ -836,7 +836,7 @@ namespace Apl
       if((bool)glnk) page.AddDelegates();
       return page;
     }
-    protected object ExecAddGQInfoBox(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQInfoBox(string label, string xmls, ContainerIndex ci)
     {
       GQInfoBox page =  new GQInfoBox();
       ExecAddToContainer(label, (System.Windows.Forms.Control)page, ci);
@@ -844,7 +844,7 @@ namespace Apl
       page.HidePage();
       return page;
     }
-    protected object ExecAddGQPicTextBox(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQPicTextBox(string label, string xmls, ContainerIndex ci)
     {
       GQPicTextBox pictx =  new GQPicTextBox();
       ExecAddToContainer(label, (System.Windows.Forms.Control)pictx, ci);
@@ -857,7 +857,7 @@ namespace Apl
       }
       return pictx;
     }
-    protected object ExecAddGQHelpDialogPage(string label, string xmls, GSys.CntnrIdx ci)
+    protected object ExecAddGQHelpDialogPage(string label, string xmls, ContainerIndex ci)
     {
       GQHelpDialogPage page =  new GQHelpDialogPage();
       ExecAddToContainer(label, (System.Windows.Forms.Control)page, ci);

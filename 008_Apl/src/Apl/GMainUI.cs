@@ -13,8 +13,8 @@ public partial class GMainUI : GUI
 
 	public GMainUI()
 	{
-		// Runs during construction, so MainWnd must already resolve here even though _smw is
-		// assigned only through SMW.
+		// Runs during construction, after the base has stored the window through MainWindow, so
+		// MainWnd already resolves here.
 		CreateErrorLogs();
 	}
 
@@ -52,7 +52,18 @@ public partial class GMainUI : GUI
 		}
 	}
 
-	public override GSysMainWindow SMW
+	public GSysMainWindow SMW
+	{
+		get
+		{
+			return _smw;
+		}
+	}
+
+	/// <summary>
+	/// GSysUI stores the window it creates on the "MainWindow" thread through this override.
+	/// </summary>
+	protected override GSysMainWindow MainWindow
 	{
 		get
 		{
@@ -163,7 +174,7 @@ public partial class GMainUI : GUI
 
 	public void Disable()
 	{
-		SMW.SetFormEnabled(enabled: false);
+		SMW.SetFormEnabled(false);
 	}
 
 	public void RestoreNormalLayout()
@@ -370,7 +381,7 @@ public partial class GMainUI : GUI
 		return num;
 	}
 
-	public override GSysMainWindow CreateMainWindow()
+	protected override GSysMainWindow CreateMainWindow()
 	{
 		return new GMW();
 	}
@@ -379,14 +390,14 @@ public partial class GMainUI : GUI
 	{
 		// Both log views must be opened before anything logs, because GQInfoLogItm.LogId and
 		// GQErrorLogItm.LogId are set only here.
-		GLogView gLogView = MainWnd.AddGLogView("InfoLog", null, (CntnrIdx)4);
+		GLogView gLogView = MainWnd.AddGLogView("InfoLog", null, (ContainerIndex)4);
 		// The id returned by OpenLogView is what the SaveInfoLogAsText and SaveErrorLogAsText
 		// calls pass on to pick this log.
 		GQInfoLogItm.LogId = base.ErrorLogs.OpenLogView(gLogView);
 		gLogView.LayoutId = "InfoLog";
 		gLogView.TypeOfItems = typeof(GInfoLogItem);
 		((GSysBaseListView)gLogView).P10Text = "Quindos Startup And Runtime Information";
-		GLogView gLogView2 = MainWnd.AddGLogView("ErrorLog", null, (CntnrIdx)4);
+		GLogView gLogView2 = MainWnd.AddGLogView("ErrorLog", null, (ContainerIndex)4);
 		GQErrorLogItm.LogId = base.ErrorLogs.OpenLogView(gLogView2);
 		gLogView2.LayoutId = "ErrorLog";
 		gLogView2.TypeOfItems = typeof(GErrorLogItem);

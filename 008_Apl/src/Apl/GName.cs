@@ -1,5 +1,4 @@
 using GSys;
-using DrareNoGSys;
 
 namespace Apl {
 	public class GName : GSysName {
@@ -8,7 +7,7 @@ namespace Apl {
 			byte* c = b->nam;
 			// The native name bytes are read as a null-terminated string, so nam must end in a
 			// zero byte.
-			S = new string((sbyte*)(c));
+			Value = new string((sbyte*)(c));
 			IEql(b);
 		}
 
@@ -19,13 +18,13 @@ namespace Apl {
 			n->idx1 = gn.Idx1;
 			n->idx2 = gn.Idx2;
 			// The name is written through a KString cast of the KName.
-			BaseUtils.GToKString(gn.S, (KString*)n);
+			Module1.GToKString(gn.Value, (KString*)n);
 		}
 
 		unsafe public void ToKName(KName* n) {
 			n->idx1 = Idx1;
 			n->idx2 = Idx2;
-			BaseUtils.GToKString(S, (KString*)n);
+			Module1.GToKString(Value, (KString*)n);
 		}
 
 		unsafe protected void IEql(KName* b) {

@@ -18,7 +18,7 @@ namespace Apl
             Alignment = ToolStripItemAlignment.Right;
             // The item name is the SPId_ToolId enum name, tying this box to that status panel.
             Name = Enum.GetName(typeof(GSysStatusStrip.StatusPanelId),
-                GSysStatusStrip.StatusPanelId.SPId_ToolId);
+                GSysStatusStrip.StatusPanelId.Tool);
             AutoToolTip = false;
             ToolTipText = "Change/Set Active Tool";
                 Text="No Tool Is Active";
@@ -35,7 +35,7 @@ namespace Apl
         /// </summary>
         protected override void OnDropDownClosed(EventArgs ea)
         {
-            GSysMainWindow MW = ApplicationContext.Context.MainWindow as GSysMainWindow;
+            GSysMainWindow MW = Module1.badu() as GSysMainWindow;
             MW.FocusTimerEnabled = true;
             base.OnDropDownClosed(ea);
         }

@@ -4,10 +4,11 @@ using Microsoft.Win32;
 using System.Data.OracleClient;
 using System.Collections;
 using GSys;
+using DBs;
 
 namespace Apl
 {
-	public abstract class GQTblObj : GQDscData, IUniqueKey
+	public abstract partial class GQTblObj : GQDscData, IUniqueKey
     {
         private bool DEL;
         private bool ERR;
@@ -292,9 +293,15 @@ namespace Apl
 		}
     }
 
-	public abstract class GQActNomPoint : GQTblObj
+	public abstract partial class GQActNomPoint : GQTblObj
     {
         public GQActNomPoint(){}
+
+        unsafe public abstract KQDBNPt* NPt { get; }
+
+        unsafe public abstract KQDBAPt* APt { get; }
+
+        unsafe public abstract KIDBs3DPtDi* GetPoint();
 
         public override bool SaveDataEnabled
         {

@@ -11,7 +11,7 @@ namespace Apl
 /// Base list page for an object's attributes; keeps the active description object and mirrors its
 /// dirty and read-only state onto the view.
 /// </summary>
-public class GQAttrListView : GBaseListView
+public partial class GQAttrListView : GBaseListView
 {
 
  protected Type           _TypeOfItems;
@@ -47,7 +47,7 @@ public class GQAttrListView : GBaseListView
  /// <summary>
  /// Every menu action reports disabled here, whatever id is asked for.
  /// </summary>
- public override AcCd this[GSys.MAId macid]{ get {return AcCd.AcDisEnabled;} }
+ public override ActionCode this[GSys.ActionId macid]{ get {return ActionCode.AcCodeDsb;} }
 
  public override Type TypeOfItems{ get {return _TypeOfItems;} }
 

@@ -77,7 +77,7 @@ namespace Apl
 **************/
     public unsafe int ApnCmd (KString * s)
     {
-      return GLocalsDeclareFunctions.IpStrp(BaseIpState,s) ;
+      return Module1.IpStrp(BaseIpState,s) ;
     }
   }
 /*************************************************************************

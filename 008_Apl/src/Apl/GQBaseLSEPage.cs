@@ -76,10 +76,6 @@ namespace Apl {
 
       public override Type TypeOfItems
       {
-	 set
-	 {
-	    _TypeOfItems = value;
-	 }
 	 get
 	 {
 	    return _TypeOfItems;
@@ -119,11 +115,11 @@ namespace Apl {
       {
 	 get
 	 {
-	    return this.get_NthItemToDrop(1);
+	    return this[1];
 	 }
       } // !FirstItemToDrop
 
-      public override object get_NthItemToDrop (uint i) {
+      public override object this[uint i] { get {
 	 if( i <= this.ItemsToDrop ) {
 	    // With no marked lines the only drop item is the marked column text of the active line,
 	    // whatever the index.
@@ -144,7 +140,7 @@ namespace Apl {
 	    if( lx.Marked ) return lx;
 	 }
 	 return null;
-      } // !get_NthItemToDrop
+      } } // !get_NthItemToDrop
 
       public GKQDBStr CmdBuf
       {get
@@ -260,19 +256,19 @@ namespace Apl {
 	 return lntp;
       } // !NextLineToPrint
 
-      public override void DrawLineMarker(System.Drawing.Graphics gc, int l, float y) {
+      protected override void DrawLineMarker(System.Drawing.Graphics gc, int l, float y) {
 	 if( l == ActiveLine ) {
 	    this.DrawLineMark(gc, y);
 	 }
       } // !DrawLineMarker
 
-      public override void DrawTypeMarker(System.Drawing.Graphics gc, int l, float y) {
+      protected override void DrawTypeMarker(System.Drawing.Graphics gc, int l, float y) {
 	 if( this.Validn(l) ) {
 	    this.DrawTypeMark(gc,l,y);
 	 }
       } // !DrawTypeMarker
 
-      public override void DrawBreakMarker(System.Drawing.Graphics gc, int l, float y) {
+      protected override void DrawBreakMarker(System.Drawing.Graphics gc, int l, float y) {
 	 if( this.Validn(l) ) {
 	    this.DrawBreakPointMark(gc, this.get_ValidStmAtn((uint)l).IsBreakPoint, y);
 	 }
@@ -338,8 +334,8 @@ namespace Apl {
       bool DeleteMarkedLines() {
 	 bool ok = MarkedLinesFound;
 	 if( ok ) {
-	    GMenuItemActionInfo akif = new GMenuItemActionInfo(MenuItemActionBy.MenuKeys);
-	    akif.ActionId = MAId.ES_DEL_MARKED;
+	    GMenuItemActionInfo akif = new GMenuItemActionInfo(MenuItemActionBy.ByOnKeyDown);
+	    akif.ActionId = ActionId.AcIdDeleteChars;
 	    this.HandleMenuItemAction(null, akif);
 	 }
 	 return ok;
@@ -407,7 +403,7 @@ namespace Apl {
 	 int  line  = ((int)itls <= 0) ? 0 : (int)itls;
 	 uint odel  = (uint)_DeleteBuffer.Count;
 	 for( uint it = 1; it <= odel; ++it) {
-	    GSysDscData itr = this[it].Clone();
+	    GSysDscData itr = this.get_DeleteItemAtn(it).Clone();
 	    this.InsData(line - 1 + (int)it, itr);
 	 }
 	 this.ActiveLine = (aclone == 0) ? 0 : (odel + (uint)aclone);
@@ -445,7 +441,7 @@ namespace Apl {
       /// <summary>
       /// Refreshes the context toolbar only on every fourth trigger, to limit the cost.
       /// </summary>
-      public override void ExecTriggerRefresh() {
+      protected override void ExecTriggerRefresh() {
 	 if( (_TriggerCount & (uint)0x3L) == 0 ) 
 	    this.SysMainWnd.UpdateContextToolBar();
 	 base.ExecTriggerRefresh();
@@ -453,8 +449,8 @@ namespace Apl {
 
       public override void ResetSelecting() {
 	 this._LastSelecting = _Selecting;
-	 if( _Selecting != GSysEditPage.Selecting.SEL_NONE ) this.UnMarkAll();
-	 _Selecting = GSysEditPage.Selecting.SEL_NONE;
+	 if( _Selecting != GSysEditPage.Selecting.IdNotSelecting ) this.UnMarkAll();
+	 _Selecting = GSysEditPage.Selecting.IdNotSelecting;
 	 this.PaintAll();
       }
 
@@ -566,7 +562,7 @@ namespace Apl {
 	 base.BeforeDeletePage();
       }
 
-      public override void ExecEnableUserInput() {
+      protected override void ExecEnableUserInput() {
 	 this.Suspend();
 	 GMW  nip  = Module1.badu();
 	 var cmt = nip.MainCmdTree;
@@ -628,12 +624,9 @@ namespace Apl {
 	 return _CutPasteBuffer[(int)n-1] as GKQStatement;
       }
 
-      [IndexerName("DeleteItemAtn")]
-      protected GKQStatement this[uint n] {
-	 get {
+      protected GKQStatement get_DeleteItemAtn(uint n) {
 	    return _DeleteBuffer[(int)n-1] as GKQStatement;
-	 }
-      } // !this
+      } // !get_DeleteItemAtn
 
       protected void AllocOneLine() {
 	 if( this.Lines == 0 ) this.ApnOneLine();
@@ -861,7 +854,7 @@ namespace Apl {
 
       void DrawTypeMark(System.Drawing.Graphics gc, int l, float rcy) {
 	 Brush tmrk = Brushes.White;
-	 switch( this.get_ValidStmAtn((uint)l).TypeIs() ) {
+	 switch( (GKQStatement.TypeId)this.get_ValidStmAtn((uint)l).TypeIs() ) {
 	    case GKQStatement.TypeId.TypVal:  tmrk = Brushes.Blue; break;
 	    case GKQStatement.TypeId.TypDat:  tmrk = Brushes.Orange; break;
 	    case GKQStatement.TypeId.TypSys:  tmrk = Brushes.MistyRose; break;
@@ -1066,7 +1059,7 @@ namespace Apl {
 	    int line = (int)this.ActiveLine;
 	    ArrayList objd = new ArrayList((int)mnt);
 	    for( uint i = 1; i <= mnt; ++i ) {
-	       GKQStatement sti = (dds.get_NthItemToDrop(i) as GKQStatement).Clone() as GKQStatement;
+	       GKQStatement sti = (dds[i] as GKQStatement).Clone() as GKQStatement;
 	       sti.Parse();
 	       sti.Marked = true;
 	       objd.Add(sti);

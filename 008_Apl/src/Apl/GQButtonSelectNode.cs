@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using GSys;
-using Ctl;
 using System.Runtime.InteropServices;
-using Mws;
 
 namespace Apl
 {
@@ -88,7 +86,7 @@ public class GQButtonSelectNode : System.IDisposable
         }
     }
 
-    public virtual GSys.MAId ActionId
+    public virtual GSys.ActionId ActionId
     {
         get
         {

@@ -44,7 +44,7 @@ namespace Apl
 **************/
     public override void ChildButtonDoubleClicked (IActionId but)
     {
-      MAId	cid = but.ActionId ;
+      ActionId	cid = but.ActionId ;
     }
   }
 /*************************************************************************
@@ -87,7 +87,7 @@ namespace Apl
 **************/
     public override void ChildButtonDoubleClicked (IActionId but)
     {
-      MAId	cid = but.ActionId ;
+      ActionId	cid = but.ActionId ;
     }
   }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DBs;
 using GSys;
-using Sys;
 using GCad;
 
 namespace Apl
@@ -141,7 +140,25 @@ namespace Apl
                 if (!ea.Handled) base.OnKeyPress(ea);
             }
         }
-        protected abstract bool ButtonAction(GQButtonSelectNode node);
+        /// <summary>
+        /// Runs the node's action on the linked command buffer; false when there is no node, no
+        /// command buffer, or the buffer does not handle the action.
+        /// </summary>
+        protected virtual bool ButtonAction(GQButtonSelectNode node)
+        {
+            if (node == null || !BaseLSEPageOk)
+                return false;
+            GMenuItemActionInfo ai = new GMenuItemActionInfo(MenuItemActionBy.ByOnButtonClick);
+            ai.ActionId = node.ActionId;
+            return BaseLSEPage.HandleMenuItemAction(null, ai);
+        }
+        /// <summary>
+        /// The command pages name their button trees after their class.
+        /// </summary>
+        protected override unsafe void GetTypeS(KString* s)
+        {
+            Module1.GToKString(GetType().Name, s);
+        }
         #endregion
         #region Private methods
         void InitInst(GXmlElement xml)

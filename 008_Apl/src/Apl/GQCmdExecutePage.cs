@@ -7,7 +7,7 @@ namespace Apl
     /// <summary>
     /// GQCmdExecutePage - Derived from GQCmdButtonsPage
     /// </summary>
-    public class GQCmdExecutePage : GQCmdButtonsPage, IMenuItemActionTarget
+    public partial class GQCmdExecutePage : GQCmdButtonsPage, IMenuItemActionTarget
     {
         #region PRIVATE METHODS
         private void InitInst(GXmlElement xml)
@@ -37,13 +37,13 @@ namespace Apl
             return false;
         }
 
-        public override AcCd this[MAId macid]
+        public override ActionCode this[ActionId macid]
         {
             get
             {
                 // Starts disabled so a disabled page or a missing base page both report the action
                 // as disabled.
-                AcCd acCd = AcCd.ACD_DISABLED;
+                ActionCode acCd = ActionCode.AcCodeDsb;
                 if (Enabled)
                 {
                     if (BaseLSEPageOk)

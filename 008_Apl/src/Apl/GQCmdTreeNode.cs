@@ -4,10 +4,8 @@ using System.Windows.Forms.Design;
 using CyveRio;
 
 using DBs;
-using ADO;
 using GSys;
 using GDef;
-using GData;
 
 namespace Apl
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DBs;
 using GSys;
-using Sys;
 using GCad;
 
 namespace Apl
@@ -48,17 +47,17 @@ namespace Apl
         /// The full-screen action is always enabled while the page is enabled. Other actions defer
         /// to the base page, and stay undefined when there is none or the page is disabled.
         /// </summary>
-        public override AcCd this[MAId macid]
+        public override ActionCode this[ActionId macid]
         {
             get
             {
-                AcCd acd = AcCd.acd_undefined;
+                ActionCode acd = ActionCode.AcCodeUnknown;
                 if (this.Enabled)
                 {
                     switch (macid)
                     {
-                        case MAId.mai_fullscreen:
-                            acd = AcCd.acd_enabled;
+                        case ActionId.AcIdShow:
+                            acd = ActionCode.AcCodeEnb;
                             break;
                         default:
                             if (BaseLSEPageOk) acd = BaseLSEPage[macid];
@@ -94,7 +93,7 @@ namespace Apl
             _CurrentLine = 0;
             GQCmdExecutePage page = new GQCmdExecutePage(xml);
             _CmdExecutePage = page;
-            GQContainerHost.Host().AddToContainer("CmdExecute", page, CntnrIdx.ci_execute);
+            Module1.badu().AddToContainer("CmdExecute", page, ContainerIndex.DialogWIdx);
             _CmdExecutePage.WaitForCreated();
             _CmdExecutePage.HidePage();
         }

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using DBs;
 using GSys;
-using Sys;
-using DB;
-using Drareno.Prj;
 
 namespace Apl
 {

@@ -3,10 +3,7 @@ using GDef;
 using System.Windows.Forms;
 using System.Drawing;
 using GSys;
-using GWz;
-using DrareNoGSys;
 using CyveRio;
-using DrareNoPlotControls;
 using ValteTec;
 using DBs;
 
@@ -85,7 +82,7 @@ namespace Apl
 		/// <summary>
 		/// n runs from 1 to BufferedMarkedItems; items that are not object names come back as null.
 		/// </summary>
-		public GQDBsNameDataNode	get_BufferedMarkedItemAtn(uint n) { return _MarkedItemsBuffer.get_ItemAtn(n) as GQDBsNameDataNode; }
+		public GQDBsNameDataNode	get_BufferedMarkedItemAtn(uint n) { return _MarkedItemsBuffer[n] as GQDBsNameDataNode; }
 		public virtual uint			BufferedMarkedItems { get { return (uint) _MarkedItemsBuffer.Count; } }
 		public virtual bool			MarkedItemsBufferEmpty { get { return BufferedMarkedItems == 0; } }
 		public virtual bool			PasteEmpty { get { return ItemsToPaste == 0; } }
@@ -315,16 +312,16 @@ namespace Apl
 				unit = (int) TreeDataNode.Unit;
 			return (DBs.DBsU) unit;
 		}
-		protected unsafe GSys.AcCd UnitIsRWDDBs()
+		protected unsafe GSys.ActionCode UnitIsRWDDBs()
 		{
-			GSys.AcCd	acd = AcCd.AEnabled;
+			GSys.ActionCode	acd = ActionCode.AcCodeEnb;
 			DBsU	unit = GetUnit();
 			if (unit == 0)
-				acd = AcCd.ADisabled;
+				acd = ActionCode.AcCodeDsb;
 			else
 			{
 				if (Module1.bijz(Module1.azwl(), unit))
-					acd = AcCd.ADisabled;
+					acd = ActionCode.AcCodeDsb;
 			}
 			return acd;
 		}

@@ -36,7 +36,7 @@ namespace Apl
 
                 // A missing or empty resource, a missing ItemList or an empty list all fall
                 // through to the normal mouse handling.
-                if ((wilStr != null) && (wilStr.S.Length > 0))
+                if ((wilStr != null) && (wilStr.Value.Length > 0))
                 {
                     GXmlElement wilEls = GXmlElement.TopKwdFromString(wilStr, "ItemList");
                     if (wilEls != null)
@@ -161,7 +161,7 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public bool AddUniqueItem()
         {
-            return _SearchBox.AddUniqueItem();
+            return _SearchBox.AddUniqueItem(_SearchBox.Text, true);
         }
 
         protected override void OnActivated(EventArgs ea)
@@ -465,7 +465,7 @@ namespace Apl
                 {
                     i++;
 
-                    retVal = rootNode.get_DataAtn(i) as GQDBsTypeNameDataNode;
+                    retVal = rootNode[i] as GQDBsTypeNameDataNode;
 
                     found = (retVal.QDaTyId == dty);
                 }
@@ -493,7 +493,7 @@ namespace Apl
             {
                 i++;
 
-                retVal = tndRoot.get_DataAtn(i) as GQDBsRootDataNode;
+                retVal = tndRoot[i] as GQDBsRootDataNode;
 
                 found = (retVal.Unit == u);
             }

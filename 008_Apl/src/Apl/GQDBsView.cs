@@ -3,10 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
 using GSys;
-using GWz;
-using DrareNoGSys;
 using CyveRio;
-using DrareNoPlotControls;
 using ValteTec;
 using DBs;
 
@@ -52,7 +49,7 @@ namespace Apl
 
 		public virtual bool	IsDragDropDestination { get { return true; } }
 
-		public override unsafe bool DragDropDataValid(DragEventArgs ea, GSys.IDragDropSource dds)
+		public virtual unsafe bool DragDropDataValid(DragEventArgs ea, GSys.IDragDropSource dds)
 		{
 			// A drop needs an object name as its first item.
 			if (dds == null)
@@ -108,7 +105,7 @@ namespace Apl
 			{
 				switch ((char) ea.KeyChar)
 				{
-					case (char) MAId.MARJmpRefrence:
+					case (char) ActionId.AcIdCrossRefList:
 						ea.Handled = true;
 						// This key opens the search page instead of acting on the tree.
 						Module1.badu().MainDBsSearch.ShowSearchPage();

@@ -65,7 +65,7 @@ namespace Apl
 		#endregion CONSTRUCTORS/DESTRUCTOR
 
 		#region STATIC METHODS
-		public override void ExecStateFromXmlDoc(GXmlElement inxml)
+		protected override void ExecStateFromXmlDoc(GXmlElement inxml)
 		{
 			base.ExecStateFromXmlDoc(inxml);
 			
@@ -99,7 +99,7 @@ namespace Apl
 		/// <summary>
 		/// The loops only read properties and write nothing; the base class does the actual saving.
 		/// </summary>
-		public override void ExecStateToXmlDoc(GXmlElement inxml, GNumFmt fmt)
+		protected override void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 		{
 			base.ExecStateToXmlDoc(inxml, fmt);
 			

@@ -60,7 +60,7 @@ namespace Apl
         #endregion CONSTRUCTORS/DESTRUCTOR
 
 		#region STATIC METHODS
-		public override void ExecStateFromXmlDoc(GXmlElement xml)
+		protected override void ExecStateFromXmlDoc(GXmlElement xml)
 		{
 			base.ExecStateFromXmlDoc(xml);
 
@@ -92,7 +92,7 @@ namespace Apl
 		/// Only walks the attributes and children; nothing is added beyond what the base class
 		/// writes.
 		/// </summary>
-		public override void ExecStateToXmlDoc(GXmlElement xml, GNumFmt fmt)
+		protected override void ExecStateToXmlDoc(GXmlElement xml, NumberFormat fmt)
 		{
 			base.ExecStateToXmlDoc(xml, fmt);
 

@@ -8,14 +8,14 @@ namespace Apl
 
 public class GQEditEvaPage : GQTablePage  
 {
-private   static GQVisuEvalPage _VisuEvalPage;
+protected static GQVisuEvalPage _VisuEvalPage;
 protected GQVisuEvaEle   _VisuEvaEle;
  
 public    GQEditEvaPage  (GXmlElement xml):base(xml)
 {
 	try
 	{
-	TypeOfItems  = typeof(GKQEva);
+	_TypeOfItems  = typeof(GKQEva);
 	}
 	finally
 	{
@@ -33,19 +33,19 @@ public virtual uint  CountEvas         {get{return _VisuEvaEle.CountEvas;}}
 
 public GKQEva get_EvaAtn (uint n)     {return  ValidObjAtn((int)n) as GKQEva;}
 
-public override AcCd this[MAId macid]
+public override ActionCode this[ActionId macid]
 	{
 	get
 	{
-	AcCd res;
+	ActionCode res;
 	switch (macid)
 		{
-		case  MAId.Open:
+		case  ActionId.AcIdLoad:
 			{
-			if (!ActiveLineOk) {res=AcCd.disabled;}
+			if (!ActiveLineOk) {res=ActionCode.AcCodeDsb;}
 			else
 				{
-				res =AcCd.enabled;
+				res =ActionCode.AcCodeEnb;
 				}
 			break;
 			}
@@ -62,7 +62,7 @@ public override void BeforeDeletePage ()
 {
 base.BeforeDeletePage ();
 }
-public override void ExecEnableUserInput()
+protected override void ExecEnableUserInput()
 {
 Module1.badu().IpPhaseCode = GMW.PhaseId.PhaseIdEval;
 VisuEvaEleReady       = true;
@@ -155,7 +155,7 @@ if (countKk!=0)
 		} while (i<countKk);
 	}
 return term_found;}
-public override void DrawTypeMarker(System.Drawing.Graphics  gc,int l,float y)
+protected override void DrawTypeMarker(System.Drawing.Graphics  gc,int l,float y)
 {
 System.Drawing.Brush b = System.Drawing.Brushes.White;
 var eva = get_EvaAtn ((uint)l);

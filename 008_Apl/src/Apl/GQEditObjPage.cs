@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CyveRio;
 
 using DBs;
-using ADO;
 using GSys;
 using GDef;
 
@@ -103,7 +102,7 @@ namespace Apl
             {
                 DBsObjChangedEventHandler del = new DBsObjChangedEventHandler(OnDBsObjChanged);
                 _DBsObjChangedDlg = del;
-                GLb.Glb.DBsObjChanged += del;
+                Module1.badw().DBsObjChanged += del;
             }
         }
         /// <summary>
@@ -195,7 +194,7 @@ namespace Apl
         {
             if (_DBsObjChangedDlg != null)
             {
-                GLb.Glb.DBsObjChanged -= _DBsObjChangedDlg;
+                Module1.badw().DBsObjChanged -= _DBsObjChangedDlg;
                 _DBsObjChangedDlg = null;
             }
         }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Apl
 {
-    public class GQEditTextDialog : GSysBaseForm
+    public partial class GQEditTextDialog : GSysBaseForm
     {
         private Label _Label;
         private GSysFRTextBox _EditBox;

@@ -1,6 +1,5 @@
 using GSys;
 using GDef;
-using DrareNoGSys;
 using CyveRio;
 
 namespace Apl {
@@ -70,12 +69,12 @@ namespace Apl {
 		}
 
         static public GSysTabPage GetLogViewTabPage() {
-			GLogView lv = GLogView.Get(LogId);
+			GLogView lv = GQ6Static.UIs.MainUI[LogId];
 			return lv.HostTabPage;
 		}
 
 		static public GErrorLogItem GetLastErrorLogItem() {
-			GLogView lv = GLogView.Get(LogId);
+			GLogView lv = GQ6Static.UIs.MainUI[LogId];
 			return lv.GetLastErrorLogItem();
 		}
 
@@ -83,7 +82,7 @@ namespace Apl {
 			// Only errors above INFORM raise the severe count; it is static and never reset here,
 			// so it totals every item appended to any log since the type loaded.
 			if (_SeverityCode > ErrSevCode.INFORM) _SevereErrorsCount++;
-			GLogView lv = GLogView.Get(LogId);
+			GLogView lv = GQ6Static.UIs.MainUI[LogId];
 			lv.AddItem(this, true);
 			lv.P1Text = _ErrMsgName;
 			// Without focin the item is still added and the label updated, but the log view is not

@@ -38,19 +38,19 @@ namespace Apl
         }
 
 
-        public override AcCd this[MAId macid]
+        public override ActionCode this[ActionId macid]
         {
             get
             {
-                AcCd acd;
+                ActionCode acd;
 
                 switch (macid)
                 {
                     // Both dimension-tolerance actions are always enabled here. Every other action
                     // falls back to the base page's answer.
-                    case MAId.DEALLDIMTOL:
-                    case MAId.DEALLDIMTOLMENU:
-                        acd = AcCd.ok;
+                    case ActionId.AcIdExtra3:
+                    case ActionId.AcIdExtra4:
+                        acd = ActionCode.AcCodeEnb;
                         break;
                     default:
                         acd = base[macid];

@@ -1,11 +1,7 @@
 using System.Runtime.InteropServices;
 using ValteTec;
-using GQFunc;
-using DrareNoGSys;
-using GWz;
 using GSys;
 using CyveRio;
-using DrareNoPlotControls;
 using GDef;
 using Apl;
 using DBs;
@@ -176,7 +172,7 @@ namespace Apl
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Step()
 		{
-			KQIpStateVar			ikst = (KQIpStateVar) *((int *) BaseIpState + 154);
+			KQIpStateVar			ikst = (KQIpStateVar)(*((int *) BaseIpState + 154));
 			// A step is requested when the user interrupted or the interpreter is paused.
 			if (_UsrInteruptFlag || ikst == KQIpStateVar.IpStaPaused)
 				return true;

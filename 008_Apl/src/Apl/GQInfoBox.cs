@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using DBs;
 using GCad;
 using GDef;
-using GOs;
-using GQ;
 using GSys;
 using OCAS;
 
@@ -23,7 +21,7 @@ public partial class GQInfoBox : GSysShowBox, IMenuItemActionTarget
 		try
 		{
 			InitInst();
-			SetText(str.S);
+			SetText(str.Value);
 			flag = true;
 		}
 		finally
@@ -85,7 +83,7 @@ public partial class GQInfoBox : GSysShowBox, IMenuItemActionTarget
 	public virtual GSysMainMenu MainMenu => ((GSimpleTextBox)this).GSysCtrl.MainMenu;
 
 	[IndexerName("ActionEnabled")]
-	public virtual AcCd this[MAId macid] => (macid != MAId.MAId__WriteInfoTextToOEMFile) ? AcCd.MAAc_Disabled : AcCd.MAAc_Enabled;
+	public virtual ActionCode this[ActionId macid] => (macid != ActionId.AcIdSaveToFile) ? ActionCode.AcCodeDsb : ActionCode.AcCodeEnb;
 
 	public virtual bool StillValid
 	{
@@ -183,8 +181,8 @@ public partial class GQInfoBox : GSysShowBox, IMenuItemActionTarget
 			}
 			else
 			{
-				GMenuItemActionInfo gMenuItemActionInfo = new GMenuItemActionInfo(MenuItemActionBy.MIAct_ByClickKey);
-				gMenuItemActionInfo.ActionId = MAId.MAId__WriteInfoTextToOEMFile;
+				GMenuItemActionInfo gMenuItemActionInfo = new GMenuItemActionInfo(MenuItemActionBy.ByOnKeyDown);
+				gMenuItemActionInfo.ActionId = ActionId.AcIdSaveToFile;
 				HandleMenuItemAction(null, gMenuItemActionInfo);
 			}
 		}

@@ -200,7 +200,6 @@ namespace Apl
 			{
 				binq() ;
 			}
-			else base.Finalize() ;
 		}
 		/// <summary>
 		/// Finalisation is suppressed after the managed release, so the finalizer path in
@@ -383,7 +382,6 @@ namespace Apl
 			if (a) {
 				biob() ;
 			}
-			else base.Finalize() ;
 		}
 		public sealed override void Dispose() 
 		{
@@ -501,7 +499,6 @@ namespace Apl
 			if (a) {
 				bioc() ;
 			}
-			else base.Finalize() ;
 		}
 		public sealed override void Dispose() 
 		{
@@ -590,7 +587,6 @@ namespace Apl
 			if (a) {
 				bipk() ;
 			}
-			else base.Finalize() ;
 		}
 		public sealed override void Dispose() 
 		{
@@ -695,7 +691,6 @@ namespace Apl
 			if (a) {
 				bipl() ;
 			}
-			else base.Finalize() ;
 		}
 		public sealed override void Dispose() 
 		{
@@ -811,7 +806,6 @@ namespace Apl
 			{
 				bipm() ;
 			}
-			else base.Finalize() ;
 		}
 		public sealed override void Dispose() 
 		{

@@ -79,7 +79,6 @@ public abstract partial class GQMaskPage : GSysMaskPage
  public override Type  TypeOfItems
  {
   get { return _TypeOfItems; }
-  set { _TypeOfItems = value; }
  }
 
  //  Dervied class = QMask "Object"
@@ -100,17 +99,17 @@ public abstract partial class GQMaskPage : GSysMaskPage
   get {return _ActiveCellContent->Len!=0 ? 1 : 0;}
  }
 
- public override Object FirstItemToDrop{ get {return get_NthItemToDrop(1);} }
+ public override Object FirstItemToDrop{ get {return this[1];} }
 
- public override unsafe Object get_NthItemToDrop(uint i)
- {
+ public override unsafe Object this[uint i]
+ { get {
   string s = null;
   // Only index 1 exists; any other index returns null.
   if (i==1)
    s = new String( _ActiveCellContent->CharBuff );
 
   return s;
- }
+ } }
 
  //----------------------------------------------------------------------
  public override int CharColumns{ get{return 1024;} }
@@ -126,31 +125,31 @@ public abstract partial class GQMaskPage : GSysMaskPage
  
 
  //----------------------------------------------------------------------
- public override AcCd get_ActionEnabled( MAId macid )
- {
+ public override ActionCode this[ ActionId macid ]
+ { get {
   // Only Save and the editing actions are enabled; everything else is disabled.
-  AcCd r = AcCd.AcDisEnabled;
+  ActionCode r = ActionCode.AcCodeDsb;
 
   switch (macid)
   {
-   case MAId.Save:
+   case ActionId.AcIdSave:
    //  Transform
-   case MAId.Cut:
-   case MAId.Copy:
-   case MAId.Paste:
-   case MAId.Delete:
-   case MAId.SelectAll:   r = AcCd.AcEnabled; break;
+   case ActionId.AcIdCut:
+   case ActionId.AcIdCopy:
+   case ActionId.AcIdPaste:
+   case ActionId.AcIdDelete:
+   case ActionId.AcIdSelectAll:   r = ActionCode.AcCodeEnb; break;
    default:            break;
   }
 
   return r;
- }
+ } }
 
  /// <summary>
  /// Mask lines are 1-based: line 1 maps to _MaskLines[0].
  /// </summary>
  public override string NthLine( int line, int fc, int vc )
-  => this[(uint)line].S;
+  => MskLineAtn((uint)line).Value;
 
  public override unsafe string NthLineSec( int line, int* bgn, int* end )
  {
@@ -202,29 +201,29 @@ public abstract partial class GQMaskPage : GSysMaskPage
 
   switch ( ai.ActionId )
   {
-   case MAId.Close:
+   case ActionId.AcIdClose:
     break;
 
-   case MAId.ReLoad:
+   case ActionId.AcIdReLoadObj:
     ReLoadObjectFromDB();
     break;
 
-   case MAId.Save:
+   case ActionId.AcIdSave:
     SaveObjectInDB ();
     break;
 
-   case MAId.Cut:
-   case MAId.Clear:
+   case ActionId.AcIdCut:
+   case ActionId.AcIdClear:
     CutActiveCell();
     break;
 
-   case MAId.Copy:
-   case MAId.CopyAll:
+   case ActionId.AcIdCopy:
+   case ActionId.AcIdCopyToClip:
     CopyActiveCell();
     break;
 
-   case MAId.Paste:
-   case MAId.PasteSpec:
+   case ActionId.AcIdPaste:
+   case ActionId.AcIdPasteFromClip:
     {
      GString  s;
 
@@ -242,20 +241,20 @@ public abstract partial class GQMaskPage : GSysMaskPage
     }
     break;
 
-   case MAId.Delete:
-   case MAId.DeleteAll:
+   case ActionId.AcIdDelete:
+   case ActionId.AcIdDeleteCell:
     DeleteActiveCell();
     break;
 
-   case MAId.ReLoadActiveCell:
+   case ActionId.AcIdRestore:
     ReLoadActiveCell();
     PaintActiveCell();
     break;
 
-   case MAId.Escape:
+   case ActionId.AcIdEscape:
     break;
     
-   case MAId.CtrlA:
+   case ActionId.AcIdShKCtrlA:
     // Writes the cell back first so listeners of DscObjChanged see the edited value; column 0 is
     // sent.
     SaveActiveCell();
@@ -597,10 +596,10 @@ public abstract partial class GQMaskPage : GSysMaskPage
 
     case Keys.F5:
      {
-      var mia = new GMenuItemActionInfo( MenuItemActionBy.AccelKey );
+      var mia = new GMenuItemActionInfo( MenuItemActionBy.ByOnKeyDown );
       
       // F5 runs the same path as the CtrlA action: save the cell, signal the change and repaint.
-      mia.ActionId  = MAId.CtrlA;
+      mia.ActionId  = ActionId.AcIdShKCtrlA;
       
       HandleMenuItemAction( null, mia );
      }
@@ -621,24 +620,24 @@ public abstract partial class GQMaskPage : GSysMaskPage
   {
    ea.Handled = true;
    
-   var mia = new GMenuItemActionInfo( MenuItemActionBy.AccelKey );
+   var mia = new GMenuItemActionInfo( MenuItemActionBy.ByOnKeyDown );
    
    char c = ea.KeyChar;
 
    switch (c)
    {
     case (char)0x3:  //  CtrlC == Copy
-     mia.ActionId  = MAId.Copy;
+     mia.ActionId  = ActionId.AcIdCopy;
      HandleMenuItemAction( null, mia );
      break;
     
     case (char)0x16:  //  CtrlV == Paste
-     mia.ActionId  = MAId.Paste;
+     mia.ActionId  = ActionId.AcIdPaste;
      HandleMenuItemAction( null, mia );
      break;
     
     case (char)0x18:  //  CtrlX == Cut
-     mia.ActionId  = MAId.Cut;
+     mia.ActionId  = ActionId.AcIdCut;
      HandleMenuItemAction( null, mia );
      break;
 
@@ -692,8 +691,7 @@ public abstract partial class GQMaskPage : GSysMaskPage
  }
 
  //-------------------------
- [System.Runtime.CompilerServices.IndexerName("MskLineAtn")]
- protected GString this[uint n]  { get{return _MaskLines[(int)n - 1] as GString;} }
+ protected GString MskLineAtn(uint n)  { return _MaskLines[(int)n - 1] as GString; }
 
  //----------------------------------------------------------------------
  protected GQDscData   ActiveObj
@@ -711,7 +709,7 @@ public abstract partial class GQMaskPage : GSysMaskPage
    KStr*  s = _ActiveCellContent;
 
    // Empty cells leave the clipboard untouched and return 0.
-   if ((r=s->Len) != 0)
+   if ((r=(uint)s->Len) != 0)
     Clipboard.SetDataObject( new String( s->CharBuff ) );
   }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data.OracleClient;
 using System.Windows.Forms;
-using DrareNoGSys;
 using DBs;
 
 namespace Apl

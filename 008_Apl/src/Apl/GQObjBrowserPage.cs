@@ -1,10 +1,7 @@
 using GDef;
 using System.Windows.Forms;
 using GSys;
-using GWz;
-using DrareNoGSys;
 using CyveRio;
-using DrareNoPlotControls;
 using DBs;
 using ValteTec;
 namespace Apl
@@ -13,7 +10,7 @@ namespace Apl
 	/// Page that shows one database object; the object lives in slot 1 and the page reloads it from
 	/// the database whenever it comes to the top.
 	/// </summary>
-	public class GQObjBrowserPage : GDef.GQDialogPage
+	public partial class GQObjBrowserPage : GQDialogPage
 	{
 		// Privates:
 		// <none>
@@ -24,7 +21,7 @@ namespace Apl
 		}
 
 		// Publics:
-		public GDef.GKQDBDscObj	DialogObj { get { return this[1u] as GDef.GKQDBDscObj; } }
+		public GKQDBDscObj	DialogObj { get { return this[1u] as GKQDBDscObj; } }
 		public virtual bool		DialogObjOk { get { return DialogObjCount > 0; } }
 		public virtual bool		DialogObjReadOnly
 		{
@@ -41,15 +38,15 @@ namespace Apl
 		/// Print and the two grade counts stay enabled on this page whatever the loaded object is;
 		/// every other action falls back to the base page.
 		/// </summary>
-		public override AcCd	this[MAId macid]
+		public override ActionCode	this[ActionId macid]
 		{
 			get
 			{
 				switch (macid)
 				{
-					case MAId.MAPrint:			return AcCd.AEnabled;
-					case MAId.MANoOfCharGrade:	return AcCd.AEnabled;
-					case MAId.MANoOfGrdLevGrade:	return AcCd.AEnabled;
+					case ActionId.AcIdPrint:			return ActionCode.AcCodeEnb;
+					case ActionId.AcIdExtra1:	return ActionCode.AcCodeEnb;
+					case ActionId.AcIdExtra2:	return ActionCode.AcCodeEnb;
 				}
 				return base[macid];
 			}
@@ -57,7 +54,7 @@ namespace Apl
 		// Data Display and Save
 		public void OnDBsObjChanged(object s, DBsObjChangedEventArgs ea)
 		{
-			GDef.GQDBsNameDataNode	dataObj = ea.DBsObj;
+			GQDBsNameDataNode	dataObj = ea.DBsObj;
 			// Only editable objects are opened, and only once the page sits in a container.
 			if (dataObj != null && dataObj.EnbEdit && IsInContainer)
 			{
@@ -164,7 +161,7 @@ namespace Apl
 				ea.Handled = true;
 				switch ((char)ea.KeyChar)
 				{
-					case (char)MAId.MASave:
+					case (char)ActionId.AcIdSave:
 						SaveObjectInDB();
 						break;
 					default:

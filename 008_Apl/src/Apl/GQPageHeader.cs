@@ -143,9 +143,9 @@ namespace Apl
 	throw ;
       }
     }
-    public virtual MAId ActionId
+    public virtual ActionId ActionId
     {
-      get { return MAId.PHD ; }
+      get { return ActionId.AcIdNoAction ; }
       set {}
     }
     public GQButtonSelectNode Node

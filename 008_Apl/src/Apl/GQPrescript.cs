@@ -46,7 +46,7 @@ namespace Apl
 			root = doc.InitRoot();
 			if ((ele = _qPrescript) != null) 
 			{
-				c = ele.Childs;
+				c = (uint)ele.Childs;
 				for (i = 1; i <= c; i++) 
 				{ 
 					if ((idK = _qPrescript.get_XmlEleAt(i)) != null && idK.Name.Equals("KField"))
@@ -139,10 +139,10 @@ namespace Apl
 			_qPrescript = null;
 
 			GXmlElement sur, pre;
-			sur = GXmlElement.TopFromString(Kysa.arst(prsnam));
+			sur = GXmlElement.TopFromString(Module1.arst(prsnam));
 			if (sur != null) _qPrescript = sur.FindNamedXmlEle("QPrescript");
 
-			if ((pre = _qPrescript) != null) _ll = pre.Childs;
+			if ((pre = _qPrescript) != null) _ll = (uint)pre.Childs;
 		}
 
 		#endregion
@@ -221,7 +221,7 @@ namespace Apl
 			if (_qCat != null)
 			{
 				w = false;
-				ll = _qCat.Childs;
+				ll = (uint)_qCat.Childs;
 				// Stops after the first child that carries the gattK attribute at all, even when
 				// no entry inside it matches catE; later siblings are never searched.
 				for (i = 1; !(!((equ = (i <= ll)) && !w)); i++) 
@@ -232,7 +232,7 @@ namespace Apl
 						{
 							w = true;
 							bb = false;
-							kk = cat.Childs;
+							kk = (uint)cat.Childs;
 							for (k = 1; !(!((equ = (k <= kk))) || bb); k++) 
 							{
 
@@ -364,7 +364,7 @@ namespace Apl
 					if (((xel = _qKey.get_XmlEleAt(i)) != null) && xel.Name.Equals("KField"))
 					{
 						attrW = xel.GetSAttr("KF_String");
-						if (GSys.GSysGUIs.StringNotEmpty(attrW) && attrW.CompareTo(gattK) == 0)
+						if (!string.IsNullOrEmpty(attrW) && attrW.CompareTo(gattK) == 0)
 						{
 							equ = false;
 							// The out flags are true only for the value "1".
@@ -381,7 +381,7 @@ namespace Apl
 									else if (cmp.Equals("K")) *typ = KFieldTyp.TypK;
 									else if (cmp.Equals("D")) *typ = KFieldTyp.TypD;
 								}
-								len2 = GCnv.ParseI4(ftE.GetSAttr("Length"));
+								len2 = Convert.ToInt32(ftE.GetSAttr("Length").Value);
 								*len = (len2 >= 0) ? (UInt32)len2 : 0;
 								res = ftE.GetSAttr("Cat");
 							}
@@ -421,7 +421,7 @@ namespace Apl
 
 	} // GIWin32Wnd
 
-	public class GUIs : GSysGUIs
+	public class GUIs : GuiHost
 	{
 
 		#region GUIs
@@ -464,10 +464,10 @@ namespace Apl
 
 		unsafe public void SwitchToXUI()
 		{
-			Win32Util.ShowWindow(GetXUIWndHandle(), OSU.SW_SHOW);
+			Module1.ShowWindow(GetXUIWndHandle(), OSU.SW_SHOW);
 			// Short pause after showing the external window so it can appear before the caller
 			// goes on.
-			Win32Util.Wait(100);
+			Module1.Wait(100);
 		}
 
 		public void SwitchToMainUI()
@@ -489,7 +489,7 @@ namespace Apl
 			IWin32Window foc;
 			// Focus goes to the external window when bhip reports so for the environment,
 			// otherwise to the main form; MainUI must be set in that case.
-			if (Win32Util.bhip(Win32Util.Env())) foc = _XUI;
+			if (Module1.bhip(Module1.Env())) foc = _XUI;
 			else foc = MainUI.SMW;
 			return foc;
 		}

@@ -15,8 +15,8 @@ namespace Apl
 
         #region PRIVATE FIELDS
         protected IPropertyDialogHost _HostDialog;
-        protected MAId _LastActionId;
-        protected MAId _PickPointActionId;
+        protected ActionId _LastActionId;
+        protected ActionId _PickPointActionId;
         #endregion
 
         #region PRIVATE METHODS
@@ -94,8 +94,8 @@ namespace Apl
         {
             _LastGoToPos = null;
             _HostDialog = null;
-            _LastActionId = MAId.MIdRedrawPage;
-            _PickPointActionId = MAId.MIdRedrawPage;
+            _LastActionId = ActionId.AcIdRefresh;
+            _PickPointActionId = ActionId.AcIdRefresh;
 
         } // InitInst()
 

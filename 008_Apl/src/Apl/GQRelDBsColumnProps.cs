@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data.OracleClient;
 using System.Data.SqlClient;
-using DrareNoGSys;
 using ValteTec;
 
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using CyveRio;
 
 using DBs;
-using ADO;
 using GSys;
 using GDef;
 
@@ -38,7 +37,7 @@ namespace Apl
             UpdColumnBounds();
             if (SaveConfigInDB(name))
             {
-                GLb.QCopyToName(_CurrentConfigName, name);
+                Module1.aqxk(_CurrentConfigName, name, 1);
             }
             return true;
         }
@@ -57,7 +56,7 @@ namespace Apl
             bool ok = false;
             // The stored configuration is read as XML; its first child element holds the column
             // state.
-            GXmlElement xml = GXmlElement.TopFromString(GLb.QNameToString(name));
+            GXmlElement xml = GXmlElement.TopFromString(GSysDllStatic.Static.DBsMgr.LoadSysStringFromDBs(NameText(name)));
             if (xml != null)
             {
                 GXmlElement xml1 = xml.get_XmlEleAt(1);
@@ -75,14 +74,14 @@ namespace Apl
             _ContextMenu = new GContextMenu(null);
             // If QInit throws, the buffer is deleted before the exception is passed on, so it is
             // not leaked.
-            KQName* p = GLb.New<KQName>(100);
+            KQName* p = (KQName*)Module1.@new(100);
             try
             {
-                p = p != null ? GLb.QInit(p, 1) : null;
+                p = p != null ? Module1.aqxk(p, 1) : null;
             }
             catch
             {
-                GLb.Delete(p);
+                Module1.delete(p);
                 throw;
             }
             _CurrentConfigName = p;

@@ -1,5 +1,6 @@
 using GSys;
 using System;
+using Calveto;
 
 namespace Apl
 {

@@ -186,7 +186,7 @@ public class GQViewAttrPage : GQAttrListView
     Resume();
     break;
    
-   case CtrlS:  //  Save object in DB
+   case (char)0x13:  //  Save object in DB (Ctrl+S)
     ea.Handled = true;
     SaveObjectInDB();
     break;

@@ -62,7 +62,7 @@ namespace Apl
 		/// </summary>
 		public unsafe KQDBEva* get_Eva(uint n)
 		{
-			return (this._Evas[n] as GKQEva).Eva;
+			return (this._Evas.get_DataItemAtn(n) as GKQEva).Eva;
 		}
 
 		public GSysDataBuffer DataBuffer
@@ -75,7 +75,7 @@ namespace Apl
 
 		public GKQEva get_EvaAtn(uint n)
 		{
-			return this._Evas[n] as GKQEva;
+			return this._Evas.get_DataItemAtn(n) as GKQEva;
 		}
 
 		[System.Runtime.CompilerServices.IndexerName("UniqueKey")]
@@ -84,7 +84,7 @@ namespace Apl
 			// Entries not implementing IUniqueKey come back as null instead of throwing.
 			get
 			{
-				return this._Evas[n] as GSys.IUniqueKey;
+				return this._Evas.get_DataItemAtn(n) as GSys.IUniqueKey;
 			}
 		}
 

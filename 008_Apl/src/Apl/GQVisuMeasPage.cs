@@ -118,18 +118,18 @@ namespace Apl
         public unsafe Boolean ReCalculate()
         {
             Boolean ok;
-            TrafficLight lit = TrafficLight.none;
+            TrafficLight lit = TrafficLight.None;
             ok = this.VisuPtsEleOk;
             if (ok)
             {
                 ok = _VisuPtsEle.CalculateAct(_actpts);
                 if (ok)
                 {
-                    lit = TrafficLight.tolOk;
+                    lit = TrafficLight.Green;
                 }
                 else
                 {
-                    lit = (MorePointsRequired) ? TrafficLight.tolMight : TrafficLight.tolNok;
+                    lit = (MorePointsRequired) ? TrafficLight.Yellow : TrafficLight.Red;
                 }
             }
             // The light is set even when there is no valid element, and in that case it shows
@@ -333,7 +333,7 @@ namespace Apl
         {
             if (this.Enabled)
             {
-                TrafficLight lit = TrafficLight.none;
+                TrafficLight lit = TrafficLight.None;
 
                 if (VisuPtsEleOk)
                 {
@@ -345,7 +345,7 @@ namespace Apl
                     if (_VisuPtsEle.CalculateAct(_actpts))
                     {
 
-                        lit = TrafficLight.tolOk;
+                        lit = TrafficLight.Green;
 
                         this.UpdControls();
 
@@ -353,7 +353,7 @@ namespace Apl
                     else
                     {
 
-                        lit = (MorePointsRequired) ? TrafficLight.tolMight : TrafficLight.tolNok;
+                        lit = (MorePointsRequired) ? TrafficLight.Yellow : TrafficLight.Red;
                     }
                 }
 
@@ -436,14 +436,14 @@ namespace Apl
                     if (d.SelectedChanged)
                     {
 
-                        int measptspagergl = (int)((GSysEditTablePage)Module1.badu().MainNPtMeas).FindDBALineInBuf((uint)d.Tag);
+                        int measptspagergl = (int)((GQTablePage)Module1.badu().MainNPtMeas).FindDBALineInBuf((uint)d.Tag);
 
                         // A result of 0 means the tagged line was not found in the buffer, and no
                         // event is raised.
                         if (measptspagergl != 0)
                         {
 
-                            CCId cod = (d.Selected) ? CCId.tbdevandel : CCId.tbdevandedit;
+                            CCId cod = (d.Selected) ? CCId.SelectLine : CCId.DeselectLine;
 
                             VisualizeEleEventArgs va = new VisualizeEleEventArgs(this.PId, this.VisuPtsEle, measptspagergl, cod);
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using DBs;
 using GCad;
-using GQuin;
 using GSys;
 
 namespace Apl
@@ -394,16 +393,16 @@ namespace Apl
             // success.
             switch (mode)
             {
-                case PtsProjModes.PtsProjOnActSurface:
+                case PtsProjModes.PtsProjToActEle:
                     result = MakeSurfacePointOnActEle(gnpt);
                     break;
-                case PtsProjModes.PtsProjOnNomSurface:
+                case PtsProjModes.PtsProjToNomEle:
                     result = MakeSurfacePointOnNomEle(gnpt);
                     break;
-                case PtsProjModes.PtsProjOnActEnvelope:
+                case PtsProjModes.PtsProjToActShape:
                     result = MakeSurfacePointOnActShape(gnpt);
                     break;
-                case PtsProjModes.PtsProjOnNomEnvelope:
+                case PtsProjModes.PtsProjToNomShape:
                     result = MakeSurfacePointOnNomShape(gnpt);
                     break;
             }
@@ -515,7 +514,7 @@ namespace Apl
             }
         }
 
-        public unsafe void UpdCellInSelectedObjects(int dsc, GUNTyp.AllUnits un, KStr* s)
+        public unsafe void UpdCellInSelectedObjects(int dsc, AllUnits un, KStr* s)
         {
             uint num = 1u;
             if (1u <= _Points.Count)

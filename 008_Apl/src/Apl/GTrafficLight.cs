@@ -25,10 +25,10 @@ finally
 	{
 	}
 }
-public void SetStop        (){SetLights(TrafficLight.OnlyRedOn   );}
-public void SetAttnStop    (){SetLights(TrafficLight.RedAndYelOn );}
-public void SetAttnGo      (){SetLights(TrafficLight.OnlyYelOn   );}
-public void SetGo          (){SetLights(TrafficLight.OnlyGreenOn );}
+public void SetStop        (){SetLights(TrafficLight.Red   );}
+public void SetAttnStop    (){SetLights((TrafficLight.Red | TrafficLight.Yellow) );}
+public void SetAttnGo      (){SetLights(TrafficLight.Yellow   );}
+public void SetGo          (){SetLights(TrafficLight.Green );}
 public void SetLights(TrafficLight light)
 {
 // Bit code: bit 2 is red, bit 1 is yellow, bit 0 is green.
@@ -42,14 +42,14 @@ public void YellowOn  ()
 // YellowOn and YellowOff do nothing while red is lit, so a stop state is never overridden.
 if (((_BitCode>>2)&1)==0)
 	{
-	SetLights(TrafficLight.OnlyYelOn);
+	SetLights(TrafficLight.Yellow);
 	}
 }
 public void YellowOff ()
 {
 if (((_BitCode>>2)&1)==0)
 	{
-	SetLights(TrafficLight.OnlyGreenOn );
+	SetLights(TrafficLight.Green );
 	}
 }
 	
@@ -106,7 +106,7 @@ catch (Exception ){}
 }
 private void InitInst (int hh)
 {
-_BitCode  = (int)TrafficLight.OnlyGreenOn;
+_BitCode  = (int)TrafficLight.Green;
 // The lamp unit is a sixth of the height. For hh=18: unit 3, lamp 12, minimum width 12*3+3*4=48.
 float tl =hh/6f;
 float ll = tl*4;

@@ -7,9 +7,6 @@ using System.ComponentModel;
 using GSys;
 using DBs;
 using GDef;
-using DrarenoDlg;
-using Lib211.BaseType;
-using Lib211.DataBase;
 
 namespace Apl
 {
@@ -237,7 +234,7 @@ namespace Apl
 			uint	n, nt = data.DataCount;
 			for (n = 1; n <= nt; n++)
 			{
-				GXmlDsgData datac = data.get_DsgDataAtn(n);
+				GXmlDsgData datac = data[n];
 				LoadBoundData(datac);
 			}
 		}
@@ -340,7 +337,7 @@ namespace Apl
 			uint	n, nt = data.DataCount;
 			for (n = 1; n <= nt; n++)
 			{
-				GXmlDsgData datac = data.get_DsgDataAtn(n);
+				GXmlDsgData datac = data[n];
 				AttachBindData(datac);
 			}
 		}
@@ -382,7 +379,7 @@ namespace Apl
 				xpo = bnd.XpoName;
 				if (xpo != null)
 				{
-					ExportToDBs(xpo.S, ctrl, bnd);
+					ExportToDBs(xpo.Value, ctrl, bnd);
 					n = 1;
 				}
 				else n = 0;
@@ -391,7 +388,7 @@ namespace Apl
 
 			for (k = 1; k <= nt; k++)
 			{
-				GXmlDsgData datac = data.get_DsgDataAtn(k);
+				GXmlDsgData datac = data[k];
 				// Returns how many controls in this subtree have an export name: this node counts
 				// 1 if it has one, plus the counts of all its children.
 				n += ExpoDataToDBs(datac);
@@ -418,12 +415,12 @@ namespace Apl
 			if (bnd != null)
 			{
 				xpo = bnd.XpoName;
-				if (xpo != null) ImportFromDBs(xpo.S, ctrl, bnd);
+				if (xpo != null) ImportFromDBs(xpo.Value, ctrl, bnd);
 			}
 
 			for (k = 1; k <= nt; k++)
 			{
-				GXmlDsgData datac = data.get_DsgDataAtn(k);
+				GXmlDsgData datac = data[k];
 				ImpoDataFromDBs(datac);
 			}
 
@@ -582,7 +579,7 @@ namespace Apl
 			uint	n, nt = data.DataCount;
 			for (n = 1; n <= nt; n++)
 			{
-				GXmlDsgData datac = data.get_DsgDataAtn(n);
+				GXmlDsgData datac = data[n];
 				SaveBoundData(datac);
 			}
 		}
@@ -823,7 +820,7 @@ namespace Apl
 				{
 					for (n = 1; n <= nt; n++)
 					{
-						GXmlDsgData datac = data.get_DsgDataAtn(n);
+						GXmlDsgData datac = data[n];
 						CheckDirty(datac, dirty);
 						if (*dirty) break;
 					}

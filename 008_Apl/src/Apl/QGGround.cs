@@ -4,7 +4,7 @@ using GSys;
 
 namespace Apl
 {
-public class GKQDBTxt : GKQDBObj
+public partial class GKQDBTxt : GKQDBObj
 {
  unsafe DBs.KQDBTxt* _txt;
  /// <summary>

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using GSys;
 using GDef;
-using GTbl;
 using DBs;
 
 namespace Apl
@@ -45,8 +44,8 @@ namespace Apl
             if (SaveConfigInDB(name))
             {
                 KName* cfnme = name != null ? &(name->Name) : null;
-                clib.aqwv(&(_cnfnam->Name), cfnme);
-                clib.aqyi(_cnfnam, (KIQNamBlk*)name);
+                Module1.aqwv(&(_cnfnam->Name), cfnme);
+                Module1.aqyi(_cnfnam, (KIQNamBlk*)name);
             }
             return true;
         }
@@ -55,20 +54,20 @@ namespace Apl
         private unsafe void InitInst()
         {
             _ContextMenu = new GContextMenu((GXmlElement)null);
-            KQName* buf = (KQName*)DrareNoPInvoke.@new(100);
+            KQName* buf = (KQName*)Module1.@new(100);
             bool done = false;
             KQName* cnfnam;
             try
             {
                 // A null buffer from the allocation leaves _cnfnam null.
-                cnfnam = (buf != null) ? clib.aqxk(buf, 1) : null;
+                cnfnam = (buf != null) ? Module1.aqxk(buf, 1) : null;
                 done = true;
             }
             finally
             {
                 // The buffer is freed only if aqxk threw; on success it is not freed here.
                 if (!done)
-                    DrareNoPInvoke.delete(buf);
+                    Module1.delete(buf);
             }
             _cnfnam = cnfnam;
         }

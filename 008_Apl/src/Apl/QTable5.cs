@@ -7,7 +7,6 @@ using System.Data;
 using CyveRio;
 
 using DBs;
-using ADO;
 using GSys;
 using GDef;
 

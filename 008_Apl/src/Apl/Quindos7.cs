@@ -178,7 +178,7 @@ namespace Apl
         }
 
         public GString(GString b)
-            : base(b)
+            : base((GSysString)b)
         {
         }
 
@@ -187,7 +187,7 @@ namespace Apl
         /// </summary>
         public GString(GSysString b)
         {
-            base.S = b.S;
+            base.Value = b.Value;
         }
 
         public unsafe GString(KString* s, [MarshalAs(UnmanagedType.U1)] bool box)
@@ -203,12 +203,12 @@ namespace Apl
             // 32-bit pointers; the bytes there must be zero-terminated and are decoded with the
             // system ANSI code page.
             byte* text = (byte*)(*((int*)s + 4));
-            base.S = new string((sbyte*)text);
+            base.Value = new string((sbyte*)text);
         }
 
         public unsafe GString(byte* s)
         {
-            base.S = new string((sbyte*)s);
+            base.Value = new string((sbyte*)s);
         }
 
         public GString()
@@ -223,13 +223,13 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool ToKQName(KQName* kn)
         {
-            return ToKQName(base.S, kn);
+            return ToKQName(base.Value, kn);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool ToKQWldName(KQWldName* kn)
         {
-            return ToKQWldName(base.S, kn);
+            return ToKQWldName(base.Value, kn);
         }
 
         public static implicit operator string(GString val)
@@ -238,7 +238,7 @@ namespace Apl
             string result = null;
             if (val != null)
             {
-                result = val.S;
+                result = val.Value;
             }
             return result;
         }
@@ -249,13 +249,13 @@ namespace Apl
             // the returned count is the source length, not the length of the resulting managed
             // string.
             int result = *((int*)s + 1);
-            base.S = FromXtdBoxChars(s);
+            base.Value = FromXtdBoxChars(s);
             return (uint)result;
         }
 
         public unsafe uint ToAscii(KString* ks)
         {
-            return Module1.GToKString(base.S, ks);
+            return Module1.GToKString(base.Value, ks);
         }
     }
 
@@ -335,13 +335,13 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe static bool ToZippedKBytes(GSysString s, KString* ks)
         {
-            return ToZippedKBytes(s.S, ks);
+            return ToZippedKBytes(s.Value, ks);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe static bool ToZippedKBytes(GString s, KString* ks)
         {
-            return ToZippedKBytes(s.S, ks);
+            return ToZippedKBytes(s.Value, ks);
         }
 
         private unsafe void LoadFromStr(KString* s)
@@ -362,67 +362,13 @@ namespace Apl
     }
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 20)]
-[MiscellaneousBits(64)]
-[NativeCppClass]
-[DebugInfoInPDB]
-public struct KString
-{
-    [SpecialName]
-    public unsafe static void bile(KString* a, KString* b)
-    {
-        Module1.aqqj(a, b);
-    }
-}
-
-namespace DBs
-{
-    [StructLayout(LayoutKind.Sequential, Size = 100)]
-    [DebugInfoInPDB]
-    [NativeCppClass]
-    [MiscellaneousBits(64)]
-    public struct KQName
-    {
-        [SpecialName]
-        public unsafe static void bilg(KQName* a, KQName* b)
-        {
-            Module1.aqxk(a, b, 1);
-        }
-
-        [SpecialName]
-        public unsafe static void bilh(KQName* a)
-        {
-            Module1.aqxl(a);
-        }
-    }
-}
-
-[StructLayout(LayoutKind.Sequential, Size = 152)]
-[MiscellaneousBits(64)]
-[NativeCppClass]
-[DebugInfoInPDB]
-public struct KP3D3
-{
-    [SpecialName]
-    public unsafe static void bilm(KP3D3* a, KP3D3* b)
-    {
-        Module1.atuh(a, b, 1);
-    }
-
-    [SpecialName]
-    public unsafe static void biln(KP3D3* a)
-    {
-        Module1.attn(a);
-    }
-}
-
 namespace Apl
 {
     /// <summary>
     /// Root of the database tree; its children are one type node per data type, and it is never a
     /// drop target or deletable.
     /// </summary>
-    public class GQDBsRootDataNode : GSysTreeDataNode
+    public partial class GQDBsRootDataNode : GSysTreeDataNode
     {
         private string _QdsDBsRoot;
 
@@ -468,7 +414,7 @@ namespace Apl
         {
             get
             {
-                return base.get_DataAtn(n) as GQDBsTypeNameDataNode;
+                return base[n] as GQDBsTypeNameDataNode;
             }
         }
 
@@ -582,7 +528,7 @@ namespace Apl
     /// Groups the stored names of one data type under the root; Unit and QDaTyId identify which
     /// entries it lists.
     /// </summary>
-    public class GQDBsTypeNameDataNode : GSysTreeDataNode, IComparable
+    public partial class GQDBsTypeNameDataNode : GSysTreeDataNode, IComparable
     {
         private DBsU _u;
 
@@ -621,7 +567,7 @@ namespace Apl
         {
             get
             {
-                return base.get_DataAtn(n) as GQDBsNameDataNode;
+                return base[n] as GQDBsNameDataNode;
             }
         }
 

@@ -2,16 +2,13 @@ using System;
 using System.Collections;
 using GSys;
 using GDef;
-using DBMS;
 using System.Windows.Forms;
-using DrareNoGSys;
 using CyveRio;
 using System.IO;
 using System.Data.Common;
 using System.Threading;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Policy;
-using QParsers;
 
 namespace Apl
 {
@@ -19,7 +16,6 @@ namespace Apl
     using int16 = System.Int16;
     using int32 = System.Int32;
     using int64 = System.Int64;
-    using DrareNo;
 
     public partial class GQWatcher
     {
@@ -150,14 +146,14 @@ public class GXClientMessageTimer : System.Timers.Timer
   public void OnTimerElapsed(Object s, System.Timers.ElapsedEventArgs ea)
   {
     // System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread.
-    QwnModule.QwnSendClientEvent(  );
+    Module1.QwnSendClientEvent(  );
   }
 }
 
 // =========================================================================
 // =========================================================================
 
-public class GQMainIpXE : GQIpXE
+public partial class GQMainIpXE : GQIpXE
 {
   private GQIp _MainIp;
   private int _IpTraceLogId                         =  0;
@@ -319,11 +315,11 @@ public class GQMainIpXE : GQIpXE
       // lookup below throws.
       this._TraceIsOn = false;
       // The log id must still be valid here because it is reset to 0 only after the page lookup.
-      pid = GQ6Static.UIs.TraceLogs.GetIOTraceLog(this._IpTraceLogId).PId; 
-      if  (  GQ6Static.UIs.ControlFound(pid)
+      pid = GQ6Static.UIs.MainUI.TraceLogs.GetIOTraceLog(this._IpTraceLogId).PId; 
+      if  (  GQ6Static.UIs.MainUI.ControlFound(pid)
           )
       {
-        GQ6Static.UIs.DeletePage(pid);
+        GQ6Static.UIs.MainUI.DeletePage(pid);
       }
       this._IpTraceLogId  = 0;
     }
@@ -340,7 +336,7 @@ public class GQMainIpXE : GQIpXE
     {
       unsafe 
       {
-        GQ6Static.Static.UIs.get_NthTraceLog(
+        GQ6Static.UIs.MainUI.get_NthTraceLog(
                 this._IpTraceLogId).AddKTraceLine(
                                           new string(s->Data), true);
       }
@@ -611,7 +607,7 @@ static GQ6Static(
     _QSysStatic.InitInst( aplnam );
     // UIs is created only after the system object is initialised and is then shared with it.
     uis                      =  new GUIs(  );
-    _QSysStatic.UIs          =  uis;
+    _QSysStatic.Guis          =  uis;
     _QSysStatic.DBsMgr       =  (GSys.GDBsMgr)new GDBsMgr();
   }
 }
@@ -620,7 +616,7 @@ static GQ6Static(
 public class GOpenFileDialog : GSys.GSysOpenFileDialog
 {
   public GOpenFileDialog( GString inidir 
-                        ) : base( inidir.S 
+                        ) : base( inidir.Value 
                                   )
   {
   }
@@ -633,7 +629,7 @@ public class GOpenFileDialog : GSys.GSysOpenFileDialog
 public class GSaveFileDialog : GSys.GSysSaveFileDialog
 {
   public GSaveFileDialog( GString inidir 
-                        ) : base( inidir.S 
+                        ) : base( inidir.Value 
                                  )
   {
   }
@@ -674,11 +670,11 @@ public class GQHelpDialogPage : GQDialogPage
       throw;
     }
   }
-  public override GSys.AcCd this[ GSys.MAId macid ] 
+  public override GSys.ActionCode this[ GSys.ActionId macid ] 
   {
     get
     {
-      return AcCd.None;
+      return ActionCode.AcCodeUnknown;
     }
   }
   public override bool HandleMenuItemAction(
@@ -798,7 +794,7 @@ internal partial class GQInfoLogItm : GInfoLogItem
   public bool ApnToLog(  
           )
   {
-    GQ6Static.UIs.get_NthLogView(LogId).AddItem(this);
+    GQ6Static.UIs.MainUI[LogId].AddItem(this);
     return true;
   }
   public static bool TraceInfo( LogEnums what 
@@ -813,7 +809,7 @@ internal partial class GQInfoLogItm : GInfoLogItem
     if  (  lgi == true)
     {
       GLogView lv;
-      lv  = GQ6Static.UIs.get_NthLogView(LogId);
+      lv  = GQ6Static.UIs.MainUI[LogId];
       lv.AddItem(new GQInfoLogItm(n,i), true);
       // The view is redrawn only when it is the top page; other pages get the item without a
       // redraw.
@@ -837,7 +833,7 @@ internal partial class GQInfoLogItm : GInfoLogItem
     if  (  lgi == true)
     {
       GLogView lv;
-      lv  = GQ6Static.UIs.get_NthLogView(LogId);
+      lv  = GQ6Static.UIs.MainUI[LogId];
       lv.AddItem(new GQInfoLogItm(n,i), true);
       if  (  lv.IsTopPage == true
           )
@@ -862,12 +858,12 @@ internal partial class GQInfoLogItm : GInfoLogItem
   {
     get
     {
-      return  GQ6Static.UIs.get_NthLogView(LogId).PId;
+      return  GQ6Static.UIs.MainUI[LogId].PId;
     }
   }
   public static GSysTabPage GetLogViewTabPage(    )
   {
-    return  GQ6Static.UIs.get_NthLogView(LogId).HostTabPage;
+    return  GQ6Static.UIs.MainUI[LogId].HostTabPage;
   }
   public 
   unsafe
@@ -920,16 +916,16 @@ public partial class GQToolCollectionView : GBaseListView
       return _TypeOfItems;
     }
   }  
-  public override GSys.AcCd this[ GSys.MAId macid ]
+  public override GSys.ActionCode this[ GSys.ActionId macid ]
   {
     get
     {
       switch  ( macid
               )
       {
-        case MAId.GPsEditInit   :
-        case MAId.GPsHelpInit   :
-	  return AcCd.Enabled;
+        case ActionId.AcIdEdit   :
+        case ActionId.AcIdHelp   :
+	  return ActionCode.AcCodeEnb;
       }
       return base[macid];
     }

@@ -748,7 +748,7 @@ namespace Apl
         }
     }
 
-    public class GSPPlotXAxis : GSPLinAxis
+    public partial class GSPPlotXAxis : GSPLinAxis
     {
         public void DrawAxis(Graphics gc, float ypa)
         {
@@ -762,7 +762,7 @@ namespace Apl
         }
     }
 
-    public class GSPPlotYAxis : GSPLinAxis
+    public partial class GSPPlotYAxis : GSPLinAxis
     {
         public void DrawAxis(Graphics gc, float xpa)
         {
@@ -1267,8 +1267,8 @@ namespace Apl
         {
             if (this._HostTablePage != null)
             {
-                GMenuItemActionInfo info = new GMenuItemActionInfo(MenuItemActionBy.Program);
-                info.ActionId = MAId.ActivatePage;
+                GMenuItemActionInfo info = new GMenuItemActionInfo(MenuItemActionBy.ByUnknown);
+                info.ActionId = ActionId.AcIdTransferFocus;
                 this._HostTablePage.HandleMenuItemAction(null, info);
             }
             base.MustUpdate();

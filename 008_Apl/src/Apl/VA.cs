@@ -143,7 +143,7 @@ for(jj=1;jj<=cnt0;jj++)
 		if(eas.Name.Equals("FEATURE"))
 			{
 			GSysString nbr = eas.GetSAttr("NBR");
-			if(nbr != null && nbr.S.Length > 0)
+			if(nbr != null && nbr.Value.Length > 0)
 				{
 				cnt = (uint)eas.Childs;
 				// areq starts true, so a FEATURE with no child conditions matches any
@@ -160,7 +160,7 @@ for(jj=1;jj<=cnt0;jj++)
 						// Each condition names, in KField, the characteristic attribute to
 						// compare, and it must equal IOTEXT exactly; one mismatch rejects the
 						// whole FEATURE.
-						GSysString val0 = fea.GetSAttr(ky.S);
+						GSysString val0 = fea.GetSAttr(ky.Value);
 						areq = val.CompareTo(val0) == 0;
 						}
 					}
@@ -169,7 +169,7 @@ for(jj=1;jj<=cnt0;jj++)
 					{
 					// The number goes onto the characteristic, and Valid=1 marks the order entry
 					// as used.
-					fea.MakeSetAttrVal("FNbr", nbr.S);
+					fea.MakeSetAttrVal("FNbr", nbr.Value);
 					eas.MakeSetAttrVal("Valid", "1");
 					}
 				}
@@ -203,7 +203,7 @@ for(ii=1;ii<=nele;ii++)
 			isq = nam.Equals("VariableCharacteristic");
 			if(!isq) continue;
 			}
-		foundq = GCnv.ParseI4(ele.GetSAttr("FNbr")) == (int)nn;
+		foundq = Convert.ToInt32(ele.GetSAttr("FNbr").Value) == (int)nn;
 		if(foundq) fea = ele;
 		}
 	}

@@ -1,4 +1,3 @@
-using DrareNoGSys;
 using DBs;
 namespace Apl
 {

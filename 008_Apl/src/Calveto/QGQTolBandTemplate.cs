@@ -4,6 +4,8 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 
 using GSys;
+using Apl;
+using static Apl.GQTolBandSeg;
 
 
 namespace Calveto {
@@ -403,7 +405,7 @@ namespace Calveto {
 				// The drop source counts its items from 1. Each dropped segment is copied into a
 				// new instance, so the list never shares a segment with the source.
 				for (uint i = 1; i <= n; i++) {
-					ListViewItem it = dds.get_NthItemToDrop(i) as ListViewItem;
+					ListViewItem it = dds[i] as ListViewItem;
 					if (it != null) {
 						GQTolBandSeg sd = it.Tag as GQTolBandSeg;
 						GQTolBandSeg sa = GQTolBandSeg.CreateSeg(sd.SegType);

@@ -1,7 +1,6 @@
 namespace GCad
 {
     using GSys;
-    using DocData;
     using GCad;
     using Apl;
     using DBs;

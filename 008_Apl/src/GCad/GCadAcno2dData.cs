@@ -1,17 +1,10 @@
 using System;
 using Apl;
 using DBs;
-using DCad;
 using GCad;
-using GCad.Dsc.Acno2d;
-using GLib;
-using GSpk;
 using GSys;
-using K=Quindos.K;
-using Mwz.Geom2D;
-using MWzSys.Practice;
+using K = Module1;
 using OCAS;
-using Syscad.XML;
 using static GCad.Cad.DbConstants;
 using static GCad.GCadAcno2dData;
 

@@ -11,7 +11,7 @@ namespace GCad
 	/// Holds the bevel-gear values as plain doubles, each one read from and written to the store on
 	/// every access with no cached field.
 	/// </summary>
-	public class GCadBevGearData : GKQDBUVS
+	public partial class GCadBevGearData : GKQDBUVS
 	{
 		public unsafe GCadBevGearData(KQName *n) : base( n )
 		{

@@ -1,7 +1,6 @@
 using System;
 using GSys;
 using DBs;
-using DrarenoBasicUtils;
 
 using Apl;
 using GCad;
@@ -12,7 +11,7 @@ namespace GCad
 	/// Every property reads and writes the store directly, with no cached fields, so values always
 	/// match the store.
 	/// </summary>
-	public unsafe class GCadBoundData : GKQDBUVS
+	public unsafe partial class GCadBoundData : GKQDBUVS
 	{
 		public unsafe GCadBoundData(KQName *n) : base( n )
 		{

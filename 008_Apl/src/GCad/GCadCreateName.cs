@@ -1,5 +1,4 @@
 using System;
-using AplNetHlp;
 using DBs;
 using GSys;
 

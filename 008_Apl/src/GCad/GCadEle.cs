@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.VisualC;
 using GSys;
-using Protocols;
 
 namespace GCad
 {

@@ -5,17 +5,10 @@ using System.Windows.Forms;
 using Apl;
 using DBs;
 using GCad;
-using GDrw;
-using GNur;
 using GSys;
-using KSrf;
 using Microsoft.VisualBasic;
-using MScripts;
 using CyveRio;
-using DrareNoGSys;
 using OCAS;
-using Scg.Arbor;
-using SM;
 
 namespace GCad
 {
@@ -73,23 +66,23 @@ namespace GCad
 			}
 		}
 
-		public virtual int magni => _ActiveMagni;
+		public virtual int magni { get => _ActiveMagni; set => _ActiveMagni = value; }
 
-		public virtual int warn => _ActiveWarn;
+		public virtual int warn { get => _ActiveWarn; set => _ActiveWarn = value; }
 
-		public virtual bool SPK => _ActiveSPK;
+		public virtual bool SPK { get => _ActiveSPK; set => _ActiveSPK = value; }
 
-		public virtual bool SPC => _ActiveSPC;
+		public virtual bool SPC { get => _ActiveSPC; set => _ActiveSPC = value; }
 
-		public virtual bool WCT => _ActiveWCT;
+		public virtual bool WCT { get => _ActiveWCT; set => _ActiveWCT = value; }
 
-		public virtual bool ASF => _ActiveASF;
+		public virtual bool ASF { get => _ActiveASF; set => _ActiveASF = value; }
 
 		public virtual bool MSH => _ActiveMSH;
 
-		public virtual bool LVL => _ActiveLVL;
+		public virtual bool LVL { get => _ActiveLVL; set => _ActiveLVL = value; }
 
-		public virtual bool LevBlack => _ActiveLVB;
+		public virtual bool LevBlack { get => _ActiveLVB; set => _ActiveLVB = value; }
 
 		/// <summary>
 		/// The string is copied before the levels are rebuilt from it, so later changes to the
@@ -105,7 +98,7 @@ namespace GCad
 			}
 		}
 
-		public virtual unsafe KVec* LevVals => _DevLevels;
+		public virtual unsafe KVec* LevVals { get => _DevLevels; set => _DevLevels = value; }
 
 		/// <summary>
 		/// Levels are rebuilt from the colour table only when no level string is set; an explicit
@@ -159,7 +152,7 @@ namespace GCad
 		/// <summary>
 		/// Reads a native name through a raw pointer; _DevColorXml must be set before this is used.
 		/// </summary>
-		public virtual unsafe string ClrNam => new string((sbyte*)(void*)_DevColorXml->NameA);
+		public virtual unsafe string ClrNam { get => new string((sbyte*)(void*)_DevColorXml->NameA); set => SetClrNam(value); }
 
 		public virtual unsafe KOCColorTable* ColorTbl => _DevColorTbl;
 

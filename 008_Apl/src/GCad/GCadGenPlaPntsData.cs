@@ -84,6 +84,7 @@ public partial class GCadGenPlaPntsData : GCadGenSnglPtData{
 			return _ActiveGenImmediately;
 
 		}
+		set { _ActiveGenImmediately = value; }
 	}
 	public virtual bool GenLines {
 		get {
@@ -111,6 +112,7 @@ public partial class GCadGenPlaPntsData : GCadGenSnglPtData{
 			return _ActiveGenType;
 
 		}
+		set { _ActiveGenType = value; }
 	}	
 	private static new ActiveGenTypes ActiveGenType(GSysString s){
 		return(ActiveGenTypes)_ActiveGenTypes.GetPropA(s);

@@ -4,16 +4,9 @@ using System.Windows.Forms;
 using Apl;
 using DBs;
 using GCad;
-using GDrw;
-using GNur;
 using GSys;
-using KSrf;
 using Microsoft.VisualBasic;
-using MScripts;
 using CyveRio;
-using DrareNoGSys;
-using Scg.Arbor;
-using SM;
 
 namespace GCad
 {
@@ -63,9 +56,9 @@ namespace GCad
 			}
 		}
 
-		public virtual ActivePntTypes actPntTyp => _ActivePntType;
+		public virtual ActivePntTypes actPntTyp { get => _ActivePntType; set => _ActivePntType = value; }
 
-		public virtual ActivePosTypes actPntPos => _ActivePosType;
+		public virtual ActivePosTypes actPntPos { get => _ActivePosType; set => _ActivePosType = value; }
 
 		public virtual bool NrmOrBnd => _NrmOrBnd;
 

@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using GSys;
 using DBs;
-using DrarenoBasicUtils;
-using GEomTools;
 
 using Apl;
 using GCad;

@@ -1,17 +1,15 @@
 using System;
-using GTCad;
 using OCAS;
 using GSys;
-using GCtrl;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 namespace GCad
 {
-    public partial class GCadLinAry : GArrayList
+    public unsafe partial class GCadLinAry : GArrayList
     {
-        private KOCAISQdsLines _obj;
-        private KOCAISQdsLines _ersobj;
+        private KOCAISQdsLines* _obj;
+        private KOCAISQdsLines* _ersobj;
         private bool _dirty;
         private double _wd;
 
@@ -46,7 +44,7 @@ namespace GCad
         {
             this.Add(lin);
 
-            KTopoDSShape wr = (KTopoDSShape)lin.Shape;
+            KTopoDSShape* wr = (KTopoDSShape*)lin.Shape;
 
             this.AddWire(wr);
         }
@@ -55,19 +53,19 @@ namespace GCad
         {
             this.Remove(lin);
 
-            KTopoDSShape wr = (KTopoDSShape)lin.Shape;
+            KTopoDSShape* wr = (KTopoDSShape*)lin.Shape;
 
             this.RemoveWire(wr);
         }
 
-        public KOCAISObj GetObjToErs()
+        public KOCAISObj* GetObjToErs()
         {
-            return _ersobj;
+            return (KOCAISObj*)_ersobj;
         }
 
-        public KOCAISObj GetObjToDsp()
+        public KOCAISObj* GetObjToDsp()
         {
-            return _obj;
+            return (KOCAISObj*)_obj;
         }
 
         public void SetDirty()
@@ -183,7 +181,7 @@ namespace GCad
         /// A null wire gives null without scanning. As with ActiveSecLine, the last matching line
         /// in the list is returned.
         /// </summary>
-        public GPrsSecLine FindSecLine(KOCTDSShape wire)
+        public GPrsSecLine FindSecLine(KOCTDSShape* wire)
         {
             uint i;
             GPrsSecLine lin;
@@ -221,7 +219,7 @@ namespace GCad
         /// currently active line is not deactivated here, so callers pair this with
         /// DeActivateSecLine.
         /// </summary>
-        public GCadPntAry ActivateSecLine(KOCTDSShape wire)
+        public GCadPntAry ActivateSecLine(KOCTDSShape* wire)
         {
             GPrsSecLine slin;
             GCadPntAry sPab = null;
@@ -243,7 +241,7 @@ namespace GCad
             return sPab;
         }
 
-        public GCadPntAry DeActivateSecLine(KOCTDSShape wire)
+        public GCadPntAry DeActivateSecLine(KOCTDSShape* wire)
         {
             GPrsSecLine slin;
             GCadPntAry sPab = null;
@@ -268,7 +266,7 @@ namespace GCad
         /// <summary>
         /// All edit methods below act only on the active line and return null when there is none.
         /// </summary>
-        public GCadPntAry SlcStrtSecLine(K3DP P, KD3 D)
+        public GCadPntAry SlcStrtSecLine(K3DP* P, KD3* D)
         {
             GCadPntAry k3d = null;
             GPrsSecLine slin = this.ActiveSecLine;
@@ -281,7 +279,7 @@ namespace GCad
             return k3d;
         }
 
-        public GCadPntAry SlcEndSecLine(K3DP P, KD3 D)
+        public GCadPntAry SlcEndSecLine(K3DP* P, KD3* D)
         {
             GCadPntAry k3d = null;
             GPrsSecLine slin = this.ActiveSecLine;
@@ -323,7 +321,7 @@ namespace GCad
         /// <summary>
         /// P is filled in place, and it is left unchanged when no line is active.
         /// </summary>
-        public void GetCenterPoint(K3DP P)
+        public void GetCenterPoint(K3DP* P)
         {
             GPrsSecLine slin = ActiveSecLine;
 
@@ -333,7 +331,7 @@ namespace GCad
             }
         }
 
-        public void SetCenterPoint(K3DP P)
+        public void SetCenterPoint(K3DP* P)
         {
             GPrsSecLine slin = ActiveSecLine;
 
@@ -347,25 +345,25 @@ namespace GCad
         {
             if (_obj == null)
             {
-                _obj = new KOCAISQdsLines();
+                _obj = OcasNative.ConstructQdsLines((KOCAISQdsLines*)OcasNative.New((uint)sizeof(KOCAISQdsLines)));
             }
         }
 
         /// <summary>
         /// Creates the display object on demand, so a removal on an empty list also allocates it.
         /// </summary>
-        private void AddWire(TopoDS_Shape wr)
+        private void AddWire(KTopoDSShape* wr)
         {
             MakeQdsLines();
 
-            _obj.AddWire(wr);
+            OcasNative.AddWire(_obj, wr);
         }
 
-        private void RemoveWire(TopoDS_Shape wr)
+        private void RemoveWire(KTopoDSShape* wr)
         {
             MakeQdsLines();
 
-            _obj.RemoveWire(wr);
+            OcasNative.RemoveWire(_obj, wr);
         }
 
         /// <summary>

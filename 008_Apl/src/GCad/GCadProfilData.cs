@@ -6,16 +6,9 @@ using System.Windows.Forms;
 using Apl;
 using DBs;
 using GCad;
-using GDrw;
-using GNur;
 using GSys;
-using KSrf;
 using Microsoft.VisualBasic;
-using MScripts;
 using CyveRio;
-using DrareNoGSys;
-using Scg.Arbor;
-using SM;
 
 namespace GCad
 {
@@ -157,7 +150,7 @@ namespace GCad
 			}
 		}
 
-		public virtual ActivePropTypes PropType => _ActivePropType;
+		public virtual ActivePropTypes PropType { get => _ActivePropType; set => _ActivePropType = value; }
 
 		public virtual ActivePropTypes ProfilType => _ActiveProfType;
 

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using GSys;
 using DBs;
-using DrarenoBasicUtils;
 using Apl;
 using GCad;
 
@@ -187,11 +186,13 @@ namespace GCad
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get { return _CsyFitUse; }
+			set { _CsyFitUse = value; }
 		}
 		public virtual bool CsyTxtUse
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get { return _CsyTxtUse; }
+			set { _CsyTxtUse = value; }
 		}
 		public virtual Color PrsLinColor
 		{

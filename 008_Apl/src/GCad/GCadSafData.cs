@@ -360,7 +360,7 @@ namespace GCad
 
         public void TestPIJK2()
         {
-            global::GCad.Module1.bhkn(_Pijk2, _Pijk);
+            Module1.bhkn(_Pijk2, _Pijk);
         }
         
         /// <summary>

@@ -2,11 +2,8 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using DBs;
-using Sys;
 using GSys;
 using Apl;
-using Cad;
-using Facet;
 
 namespace GCad
 {
@@ -329,11 +326,11 @@ namespace GCad
         }
         protected void RaiseVisualizeEle(object sender, VisualizeEleEventArgs ea)
         {
-            GQPageActionRouter.Router().OnVisualizeEle(sender, ea);
+            Module1.baet().OnVisualizeEle(sender, ea);
         }
         protected void RaiseSomeKeyPress(object sender, SomeKeyPressEventArgs ea)
         {
-            GQPageActionRouter.Router().OnSomeKeyPress(sender, ea);
+            Module1.baet().OnSomeKeyPress(sender, ea);
         }
         /// <summary>
         /// During disposal the panel is detached before base disposal runs, and the finally block
@@ -365,7 +362,7 @@ namespace GCad
         {
             get { return _workers.NoOperation; }
         }
-        protected GVBWorkers Workers
+        protected internal GVBWorkers Workers
         {
             get { return _workers; }
         }

@@ -121,7 +121,7 @@ namespace GCad {
       get { return null; }
     }
     public override GSysMainWindow SysMainWnd {
-      get { return MainUIForm; }
+      get { return Module1.badu(); }
     }
     #endregion
 
@@ -150,6 +150,18 @@ namespace GCad {
     #endregion
 
     #region Protected Methods
+    /// <summary>Marks the group nodes of the selected group below node; the rest lose their mark.</summary>
+    protected override unsafe void UpdateSelectedNode( TreeNode node ) {
+      ClearSelection( node ) ;
+      MarkupGroup( node, _selectedGrp.Group ) ;
+    }
+    private unsafe void MarkupGroup( TreeNode node, KOCGroup* grp ) {
+      GGroupData g = node as GGroupData ;
+      if( g != null && g.Group == grp )
+        MarkSelected( node ) ;
+      for( int i=0; i<node.Nodes.Count; i++ )
+        MarkupGroup( node.Nodes[i], grp ) ;
+    }
     protected override GTreeBuilder CreateBuilder() {
       return new GGroupTreeBuilder() ;
     }
@@ -416,7 +428,7 @@ namespace GCad {
 
     #region Properties
     public override GSysMainWindow SysMainWnd {
-      get { return MainUIForm; }
+      get { return Module1.badu(); }
     }
     public override GSysMainMenu MainMenu {
       get { return null; }
@@ -449,6 +461,12 @@ namespace GCad {
     #endregion
 
     #region Protected Methods
+    /// <summary>Marks the shape nodes of the selected group below node; the rest lose their mark.</summary>
+    protected override unsafe void UpdateSelectedNode( TreeNode node ) {
+      ClearSelection( node ) ;
+      foreach( IntPtr s in OcasNative.GroupShapes( _selectedGrp.Group ) )
+        MarkupShape( node, (TopoDS_Shape*)s, true ) ;
+    }
     protected override GTreeBuilder CreateBuilder() {
       return new GShapeTreeBuilder() ;
     }

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using OCAS;
 using System.Windows.Forms;
+using GSys;
 
 namespace GCad
 {
@@ -41,6 +42,15 @@ namespace GCad
 		public unsafe void NullifyKOCXDocRef()
 		{
 			_doc = null;
+		}
+		
+		/// <summary>
+		/// Document nodes sort by their caption.
+		/// </summary>
+		public int CompareTo(object obj)
+		{
+			GDocData other = obj as GDocData;
+			return (other == null) ? 1 : string.CompareOrdinal(Text, other.Text);
 		}
 		
 		public virtual unsafe KOCXDEDoc* Document

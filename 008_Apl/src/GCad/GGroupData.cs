@@ -3,6 +3,7 @@ using System.Windows.Forms ;
 using System.Drawing ;
 using GSys ;
 using OCAS ;
+using UICtrl.Controls ;
 
 namespace GCad
 {
@@ -11,7 +12,7 @@ namespace GCad
   *   class GGroupData.                                                   *
   *                                                                       *
   *************************************************************************/
-  public class GGroupData : GGroupDataBase
+  public partial class GGroupData : GGroupDataBase
   {
     public unsafe GGroupData (KOCGroup * group) : base(group)
     {

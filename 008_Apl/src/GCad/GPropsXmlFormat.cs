@@ -2,10 +2,8 @@ using System;
 using System.Data.OracleClient;
 using System.Xml;
 using GSys;
-using DrareNoGSys;
 using Apl;
 using DBs;
-using GD3ds;
 
 namespace GCad
 {

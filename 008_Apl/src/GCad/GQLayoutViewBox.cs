@@ -7,10 +7,10 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 
-using AMAPIW;
+using C = Module1;
 using Apl;
 using DBs;
-using GQuobject;
+using GModel = Apl.GMW;
 using GSys;
 using OCAS;
 
@@ -482,11 +482,23 @@ namespace GCad
             return dwg;
         }
 
+        /// <summary>
+        /// A model point on the paper: the view's pixel position of the point, turned to paper units.
+        /// </summary>
+        public virtual unsafe PointF Project(K3DP* pt)
+        {
+            int x = 0, y = 0;
+            OCAS.KView* v = this.View;
+            if (v != null)
+                Module1.ConvertToPixel((OCAS.KOCView*)v, pt, &x, &y);
+            return PointToPaper(new PointF(x, y));
+        }
+
         protected override GVBWorker StartState
         {
             get
             {
-                return GQViewBox.Workers.NoSelection;
+                return Workers.NoSelection;
             }
         }
 
@@ -1063,7 +1075,7 @@ namespace GCad
         {
             get
             {
-                return GQViewBox.Workers.NoSelection;
+                return Workers.NoSelection;
             }
         }
         #endregion

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using DrareNoGSys;
-using DrareNoPlotControls;
 
 namespace GCad
 {
@@ -13,7 +11,7 @@ namespace GCad
 	///  provides an overlay on a IQProjection instance being used to show
 	///  and interact with the projection legends.
 	/// </summary>
-	public class GQOverlayForm
+	public partial class GQOverlayForm
 	{
 
 		/// <summary>

@@ -1,7 +1,6 @@
 using Apl;
 using GDef;
 using GSys;
-using DrareNo76Round;
 using System;
 using System.Collections;
 using System.Drawing;

@@ -5,7 +5,6 @@ using System.Collections;
 
 using GSys;
 using DBs;
-using AplNetHlp;
 using OCAS;
 using Apl;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Xml;
 using GSys;
-using DrareNoGSys;
 using DBs;
-using GD3ds;
 
 namespace GCad
 {

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 
 using System.Xml.Serialization;
 
-using DrareNo.IGES;
-using DrareNoGSys;
 
 namespace GCad
 {

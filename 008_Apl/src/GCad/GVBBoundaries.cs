@@ -6,7 +6,7 @@ using static Apl.GKQDBUVS;
 
 namespace GCad
 {
-    public class GVBBoundaries : GVBWorker
+    public partial class GVBBoundaries : GVBWorker
     {
         private GPrsAisShape _BoundShp;
         private BoundTypeID _BoundType;

@@ -1,4 +1,3 @@
-using DrareNoGSys;
 
 namespace GCad
 {

@@ -1,12 +1,7 @@
 using OCAS;
-using DrareNo;
 using DBs;
 
-using DrareNoOCC;
-using OCC;
-using DrareNoGSys;
 
-using MTw_App;
 
 namespace GCad
 {
@@ -148,7 +143,7 @@ namespace GCad
 
 				m_data = _SafData;
 				// The result of this check is passed on to MoveSaf.
-				m_ok = Module.bifg(ViewBox.View, m_data.Tra);
+				m_ok = Module1.bifg(ViewBox.View, m_data.Tra);
 
 				_SafData.MoveSaf(R, P, m_ok, 1);
 				GPrsAisShape ada;
@@ -172,7 +167,7 @@ namespace GCad
 			GCadSafData _saf;
 
 			_saf = _SafData;
-			Module.bhkn(_saf._Pijk2, _saf._Pijk);
+			Module1.bhkn(_saf._Pijk2, _saf._Pijk);
 		}
 
 		unsafe protected void GetPIJK2(KD3 *xd)
@@ -358,14 +353,14 @@ namespace GCad
 		{
 			// Built as the inverse of the CAD-to-Qds transform, computed in place.
 			GetTraCadToQds(tra);
-			OCC.Module.avlp(tra);
+			Module1.avlp(tra);
 			return;
 		}
 
 		unsafe protected void ProgressBarInit(bool init)
 		{
-			*((sbyte *)Module.Sys() + 109) = 0;
-			((GSys.GSysMainWindow)(moApl.MainWindow)).MainStatusStrip.ClearStopped(init);
+			*((sbyte *)Module1.Sys() + 109) = 0;
+			((GSys.GSysMainWindow)(Module1.badu())).MainStatusStrip.ClearStopped(init);
 		}			
 
 		#endregion methods
@@ -399,7 +394,7 @@ namespace GCad
 			// The shape counts as usable only when the wrapper and its native shape both exist and
 			// the native check returns false.
 			int ii = ((_SafShp != null) && (_SafShp.Shape != null) && 
-				!OCC.Module.avuf((KOCAISShape *)_SafShp.Shape)) ? 1 : 0;
+				!Module1.avuf((KOCAISShape *)_SafShp.Shape)) ? 1 : 0;
 
 			return (ii > 0)?true:false;
 		}

@@ -5,17 +5,9 @@ using System.Windows.Forms;
 
 using Apl;
 using GCad;
-using GQb;
-using GQb.GCadPrs;
 using GSys;
-using MSGL;
-using NOpenCascade;
 using OCAS;
-using OCC;
 
-using static GVB;
-using static GQb.GQ;
-using static MSGL.MF_COM;
 
 namespace GCad
 {

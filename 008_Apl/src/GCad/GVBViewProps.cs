@@ -5,11 +5,10 @@ using System.Windows.Forms;
 using Apl;
 using GSys;
 using OCAS;
-using OCASQ;
 
 namespace GCad
 {
-	public class GVBViewProps : GVBPnts
+	public partial class GVBViewProps : GVBPnts
 	{
 		public int _selMode;
 		public bool _activated;
@@ -116,7 +115,7 @@ namespace GCad
 			return true;
 		}
 
-		public void Apply(GQViewBox box)
+		public unsafe void Apply(GQViewBox box)
 		{
 			GCadProfilData profile = box.ProfilData;
 

@@ -6,15 +6,6 @@ using Apl;
 using DBs;
 namespace GCad
 {
- using InfoDlgStr		= InfoDlg.StrId;
- using InfoDlgHdl		= InfoDlg.HdlId;
- using MAct             = GSys.MsgAct.Act;
- using QButClr          = GDef.GQButtonClr;
- using CSId             = GDef.GCreateShapeWizard.StrId;
- using CTId             = GDef.GQCreateTransDialog.TrStrId;
- using MyMI             = GDef.GMainMenuItems;
- using SpId             = OCAS.KOCISelfIntPntDlg.StrId;
- using Psbo             = GQBLProfileSmplBndOffset.ButClrs;
  using Brush	        = System.Drawing.Brush;
  using Font	            = System.Drawing.Font;
  using Graphics	        = System.Drawing.Graphics;
@@ -25,7 +16,7 @@ namespace GCad
 /// Shows the measured points of the element held in QdsPtsPool, steps through its point lines by
 /// keyboard, selects by mouse and keeps the element's shape in step.
 /// </summary>
-public class GVBVisuEle : GVBPnts
+public partial class GVBVisuEle : GVBPnts
 {
  //+++ Felder
  //--- Steuerung der Dialoge;
@@ -410,7 +401,7 @@ private unsafe void RemoveGeoShape()
  {
   KBaseGeoEle.GeoTyp gt;
   K3DEle* ke;
-  bool useSrf = KQuindosDoc.bhyj(KQuindosApp.Env());
+  bool useSrf = Module1.bhyj(Module1.Env());
   if( Viewer.SelectedDoc == null  
     || (Viewer.SelectedDoc != null && Viewer.SelectedDoc.Doc->bNomSrfUpd) )
  {

@@ -1,6 +1,5 @@
 namespace GCad {
 
-  using GQualite;
   // GVBWorkers
   public class GVBWorkers {
 

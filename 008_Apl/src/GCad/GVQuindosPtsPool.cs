@@ -10,7 +10,7 @@ namespace GCad
 	/// Keeps one array entry per measuring point of the bound element, in element order. Element
 	/// points are numbered from 1, array entries from 0.
 	/// </summary>
-	public class GVQuindosPtsPool : IDisposable
+	public partial class GVQuindosPtsPool : IDisposable
 	{
 		private GCadEle _CadEle;
 

@@ -10,13 +10,5 @@ using GSys;
 namespace GCad
 {
 	// using clauses
- using InfoDlgStr		= InfoDlg.StrId;
- using InfoDlgHdl		= InfoDlg.HdlId;
  using CCId             = Apl.CCId;
- using MAct             = GSys.MsgAct.Act;
- using QButClr          = GDef.GQButtonClr;
- using CSId             = GDef.GCreateShapeWizard.StrId;
- using CTId             = GDef.GQCreateTransDialog.TrStrId;
- using MyMI             = GDef.GMainMenuItems;
- using SpId             = OCAS.KOCISelfIntPntDlg.StrId;
 }

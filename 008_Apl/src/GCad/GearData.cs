@@ -3,20 +3,13 @@
 using System.Drawing.Printing;
 using Apl;
 using DBs;
-using DCad;
 using GCad;
-using GSpk;
 using GSys;
-using GLib;
-using K=Quindos.K;
-using Mwz.Geom2D;
-using Mwz.Geom3D;
-using Quindos.Apl;
 
 namespace GCad
 {
     //that's GCadGearData.
-    public class GCadGearData : GKQDBUVS
+    public partial class GCadGearData : GKQDBUVS
     {
         /// <summary>
         /// Loads the stored record right away; a failed load disposes the object before the
@@ -95,7 +88,7 @@ namespace GCad
 namespace GCad
 {
     //that's GCadScrCmpData.
-    public class GCadScrCmpData : GKQDBUVS
+    public partial class GCadScrCmpData : GKQDBUVS
     {
         /// <summary>
         /// Same load pattern as the gear data: the object is disposed if Load throws.
@@ -160,7 +153,7 @@ namespace GCad
 namespace GCad
 {
     //that's GCadSprocketData.
-    public class GCadSprocketData : GKQDBUVS
+    public partial class GCadSprocketData : GKQDBUVS
     {
         /// <summary>
         /// Same load pattern as the gear data: the object is disposed if Load throws.

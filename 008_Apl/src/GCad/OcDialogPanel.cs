@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 
-using DrareNoGSys;
 
 namespace GCad
 {

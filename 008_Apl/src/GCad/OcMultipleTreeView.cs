@@ -268,6 +268,28 @@ namespace GCad
 			}
 		}
 
+		/// <summary>
+		/// Loads the model of the current document again; false without a current document.
+		/// </summary>
+		public unsafe virtual bool LoadModel()
+		{
+			GDocData doc = CurrentDocument;
+			if( doc == null )
+				return( false );
+			string modelName = GCadLocalizer.AddXmlPrefix( new string( doc.Document->PkPath ) );
+			return( StaticInit.Queries().LoadModel( modelName ) );
+		}
+
+		/// <summary>
+		/// The DB name an exported image gets: the caption of the current document, when there is one.
+		/// </summary>
+		public unsafe void EnterDbName( DBs.KQName* n )
+		{
+			GDocData doc = CurrentDocument;
+			if( n != null && doc != null )
+				Module1.GToKString( doc.Text, (KString*)((byte*)n + 12) );
+		}
+
 		public unsafe virtual void SaveModel()
 		{
 			string modelName;

@@ -1,9 +1,9 @@
 using System;
 using OCAS;
+using GSys;
 
 namespace GCad
 {
-	public unsafe delegate void  GDocumentHandler(object sender, KOCXDEDoc * doc);
 
 	/// <summary>
 	/// OcTreeView base implementaion. Derived classes must
@@ -412,6 +412,14 @@ namespace GCad
 				node.BackColor = System.Drawing.SystemColors.HighlightText;
 				SetForegroundColor(node, System.Drawing.SystemColors.ControlText) ;
 			}
+		}
+
+		/// <summary>
+		/// True for a node that MarkSelected coloured.
+		/// </summary>
+		public static bool IsMarkedSelected(System.Windows.Forms.TreeNode node)
+		{
+			return node != null && node.BackColor == System.Drawing.Color.Blue;
 		}
 
 		protected void MarkSelected(System.Windows.Forms.TreeNode node)

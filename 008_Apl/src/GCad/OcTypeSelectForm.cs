@@ -8,8 +8,6 @@ using System.Drawing;
 
 using System.Xml.Serialization;
 
-using DrareNo.IGES;
-using DrareNoGSys;
 
 namespace GCad
 {

@@ -103,7 +103,7 @@ namespace GCad
 	/// Settings record for a model group: which face types it includes, stored as "Y"/"N" strings
 	/// in the database record.
 	/// </summary>
-	public class GCadMockupModelData : Apl.GKQDBUVS
+	public partial class GCadMockupModelData : Apl.GKQDBUVS
 	{
 		#region Data Access
 

@@ -8,13 +8,6 @@ namespace GCad
 {
 	// using clauses
 
- using MAct             = GSys.MsgAct.Act;
- using QButClr          = GDef.GQButtonClr;
- using CSId             = GDef.GCreateShapeWizard.StrId;
- using CTId             = GDef.GQCreateTransDialog.TrStrId;
- using MyMI             = GDef.GMainMenuItems;
- using SpId             = OCAS.KOCISelfIntPntDlg.StrId;
- using Psbo             = GQBLProfileSmplBndOffset.ButClrs;
 
 /// <summary>
 /// A panel receives its view box and worker through Init, separately from construction.

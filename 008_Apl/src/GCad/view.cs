@@ -3,7 +3,6 @@ using GSys;
 using Apl;
 namespace GCad
 {
-  using QButClr          = GDef.GQButtonClr;
 
   // delegates
 

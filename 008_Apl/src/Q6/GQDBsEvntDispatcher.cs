@@ -1,7 +1,8 @@
-namespace Q6 {
+namespace Apl {
 	using System.Windows.Forms;
 	using System.Collections;
 	using System.Runtime.CompilerServices;
+	using DBs;
 	
 	/// <summary>
 	/// Holds the registered task-table views and relays four kinds of notice to event subscribers.
@@ -11,9 +12,9 @@ namespace Q6 {
 		//任务表视图
 		private	ArrayList	_DBsViews;
 	#region 事件定义
-		public delegate void __Delegate_DscObjChanged(object sender, DscObjChangedEventArgs ea); // 添加删除对象事件
-		public delegate void __Delegate_AttnObjChanged(object sender, GSys.TreeViewSelectChangeEventArgs ea); // 选择改变
-		public delegate void __Delegate_DBsObjDoubleClick(object sender, DBsObjDoubleClickEventArgs ea); // 双击任务表
+		public delegate void __Delegate_DBsObjChanged(object sender, DBsObjChangedEventArgs ea); // 添加删除对象事件
+		public delegate void __Delegate_AttnObjChanged(object sender, GSys.TreeViewSelectChangedEventArgs ea); // 选择改变
+		public delegate void __Delegate_DBsObjDoubleClick(object sender, DBsObjDoubleClickedEventArgs ea); // 双击任务表
 		public delegate void __Delegate_StartIp(object sender, StartIpEventArgs ea); // 通知开始执行指令
 	#endregion
 		public GQDBsEvntDispatcher() {
@@ -45,9 +46,20 @@ namespace Q6 {
 			} //DBsViews count
 			return false; //no remove
 		} //RemoveDBsView
+		/// <summary>
+		/// First registered view of unit u, or null.
+		/// </summary>
+		public GQDBsView FindDBsView(DBsU u) {
+			foreach (GQDBsView v in _DBsViews) {
+				if (v.DBsUnit == u) {
+					return v;
+				}
+			}
+			return null;
+		}
 	#region 自定义事件处理
 		// 通知视图比较添加和删除对象
-		public event __Delegate_DscObjChanged DscObjChanged;
+		public event DscObjChangedEventHandler DscObjChanged;
 		/// <summary>
 		/// Synchronized locks on this instance, so raises of any of the four events from different
 		/// threads run one at a time.
@@ -69,27 +81,38 @@ namespace Q6 {
 		// 通知选择改变
 		public event __Delegate_AttnObjChanged AttnObjChanged;
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		protected void raise_AttnObjChanged(object sender, GSys.TreeViewSelectChangeEventArgs ea) {
+		protected void raise_AttnObjChanged(object sender, GSys.TreeViewSelectChangedEventArgs ea) {
 			if (AttnObjChanged != null) {
 				AttnObjChanged(sender, ea);
 			}
 		}
-		public void OnAttnObjChanged (object sender, GSys.TreeViewSelectChangeEventArgs ea) {
+		public void OnTreeViewSelectChanged (object sender, GSys.TreeViewSelectChangedEventArgs ea) {
 			raise_AttnObjChanged(sender, ea);
 		}
-		// 通知双击任务表
-		public event __Delegate_DBsObjDoubleClick DBsObjDoubleClick;
+		// 通知对象改变
+		public event DBsObjChangedEventHandler DBsObjChanged;
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		protected void raise_DBsObjDoubleClick(object sender, DBsObjDoubleClickEventArgs ea) {
-			if (DBsObjDoubleClick != null) {
-				DBsObjDoubleClick(sender, ea);
+		protected void raise_DBsObjChanged(object sender, DBsObjChangedEventArgs ea) {
+			if (DBsObjChanged != null) {
+				DBsObjChanged(sender, ea);
 			}
 		}
-		public void OnDBsObjDoubleClick(object sender, DBsObjDoubleClickEventArgs ea) {
+		public void OnDBsObjChanged (object sender, DBsObjChangedEventArgs ea) {
+			raise_DBsObjChanged(sender, ea);
+		}
+		// 通知双击任务表
+		public event DBsObjDoubleClickedEventHandler DBsObjDoubleClicked;
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		protected void raise_DBsObjDoubleClick(object sender, DBsObjDoubleClickedEventArgs ea) {
+			if (DBsObjDoubleClicked != null) {
+				DBsObjDoubleClicked(sender, ea);
+			}
+		}
+		public void OnDBsObjDoubleClicked(object sender, DBsObjDoubleClickedEventArgs ea) {
 			raise_DBsObjDoubleClick(sender, ea);
 		}
 		// 通知执行指令
-		public event __Delegate_StartIp StartIp;
+		public event StartIpEventHandler StartIp;
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		protected void raise_StartIp(object sender, StartIpEventArgs ea) {
 			if (StartIp != null) {

@@ -5,14 +5,12 @@ using DBs;
 using GCad;
 using GSys;
 
-namespace Q6
+namespace Apl
 {
-	public partial class GQEditNPtPage : Q6.GQTablePage
+	public partial class GQEditNPtPage : GQTablePage
 	{
 		private static GQPicTextBox _PicTextBox;
 
-		private static GQViewBox _NPtViewPage = null;
-		private static GQViewBox _NPtViewToUse;
 		private static bool _viewEnabled = true;
 
 		protected GQVisuPtsEle _VisuEle;
@@ -20,16 +18,16 @@ namespace Q6
 		
 		public GQEditNPtPage ( GXmlElement xml ) : base ( xml )
 		{
-			TypeOfItems = typeof ( GKQNPt );
+			_TypeOfItems = typeof ( GKQNPt );
 			// The handler is removed in RemoveDelegates before the page is deleted.
-			wri.VisualizeEle += new VisualizeEleEventHandler ( OnVisualizeEle );
+			Module1.baet().VisualizeEle += new VisualizeEleEventHandler ( OnVisualizeEle );
 		}
 
 		public bool VisuEleReady
 		{
 			get
 			{
-				return _VisuEle.VisuEleReady;
+				return _VisuEle.EleOk;
 			}
 		}
 		// Properties
@@ -37,24 +35,21 @@ namespace Q6
 		{
 			get
 			{
-				if ( _PicTextBox == null ) _PicTextBox = wrf.MainQPicTextBox;
+				if ( _PicTextBox == null ) _PicTextBox = Module1.badu().MainPicTextBox;
 				return _PicTextBox;
 			}
 		}
 		
 		public static GQViewBox NPtViewToUse
 		{
+			// The main window's CAD service keeps the view and makes the shared NPt view box.
 			get
 			{
-				// A view whose control no longer exists is dropped, so the getter falls back to
-				// the shared view page.
-				if ( _NPtViewToUse != null && !wrf.ControlFound ( _NPtViewToUse.PId ) )
-					_NPtViewToUse = null;
-				return _NPtViewToUse != null ? _NPtViewToUse : _NPtViewPage;
+				return Module1.badu().NPtViewToUse;
 			}
 			set
 			{
-				_NPtViewToUse = value;
+				Module1.badu().NPtViewToUse = value;
 			}
 		}
 		
@@ -89,22 +84,22 @@ namespace Q6
 		{
 			get
 			{
-				return _VisuEle.Points;
+				return _VisuEle.CountPoints;
 			}
 		}
 		
-		public override ActionCode this[ MenuActionId i ]
+		public override ActionCode this[ ActionId i ]
 		{
 			get
 			{
 				switch ( i )
 				{
-					case MenuActionId.ProjectNPtToAct:
+					case ActionId.AcIdProjToAct:
 						// Projection is offered only for nominal point lists whose target data is
 						// valid.
-						return VisuNPts && _VisuEle.ActDataValid ? ActionCode.ActionEnabled : ActionCode.ActionDisabled;
-					case MenuActionId.ProjectNPtToNom:
-						return VisuNPts && _VisuEle.NomDataValid ? ActionCode.ActionEnabled : ActionCode.ActionDisabled;
+						return VisuNPts && _VisuEle.EleOk ? ActionCode.AcCodeEnb : ActionCode.AcCodeDsb;
+					case ActionId.AcIdProjToNom:
+						return VisuNPts && _VisuEle.NomDataValid ? ActionCode.AcCodeEnb : ActionCode.AcCodeDsb;
 				}
 				return base[ i ];
 			}
@@ -116,7 +111,7 @@ namespace Q6
 			bool ret = true;
 			switch ( ai.ActionId )
 			{
-				case (int) MenuActionId.ProjectNPtToAct:
+				case ActionId.AcIdProjToAct:
 					// Marked points take precedence; with none marked, every point is projected.
 					if ( MarkedItemsFound )
 						ProjectMarkedNPtToAct ();
@@ -124,7 +119,7 @@ namespace Q6
 						ProjectAllNPtToAct ();
 					PaintAll ();
 					break;
-				case (int) MenuActionId.ProjectNPtToNom:
+				case ActionId.AcIdProjToNom:
 					if ( MarkedItemsFound )
 						ProjectMarkedNPtToNom ();
 					else
@@ -142,51 +137,41 @@ namespace Q6
 		{
 			NewRAB();
 
-			_VisuEle.DeleteEleData();
+			_VisuEle.DeleteAllPoints();
 		}
 		
 		// Overrides
-		public override void ExecEnableUserInput()
+		protected override void ExecEnableUserInput()
 		{
 			// The view is brought to the top before input is enabled. The shared flag is then
 			// cleared and the primary visualization sent.
-			if ( Visualize ) NPtViewToUse.MakeTopPage ();
+			if ( VisuNPts ) NPtViewToUse.MakeTopPage ();
 			base.ExecEnableUserInput ();
 
 			_viewEnabled = false;
-			DoVisualizeEle ( (int) VisuCode.Primary );
-		}
-		
-		public void CreateNPtViewPage()
-		{
-			if ( _NPtViewPage == null )
-			{
-				// The view page is created once and shared by all pages; it starts hidden.
-				_NPtViewPage = wrf.AddViewBox ( "MeasNPTView", null, CntnrIdx.ViewCont, true );
-				_NPtViewPage.HidePage ();
-			}
+			DoVisualizeEle ( (int) CCId.NewCollection );
 		}
 		
 		public override void CollectionChanged()
 		{
-			DoVisualizeEle ( (int) VisuCode.Remove );
+			DoVisualizeEle ( (int) CCId.CollectionChanged );
 		}
 		
 		public override void ObjectsChanged()
 		{
 			if ( ActiveObjOk && ActiveObj.IsDirty )
-				DoVisualizeEle ( (int) VisuCode.Modified );
+				DoVisualizeEle ( (int) CCId.LineContentChanged );
 		}
 		
 		public override void ActiveLineChanged()
 		{
 			base.ActiveLineChanged ();
-			DoVisualizeEle ( (int) VisuCode.MakeActual );
+			DoVisualizeEle ( (int) CCId.ActiveLineChanged );
 		}
 		
 		public override void SelectionChanged()
 		{
-			DoVisualizeEle ( (int) VisuCode.Select );
+			DoVisualizeEle ( (int) CCId.SelectionChanged );
 		}
 		
 		public override void Leaving()
@@ -204,7 +189,7 @@ namespace Q6
 		
 		public bool ProjectAllNPtToAct()
 		{
-			bool ok = _VisuEle.ActDataValid && VisuNPts;
+			bool ok = _VisuEle.EleOk && VisuNPts;
 			if ( ok )
 			{
 				// The loop is 1-based and the count is read once; with zero points it does not
@@ -212,8 +197,8 @@ namespace Q6
 				for ( uint i = 1, last = Points; i <= last; i++ )
 				{
 					GKQNPt gnpt = NPtAtn ( i );
-					_VisuEle.ProjNPtToAct ( gnpt, true );
-					DoVisualizeEle ( (int) i, (int) VisuCode.Modified );
+					_VisuEle.ProjToSurface ( gnpt, PtsProjModes.PtsProjToActEle );
+					DoVisualizeEle ( (int) i, (int) CCId.LineContentChanged );
 				}
 			}
 			return ok;
@@ -227,8 +212,8 @@ namespace Q6
 				for ( uint i = 1, last = Points; i <= last; i++ )
 				{
 					GKQNPt gnpt = NPtAtn ( i );
-					_VisuEle.ProjNPtToNom ( gnpt, true );
-					DoVisualizeEle ( (int) i, (int) VisuCode.Modified );
+					_VisuEle.ProjToSurface ( gnpt, PtsProjModes.PtsProjToNomEle );
+					DoVisualizeEle ( (int) i, (int) CCId.LineContentChanged );
 				}
 			}
 			return ok;
@@ -236,7 +221,7 @@ namespace Q6
 
 		public bool ProjectMarkedNPtToAct()
 		{
-			bool ok = _VisuEle.ActDataValid && VisuNPts;
+			bool ok = _VisuEle.EleOk && VisuNPts;
 			if ( ok )
 			{
 				for ( uint i = 1, last = Points; i <= last; i++ )
@@ -245,8 +230,8 @@ namespace Q6
 					// Unmarked points are skipped and not redrawn.
 					if ( gnpt.Marked )
 					{
-						_VisuEle.ProjNPtToAct ( gnpt, true );
-						DoVisualizeEle ( (int) i, (int) VisuCode.Modified );
+						_VisuEle.ProjToSurface ( gnpt, PtsProjModes.PtsProjToActEle );
+						DoVisualizeEle ( (int) i, (int) CCId.LineContentChanged );
 					}
 				}
 			}
@@ -263,8 +248,8 @@ namespace Q6
 					GKQNPt gnpt = NPtAtn ( i );
 					if ( gnpt.Marked )
 					{
-						_VisuEle.ProjNPtToNom ( gnpt, true );
-						DoVisualizeEle ( (int) i, (int) VisuCode.Modified );
+						_VisuEle.ProjToSurface ( gnpt, PtsProjModes.PtsProjToNomEle );
+						DoVisualizeEle ( (int) i, (int) CCId.LineContentChanged );
 					}
 				}
 			}
@@ -278,21 +263,30 @@ namespace Q6
 			NewRAB ();
 			_VisuEle.ClearPoints ();
 			ActiveLine = 0;
-			DoVisualizeEle ( (int) VisuCode.DeleteAll );
+			DoVisualizeEle ( (int) CCId.Cleared );
 
 			_viewEnabled = true;
-			_NPtViewPage.HidePage ();
+			NPtViewToUse.HidePage ();
 		}
 		
+		/// <summary>
+		/// A line picked in a CAD view of this page's points becomes the active line.
+		/// </summary>
+		public void OnVisualizeEle ( object sender, VisualizeEleEventArgs ea )
+		{
+			if ( ea.SameVisuEle ( _VisuEle ) && ea.NotSamePId ( PId ) && ea.ChangeCode () == CCId.SelectLine && ea._line > 0 )
+				ActiveLine = (uint) ea._line;
+		}
+
 		protected void RemoveDelegates()
 		{
-			wri.VisualizeEle -= new VisualizeEleEventHandler ( OnVisualizeEle );
+			Module1.baet().VisualizeEle -= new VisualizeEleEventHandler ( OnVisualizeEle );
 		}
 		
 		protected void DoVisualizeEle ( int line, int code )
 		{
 			// Visualization events are sent only while the page waits for user input.
-			if ( WaitingForUser ) wri.OnVisualizeEle ( this, new VisualizeEleEventArgs ( PId, _VisuEle, line, code ) );
+			if ( WaitingForUser ) Module1.baet().OnVisualizeEle ( this, new VisualizeEleEventArgs ( PId, _VisuEle, line, (CCId) code ) );
 		}
 		
 		protected void DoVisualizeEle ( int code )

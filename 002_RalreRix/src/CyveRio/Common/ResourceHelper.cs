@@ -62,5 +62,16 @@ namespace CyveRio.Common
 			int i = qdsName.IndexOf(':');
 			return (i >= 0) ? qdsName.Substring(i + 1) : qdsName;
 		}
+
+		/// <summary>
+		/// Type prefix and object name of a database name, without any path or extension before
+		/// them: "db/DLP:Main" gives "DLP:Main".
+		/// </summary>
+		public static string QdsObjTypAndObjName(string qdsName)
+		{
+			int i = qdsName.IndexOf(':');
+			if (i < 3) return qdsName;
+			return qdsName.Substring(i - 3);
+		}
 	}
 }

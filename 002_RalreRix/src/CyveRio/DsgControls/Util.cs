@@ -180,6 +180,69 @@ namespace CyveRio.DsgControls
       return ColorHelper.GetColor(s);
   }
 
+  public static string ColorToString(Color c)
+  {
+      if (c.IsEmpty)
+          return "none";
+      return ColorHelper.FormatColor(c);
+  }
+
+  /// <summary>
+  /// An export name must start with a letter or '_' and hold only letters, digits and '_'; an
+  /// empty name is valid. For an invalid name, corrected gets the name with each other character
+  /// replaced by '_' (and '_' put before a leading digit).
+  /// </summary>
+  public static bool XpoNameValid(string name, ref string corrected)
+  {
+      if (name == null || name.Length == 0)
+          return true;
+      System.Text.StringBuilder sb = new System.Text.StringBuilder();
+      foreach (char ch in name)
+          sb.Append(Char.IsLetterOrDigit(ch) || ch == '_' ? ch : '_');
+      if (Char.IsDigit(sb[0]))
+          sb.Insert(0, '_');
+      corrected = sb.ToString();
+      return corrected == name;
+  }
+
+  /// <summary>The name followed by ":n" with the lowest n (from 1) that is not yet a key.</summary>
+  public static string GetNewName(System.Collections.SortedList names, string name)
+  {
+      int n = 1;
+      while (names.ContainsKey(name + ":" + n))
+          n++;
+      return name + ":" + n;
+  }
+
+  private static System.Collections.Stack _cursors = new System.Collections.Stack();
+
+  public static void BackupCursor(Cursor newCursor)
+  {
+      _cursors.Push(Cursor.Current);
+      Cursor.Current = newCursor;
+  }
+
+  public static Cursor RestoreCursor()
+  {
+      Cursor c = _cursors.Count > 0 ? (Cursor)_cursors.Pop() : Cursors.Default;
+      Cursor.Current = c;
+      return c;
+  }
+
+  /// <summary>A vertical layout value in 96-dpi pixels scaled to the screen's dpi.</summary>
+  public static int ScaledY(int y)
+  {
+      try
+      {
+          using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+              return (int)Math.Round(y * g.DpiY / 96f);
+      }
+      catch (Exception)
+      {
+          return y;
+      }
+  }
+
   public interface IToolTip
   {
      ToolTip toolTip {get;}

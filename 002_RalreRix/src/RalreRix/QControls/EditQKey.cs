@@ -126,9 +126,10 @@ namespace RalreRix.QControls {
 		void GridToQKey(string lng) {
 			if (lng==null) lng=Util.ActiveLng;
 
-			// Moving the current cell past the visible rows makes the grid end any pending cell
-			// edit, so the typed value reaches the table before it is read.
-			dataGrid1.CurrentCell=new DataGridCell(dataGrid1.VisibleRowCount, 0);
+			// Moving the current cell makes the grid end any pending cell edit, so the typed value
+			// reaches the table before it is read. The row is kept within the grid's rows: Mono's
+			// grid does not clamp it and throws.
+			dataGrid1.CurrentCell=new DataGridCell(Math.Max(0, Math.Min(dataGrid1.VisibleRowCount, dataGrid1.BindingContext[dataGrid1.DataSource, dataGrid1.DataMember].Count - 1)), 0);
 
 			qKey.Items.Clear();
 

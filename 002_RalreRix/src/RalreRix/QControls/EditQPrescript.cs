@@ -151,7 +151,8 @@ namespace RalreRix.QControls
         private void GridToQPrescript()
         {
             //Causes last cell to be updated
-            dataGrid1.CurrentCell = new DataGridCell(dataGrid1.VisibleRowCount, 0);
+            // The row is kept within the grid's rows: Mono's grid does not clamp it and throws.
+            dataGrid1.CurrentCell=new DataGridCell(Math.Max(0, Math.Min(dataGrid1.VisibleRowCount, dataGrid1.BindingContext[dataGrid1.DataSource, dataGrid1.DataMember].Count - 1)), 0);
 
             qPrescript.Items.Clear();
             for (int i = 0; i < dsQPre.Tables["KFields"].Rows.Count; i++)

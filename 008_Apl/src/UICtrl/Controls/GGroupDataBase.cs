@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using OCAS;
 using GCad;
+using GSys;
 
 namespace UICtrl.Controls
 {

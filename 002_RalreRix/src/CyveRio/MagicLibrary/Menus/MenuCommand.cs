@@ -17,6 +17,10 @@ namespace CyveRio.MagicLibrary.Menus
 
 		public event EventHandler Click;
 
+		protected MenuCommand() : this(null)
+		{
+		}
+
 		public MenuCommand(string text)
 		{
 			_text = text;

@@ -27,7 +27,7 @@ namespace RalreRix.QControls.Dialog
 	/// </summary>
 	[Designer(typeof(RalreRix.QDesigner.QControlDesigner))]
 	[TypeConverterAttribute(typeof(RalreRix.QControls.PropertyConverter))]
-	public class FileNameBox : CyveRio.DsgControls.ButtonFileNameBox, RalreRix.QControls.Dialog.IDialog
+	public class FileNameBox : CyveRio.DsgControls.ButtonFileNameBox, RalreRix.QControls.IDialog
 	{
 		/// <summary>
 		/// Property names this control exposes to the dialog framework through RefList; the list is

@@ -1,0 +1,98 @@
+using System;
+using System.Runtime.InteropServices;
+using DBs;
+using GSys;
+
+namespace Apl
+{
+    /// <summary>
+    /// One stored name under a type node of a DB tree (taken over from Q6's GQMainUI.cs). Unit and data
+    /// type come from the parent type node.
+    /// </summary>
+    public partial class GQDBsNameDataNode : GSysTreeDataNode
+    {
+        private GKName _Name;
+
+        private bool _EnbEdit;
+
+        private bool _EnbShow;
+
+        /// <summary>
+        /// The name is copied, so later changes to the caller's GKName do not affect this node.
+        /// </summary>
+        public GQDBsNameDataNode(GKName name, GQDBsTypeNameDataNode p)
+        {
+            _Name = new GKName(name);
+            Parent = p;
+            _EnbEdit = true;
+            _EnbShow = true;
+        }
+
+        public override bool HasDataChildren { get { return false; } }
+        public override bool ShowInTree { get { return true; } }
+
+        public TypeId.QDaTy QDaTyId { get { return TypeNameNode.QDaTyId; } }
+        public DBsU Unit { get { return TypeNameNode.Unit; } }
+        public GQDBsTypeNameDataNode TypeNameNode { get { return Parent as GQDBsTypeNameDataNode; } }
+        public GKName Name { get { return _Name; } }
+
+        /// <summary>Whether the object may be opened in an editor page.</summary>
+        public bool EnbEdit { get { return _EnbEdit; } set { _EnbEdit = value; } }
+
+        /// <summary>Whether the object may be shown in an info box.</summary>
+        public bool EnbShow { get { return _EnbShow; } set { _EnbShow = value; } }
+
+        public override string Text { get { return _Name.ToString(); } }
+        public string DBsTypeAndName { get { return TypeNameNode.Text + ":" + Text; } }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool DropData(IDragDropSource dds, uint eff) { return false; }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool CanBeDropped(IDragDropSource dds, uint eff) { return false; }
+
+        public unsafe GKQName ToGKQName()
+        {
+            return new GKQName(_Name.Name);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool SameName(GKName nam) { return _Name.CompareTo(nam) == 0; }
+
+        /// <summary>
+        /// Queues the name when the node is marked; true when it was queued.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool AddSelectedName(KQDBQue* que)
+        {
+            if (!Marked)
+                return false;
+            GKQName kn = ToGKQName();
+            return Module1.AddNameIfAvailable(que, (KIQNamBlk*)kn.Name());
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool DeleteData() { return false; }
+
+        public override void ExpandData() { DataExpanded = true; }
+        public override void UpdateData() { }
+
+        public override int CompareTo(object obj)
+        {
+            GQDBsNameDataNode dn = obj as GQDBsNameDataNode;
+            return string.Compare(Text, dn.Text);
+        }
+    }
+
+    public partial class GQDBsRootDataNode
+    {
+        public override void ExpandData() { DataExpanded = true; }
+        public override void UpdateData() { }
+    }
+
+    public partial class GQDBsTypeNameDataNode
+    {
+        public override void ExpandData() { DataExpanded = true; }
+        public override void UpdateData() { }
+    }
+}

@@ -1,0 +1,7 @@
+#!/bin/sh
+# Builds the program and starts it under Mono (inside xvfb-run when no display is set).
+set -e
+cd "$(dirname "$0")"
+dotnet build All.slnx -v q -nologo
+export MONO_IOMAP=all
+if [ -n "$DISPLAY" ]; then exec mono bin/Debug/Apl.exe "$@"; else exec xvfb-run -a mono bin/Debug/Apl.exe "$@"; fi

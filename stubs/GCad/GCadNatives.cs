@@ -1,0 +1,17 @@
+// Stand-in for native types that GCad names and that the shared kernel declarations lack: the colour-table
+// XML record of the evaluation data (its name pointer at +28).
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Explicit, Size = 32)]
+public unsafe struct KQColorXml
+{
+    [FieldOffset(28)] public int NameA;
+}
+
+// The kernel's environment query whether nominal surfaces are rebuilt from measured elements
+// (a setting of the measuring environment; off unless set).
+internal unsafe partial class Module1
+{
+    internal static bool UseNomSurfaces;
+    internal static bool bhyj(KEnv* env) => UseNomSurfaces;
+}

@@ -1,0 +1,74 @@
+using Apl;
+using GSys;
+using Xunit;
+
+namespace Apl.Tests
+{
+    public class StartPathTests
+    {
+        // J008A-1: the static start creates the program's system object and DB manager for GSys.
+        [Fact]
+        public void InitInstPublishesSystemAndDBsManager()
+        {
+            GQ6Static.InitInst("Apl");
+            Assert.Same(GQ6Static.Static, GSysDllStatic.Static);
+            Assert.IsType<Apl.GDBsMgr>(GSysDllStatic.Static.DBsMgr);
+            Assert.Same(GQ6Static.UIs, GSysDllStatic.Static.Guis);
+        }
+
+        // J008A-2: the entry gate refuses a locked global password without the licence flag
+        // while protection is on, and lets an unlocked, unlicensed program in.
+        [Fact]
+        public unsafe void EnterPageFollowsSecurityState()
+        {
+            int* sec = (int*)Module1.QSecurity();
+            bool prot = GQStartPage.GlobalPwdProtEnabled;
+            try
+            {
+                sec[0] = 0; sec[1] = 0; sec[2] = 0;
+                Assert.False(GQStartPage.EnterPage());
+                sec[1] = 1;
+                GQStartPage.GlobalPwdProtEnabled = true;
+                Assert.True(GQStartPage.EnterPage());
+                GQStartPage.GlobalPwdProtEnabled = false;
+                Assert.False(GQStartPage.EnterPage());
+            }
+            finally
+            {
+                sec[1] = 0;
+                GQStartPage.GlobalPwdProtEnabled = prot;
+            }
+        }
+    }
+
+    public class DBsEventTests
+    {
+        // J008A-11: a DB object change raised on the dispatcher reaches its subscribers unchanged.
+        [Fact]
+        public void DBsObjChangedReachesSubscriber()
+        {
+            GQDBsEvntDispatcher d = new GQDBsEvntDispatcher();
+            DBsObjChangedEventArgs got = null;
+            d.DBsObjChanged += (s, ea) => got = ea;
+            DBsObjChangedEventArgs sent = new DBsObjChangedEventArgs(7, null);
+            d.OnDBsObjChanged(this, sent);
+            Assert.Same(sent, got);
+            Assert.False(d.RemoveDBs(7));
+        }
+    }
+
+    public class TolBandTests
+    {
+        // J008A-18: a segment value typed into the list is parsed invariantly; text that is no
+        // number leaves the segment as it was.
+        [Fact]
+        public void SetNthValueParsesPosition()
+        {
+            GQTolBandSegLine seg = new GQTolBandSegLine();
+            Assert.True(seg.SetNthValue(GQTolBandSeg.TypCol.Pos, "1.5"));
+            Assert.Equal(1.5, seg[GQTolBandSeg.TypCol.Pos]);
+            Assert.False(seg.SetNthValue(GQTolBandSeg.TypCol.Pos, "x"));
+            Assert.Equal(1.5, seg[GQTolBandSeg.TypCol.Pos]);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.IO;
+using System.Windows.Forms;
+using GDef;
+using GSys;
+using Xunit;
+
+namespace GSys.Tests
+{
+    [Collection("UI")]
+    public class MainWindowTests
+    {
+        private readonly UiFixture _f;
+        public MainWindowTests(UiFixture f) { _f = f; }
+
+        private static T OnUi<T>(Control c, System.Func<T> f) { return (T)c.Invoke(f); }
+
+        // J004-1/2/3: the window thread runs the main window; the layout XML shows the standard
+        // four views (mask 30) in a normal, visible window; the start pages sit in container 4.
+        [Fact]
+        public void WindowShowsLayoutAndContainers()
+        {
+            DemoMW mw = _f.UI.MW;
+            Assert.Equal(30, mw.GetVisibility());
+            Assert.True(OnUi(mw, () => mw.Visible && mw.WindowState == FormWindowState.Normal));
+            Assert.Same(mw.View(4), mw.FindContainer(_f.UI.InfoLog.HostTabPage.PageId));
+            Assert.Same(_f.UI.InfoLog, _f.UI[_f.UI.InfoLogId]);
+        }
+
+        // J004-5: a log page takes entries from any thread and saves them as text lines.
+        [Fact]
+        public unsafe void LogPageSavesEntriesAsText()
+        {
+            GLogView log = _f.UI.InfoLog;
+            log.AddItem(new GInfoLogItem("Start", "first entry"), true);
+            log.AddItem(new GInfoLogItem("Run", "second entry"), true);
+            string fna = Path.Combine(Services.InstDir, "info.log");
+            File.WriteAllText(fna, "old\n");
+            log.SaveAsText(fna);
+            string[] lines = File.ReadAllLines(fna);
+            Assert.Equal("old", lines[0]);
+            Assert.Contains("second entry", lines[lines.Length - 1]);
+            Assert.Contains("first entry", lines[lines.Length - 2]);
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GDef;
+using GSys;
+using Xunit;
+
+namespace GSys.Tests
+{
+    public class TestExecBox : GSysExecBox
+    {
+        public bool Key(Keys k) { return ProcessDialogKey(k); }
+    }
+
+    [Collection("UI")]
+    public class PagesTests
+    {
+        private readonly UiFixture _f;
+        public PagesTests(UiFixture f) { _f = f; }
+
+        private T OnUi<T>(System.Func<T> f) { return (T)_f.UI.MW.Invoke(f); }
+
+        // J004-4: the main menu is built from the layout XML; an item's action comes from its
+        // Action attribute.
+        [Fact]
+        public void MainMenuFromLayoutXml()
+        {
+            _f.UI.StateFromXmlString(new GSysString("<Form><MainMenu><MenuItem DsgName=\"File\"><Text>File</Text>" +
+                "<MenuItem DsgName=\"SaveLog\" Action=\"SaveToFileAs\"><Text>Save as</Text></MenuItem></MenuItem></MainMenu></Form>"));
+            GSysMenuItem save = OnUi(() => _f.UI.MW.MainMenu.MenuItems[0].MenuItems[0] as GSysMenuItem);
+            Assert.Equal("Save as", save.Text);
+            Assert.Equal((int)ActionId.AcIdSaveToFileAs, save.ActionId);
+        }
+
+        // J004-6/J004-11: a rich text page in a container, searched through the main window's
+        // find box: the box takes the selected text and finds its next occurrence.
+        [Fact]
+        public void TextPageSearchedThroughFindBox()
+        {
+            DemoMW mw = _f.UI.MW;
+            GRichTextBox page = mw.AddGRichTextBox("Notes", "bolt nut bolt", ContainerIndex.MainWIdx);
+            int at = OnUi(() =>
+            {
+                page.Select(0, 4);
+                mw.ShowFindBox(page);
+                GSysFindReplaceBox box = mw.FindReplaceBox;
+                Assert.Equal("bolt", box.StringToFind);
+                box.Controls.OfType<Button>().First(b => b.Text == "Find next").PerformClick();
+                box.Hide();
+                return page.SelectionStart;
+            });
+            Assert.Equal(9, at);
+        }
+
+        // J004-7: a tree page shows the data nodes of its root (here the folders of a directory).
+        [Fact]
+        public void TreePageShowsDataNodes()
+        {
+            string dir = Path.Combine(Services.InstDir, "tree");
+            Directory.CreateDirectory(Path.Combine(dir, "alpha"));
+            Directory.CreateDirectory(Path.Combine(dir, "beta"));
+            DemoMW mw = _f.UI.MW;
+            GTreeView tree = mw.AddGTreeView("Files", null, ContainerIndex.DBXplorerWIdx);
+            tree.InitRoot(new GDirectories(dir), false);
+            string[] names = OnUi(() => tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            Assert.Equal(new[] { "alpha", "beta" }, names);
+        }
+
+        // J004-10: the command box runs its text on Return and keeps it in its history.
+        [Fact]
+        public void ExecBoxRunsCommandOnReturn()
+        {
+            string got = OnUi(() =>
+            {
+                TestExecBox eb = new TestExecBox();
+                string cmd = null;
+                eb.ExecCmd += (s, e) => cmd = e._Command;
+                eb.Text = "MOVE X10";
+                Assert.True(eb.Key(Keys.Return));
+                Assert.Equal("MOVE X10", eb.Items[0]);
+                return cmd;
+            });
+            Assert.Equal("MOVE X10", got);
+        }
+    }
+}
