@@ -353,7 +353,7 @@ internal partial class Module1
 	internal static bool StringNotEmpty(GSys.GSysString s)
 	{
 		// Null-safe: a null string is reported as empty, as is a zero-length one.
-		return (object)s != null && s.S.Length > 0;
+		return (object)s != null && s.Value.Length > 0;
 	}
 
 	internal unsafe static KNStr* ayqj(KNStr* self)

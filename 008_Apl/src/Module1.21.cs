@@ -318,7 +318,7 @@ internal unsafe partial class Module1
 
     internal static void DisplayElementName()
     {
-        badv().HidePanel(GSys.GSysStatusStrip.StatusPanelId.ElementName);
+        badv().HidePanel(GSys.GSysStatusStrip.StatusPanelId.Selected);
     }
 
     internal static void azbs()

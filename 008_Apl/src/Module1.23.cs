@@ -968,7 +968,7 @@ internal partial class Module1
     /// <param name="n">Type: System.Int32</param>
     internal static GDef.GLogView GetNthErrorLog(int n) 
     {
-      return Apl.GQ6Static.UIs.MainUI.get_NthErrorLog(n);
+      return Apl.GQ6Static.UIs.MainUI[n];
     }
 
     /// <remarks>
@@ -1020,7 +1020,7 @@ internal partial class Module1
     /// <returns>Type: GSys.GColors</returns>
     internal static GSys.GColors GetClrs() 
     {
-       return Apl.GQ6Static.Static.Clrs;
+       return Apl.GQ6Static.Static.Colors;
     }
 
     /// <remarks>
@@ -1029,7 +1029,7 @@ internal partial class Module1
     /// <returns>Type: GSys.GBrushes</returns>
     internal static GSys.GBrushes GetBrshs() 
     {
-       return Apl.GQ6Static.Static.Brshs;
+       return Apl.GQ6Static.Static.Brushes;
     }
 
     /// <remarks>
@@ -1038,7 +1038,7 @@ internal partial class Module1
     /// <returns>Type: GSys.GPictureList</returns>
     internal static GSys.GPictureList GetPicL() 
     {
-       return Apl.GQ6Static.Static.PicL;
+       return Apl.GQ6Static.Static.PictureList;
     }
 
     /// <remarks>
@@ -1047,7 +1047,7 @@ internal partial class Module1
     /// <returns>Type: GSys.GFonts</returns>
     internal static GSys.GFonts GetFnts() 
     {
-       return Apl.GQ6Static.Static.Fnts;
+       return Apl.GQ6Static.Static.Fonts;
     }
 
     /// <remarks>
@@ -1056,7 +1056,7 @@ internal partial class Module1
     /// <returns>Type: GSys.GPens</returns>
     internal static GSys.GPens GetPns() 
     {
-       return Apl.GQ6Static.Static.Pns;
+       return Apl.GQ6Static.Static.Pens;
     }
 
     /// <remarks>
@@ -1065,7 +1065,7 @@ internal partial class Module1
     /// <returns>Type: GSys.GCursors</returns>
     internal static GSys.GCursors GetCsrs() 
     {
-       return Apl.GQ6Static.Static.Csrs;
+       return Apl.GQ6Static.Static.Cursors;
     }
 
     /// <remarks>
@@ -1101,7 +1101,7 @@ internal partial class Module1
     /// <returns>Type: GSys.GXmlUtil</returns>
     internal static GSys.GXmlUtil GetXMl() 
     {
-       return Apl.GQ6Static.Static.XMl;
+       return Apl.GQ6Static.Static.XmlUtil;
     }
 
     /// <remarks>

@@ -76,91 +76,91 @@ internal partial class Module1
 		// Len may not exceed Cap. An oversized length is logged as fatal, but Len is still set to
 		// it if that log returns.
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayB* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayC* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayD* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayE* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayF* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayG* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayH* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayI* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayJ* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayK* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayL* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayM* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, 0);
+			baea().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}

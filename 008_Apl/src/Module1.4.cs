@@ -670,7 +670,7 @@ internal partial class Module1 {
         // A null child or a null defaults root returns null, not an exception.
         if (chld != null && deftop != null)
         {
-            string nam = chld.Name.S;
+            string nam = chld.Name.Value;
 
             // The indexer returns the first child element with that exact name. When there is
             // none, the result stays null.

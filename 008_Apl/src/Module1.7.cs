@@ -195,7 +195,7 @@ unsafe partial class Module1
     internal static bool StringIsEmpty(GSys.GSysString s)
     {
         int empty;
-        if (((object)s == null) || (s.S.Length == 0))
+        if (((object)s == null) || (s.Value.Length == 0))
         {
             empty = 1;
         }

@@ -392,7 +392,7 @@ internal partial class Module1
             startPage.WaitForContinue();
             // A fixed 250 ms pause comes between the dialog ending and its results being read.
             Wait(250u);
-            *(int*)kc = (int)((GSys.GSysTabPage)startPage).TermKey;
+            *(int*)kc = (int)((GSys.GSysSWFControl)startPage).TermKey;
             hasCommand = 0;
             // A command counts only when CommandToExecute succeeds and the string field at offset
             // 4 of cmd is nonzero. An empty command leaves the result false even though the page

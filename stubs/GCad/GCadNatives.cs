@@ -14,4 +14,11 @@ internal unsafe partial class Module1
 {
     internal static bool UseNomSurfaces;
     internal static bool bhyj(KEnv* env) => UseNomSurfaces;
+
+    // Scales the direction to unit length; a zero vector stays as it is.
+    internal static void Normalize(KD3* v)
+    {
+        double l = System.Math.Sqrt(v->I * v->I + v->J * v->J + v->K * v->K);
+        if (l > 0) { v->I /= l; v->J /= l; v->K /= l; }
+    }
 }

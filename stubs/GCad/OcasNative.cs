@@ -33,7 +33,7 @@ internal static unsafe class OcasNative
         name = name ?? "";
         char* buf = (char*)NativeHeap.Alloc((uint)(name.Length + 1) * 2);
         for (int i = 0; i < name.Length; i++) buf[i] = name[i];
-        g->NameBuffer = (int)buf;
+        g->NameBuffer = buf;
         g->NameLength = name.Length;
     }
 

@@ -71,4 +71,19 @@ namespace Apl.Tests
             Assert.Equal(1.5, seg[GQTolBandSeg.TypCol.Pos]);
         }
     }
+
+    public class MasterSlaveTests
+    {
+        // J008A-26: an operation marked done ends the wait, a pending or unknown one does not.
+        [Fact]
+        public void WaitForOperDoneFollowsDoneMark()
+        {
+            GQMasterSlaveMonitor m = new GQMasterSlaveMonitor(false);
+            Assert.False(m.WaitForOperDone("AplTestNoOper", 0));
+            Assert.True(m.SetOperDone("AplTestOper", true, true));
+            Assert.True(m.WaitForOperDone("AplTestOper", 0));
+            m.SetOperDone("AplTestOper", false, false);
+            Assert.False(m.WaitForOperDone("AplTestOper", 0));
+        }
+    }
 }

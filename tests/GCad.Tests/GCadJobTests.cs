@@ -69,8 +69,8 @@ public unsafe class GCadJobTests
     public void DialogPage_CloseEnabled_SaveDisabled_NoViewEmpties()
     {
         GQViewerPage page = new GQViewerPage();
-        Assert.Equal(AcCd.ACM_ENABLED, page[MAId.Close]);
-        Assert.Equal(AcCd.ACM_DISABLED, page[MAId.Save]);
+        Assert.Equal(ActionCode.AcCodeEnb, page[ActionId.AcIdClose]);
+        Assert.Equal(ActionCode.AcCodeDsb, page[ActionId.AcIdSave]);
         page.UpdatePge(null, null);
         Assert.Equal(0, page.DialogObjCount);
     }

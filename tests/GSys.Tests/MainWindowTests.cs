@@ -41,5 +41,18 @@ namespace GSys.Tests
             Assert.Contains("second entry", lines[lines.Length - 1]);
             Assert.Contains("first entry", lines[lines.Length - 2]);
         }
+
+        // J004-5: an IO trace page, found by its log id, takes lines from any thread with their side.
+        [Fact]
+        public void TracePageTakesLinesFromAnyThread()
+        {
+            GSysIOTraceLog log = _f.UI.MW.AddGSysIOTraceLog("Trace", null, ContainerIndex.LeftWIdx);
+            int id = _f.UI.TraceLogs.OpenIOTraceLog(log);
+            _f.UI.get_NthTraceLog(id).AddKTraceLine("SEND X", true);
+            log.AddKTraceLine("RECV Y", false);
+            Assert.Equal(2u, OnUi(log, () => log.Lines));
+            Assert.Equal("RECV Y", log.NthLine(false, 2, 1, 0));
+            Assert.True(log.LineIsLeft(1) && !log.LineIsLeft(2));
+        }
     }
 }

@@ -64,6 +64,12 @@ namespace GSys.Tests
             tree.InitRoot(new GDirectories(dir), false);
             string[] names = OnUi(() => tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
             Assert.Equal(new[] { "alpha", "beta" }, names);
+            // Selecting a node marks it alone and reports its data node.
+            TreeViewSelectChangedEventArgs sel = null;
+            tree.TreeViewSelectChanged += (s, e) => sel = e;
+            OnUi(() => tree.SelectedNode = tree.Nodes[1]);
+            Assert.Equal("beta", ((ISysTreeDataNode)sel.FirstObject).Text);
+            Assert.Same(tree.Nodes[1], OnUi(() => tree.FirstMarkedNode()));
         }
 
         // J004-10: the command box runs its text on Return and keeps it in its history.

@@ -22,7 +22,7 @@ public unsafe class StartPathTests
     {
         KString* ks = (KString*)NativeHeap.Alloc(20);
         new GString("Messung 1").ToAscii(ks);
-        Assert.Equal("Messung 1", new GString(ks, false).S);
+        Assert.Equal("Messung 1", new GString(ks, false).Value);
     }
 
     [Fact]

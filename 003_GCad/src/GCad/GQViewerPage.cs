@@ -28,21 +28,21 @@ namespace GCad
 		int                     _state;                         //current active dlg id.
 		bool                    _disableModeSelection;          //disable mode selection while panel is active.
 
-		public override AcCd this[MAId i]
+		public override ActionCode this[ActionId i]
 		{
 			get
 			{
-				AcCd code = 0;
+				ActionCode code = 0;
 
 				switch(i)
 				{
-					case MAId.Close:
-						code = AcCd.ACM_ENABLED;
+					case ActionId.AcIdClose:
+						code = ActionCode.AcCodeEnb;
 						break;
-					case MAId.Open:
-					case MAId.Save:
+					case ActionId.AcIdLoad:
+					case ActionId.AcIdSave:
 						// Load and save acted on the 003 properties panel, which this page no longer has.
-						code = AcCd.ACM_DISABLED;
+						code = ActionCode.AcCodeDsb;
 						break;
 					default:
 						break;
@@ -61,7 +61,7 @@ namespace GCad
 
 			switch(ai.ActionId)
 			{
-				case MAId.Close:
+				case ActionId.AcIdClose:
 					PerformClose();
 					break;
 				default:

@@ -12,7 +12,7 @@ namespace GDef
 	/// Log entry with four text fields and a severity code taken from the first character of
 	/// ErrPosId.
 	/// </summary>
-	public class GErrorLogItem : GLogItem
+	public partial class GErrorLogItem : GLogItem
 	{
 		protected int					_SevCodeChar;
 		private		string				_Pide;

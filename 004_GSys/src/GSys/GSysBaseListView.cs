@@ -60,6 +60,12 @@ namespace GSys
 
         protected virtual void ExecUpdateView() { Refresh(); }
 
+        /// <summary>Blocks until the control's handle is created (call from another thread).</summary>
+        public void WaitForCreated() { GSysCtrl.WaitForCreated(); }
+
+        /// <summary>Releases a thread waiting on the host tab page (WaitForResume).</summary>
+        public void Resume() { if (IsEmbedded) HostTabPage.Resume(); }
+
         // IGSysControl
         public virtual GSysControl GSysCtrl { get { return _SysCtrl; } set { _SysCtrl = value; } }
         public virtual Control BaseCtrl { get { return this; } }

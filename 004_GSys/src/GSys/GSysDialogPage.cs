@@ -22,8 +22,6 @@ namespace GSys
 
         public GXmlDsgDocument XmlDsgDoc { get { return _DsgDoc; } }
 
-        public int PId { get { return PageId; } }
-
         /// <summary>Number of marked design items (at any depth).</summary>
         protected uint MarkedItems { get { return DsgData.CountMarkedChildNodes(true); } }
 

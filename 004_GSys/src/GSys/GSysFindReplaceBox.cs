@@ -41,6 +41,7 @@ namespace GSys
         public bool MatchCase { get { return _MatchCase.Checked; } }
         public bool SearchUp { get { return _SearchUp.Checked; } }
         public string StringToFind { get { return _Find.Text; } }
+        public string StringToReplace { get { return _Replace.Text; } set { _Replace.Text = value; } }
 
         /// <summary>Works on fr from now on; mode true shows the replace part.</summary>
         public void UseTarget(IFindReplace fr, bool mode)

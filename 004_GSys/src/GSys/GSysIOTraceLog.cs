@@ -56,6 +56,25 @@ namespace GSys
             return (cut && cnt >= 0 && s.Length > cnt) ? s.Substring(0, cnt) : s;
         }
 
+        /// <summary>
+        /// Appends a line (left = sent side) and, once the page exists, scrolls so the last line shows.
+        /// Callable from any thread.
+        /// </summary>
+        public void AddKTraceLine(string s, bool left)
+        {
+            Lock();
+            try { _Lines.Add(s ?? ""); _Left.Add(left); }
+            finally { UnLock(); }
+            if (IsHandleCreated) BeginInvoke(new MethodInvoker(ShowLastLine));
+        }
+
+        private void ShowLastLine()
+        {
+            SetVScroll();
+            FirstVisibleLine = (int)Lines - VisibleLines + 1;
+            _Trace.Refresh();
+        }
+
         public void SetVScroll() { _VScB.UpdateRange(Lines, (uint)Math.Max(VisibleLines, 1)); }
 
         public void MakeHorzScrollable() { _Trace.SetHScroll(); }

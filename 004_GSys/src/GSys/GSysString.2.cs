@@ -5,6 +5,19 @@ namespace GSys
 {
    public partial class GSysString
    {
+      /// <summary>Takes over the whole text of from.</summary>
+      public GSysString Clone(GSysString from)
+      {
+         _s = from._s;
+         return this;
+      }
+
+      /// <summary>True when b stands in this string at the 1-based position bgn.</summary>
+      public bool EqualTo(string b, uint bgn)
+      {
+         return EqualTo(new GSysString(b), bgn);
+      }
+
       /// <summary>
       /// Writes v with p decimals (trailing zeros removed when rtz) over the text from the 1-based
       /// position at, right-aligned in w characters when w is not 0. True unless the number needs

@@ -17,6 +17,9 @@ namespace GSys
         private GSysControl _SysCtrl;
         protected GSysTreeDataNode _TreeRootData;
         protected bool _ShowTop;
+        private GSysCutPasteBuffer _PasteBuffer = new GSysCutPasteBuffer();
+        private ToolTip _NodeTip;
+        private uint _SelectCount;
 
         public GSysTreeView()
         {
@@ -44,6 +47,90 @@ namespace GSys
         }
 
         public void SortAllData() { Sort(); }
+
+        public GSysTreeDataNode TreeNodeData { get { return _TreeRootData; } }
+
+        /// <summary>Rebuilds the nodes from the data (VerifyNodes) and repaints, on the UI thread.</summary>
+        public void UpdateView()
+        {
+            if (InvokeRequired) Invoke(new MethodInvoker(ExecUpdateView));
+            else ExecUpdateView();
+        }
+
+        protected virtual void ExecUpdateView() { VerifyNodes(); Refresh(); }
+
+        /// <summary>Blocks until the control's handle is created (call from another thread).</summary>
+        public void WaitForCreated() { GSysCtrl.WaitForCreated(); }
+
+        /// <summary>Marks every node at any depth; returns how many were not marked before.</summary>
+        public uint MarkAllNodes()
+        {
+            int cm = 0;
+            foreach (TreeNode n in Nodes)
+            {
+                GSysTreeNode sn = n as GSysTreeNode;
+                if (sn != null) cm += sn.MarkNode(true) + sn.MarkChildNodes(true, true);
+            }
+            return (uint)cm;
+        }
+
+        public void UnMarkAllNodes()
+        {
+            foreach (TreeNode n in Nodes)
+            {
+                GSysTreeNode sn = n as GSysTreeNode;
+                if (sn != null) sn.UnMarkNodes(true);
+            }
+        }
+
+        /// <summary>Data node of the tree node at p (client coordinates), or null.</summary>
+        public ISysTreeDataNode ItemUnderMouse(System.Drawing.Point p)
+        {
+            GSysTreeNode nd = GetNodeAt(p) as GSysTreeNode;
+            return nd == null ? null : nd.NodeData;
+        }
+
+        /// <summary>Shows the tool tip text (else the path) of the node at x, y for 3 s; false when no node is there.</summary>
+        public bool ShowToolTip(int x, int y)
+        {
+            TreeNode nd = GetNodeAt(x, y);
+            if (nd == null) return false;
+            if (_NodeTip == null) _NodeTip = new ToolTip();
+            _NodeTip.Show(string.IsNullOrEmpty(nd.ToolTipText) ? nd.FullPath : nd.ToolTipText, this, x, y + ItemHeight, 3000);
+            return true;
+        }
+
+        public void ClearPaste() { _PasteBuffer.ClearPaste(); }
+
+        /// <summary>Adds the data node to the paste buffer, under its tree path.</summary>
+        public void AddToPaste(ISysTreeDataNode nd)
+        {
+            _PasteBuffer.AddToPaste(new GSysString(nd.TreeNodeOk ? nd.TreeNode.FullPath : nd.Text), nd);
+        }
+
+        public event TreeViewSelectChangedEventHandler TreeViewSelectChanged;
+
+        /// <summary>
+        /// A selected node becomes the only marked node; with Ctrl held its mark toggles and the other
+        /// marks stay. Then TreeViewSelectChanged reports the marked nodes.
+        /// </summary>
+        protected override void OnAfterSelect(TreeViewEventArgs ea)
+        {
+            base.OnAfterSelect(ea);
+            GSysTreeNode nd = ea.Node as GSysTreeNode;
+            if (nd == null) return;
+            bool ctrl = CtrlDown;
+            if (!ctrl) UnMarkAllNodes();
+            nd.MarkNode(!ctrl || !nd.Marked, ++_SelectCount);
+            GSysItemBuffer buf = new GSysItemBuffer();
+            foreach (TreeNode n in Nodes)
+            {
+                GSysTreeNode sn = n as GSysTreeNode;
+                if (sn != null) sn.MarkedNodesToItemBuffer(0x7fffffff, buf);
+            }
+            TreeViewSelectChangedEventHandler h = TreeViewSelectChanged;
+            if (h != null) h(this, new TreeViewSelectChangedEventArgs(PageId, buf));
+        }
 
         /// <summary>First marked node, top nodes in order, each searched depth-first.</summary>
         public GSysTreeNode FirstMarkedNode()
@@ -124,6 +211,7 @@ namespace GSys
         {
             _StillValid = false;
             if (disposing && _SysCtrl != null) { _SysCtrl.Dispose(); _SysCtrl = null; }
+            if (disposing && _NodeTip != null) { _NodeTip.Dispose(); _NodeTip = null; }
             base.Dispose(disposing);
         }
     }

@@ -12,7 +12,7 @@ using System.Xml;
 
 namespace GSys
 {
-	public class GSysSWFControl: Control, IHasPId, IGSysControl, ISelectableControl, IMenuItemActionTarget, IXmlFormatted
+	public partial class GSysSWFControl: Control, IHasPId, IGSysControl, ISelectableControl, IMenuItemActionTarget, IXmlFormatted
 	{
 	private static GXmlEnumProps _Props;
 
@@ -30,7 +30,7 @@ namespace GSys
 
 	private int _TickCount;
 
-	private int _UpdCount;
+	protected int _UpdCount;
 
 	protected bool _EventsEnabled;
 

@@ -54,10 +54,23 @@ namespace GSys
             return this._valid;
         }
 
-        public void SaveToFile(string fna, uint enc)
+        /// <summary>False when the file cannot be written.</summary>
+        public bool SaveToFile(string fna, uint enc)
         {
             this.AddUTFEncoding(enc);
-            this._xmld.Save(fna);
+            try
+            {
+                this._xmld.Save(fna);
+            }
+            catch (System.IO.IOException)
+            {
+                return false;
+            }
+            catch (System.UnauthorizedAccessException)
+            {
+                return false;
+            }
+            return true;
         }
     }
 }

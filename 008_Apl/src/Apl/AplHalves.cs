@@ -248,6 +248,13 @@ namespace Apl
 			return p == 0 ? "" : new string((sbyte*)p);
 		}
 
+		/// <summary>An item for an error the interpreter's embedded code reported; the block starts as an error record.</summary>
+		unsafe public GQErrorLogItm(Cq_emb* emb)
+		{
+			InitInst();
+			MakeEMBLogItm(null, (KErro*)emb);
+		}
+
 		unsafe void MakeItm(string facility, KString* emsnam, KErro* erro)
 		{
 			_ErrMsgName = KText(emsnam);
@@ -280,6 +287,16 @@ namespace Apl
         {
             int p = n == null ? 0 : *(int*)((byte*)n + 16);
             return p == 0 ? "" : new string((sbyte*)p);
+        }
+
+        /// <summary>
+        /// Waits up to timout ms (negative: no limit) until the operation named go is marked done;
+        /// false when it is not known or the time ran out.
+        /// </summary>
+        public bool WaitForOperDone(string go, int timout)
+        {
+            int num = OpenOperation(go);
+            return num >= 0 && WaitHandleAt(num).WaitOne(timout < 0 ? System.Threading.Timeout.Infinite : timout);
         }
     }
 }
@@ -596,7 +613,7 @@ namespace Apl
 	public abstract partial class GQRelDBs
 	{
 		/// <summary>Reports in the interpreter state that no relational data base is connected.</summary>
-		protected unsafe void RaiseRelDBsNotConnected(KState* state)
+		internal static unsafe void RaiseRelDBsNotConnected(KState* state)
 		{
 			Module1.aqsg(state, (uint)Errors.RelDBsNotConnected, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.DATABASE);
 		}
@@ -608,6 +625,17 @@ namespace Apl
 				return true;
 			Module1.aqsg(state, (uint)_ErrorCode, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.DATABASE);
 			return false;
+		}
+
+		/// <summary>
+		/// Puts the table name into the SQL text where it holds the placeholder {0}; without a table
+		/// name the text stays as it is. The column values go into strary later, it is not used here.
+		/// </summary>
+		protected unsafe string SubstituteTableName(string tblnam, string sql, KStringAry* strary)
+		{
+			if (sql == null || tblnam == null || tblnam.Length == 0)
+				return sql;
+			return sql.Replace("{0}", tblnam);
 		}
 	}
 }
@@ -658,6 +686,12 @@ namespace Apl
         {
             string xmls = GSysDllStatic.Static.DBsMgr.LoadSysStringFromDBs("DBsView");
             GQDBsView v = MainWnd.AddQDBsView(u.ToString(), string.IsNullOrEmpty(xmls) ? null : xmls, ContainerIndex.DBXplorerWIdx, (int)u);
+            if (v != null)
+            {
+                GQDBsRootDataNode root = new GQDBsRootDataNode(u.ToString());
+                root.Unit = u;
+                v.InitRoot(root, true);
+            }
             return v != null ? v.PId : 0;
         }
     }

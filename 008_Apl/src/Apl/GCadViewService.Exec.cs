@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Xml;
 using GCad;
 using GSys;
 
@@ -100,6 +101,119 @@ namespace Apl
 				vb.AddDoc(d);
 			else
 				this.ExecAddViewBox2("Cad", doc, ContainerIndex.MainWIdx, false);
+		}
+
+		/// <summary>The page with the CAD document, shape and group trees.</summary>
+		private object ExecAddCadTreeViewsPage(string label, ContainerIndex ci)
+		{
+			OcMultipleTreeView page = new OcMultipleTreeView();
+			this._MainWnd.AddToContainer(label, (Control) page, ci);
+			return page;
+		}
+
+		/// <summary>The CAD dialog page; it becomes the service's CadDialogPage.</summary>
+		private object ExecAddCadDialogPage(string label, ContainerIndex ci)
+		{
+			GQViewerPage page = new GQViewerPage();
+			this._MainWnd.AddToContainer(label, (Control) page, ci);
+			this._cadDialogPage = page;
+			return page;
+		}
+
+		/// <summary>Builds the model from its stored XML; the result code of ExecLoadModel.</summary>
+		public int LoadModel(XmlDocument xdoc)
+		{
+			object obj;
+			if (this._MainWnd.InvokeRequired)
+				obj = this._MainWnd.Invoke(new CadLoadModelDlg(this.ExecLoadModel), new object[] { xdoc });
+			else
+				obj = this.ExecLoadModel(xdoc);
+			return (int) obj;
+		}
+
+		/// <summary>
+		/// Appends to ary a reference to the document for its group grp (0: the document has no
+		/// groups, nothing is appended): the document's name goes into the reference.
+		/// </summary>
+		private void CollectDocRefs(OCAS.KOCXDEDoc* doc, int grp, OCAS.KDocRefAry* ary)
+		{
+			if (grp == 0)
+				return;
+			uint i = Module1.DocRefAryAdd((aaa*) ary);
+			OCAS.KOCXDEDocRef* r = Module1.DocRefAryItem((aaa*) ary, i);
+			Module1.aqqt((KString*) ((byte*) r + 4), (KString*) ((byte*) doc + 8));
+		}
+
+		/// <summary>
+		/// Saves the model of the view named mdlnam (null: the view in use) under that view's name;
+		/// result codes of SaveModelIntern, 1 also when there is no view or no selected document.
+		/// </summary>
+		private object ExecSaveModel(string mdlnam)
+		{
+			GQViewBox vb = this.get_CadViewBox(mdlnam);
+			if (vb == null || vb.Viewer.SelectedDoc == null)
+				return 1;
+			return this.SaveModelIntern(GCadLocalizer.AddXmlPrefix(vb.Text), vb.Viewer.SelectedDoc.Doc);
+		}
+
+		/// <summary>Saves the open documents as a model set; a null name selects the default set.</summary>
+		public bool SaveModelSet(GSysString dbName)
+		{
+			object obj;
+			if (this._MainWnd.InvokeRequired)
+				obj = this._MainWnd.Invoke(new ModelSetDelegate(this.ExecSaveModelSet), new object[] { dbName });
+			else
+				obj = this.ExecSaveModelSet(dbName);
+			return (bool) obj;
+		}
+
+		/// <summary>Result codes of ExecSaveProfile.</summary>
+		public int SaveProfile(GQViewBox vbox, GSysString dbName)
+		{
+			object obj;
+			if (this._MainWnd.InvokeRequired)
+				obj = this._MainWnd.Invoke(new CadProfileDlg(this.ExecSaveProfile), new object[] { vbox, dbName });
+			else
+				obj = this.ExecSaveProfile(vbox, dbName);
+			return (int) obj;
+		}
+
+		/// <summary>Result codes of ExecLoadProfile.</summary>
+		public int LoadProfile(GQViewBox vbox, GSysString dbName)
+		{
+			object obj;
+			if (this._MainWnd.InvokeRequired)
+				obj = this._MainWnd.Invoke(new CadProfileDlg(this.ExecLoadProfile), new object[] { vbox, dbName });
+			else
+				obj = this.ExecLoadProfile(vbox, dbName);
+			return (int) obj;
+		}
+
+		/// <summary>Shows the simple tool in the view in use; false when there is none.</summary>
+		public bool ShowSimpleTool(KVisuTool* vt)
+		{
+			object obj;
+			if (this._MainWnd.InvokeRequired)
+				obj = this._MainWnd.Invoke(new ObjectIntPtrDlg(this.ExecShowSimpleToolPtr), new object[] { new IntPtr((void*) vt) });
+			else
+				obj = this.ExecShowSimpleTool(vt);
+			return (bool) obj;
+		}
+
+		private object ExecShowSimpleToolPtr(ValueType vt)
+		{
+			return this.ExecShowSimpleTool((KVisuTool*) ((IntPtr) vt).ToPointer());
+		}
+
+		/// <summary>True while the view in use is the top page.</summary>
+		public bool CadDocVisible()
+		{
+			object obj;
+			if (this._MainWnd.InvokeRequired)
+				obj = this._MainWnd.Invoke(new ObjectSimpleDlg(this.ExecCadDocVisible));
+			else
+				obj = this.ExecCadDocVisible();
+			return (bool) obj;
 		}
 	}
 }

@@ -92,7 +92,7 @@ namespace Apl
 						int nnmId = nnm.GetHashCode();
 						GQViewBox n2 = this._NPtViewToUse;
 						
-						if (n2 != null && n2.PId == nnmId)
+						if (n2 != null && n2.PageId == nnmId)
 						{
 							view = this._NPtViewToUse;
 						}
@@ -100,7 +100,7 @@ namespace Apl
 						{
 							GQViewBox cv = this._NPtViewPage;
 							
-							if (cv != null && cv.PId == nnmId)
+							if (cv != null && cv.PageId == nnmId)
 							{
 								view = this._NPtViewPage;
 							}
@@ -190,7 +190,7 @@ namespace Apl
 				if (nnt != null)
 				{
 					GQViewBox n;
-					if (this._MainWnd.ControlFound(nnt.PId))
+					if (this._MainWnd.ControlFound(nnt.PageId))
 					{
 						n = this._NPtViewToUse;
 					}
@@ -834,7 +834,7 @@ namespace Apl
 				while (true)
 				{
 					GQViewBox vb = (this._views[n] as GQViewBox);
-					if (vb != null && vb != this._NPtViewPage && vb.Viewer.FirstGrpShape == (KBaseGeoEle*) null)
+					if (vb != null && vb != this._NPtViewPage && vb.Viewer.FirstGrpShape == null)
 					{
 						this.RemovePage((Control) vb);
 					}
@@ -1062,7 +1062,7 @@ namespace Apl
 					vb.RemoveFromParent -= new GQViewEventHandler(this.OnPageRemoved);
 					vb.CopyInParent -= new EventHandler(this.OnViewCopied);
 					this._views.Remove(vb);
-					this._MainWnd.DeletePage(vb.PId);
+					this._MainWnd.DeletePage(vb.PageId);
 					GCadLocalizer.SaveItemList(DBN_OPEN_VIEWS, this._views);
 				}
 			}

@@ -779,7 +779,7 @@ namespace Apl
 
       page.MakeHorzScrollable();
       // The main command buffer becomes the primary focus page.
-      this.PrimaryFocusPageId = page.PId;
+      this.PrimaryFocusPageId = page.PageId;
       /*  Child Tab Pages  */
       GQCmdDialogPage cdlg = page.CreateCmdDialogPage();
       page.LinkToCmdDialogPage();

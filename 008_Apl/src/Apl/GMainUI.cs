@@ -164,12 +164,12 @@ public partial class GMainUI : GUI
 
 	public void ShowMainLSE()
 	{
-		MakeTopPage(((GSysSWFControl)MainLSE).PId);
+		MakeTopPage(((GSysSWFControl)MainLSE).PageId);
 	}
 
 	public void ShowMainCmdTree()
 	{
-		MakeTopPage(MainCmdTree.PId);
+		MakeTopPage(MainCmdTree.PageId);
 	}
 
 	public void Disable()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using DBs;
 using GSys;
@@ -86,13 +87,79 @@ namespace Apl
 
     public partial class GQDBsRootDataNode
     {
-        public override void ExpandData() { DataExpanded = true; }
-        public override void UpdateData() { }
+        /// <summary>The type nodes are made the first time they are asked for.</summary>
+        public override void ExpandData()
+        {
+            if (DataExpanded)
+                return;
+            DataExpanded = true;
+            UpdateData();
+        }
+
+        /// <summary>
+        /// Brings the type nodes in line with the data types the unit holds: known types stay, new
+        /// ones are added, types no longer held are removed.
+        /// </summary>
+        public override unsafe void UpdateData()
+        {
+            uint dll = DataCount;
+            BitArray flags = new BitArray((int)dll);
+            TypeId.QDaTy t;
+            uint n;
+            for (int i = 0; Module1.DBsTypeAt(_Unit, i, &t); i++)
+            {
+                string dts = t.ToString();
+                if (!InData(dts, flags, dll, &n))
+                {
+                    GQDBsTypeNameDataNode tn = new GQDBsTypeNameDataNode(dts, _Unit, t);
+                    tn.Parent = this;
+                    AddData(tn);
+                }
+            }
+            for (n = dll; n >= 1; n--)
+                if (!flags.Get((int)(n - 1)))
+                    RmvDataAtn(n);
+        }
     }
 
     public partial class GQDBsTypeNameDataNode
     {
-        public override void ExpandData() { DataExpanded = true; }
-        public override void UpdateData() { }
+        /// <summary>The name nodes are made the first time they are asked for.</summary>
+        public override void ExpandData()
+        {
+            if (DataExpanded)
+                return;
+            DataExpanded = true;
+            UpdateData();
+        }
+
+        /// <summary>
+        /// Brings the name nodes in line with the names of this type in the unit: known names stay,
+        /// new ones are added, names no longer there are removed.
+        /// </summary>
+        public override unsafe void UpdateData()
+        {
+            uint ll = DataCount;
+            BitArray flags = new BitArray((int)ll);
+            KName* nam = (KName*)Module1.@new(64u);
+            try
+            {
+                for (int i = 0; Module1.DBsNameAt(_u, _datyid, i, nam); i++)
+                {
+                    using (GKName gn = new GKName(nam))
+                    {
+                        if (!InData(gn, flags, ll))
+                            AddData(new GQDBsNameDataNode(gn, this));
+                    }
+                }
+            }
+            finally
+            {
+                Module1.delete(nam);
+            }
+            for (uint n = ll; n >= 1; n--)
+                if (!flags.Get((int)(n - 1)))
+                    RmvDataAtn(n);
+        }
     }
 }

@@ -37,7 +37,7 @@ namespace Apl
     /// </summary>
     public void DBsDoubleLinkDscObjChanged ()
     {
-      this.DscObjChanged += Module1.GLbGetFileBrowser().OnDscObjChanged ;
+      this.DscObjChanged += Module1.GetDBsEvntDispatcher().OnDscObjChanged ;
     }
     public event DscObjChangedEventHandler DscObjChanged ;
 
@@ -88,7 +88,7 @@ namespace Apl
 **************/
     void InitInst ()
     {
-      Module1.GLbGetFileBrowser().DscObjChanged += OnDscObjChanged ;
+      Module1.GetDBsEvntDispatcher().DscObjChanged += OnDscObjChanged ;
     }
 /**************
 **
@@ -97,7 +97,7 @@ namespace Apl
 **************/
     void RemoveDelegates ()
     {
-      Module1.GLbGetFileBrowser().DscObjChanged -= OnDscObjChanged ;
+      Module1.GetDBsEvntDispatcher().DscObjChanged -= OnDscObjChanged ;
     }
   }
 }

@@ -279,7 +279,7 @@ namespace Apl
 			KQDBNPt *npt = (KQDBNPt*)Module1.@new(172u) ; 
 			try
 			{
-				_npt = (npt != null) ? Module1.asok(npt,null,1) : null ;
+				_npt = (npt != null) ? Module1.asok(npt,(KQDataBase*)null,1) : null ;
 			}
 			catch
 			{

@@ -52,7 +52,7 @@ public abstract partial class GQMaskPage : GSysMaskPage
 
   // Fixed 60-byte unmanaged block holds the KStr for the active cell text; it is freed here only
   // if construction throws.
-  IntPtr p  = GMem.New( 60 );
+  IntPtr p  = (IntPtr)Module1.@new( 60u );
   KStr*  a  = (KStr*)p.ToPointer();
   KStr*  s  = null;
   bool   ok = false;
@@ -63,7 +63,7 @@ public abstract partial class GQMaskPage : GSysMaskPage
    ok = true;
   } finally {
    if (!ok)
-    GMem.Delete( p );
+    Module1.delete( p.ToPointer() );
   }
 
   _ActiveCellContent = s;
@@ -280,7 +280,7 @@ public abstract partial class GQMaskPage : GSysMaskPage
 
  public void ObjChanged( int col )
  {
-  DscObjChangedEventArgs ea = new DscObjChangedEventArgs( this.PId, ActiveObj, col );
+  DscObjChangedEventArgs ea = new DscObjChangedEventArgs( this.PageId, ActiveObj, col );
   raise_DscObjChanged( this, ea );
  }
 
@@ -309,7 +309,7 @@ public abstract partial class GQMaskPage : GSysMaskPage
  
  public void Go( IpKeyCode kyc, int sc )
  {
-  StartIpEventArgs ea = new StartIpEventArgs( this.PId, kyc, sc );
+  StartIpEventArgs ea = new StartIpEventArgs( this.PageId, (int)kyc, sc );
   raise_StartIp( this, ea );
  }
 

@@ -47,7 +47,7 @@ namespace Apl
 
 		public unsafe bool ShowOk(DBsU u, DBs.TypeId.QDaTy typ, KString *name, int idx, KString *title)
 		{
-			return Show(u,typ,name,idx,title) == DialogResult.OK;
+			return Show((int)u,(int)typ,name,idx,title) == DialogResult.OK;
 		}
     
 		/// <summary>

@@ -242,7 +242,7 @@ namespace Apl
 									if (!attrK.Equals("CatalogueEntryGroup"))
 									{
 										sid = new GSysString();
-										ii = cat2.Attrs;
+										ii = (uint)cat2.Attrs;
 										for (l = 1; !(!((equ = (l <= ii))) || bb); l++) 
 										{
 											ces = cat2.NthAttrName((Int32)l);
@@ -260,7 +260,7 @@ namespace Apl
 										if (attrK.Equals("ProcessParameter") && odd) 
 										{
 											bb = false;
-											jj = cat2.Childs;
+											jj = (uint)cat2.Childs;
 											for (ii = 1; !(!((equ = (ii <= jj))) || bb); ii++) 
 											{
 												cat3 = cat2.get_XmlEleAt(ii);
@@ -269,7 +269,7 @@ namespace Apl
 													attrK = cat3.Name;
 													if (attrK.Equals("ProcessParameterValues"))
 													{
-														l = cat3.Childs;
+														l = (uint)cat3.Childs;
 														for (gg = 1; !(!((equ = (gg <= l))) || bb); gg++) 
 														{
 															// sid is cleared per value element so an id from an
@@ -277,7 +277,7 @@ namespace Apl
 															// match.
 															sid.ClearChars();
 															cat4 = cat3.get_XmlEleAt(gg);
-															nn = cat4.Attrs;
+															nn = (uint)cat4.Attrs;
 															for (hh = 1; !(!((equ = (hh <= nn))) || bb); hh++) 
 															{
 																ces = cat4.NthAttrName((Int32)hh);
@@ -356,7 +356,7 @@ namespace Apl
 			if ((ele = _qKey) != null)
 			{
 				equ = true;
-				l = ele.Childs;
+				l = (uint)ele.Childs;
 				// Stops at the first KField whose KF_String equals gattK; later duplicates are
 				// ignored.
 				for (i = 1; equ && ((i <= l)); i++) 
@@ -364,7 +364,7 @@ namespace Apl
 					if (((xel = _qKey.get_XmlEleAt(i)) != null) && xel.Name.Equals("KField"))
 					{
 						attrW = xel.GetSAttr("KF_String");
-						if (!string.IsNullOrEmpty(attrW) && attrW.CompareTo(gattK) == 0)
+						if (attrW != null && attrW.LenNot0() && attrW.CompareTo(gattK) == 0)
 						{
 							equ = false;
 							// The out flags are true only for the value "1".

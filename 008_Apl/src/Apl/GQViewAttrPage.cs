@@ -125,7 +125,7 @@ public class GQViewAttrPage : GQAttrListView
  {
   if (_DBsObjChangedDlg != null)
   {
-   GBaseAppRes.DefDBsApp().DBsObjChanged -= _DBsObjChangedDlg;
+   Module1.GetDBsEvntDispatcher().DBsObjChanged -= _DBsObjChangedDlg;
    _DBsObjChangedDlg = null;
   }
  }
@@ -135,7 +135,7 @@ public class GQViewAttrPage : GQAttrListView
  {
   // Guards against subscribing twice; a second call while already hooked does nothing.
   if (_DBsObjChangedDlg == null)
-   GBaseAppRes.DefDBsApp().DBsObjChanged +=
+   Module1.GetDBsEvntDispatcher().DBsObjChanged +=
                            (_DBsObjChangedDlg=new DBsObjChangedEventHandler
                                   ( this.OnDBsObjChanged));
  }

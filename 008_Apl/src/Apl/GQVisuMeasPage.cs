@@ -391,7 +391,7 @@ namespace Apl
 
             // Events this page raised itself, carrying the same PId, are ignored so the page does
             // not react to its own changes in a loop.
-            if ((ea.NotSamePId(this.PId)) && (this.VisuPtsEleOk))
+            if ((ea.NotSamePId(this.PageId)) && (this.VisuPtsEleOk))
             {
 
                 switch (ea.ChangeCode())
@@ -445,7 +445,7 @@ namespace Apl
 
                             CCId cod = (d.Selected) ? CCId.SelectLine : CCId.DeselectLine;
 
-                            VisualizeEleEventArgs va = new VisualizeEleEventArgs(this.PId, this.VisuPtsEle, measptspagergl, cod);
+                            VisualizeEleEventArgs va = new VisualizeEleEventArgs(this.PageId, this.VisuPtsEle, measptspagergl, cod);
 
                             Module1.baet().OnVisualizeEle(this, va);
 

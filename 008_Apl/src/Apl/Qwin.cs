@@ -315,7 +315,7 @@ public partial class GQMainIpXE : GQIpXE
       // lookup below throws.
       this._TraceIsOn = false;
       // The log id must still be valid here because it is reset to 0 only after the page lookup.
-      pid = GQ6Static.UIs.MainUI.TraceLogs.GetIOTraceLog(this._IpTraceLogId).PId; 
+      pid = GQ6Static.UIs.MainUI.TraceLogs.GetIOTraceLog(this._IpTraceLogId).PageId; 
       if  (  GQ6Static.UIs.MainUI.ControlFound(pid)
           )
       {

@@ -19,6 +19,9 @@ namespace Apl
         /// <summary>The element exists, so points can be projected onto its actual form.</summary>
         public unsafe bool ActDataValid { get { return _Ele != null; } }
 
+        /// <summary>The element has its nominal form, so points can be projected onto the nominal shape.</summary>
+        public unsafe bool NomShapeIdOk() { return _Ele != null && _Ele->HasNomPosition(); }
+
         public unsafe bool MorePointsRequired(K3DActPts* pts)
         {
             return _Ele != null && Module1.EleMorePtsRequired(_Ele, pts);
@@ -32,6 +35,27 @@ namespace Apl
         private void bioy()
         {
             DeleteAllPoints();
+        }
+
+        /// <summary>Nominal point n for display: its position and direction, in this element's mode.</summary>
+        private GCad.GVisuPoint NewVisuNPt(uint n)
+        {
+            return NewVisuPt(n);
+        }
+
+        /// <summary>Actual point n for display: its position and direction, in this element's mode.</summary>
+        private GCad.GVisuPoint NewVisuAPt(uint n)
+        {
+            return NewVisuPt(n);
+        }
+
+        private unsafe GCad.GVisuPoint NewVisuPt(uint n)
+        {
+            KV3 xyz;
+            KD3 uvw;
+            GetNthV3Pt(n, &xyz);
+            GetNthUVW(n, &uvw);
+            return new GCad.GVisuPoint(&xyz, (KV3*)&uvw, 0.0, global::DBs.NPtType.XYZ, _VisuMode);
         }
     }
 

@@ -74,7 +74,7 @@ namespace GCad
                 return;
             }
             System.Collections.Generic.List<double> l = new System.Collections.Generic.List<double>();
-            foreach (string t in _DevGString.S.Split(new char[] { ';', ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string t in _DevGString.Value.Split(new char[] { ';', ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 double v;
                 if (double.TryParse(t, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v))

@@ -7,7 +7,8 @@ namespace GCad
     public enum GenTypeId { GENSEC, GENCNT, GENMDL }
     public enum SecTypeId { SECNON, SECPLA, SECCYL, SECFAC }
     public enum LinId { LinNone, LinStart, LinEnd }
-    public enum QAction { SnapToGrid = 1, AutoLayout, IncGridH, DecGridH, IncGridV, DecGridV }
+    // The layout view's actions: the run of GSys.ActionId layout ids the view enables (AcIdLgdSnapToGrid .. AcIdVertDecr).
+    public enum QAction { SnapToGrid = (int)GSys.ActionId.AcIdLgdSnapToGrid, AutoLayout, IncGridH, DecGridH, IncGridV, DecGridV }
 
     /// <summary>The change codes of a visualised element, as the point pages raise them (Apl.CCId).</summary>
     public static class VisuCC

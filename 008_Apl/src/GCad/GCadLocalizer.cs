@@ -51,7 +51,7 @@ public partial class GCadLocalizer
 			if (DrarenoSyssrv.StringNotEmpty(str))
 			{
 				xmldoc = new System.Xml.XmlDocument();
-				xmldoc.LoadXml(str.S);
+				xmldoc.LoadXml(str.Value);
 			}
 		}
 		catch (System.Exception ex)

@@ -38,45 +38,45 @@ namespace GCad
 		public int GetMaterial() {
 			int result = 7;
 			// Comparisons are exact and case-sensitive; "steel" is not matched.
-			if (_material.S == "SILVER") {
+			if (_material.Value == "SILVER") {
 				result = 7;
-			} else if (_material.S == "BRASS") {
+			} else if (_material.Value == "BRASS") {
 				result = 0;
-			} else if (_material.S == "BRONZE") {
+			} else if (_material.Value == "BRONZE") {
 				result = 1;
-			} else if (_material.S == "COPPER") {
+			} else if (_material.Value == "COPPER") {
 				result = 2;
-			} else if (_material.S == "GOLD") {
+			} else if (_material.Value == "GOLD") {
 				result = 3;
-			} else if (_material.S == "PEWTER") {
+			} else if (_material.Value == "PEWTER") {
 				result = 4;
-			} else if (_material.S == "PLASTER") {
+			} else if (_material.Value == "PLASTER") {
 				result = 5;
-			} else if (_material.S == "PLASTIC") {
+			} else if (_material.Value == "PLASTIC") {
 				result = 6;
-			} else if (_material.S == "SHINY_PLASTIC") {
+			} else if (_material.Value == "SHINY_PLASTIC") {
 				result = 10;
-			} else if (_material.S == "STEEL") {
+			} else if (_material.Value == "STEEL") {
 				result = 8;
-			} else if (_material.S == "STONE") {
+			} else if (_material.Value == "STONE") {
 				result = 9;
-			} else if (_material.S == "SATIN") {
+			} else if (_material.Value == "SATIN") {
 				result = 11;
-			} else if (_material.S == "METALIZED") {
+			} else if (_material.Value == "METALIZED") {
 				result = 12;
-			} else if (_material.S == "CHROME") {
+			} else if (_material.Value == "CHROME") {
 				result = 14;
-			} else if (_material.S == "ALUMINIUM") {
+			} else if (_material.Value == "ALUMINIUM") {
 				result = 15;
-			} else if (_material.S == "NEON_PHC") {
+			} else if (_material.Value == "NEON_PHC") {
 				result = 17;
-			} else if (_material.S == "NEON_GNC") {
+			} else if (_material.Value == "NEON_GNC") {
 				result = 13;
-			} else if (_material.S == "JADE") {
+			} else if (_material.Value == "JADE") {
 				result = 18;
-			} else if (_material.S == "OBSIDIAN") {
+			} else if (_material.Value == "OBSIDIAN") {
 				result = 16;
-			} else if (_material.S == "DEFAULT") {
+			} else if (_material.Value == "DEFAULT") {
 				result = 19;
 			}
 			return result;

@@ -139,7 +139,7 @@ namespace GCad
         public abstract void UpdateState();
         public abstract void UpdateContextMenu();
         public abstract void CloseDialog();
-        public abstract void ActivateDialog(MAId macid);
+        public abstract void ActivateDialog(ActionId macid);
         public abstract void MakeTopDialogPage();
         public abstract void UpdateProperties();
         #endregion
@@ -313,11 +313,11 @@ namespace GCad
                 switch (e.KeyChar)
                 {
                     case (char)27: // ESC
-                        mmiai = new GMenuItemActionInfo(MenuItemActionBy.miab_sys_key);
-                        mmiai.ActionId = MAId.mai_escape;
+                        mmiai = new GMenuItemActionInfo(MenuItemActionBy.ByOnKeyPress);
+                        mmiai.ActionId = ActionId.AcIdEscape;
                         HandleMenuItemAction(null, mmiai);
                         break;
-                    default: RaiseSomeKeyPress(this, new SomeKeyPressEventArgs(PId, e));
+                    default: RaiseSomeKeyPress(this, new SomeKeyPressEventArgs(PageId, e));
                         raisekeypress = false;
                         break;
                 }

@@ -9,7 +9,7 @@ namespace GCad
     using GSys;
     using CyveRio;
     using RectF = System.Drawing.RectangleF;
-    using MAId = GSys.MAId;
+    using ActionId = GSys.ActionId;
     using Ac = System.Windows.Forms.AnchorStyles;
 
     public class OcBoundaryPanel : OcDialogPanel
@@ -851,15 +851,15 @@ System.Object[] {
         }
 
         /// <summary>
-        /// The default (AcCd)(-1) is returned for every action id. Tools override this to report
+        /// The default (ActionCode)(-1) is returned for every action id. Tools override this to report
         /// per-action state.
         /// </summary>
         [System.Runtime.CompilerServices.IndexerName("ActionEnabled")]
-        public virtual AcCd this[MAId macid]
+        public virtual ActionCode this[ActionId macid]
         {
             get
             {
-                return (AcCd)(-1);
+                return (ActionCode)(-1);
             }
         }
 
@@ -877,7 +877,7 @@ System.Object[] {
         {
         }
 
-        public virtual void HandleMenuItemAction(MAId acId)
+        public virtual void HandleMenuItemAction(ActionId acId)
         {
         }
 

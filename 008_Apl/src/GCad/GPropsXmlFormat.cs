@@ -529,7 +529,7 @@ namespace GCad
 			d.SetAttribute("ASF",data.ASF? "Y": "N");
 			d.SetAttribute("LVL",data.LVL? "Y": "N");
 			d.SetAttribute("LVB",data.LevBlack? "Y": "N");
-			d.SetAttribute("LVS",data.LevStr.S);
+			d.SetAttribute("LVS",data.LevStr.Value);
 			node.AppendChild(d);
 		}
 

@@ -117,10 +117,10 @@ public GCadPnt GetEndPnt()
 unsafe public GCadPntAry ChangeStartEndDir()
 {
 	// Both directions are negated in place, so a second call gives back the first orientation.
-	_startdi->awjc(-_startdi->K.X,-_startdi->K.Y,-_startdi->K.Z);	
+	_startdi->awjc(-_startdi->I,-_startdi->J,-_startdi->K);	
 	_startdi->aunk(_startdi);	
 
-	_enddi->awjc(-_enddi->K.X,-_enddi->K.Y,-_enddi->K.Z);	
+	_enddi->awjc(-_enddi->I,-_enddi->J,-_enddi->K);	
 	_enddi->aunk(_enddi);	
 
 	// The flag flips on every call and is what Forward returns.
@@ -173,7 +173,7 @@ unsafe public virtual uint intersecTyp
 unsafe public virtual K3DP* intersecPnt{set{   _intersec->P.X=value->X;
 							   					_intersec->P.Y=value->Y;
 							   					_intersec->P.Z=value->Z;}}
-unsafe public virtual KD3* intersecDir{set{	_intersec->L.avll(value->K.X, value->K.Y,value->K.Z);}}
+unsafe public virtual KD3* intersecDir{set{	_intersec->L.avll(value->I, value->J,value->K);}}
 /// <summary>
 /// A radius of zero or less is ignored and the old radius is kept.
 /// </summary>

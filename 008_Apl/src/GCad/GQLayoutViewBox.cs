@@ -61,8 +61,8 @@ namespace GCad
                 _legends = new GArrayList();
                 _frames = new GArrayList();
 
-                this.SetPanelStatus(PanelName.CCPanel,
-                    AcCd.ACM_DISABLED);
+                this.SetPanelStatus(PanelName.ClosePanel,
+                    ActionCode.AcCodeDsb);
 
                 // The timer stays disabled until the first InvalidateView call. Its 50 ms interval
                 // only sets how often the 200 ms wait is checked.
@@ -175,19 +175,19 @@ namespace GCad
         }
 
         /// <summary>
-        /// Only actions whose ids fall between ACM_GSIZE and ACM_LSIZE inclusive are enabled on
+        /// Only actions whose ids fall between AcIdLgdSnapToGrid and AcIdVertDecr inclusive are enabled on
         /// this page. Every other action reports as disabled.
         /// </summary>
-        public override AcCd this[MAId macid]
+        public override ActionCode this[ActionId macid]
         {
             get
             {
-                AcCd mastate = AcCd.ACM_DISABLED;
+                ActionCode mastate = ActionCode.AcCodeDsb;
 
-                if (macid >= MAId.ACM_GSIZE &&
-                    macid <= MAId.ACM_LSIZE)
+                if (macid >= ActionId.AcIdLgdSnapToGrid &&
+                    macid <= ActionId.AcIdVertDecr)
                 {
-                    mastate = AcCd.ACM_ENABLED;
+                    mastate = ActionCode.AcCodeEnb;
                 }
 
                 return mastate;
@@ -1381,21 +1381,21 @@ namespace Apl
         {
             set
             {
-                this.Text = value.S;
+                this.Text = value.Value;
             }
         }
         public virtual GString Info
         {
             set
             {
-                this.InfoText.Text = value.S;
+                this.InfoText.Text = value.Value;
             }
         }
         public virtual GString Name
         {
             set
             {
-                this.ObjectName.Text = value.S;
+                this.ObjectName.Text = value.Value;
             }
         }
         public virtual bool IsChecked

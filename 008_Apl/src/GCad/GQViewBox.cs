@@ -292,7 +292,7 @@ namespace GCad
             set
             {
                 _CSPonly = value;
-                if (value)  ActivateDialog(MAId.MoveControlPoint);
+                if (value)  ActivateDialog(ActionId.AcIdGenPntsSurf);
                 Viewer.ControlPntsOnly = value;
                 SetShowSeq(value);
             }
@@ -427,7 +427,7 @@ namespace GCad
 
         public virtual void RemoveView()
         {
-            this.raise_RemoveFromParent(this, new GQViewEventArgs(PId));
+            this.raise_RemoveFromParent(this, new GQViewEventArgs(PageId));
         }
         /// <summary>
         /// remove all shapes from the viewer
@@ -601,8 +601,8 @@ namespace GCad
             DBs.KQName* u = _nextImgName;
             // A null name is passed on as a null KName pointer instead of taking the address of a
             // field through a null pointer.
-            k = (n != null) ? &n->c_pName : null;
-            Module1.aqwv(&u->c_pName, k);
+            k = (n != null) ? &n->Name : null;
+            Module1.aqwv(&u->Name, k);
             Module1.aqyi(u, (DBs.KIQNamBlk*)n);
             // The flag marks that the next database export uses _nextImgName.
             _useNextImgName = true;
@@ -733,107 +733,107 @@ namespace GCad
         {
             PopState();
         }
-        public override void ActivateDialog(MAId macid)
+        public override void ActivateDialog(ActionId macid)
         {
             // Only NoOperation, MoveControlPoint, MoveWirePoint, SetProjMDL, SetProjACN and
             // EditEleStrukt change state; every other listed id is accepted and ignored.
             switch (macid)
             {
-                case MAId.NoOperation:
+                case ActionId.AcIdNoAction:
                     PushState(Workers.NoOperation);
                     break;
-                case MAId.SetDefaultProfile:
+                case ActionId.AcIdSelectConfig:
                     break;
-                case MAId.SetOneEleProfile:
+                case ActionId.AcIdNew1:
                     break;
-                case MAId.SetPrimaryProfile:
+                case ActionId.AcIdNew2:
                     break;
-                case MAId.SetCSPProfile:
+                case ActionId.AcIdNew3:
                     break;
-                case MAId.SetIPGProfile:
+                case ActionId.AcIdNew4:
                     break;
-                case MAId.IPGGrpView:
+                case ActionId.AcIdGrouping:
                     break;
-                case MAId.IPGTopdown:
+                case ActionId.AcIdTop:
                     break;
-                case MAId.IPGBottomup:
+                case ActionId.AcIdBottom:
                     break;
-                case MAId.IPGLeftright:
+                case ActionId.AcIdLeft:
                     break;
-                case MAId.IPGRightleft:
+                case ActionId.AcIdRight:
                     break;
-                case MAId.IPGVPRoot:
+                case ActionId.AcIdFront:
                     break;
-                case MAId.IPG2DYAxis:
+                case ActionId.AcIdInYZ:
                     break;
-                case MAId.IPG2DXAxis:
+                case ActionId.AcIdInZX:
                     break;
-                case MAId.IPGNRBSType:
+                case ActionId.AcIdExtra1:
                     break;
-                case MAId.IPGBackground:
+                case ActionId.AcIdBack:
                     break;
-                case MAId.IPGSkeletal:
+                case ActionId.AcIdExtra2:
                     break;
-                case MAId.IPGEleName:
+                case ActionId.AcIdExtra3:
                     break;
-                case MAId.IPGEleNmBlk:
+                case ActionId.AcIdExtra4:
                     break;
-                case MAId.IPGEleNoColor:
+                case ActionId.AcIdExtra5:
                     break;
-                case MAId.IPGControlPolygon:
+                case ActionId.AcIdExtra6:
                     break;
-                case MAId.IPGSurface:
+                case ActionId.AcIdExtra7:
                     break;
-                case MAId.IPGCoupling:
+                case ActionId.AcIdExtra8:
                     break;
-                case MAId.IPGConstruction:
+                case ActionId.AcIdExtra9:
                     break;
-                case MAId.IPGFlaechenschluss:
+                case ActionId.AcIdButton1:
                     break;
-                case MAId.IPGNetwork:
+                case ActionId.AcIdButton2:
                     break;
-                case MAId.IPGEleColor:
+                case ActionId.AcIdButton3:
                     break;
-                case MAId.IPGChart:
+                case ActionId.AcIdButton4:
                     break;
-                case MAId.MoveControlPoint:
+                case ActionId.AcIdGenPntsSurf:
                     // The points-on-surface worker is opened in single mode before it becomes the
                     // current state.
                     Workers.PntsOnSurf.OpenAsSngl();
                     PushState(Workers.PntsOnSurf);
                     break;
-                case MAId.MoveWirePoint:
+                case ActionId.AcIdGenPntsWire:
                     PushState(Workers.PntsOnWire);
                     break;
-                case MAId.ContextMenuId:
+                case ActionId.AcIdMenuCommand:
                     break;
-                case MAId.SetProjMill:
+                case ActionId.AcIdShKCtrlP:
                     break;
-                case MAId.MoveControlPointPGO:
+                case ActionId.AcIdPickPoint1:
                     break;
-                case MAId.MoveWirePointPGO:
+                case ActionId.AcIdPickPoint2:
                     break;
-                case MAId.SetLayoutAngles:
+                case ActionId.AcIdLayout:
                     break;
-                case MAId.SetProjTrue:
+                case ActionId.AcId3DView:
                     break;
-                case MAId.SetProjAxo:
+                case ActionId.AcIdButton5:
                     break;
-                case MAId.SetProjDual:
+                case ActionId.AcIdButton6:
                     break;
-                case MAId.SetProjMDL:
+                case ActionId.AcIdProjToNom:
                     Workers.ViewProps.ChgToMDL();
                     PushState(Workers.ViewProps);
                     break;
-                case MAId.SetProjXY:
+                case ActionId.AcIdInXY:
                     break;
-                case MAId.SetProjRZ:
+                case ActionId.AcIdButton7:
                     break;
-                case MAId.SetProjACN:
+                case ActionId.AcIdProjToAct:
                     Workers.ViewProps.ChgToACN();
                     PushState(Workers.ViewProps);
                     break;
-                case MAId.EditEleStrukt:
+                case ActionId.AcIdEditProps:
                     PushState(Workers.MkpModel);
                     break;
             }
@@ -884,7 +884,7 @@ namespace GCad
             return Workers.Boundaries.GetCenterOfBound(P);
         }
 
-        public virtual void CloneMenuItem(GContextMenu menu, MAId action)
+        public virtual void CloneMenuItem(GContextMenu menu, ActionId action)
         {
             GSysMenuItem menuItem;
             GSysContextMenu cMenu = LookupContextMenu() as GSysContextMenu;
@@ -1158,8 +1158,8 @@ namespace GCad
                         // VisuEle worker.
                         if (e.Control)
                         {
-                            GMenuItemActionInfo mcinfo = new GMenuItemActionInfo(MenuItemActionBy.ByKey);
-                            mcinfo.ActionId = MAId.SetProjMill;
+                            GMenuItemActionInfo mcinfo = new GMenuItemActionInfo(MenuItemActionBy.ByOnKeyDown);
+                            mcinfo.ActionId = ActionId.AcIdShKCtrlP;
                             HandleMenuItemAction(null, mcinfo);
                         }
                         erl = true;
@@ -1378,7 +1378,7 @@ namespace GCad
 
         private void FireChange(Int32 line, CCId code)
         {
-            RaiseVisualizeEle(this, new VisualizeEleEventArgs(PId, null,
+            RaiseVisualizeEle(this, new VisualizeEleEventArgs(PageId, null,
                                                                     line, code));
         }
 
@@ -1515,10 +1515,10 @@ namespace GCad
         private unsafe void ExecVisuEle(VisualizeEleEventArgs ea)
         {
             // Only the view the main window has marked for use takes part, and it ignores events
-            // it raised itself (same PId), which avoids feedback loops.
+            // it raised itself (same page id), which avoids feedback loops.
             if (_View != null
                 && _main.NPtViewToUse == this
-                && ea.NotSamePId(PId))
+                && ea.NotSamePId(PageId))
                 Workers.VisuEle.DisplayEle(ea);
         }
         private void ExecRefreshEle()

@@ -277,7 +277,7 @@ namespace GCad {
       try {
         // An empty setting writes the current defaults, so the next start finds an entry.
         // Malformed XML or a failed import is logged as a warning and not rethrown.
-        pathStr = Module1.baem().LoadSysStr( _pathName.S );        
+        pathStr = Module1.baem().LoadSysStr( _pathName.Value );        
               
         if( Module1.StringNotEmpty( pathStr ) ) {
           pathXml = new XmlDocument();        

@@ -43,6 +43,23 @@ namespace GCad
 			return doc;
 		}
 
+		/// <summary>
+		/// The reverse of Format: adds to the session every Doc element of the Root whose name the
+		/// session does not hold yet.
+		/// </summary>
+		public static unsafe void Parse(GSession session, XmlDocument doc)
+		{
+			if(session == null || doc == null || doc.DocumentElement == null)
+				return;
+			foreach(XmlNode n in doc.DocumentElement.SelectNodes("Doc")) {
+				XmlElement c = (XmlElement)n;
+				KQName* name = GQBaseViewBox.DbName(c.GetAttribute("Name"));
+				KQName* file = GQBaseViewBox.DbName(c.GetAttribute("File"));
+				if(!session.Contains((KString*)((byte*)name + 12)))
+					session.AddDoc((KString*)((byte*)name + 12), (KString*)((byte*)file + 12));
+			}
+		}
+
 		private GSessionXmlFormat()
 		{
 		}

@@ -54,13 +54,13 @@ namespace GCad
             ViewBox.ReFresh(false);
             return true;
         }
-        public override void HandleMenuItemAction(MAId acId)
+        public override void HandleMenuItemAction(ActionId acId)
         {
             if (_IO)
             {
                 switch (acId)
                 {
-                    case MAId.Apply:
+                    case ActionId.AcIdApply:
                         AppendTempPts();
                         // Clearing GenImmediately stops GeneratePoints from producing new
                         // temporary points until the flag is set again.
@@ -68,13 +68,13 @@ namespace GCad
                         GCadStatic.DialogPage.ReloadData();
                         GCadStatic.DialogPage.MustUpdate();
                         break;
-                    case MAId.Close:
+                    case ActionId.AcIdClose:
                         ViewBox.CloseDialog();
                         break;
-                    case MAId.KeepLines:
+                    case ActionId.AcIdExtra1:
                         KeepLines();
                         break;
-                    case MAId.EdgeRounding:
+                    case ActionId.AcIdExtra2:
                         EdgeRoundingBOF();
                         break;
                 }

@@ -23,9 +23,9 @@ namespace GCad
 			Init();
 		}
 
-		public override void HandleMenuItemAction(MAId acId)
+		public override void HandleMenuItemAction(ActionId acId)
 		{
-			// The action id is offset by 8, so case 0 is MAId 8. Cases that break reload the
+			// The action id is offset by 8, so case 0 is ActionId 8. Cases that break reload the
 			// dialog page below; cases that return skip that reload.
 			switch ((int)acId - 8)
 			{
@@ -36,7 +36,7 @@ namespace GCad
 					}
 					else
 					{
-						GPropsXmlFormat.LoadProfile(ViewBox, ViewBox.ProfilData.ProfilName.S);
+						GPropsXmlFormat.LoadProfile(ViewBox, ViewBox.ProfilData.ProfilName.Value);
 					}
 					ReDraw();
 					return;
@@ -48,7 +48,7 @@ namespace GCad
 						GPropsXmlFormat.SaveDefaultProfile(ViewBox);
 						return;
 					}
-					GPropsXmlFormat.SaveProfile(ViewBox, ViewBox.ProfilData.ProfilName.S);
+					GPropsXmlFormat.SaveProfile(ViewBox, ViewBox.ProfilData.ProfilName.Value);
 					return;
 				case 38:
 					GPropsXmlFormat.LoadDefaultProfileDrarenoStd(ViewBox);

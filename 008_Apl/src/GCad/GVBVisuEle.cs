@@ -225,7 +225,7 @@ public unsafe void DisplayEle(VisualizeEleEventArgs ea)
    && !_ShowEvaActNom)
   {
    _ShowEvaActNom = true;
-   ViewBox.ActivateDialog(MAId.EleNomShapeIdDlg);
+   ViewBox.ActivateDialog(ActionId.AcIdEvaActToNom);
   }
 
  }

@@ -1,5 +1,6 @@
 namespace GCad;
 
+using System;
 using GSys;
 
 /// <summary>
@@ -141,6 +142,15 @@ public class GVisuPoint {
     public void SetRtp(double rp)
     {
         _Data[7] = rp;
+    }
+
+    /// <summary>Takes over every value of src: the slots, the point type, the display and probing modes.</summary>
+    public void Update(GVisuPoint src)
+    {
+        Array.Copy(src._Data, _Data, _Data.Length);
+        _NPtType = src._NPtType;
+        _VisuMode = src._VisuMode;
+        _Pbimd = src._Pbimd;
     }
 
     void InitInst(DBs.NPtType t, Apl.VisuMode vm)

@@ -104,6 +104,22 @@ namespace GCad
 
     public partial class GGroupXmlFormat
     {
+        /// <summary>
+        /// The reverse of Format: the session document the "Doc" element (top level or under
+        /// "Root") names, added from its "File" when the session lacks it; null without a "Doc".
+        /// </summary>
+        unsafe public static OCAS.KOCXDEDoc* Parse(XmlDocument xdoc)
+        {
+            XmlElement docNode = xdoc[$"Doc"];
+            if (docNode == null && xdoc[$"Root"] != null)
+                docNode = xdoc[$"Root"][$"Doc"];
+            if (docNode == null)
+                return null;
+            DBs.KQName* name = GQBaseViewBox.DbName(docNode.GetAttribute($"Name"));
+            DBs.KQName* file = GQBaseViewBox.DbName(docNode.GetAttribute($"File"));
+            return GCadStatic.Session().AddDoc((KString*)((byte*)name + 12), (KString*)((byte*)file + 12), true);
+        }
+
         /// <summary>The document element: its name, then its group tree from the root group.</summary>
         unsafe static void FormatDoc(XmlElement node, OCAS.KOCXDEDoc* doc)
         {

@@ -254,11 +254,11 @@ namespace GCad
 		/// Yields the default value when no panel is visible or the visible tree is not an
 		/// OcTreeView, for example the empty placeholder trees.
 		/// </summary>
-		public override AcCd this[ MAId macid ]
+		public override ActionCode this[ ActionId macid ]
 		{
 			get
 			{
-				AcCd c1 = default( AcCd );
+				ActionCode c1 = default( ActionCode );
 				OcTreeView tv1 = CurrentTreeView;
 				if( tv1 != null )
 				{
@@ -339,7 +339,7 @@ namespace GCad
 		{
 			// The page id is recorded before the base call so the database views see this page as
 			// top when the base raises its own notifications.
-			GQDBsBaseView.DBsTopPageId = PId;
+			GQDBsBaseView.DBsTopPageId = PageId;
 			base.MakeTopPage();
 		}
 

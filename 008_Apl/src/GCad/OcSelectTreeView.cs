@@ -74,9 +74,9 @@ namespace GCad
 			if(_view!=null&&ContextMenu==null) {
 				GDef.GContextMenu /*^ gcc ^*/ cm = new GDef.GContextMenu();
 				ContextMenu = cm;
-				CloneMenuItem(cm, GSys.MAId.reviseplane);
-				CloneMenuItem(cm, GSys.MAId.EDITELEMENT);
-				CloneMenuItem(cm, GSys.MAId.MAU_reviseelem);
+				CloneMenuItem(cm, GSys.ActionId.AcIdInPla);
+				CloneMenuItem(cm, GSys.ActionId.AcIdEdit);
+				CloneMenuItem(cm, GSys.ActionId.AcIdReplace);
 			}
 		}
 
@@ -187,17 +187,17 @@ namespace GCad
 		protected override void OnKeyPress(System.Windows.Forms.KeyPressEventArgs e)
 		{
 			GSys.GMenuItemActionInfo mai = new GSys.GMenuItemActionInfo();
-			mai._ma=GSys.MenuItemActionBy.OnComTree;
+			mai.ActionSource=MenuItemActionBy.ByOnKeyPress;
 			IViewBox /*^ gcc ^*/ view  ;
 			bool handled = true;
 			switch(e.KeyChar) {
 				// Control characters for Ctrl+Y and Ctrl+Z are routed to the viewer as move-copy
 				// down and up; other keys pass through unhandled.
 				case '\x19':
-					mai.ActionId=GSys.MAId.MAU_movecopydown ;
+					mai.ActionId=GSys.ActionId.AcIdCuDown ;
 					break;
 				case '\x1a':
-					mai.ActionId=GSys.MAId.MAU_movecopyup ;
+					mai.ActionId=GSys.ActionId.AcIdCuUp ;
 					break;
 				default:
 					handled=false;
@@ -221,7 +221,7 @@ namespace GCad
 		}
 
 		protected virtual void CloneMenuItem(GDef.GContextMenu menu,
-		  GSys.MAId id)
+		  GSys.ActionId id)
 		{
 			_view.CloneMenuItem(menu, id);
 		}

@@ -163,7 +163,7 @@ namespace GCad
 		}
 
 		[System.Runtime.CompilerServices.IndexerName("ActionEnabled")]
-		public virtual GSys.AcCd this[ GSys.MAId macid ]
+		public virtual GSys.ActionCode this[ GSys.ActionId macid ]
 		{
 			get {
 				return 0;

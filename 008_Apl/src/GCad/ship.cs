@@ -135,7 +135,7 @@ public interface IViewBox : GSys.IMenuItemActionTarget
  /// do not use for full re-creation
  /// </summary>
  void UpdateContextMenu();
- void CloneMenuItem(GDef.GContextMenu menu, GSys.MAId action);
+ void CloneMenuItem(GDef.GContextMenu menu, GSys.ActionId action);
 }
 /// <summary>
 /// Center is 0, and the others run clockwise around the border from TopLeft as 1 to MiddleLeft as

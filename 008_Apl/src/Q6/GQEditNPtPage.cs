@@ -274,7 +274,7 @@ namespace Apl
 		/// </summary>
 		public void OnVisualizeEle ( object sender, VisualizeEleEventArgs ea )
 		{
-			if ( ea.SameVisuEle ( _VisuEle ) && ea.NotSamePId ( PId ) && ea.ChangeCode () == CCId.SelectLine && ea._line > 0 )
+			if ( ea.SameVisuEle ( _VisuEle ) && ea.NotSamePId ( PageId ) && ea.ChangeCode () == CCId.SelectLine && ea._line > 0 )
 				ActiveLine = (uint) ea._line;
 		}
 
@@ -286,7 +286,7 @@ namespace Apl
 		protected void DoVisualizeEle ( int line, int code )
 		{
 			// Visualization events are sent only while the page waits for user input.
-			if ( WaitingForUser ) Module1.baet().OnVisualizeEle ( this, new VisualizeEleEventArgs ( PId, _VisuEle, line, (CCId) code ) );
+			if ( WaitingForUser ) Module1.baet().OnVisualizeEle ( this, new VisualizeEleEventArgs ( PageId, _VisuEle, line, (CCId) code ) );
 		}
 		
 		protected void DoVisualizeEle ( int code )
