@@ -1180,7 +1180,7 @@ return (*(DBs.KV7NPt*)a).K;
 
 internal static unsafe Double atub(DBs.KV7NPt* a)
 {
-return (*(DBs.KV7NPt*)a).L;
+return (*(DBs.KV7NPt*)a).L.Len;
 }
 
 internal static unsafe Double atuc(DBs.KV7NPt* a)
@@ -1195,7 +1195,7 @@ return (*(DBs.KV7NPt*)a).O;
 
 internal static unsafe DBs.KV7NPt.ScaIntTypes atue(DBs.KV7NPt* a)
 {
-return (DBs.KV7NPt.ScaIntTypes)((*(DBs.KV7NPt*)a).P);
+return (DBs.KV7NPt.ScaIntTypes)((*(DBs.KV7NPt*)a).Pbimd);
 }
 
 /// <summary>

@@ -21,4 +21,12 @@ internal unsafe partial class Module1
         double l = System.Math.Sqrt(v->I * v->I + v->J * v->J + v->K * v->K);
         if (l > 0) { v->I /= l; v->J /= l; v->K /= l; }
     }
+
+    // Sets a CAD colour's red, green and blue (0..1), kept as the colour readers of the kernel stand-in read them.
+    internal static void QuantityColorSetValues(Quantity_Color* c, double r, double g, double b)
+    {
+        ((float*)c)[0] = (float)r;
+        ((float*)c)[1] = (float)g;
+        ((float*)c)[2] = (float)b;
+    }
 }

@@ -109,7 +109,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern bool araf(DBs.KQRAB* p0);
     [DllImport(NK)] internal static extern void arap(DBs.KQDBObj* p0);
     [DllImport(NK)] internal static extern void arbv(DBs.KQDBSqO* p0);
-    [DllImport(NK)] internal static extern DBs.KQDBStr* arca(DBs.KQDBStr* p0, int p1, int p2);
     [DllImport(NK)] internal static extern void ares(KTriHedron* p0);
     [DllImport(NK)] internal static extern bool arfa(KLock.vtx_t* p0, int p1);
     [DllImport(NK)] internal static extern void arfv(DBs.KQDBLong* p0);
@@ -625,7 +624,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bics(OCAS.KOCShapeGroup* p0);
     [DllImport(NK)] internal static extern void bicy(Quantity_Color* p0, double* p1, double* p2, double* p3);
     [DllImport(NK)] internal static extern int bidb(OCAS.KDocPtrAry* p0, OCAS.KOCXDEDoc* p1);
-    [DllImport(NK)] internal static extern OCAS.KOCXDESession* bidc();
     [DllImport(NK)] internal static extern bool bidf(int p0, GroupSelectionMode p1);
     [DllImport(NK)] internal static extern bool bidg(int p0);
     [DllImport(NK)] internal static extern OCAS.KOCGroup* bidh(int p0);

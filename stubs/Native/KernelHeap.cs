@@ -11,7 +11,7 @@ public unsafe partial struct KString
     private int _vt;
     public uint c_CurSize;
     public uint c_Capacity;
-    private int _res;
+    private uint _wide;
     public uint c_Text;
     public uint _len => c_CurSize;
     public sbyte* c_pString => (sbyte*)c_Text;
@@ -25,9 +25,52 @@ public unsafe partial struct KString
     public sbyte* Data => (sbyte*)c_Text;
     public sbyte* str => (sbyte*)c_Text;
     public static sbyte* Str(KString* s) => (sbyte*)s->c_Text;
+    public byte* aS => (byte*)c_Text;
+
+    /// <summary>Deletes n characters from the 0-based position pos.</summary>
+    public void DelChar(int pos, int n)
+    {
+        fixed (KString* s = &this) KStrings.Splice(s, (uint)pos + 1, (uint)(pos + n), null, 0);
+    }
+
+    /// <summary>Deletes the character left (dir &lt; 0) or right of the 0-based caret pos; returns the new length.</summary>
+    public uint DelChar(uint pos, int dir)
+    {
+        uint at = dir < 0 ? pos : pos + 1;
+        fixed (KString* s = &this) if (at >= 1 && at <= c_CurSize) KStrings.Splice(s, at, at, null, 0);
+        return c_CurSize;
+    }
+
+    /// <summary>Inserts ch (8-bit) at the 0-based position pos.</summary>
+    public void InsertChar(uint pos, char ch)
+    {
+        byte b = (byte)ch;
+        fixed (KString* s = &this) KStrings.Splice(s, pos + 1, pos, &b, 1);
+    }
+
+    /// <summary>The text as NUL-terminated UTF-16, kept in a block the string owns until it changes.</summary>
+    public char* A
+    {
+        get
+        {
+            if (_wide != 0) NativeHeap.Free((void*)_wide);
+            char* w = (char*)NativeHeap.Alloc((c_CurSize + 1) * 2);
+            byte* b = (byte*)c_Text;
+            for (uint i = 0; i < c_CurSize; i++) w[i] = (char)b[i];
+            _wide = (uint)w;
+            return w;
+        }
+    }
+
+    internal void FreeWide()
+    {
+        if (_wide != 0) NativeHeap.Free((void*)_wide);
+        _wide = 0;
+    }
 }
 
-[StructLayout(LayoutKind.Explicit, Size = 32)]
+/// <summary>A KString (same layout to +20) with a read position at +24; blocks of 60 bytes.</summary>
+[StructLayout(LayoutKind.Explicit, Size = 60)]
 public unsafe struct KStr
 {
     [FieldOffset(4)] public int sbytes;
@@ -37,11 +80,29 @@ public unsafe struct KStr
     public int scls { get => i4Pos; set => i4Pos = value; }
     public int Len => sbytes;
     public sbyte* CharBuff => (sbyte*)mtext;
+    /// <summary>The text is consistent: empty, or held in a buffer.</summary>
+    public bool Ok => sbytes == 0 || mtext != 0;
+
+    public static KStr* Construct(KStr* a, int flag)
+    {
+        NativeHeap.Zero((byte*)a, (uint)sizeof(KStr));
+        return a;
+    }
+
+    public void KCopyTo(KString* s)
+    {
+        fixed (KStr* p = &this) KStrings.Assign(s, (KString*)p);
+    }
 }
 
-/// <summary>A name: a KString followed by the name's own slots.</summary>
+/// <summary>A name: a KString followed by its two indices.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 32)]
-public struct KName { }
+public unsafe struct KName
+{
+    public KString s;
+    public int idx1, idx2;
+    public byte* nam => (byte*)s.c_Text;
+}
 
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 public struct KErro
@@ -49,6 +110,7 @@ public struct KErro
     public int evr;
     public U15_t U15;
     public U17_t U17;
+    public int errcd;
     public struct U15_t { public int ClId; }
     public struct U17_t { public int Cnd; }
 }
@@ -171,6 +233,7 @@ public static unsafe class KStrings
 
     public static void Clear(KString* s)
     {
+        s->FreeWide();
         if (s->c_Text != 0) NativeHeap.Free((void*)s->c_Text);
         s->c_Text = 0;
         s->c_CurSize = 0;

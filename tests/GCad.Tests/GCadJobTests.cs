@@ -11,6 +11,9 @@ using Xunit;
 // One test for each GCad job, through the GCad classes as Apl's GCadViewService uses them.
 public unsafe class GCadJobTests
 {
+    // The program's static system (environment, DB manager) that the GCad classes reach through Module1.
+    static GCadJobTests() { GQ6Static.InitInst("Apl"); }
+
     static KString* K(string s)
     {
         KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));

@@ -42,7 +42,7 @@ namespace Apl
 		{
 			// The type is converted with ToUC and passed with the fixed mode character 'O' to the
 			// base overload.
-			return ShowOk(typ.ToUC(),'O',name,idx,title);
+			return ShowOk((int)typ.ToUC(),'O',name,idx,title);
 		}
 
 		public unsafe bool ShowOk(DBsU u, DBs.TypeId.QDaTy typ, KString *name, int idx, KString *title)

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using GSys;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("GCad.Tests")]
+
 // GCad members the Apl side (GCadViewService, GMW) calls that no file held, written from their callers.
 namespace GCad
 {

@@ -105,6 +105,23 @@ namespace GCad
     public partial class GGroupXmlFormat
     {
         /// <summary>
+        /// The reverse of GetGroupColor: the colour goes to the group's colour at +52 and the alpha
+        /// to its transparency; Color.Empty makes the group fully transparent. A null group is ignored.
+        /// </summary>
+        unsafe public static void SetGroupColor(OCAS.KOCGroup* group, System.Drawing.Color color)
+        {
+            if (group == null)
+                return;
+            if (color.IsEmpty)
+            {
+                group->Transparency = 1d;
+                return;
+            }
+            Module1.QuantityColorSetValues((Quantity_Color*)((byte*)group + 52), color.R / 255d, color.G / 255d, color.B / 255d);
+            group->Transparency = (255 - color.A) / 255d;
+        }
+
+        /// <summary>
         /// The reverse of Format: the session document the "Doc" element (top level or under
         /// "Root") names, added from its "File" when the session lacks it; null without a "Doc".
         /// </summary>
