@@ -231,7 +231,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void avas(K2DBezier* p0, uint p1, int p2);
     [DllImport(NK)] internal static extern void avaw(K2DBezier* p0, K2DBezier* p1);
     [DllImport(NK)] internal static extern void avbg(KGmn* p0, KGmn* p1, int p2);
-    [DllImport(NK)] internal static extern K3DActPts* avdg(K3DActPts* p0, uint p1, uint p2);
     [DllImport(NK)] internal static extern void avhj(ys* p0, uint p1);
     [DllImport(NK)] internal static extern void avhl(yu* p0, uint p1);
     [DllImport(NK)] internal static extern void avhn(jz* p0, uint p1);
@@ -677,8 +676,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern bool bijp(DBs.KQWldName* p0, DBs.KQName* p1, bool p2);
     [DllImport(NK)] internal static extern uint bijv(KSysDMEPosTbl* p0, DMEAxis p1);
     [DllImport(NK)] internal static extern void bijy(DBs.KQDataBaseTable* p0, DBs.DBsU p1, DBs.DBsU p2);
-    [DllImport(NK)] internal static extern bool bijz(DBs.KQDataBaseTable* p0, DBs.DBsU p1);
-    [DllImport(NK)] internal static extern uint bikb(int p0);
     [DllImport(NK)] internal static extern bool biks(DBs.KQDBNameList* p0, DBs.KIQNamBlk* p1);
     [DllImport(NK)] internal static extern uint bikt(DBs.KQDBNameList* p0, DBs.KQName* p1);
     [DllImport(NK)] internal static extern void getArgNBl(int p0, KQIpArgsEco* p1, int p2, Cq_rab* p3, KQ6NBl* p4, bool p5);

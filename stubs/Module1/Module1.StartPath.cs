@@ -16,4 +16,20 @@ internal unsafe partial class Module1
         NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBStr));
         return a;
     }
+
+    /// <summary>Units the kernel's DB table holds read-only; the stand-in's units are all writable until one is added.</summary>
+    internal static readonly System.Collections.Generic.HashSet<DBsU> ReadOnlyUnits = new System.Collections.Generic.HashSet<DBsU>();
+
+    /// <summary>Whether DB unit u of the table is read-only (DB views ask on selection, label edit and drop).</summary>
+    internal static bool bijz(KQDataBaseTable* t, DBsU u) => ReadOnlyUnits.Contains(u);
+
+    /// <summary>Number of items in the paste buffer (an array: count at +4); none while no buffer exists.</summary>
+    internal static uint bikb(int buf) => buf == 0 ? 0u : *(uint*)((uint)buf + 4);
+
+    /// <summary>Constructs an actual-points buffer (the measuring page's visual points) in its zeroed block: empty.</summary>
+    internal static K3DActPts* avdg(K3DActPts* a, uint p1, uint p2)
+    {
+        NativeHeap.Zero((byte*)a, (uint)sizeof(K3DActPts));
+        return a;
+    }
 }

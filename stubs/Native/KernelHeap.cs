@@ -11,7 +11,7 @@ public unsafe partial struct KString
     private int _vt;
     public uint c_CurSize;
     public uint c_Capacity;
-    private uint _wide;
+    private int _res;
     public uint c_Text;
     public uint _len => c_CurSize;
     public sbyte* c_pString => (sbyte*)c_Text;
@@ -48,24 +48,25 @@ public unsafe partial struct KString
         fixed (KString* s = &this) KStrings.Splice(s, pos + 1, pos, &b, 1);
     }
 
-    /// <summary>The text as NUL-terminated UTF-16, kept in a block the string owns until it changes.</summary>
+    [ThreadStatic] private static char* _wide;
+    [ThreadStatic] private static uint _wideCap;
+
+    /// <summary>The text as NUL-terminated UTF-16, in a per-thread buffer valid until the next call on the thread.</summary>
     public char* A
     {
         get
         {
-            if (_wide != 0) NativeHeap.Free((void*)_wide);
-            char* w = (char*)NativeHeap.Alloc((c_CurSize + 1) * 2);
+            if (_wide == null || _wideCap < c_CurSize + 1)
+            {
+                NativeHeap.Free(_wide);
+                _wideCap = c_CurSize + 1;
+                _wide = (char*)NativeHeap.Alloc(_wideCap * 2);
+            }
             byte* b = (byte*)c_Text;
-            for (uint i = 0; i < c_CurSize; i++) w[i] = (char)b[i];
-            _wide = (uint)w;
-            return w;
+            for (uint i = 0; i < c_CurSize; i++) _wide[i] = (char)b[i];
+            _wide[c_CurSize] = '\0';
+            return _wide;
         }
-    }
-
-    internal void FreeWide()
-    {
-        if (_wide != 0) NativeHeap.Free((void*)_wide);
-        _wide = 0;
     }
 }
 
@@ -233,7 +234,6 @@ public static unsafe class KStrings
 
     public static void Clear(KString* s)
     {
-        s->FreeWide();
         if (s->c_Text != 0) NativeHeap.Free((void*)s->c_Text);
         s->c_Text = 0;
         s->c_CurSize = 0;
