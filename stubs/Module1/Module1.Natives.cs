@@ -142,10 +142,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern GSys.GSysString arst(KString* p0, int p1);
     [DllImport(NK)] internal static extern void arue(KQDBLongString* p0, DBs.TypeId.QDaTy p1);
     [DllImport(NK)] internal static extern void aryl(DBs.KQDBStr* p0, KString* p1, bool p2);
-    [DllImport(NK)] internal static extern bool ascm(KADscData* p0, int p1, int* p2);
-    [DllImport(NK)] internal static extern bool ascn(KADscData* p0, int p1, double* p2);
-    [DllImport(NK)] internal static extern bool ascq(KADscData* p0, int p1, int p2);
-    [DllImport(NK)] internal static extern bool ascr(KADscData* p0, int p1, double p2);
     [DllImport(NK)] internal static extern int* ascu(KADscData* p0, byte* p1);
     [DllImport(NK)] internal static extern double* ascv(KADscData* p0, byte* p1);
     [DllImport(NK)] internal static extern void asex(KString* p0);
@@ -248,9 +244,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern OCAS.KOCTDSShape* avme(OCAS.KOCTDSShape* p0, TopoDS_Shape* p1);
     [DllImport(NK)] internal static extern void avmf(OCAS.KOCTDSShape* p0);
     [DllImport(NK)] internal static extern bool avmg(OCAS.KOCXDEDoc* p0, KString* p1, bool p2);
-    [DllImport(NK)] internal static extern DBs.KQDBUVS* avmj(DBs.KQDBUVS* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBUVS* avmj(DBs.KQDBUVS* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBUVS* avmj(DBs.KQDBUVS* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern bool avty(OCAS.KOCAISObj* p0);
     [DllImport(NK)] internal static extern bool avuf(OCAS.KOCAISShape* p0);
     [DllImport(NK)] internal static extern void awbl(bk* p0);

@@ -32,4 +32,34 @@ internal unsafe partial class Module1
         NativeHeap.Zero((byte*)a, (uint)sizeof(K3DActPts));
         return a;
     }
+
+    /// <summary>Constructs a DB object record (by unit and name, or by qualified name) in its zeroed block: empty.</summary>
+    internal static KQDBUVS* avmj(KQDBUVS* a, DBsU u, byte* name, int i, int p4) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
+    internal static KQDBUVS* avmj(KQDBUVS* a, DBsU u, KString* name, int i, int p4) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
+    internal static KQDBUVS* avmj(KQDBUVS* a, KQName* name, int p2) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
+
+    /// <summary>Field values of descriptor records by (record, descriptor), as the kernel kept them in the record.</summary>
+    static readonly System.Collections.Generic.Dictionary<(long, int), double> DscValues = new System.Collections.Generic.Dictionary<(long, int), double>();
+
+    /// <summary>Reads an int field; false when the record holds no value for the descriptor.</summary>
+    internal static bool ascm(KADscData* d, int dsc, int* v)
+    {
+        double r;
+        lock (DscValues) { if (!DscValues.TryGetValue(((long)d, dsc), out r)) return false; }
+        *v = (int)r;
+        return true;
+    }
+
+    /// <summary>Reads a real field; false when the record holds no value for the descriptor.</summary>
+    internal static bool ascn(KADscData* d, int dsc, double* v)
+    {
+        double r;
+        lock (DscValues) { if (!DscValues.TryGetValue(((long)d, dsc), out r)) return false; }
+        *v = r;
+        return true;
+    }
+
+    internal static bool ascq(KADscData* d, int dsc, int v) { lock (DscValues) DscValues[((long)d, dsc)] = v; return true; }
+
+    internal static bool ascr(KADscData* d, int dsc, double v) { lock (DscValues) DscValues[((long)d, dsc)] = v; return true; }
 }

@@ -905,7 +905,7 @@ namespace OCAS
     [StructLayout(LayoutKind.Sequential, Size = 32)] public unsafe partial struct KOCCylGroupGenerator { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KOCFacesNrmDirSorter { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KOCGearCreator { }
-    [StructLayout(LayoutKind.Explicit, Size = 85)] public unsafe partial struct KOCGroup { [FieldOffset(0)] public int GeoType; [FieldOffset(4)] public int HashCode; [FieldOffset(12)] public byte Hide; [FieldOffset(13)] public char* NameBuffer; [FieldOffset(21)] public int NameLength; [FieldOffset(25)] public double Transparency; [FieldOffset(33)] public OCAS.KOCCompositeGroup* c_Composite; [FieldOffset(41)] public int geoTyp; [FieldOffset(45)] public byte isHidden; [FieldOffset(46)] public int page;
+    [StructLayout(LayoutKind.Explicit, Size = 88)] public unsafe partial struct KOCGroup { [FieldOffset(8)] public int GeoType; [FieldOffset(40)] public int HashCode; [FieldOffset(48)] public byte Hide; [FieldOffset(28)] public char* NameBuffer; [FieldOffset(36)] public int NameLength; [FieldOffset(64)] public double Transparency; [FieldOffset(72)] public OCAS.KOCCompositeGroup* c_Composite; [FieldOffset(8)] public int geoTyp; [FieldOffset(48)] public byte isHidden; [FieldOffset(80)] public int page;
         [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct HashCode_t { }
     }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KOCHashTable { }
