@@ -3,21 +3,29 @@ namespace GSys
     // Mirrors of the geometry classes' ExecStateToXmlDoc: each known child element's text is read
     // into the matching field; unknown or missing children leave the field as it was.
 
-    public partial class GPoint
+    static class GGeometryXml
     {
-        protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
+        /// <summary>The child elements of inxml in order; none when it is null.</summary>
+        internal static System.Collections.Generic.IEnumerable<GXmlElement> Children(GXmlElement inxml)
         {
             for (uint i = 1; i <= ((inxml == null) ? 0 : (uint)inxml.Childs); i++)
             {
                 System.Xml.XmlElement ex = inxml.NthXmlEle(i);
-                if (ex == null) continue;
-                GXmlElement gx = new GXmlElement(ex);
+                if (ex != null) yield return new GXmlElement(ex);
+            }
+        }
+    }
+
+    public partial class GPoint
+    {
+        protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
+        {
+            foreach (GXmlElement gx in GGeometryXml.Children(inxml))
                 switch (_Props.GetXmlProp(gx))
                 {
                     case (int)IdProp.PIdX: _Point.X = gx.InTxtI4(_Point.X); break;
                     case (int)IdProp.PIdY: _Point.Y = gx.InTxtI4(_Point.Y); break;
                 }
-            }
         }
     }
 
@@ -25,17 +33,12 @@ namespace GSys
     {
         protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
         {
-            for (uint i = 1; i <= ((inxml == null) ? 0 : (uint)inxml.Childs); i++)
-            {
-                System.Xml.XmlElement ex = inxml.NthXmlEle(i);
-                if (ex == null) continue;
-                GXmlElement gx = new GXmlElement(ex);
+            foreach (GXmlElement gx in GGeometryXml.Children(inxml))
                 switch (_Props.GetXmlProp(gx))
                 {
                     case (int)IdProp.PIdX: _Point.X = gx.InTxtR4(_Point.X); break;
                     case (int)IdProp.PIdY: _Point.Y = gx.InTxtR4(_Point.Y); break;
                 }
-            }
         }
     }
 
@@ -53,17 +56,12 @@ namespace GSys
 
         protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
         {
-            for (uint i = 1; i <= ((inxml == null) ? 0 : (uint)inxml.Childs); i++)
-            {
-                System.Xml.XmlElement ex = inxml.NthXmlEle(i);
-                if (ex == null) continue;
-                GXmlElement gx = new GXmlElement(ex);
+            foreach (GXmlElement gx in GGeometryXml.Children(inxml))
                 switch (_Props.GetXmlProp(gx))
                 {
                     case (int)IdProp.PIdWidth: _Size.Width = gx.InTxtI4(_Size.Width); break;
                     case (int)IdProp.PIdHeight: _Size.Height = gx.InTxtI4(_Size.Height); break;
                 }
-            }
         }
     }
 
@@ -71,17 +69,12 @@ namespace GSys
     {
         protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
         {
-            for (uint i = 1; i <= ((inxml == null) ? 0 : (uint)inxml.Childs); i++)
-            {
-                System.Xml.XmlElement ex = inxml.NthXmlEle(i);
-                if (ex == null) continue;
-                GXmlElement gx = new GXmlElement(ex);
+            foreach (GXmlElement gx in GGeometryXml.Children(inxml))
                 switch (_Props.GetXmlProp(gx))
                 {
                     case (int)IdProp.PIdWidth: _Size.Width = gx.InTxtR4(_Size.Width); break;
                     case (int)IdProp.PIdHeight: _Size.Height = gx.InTxtR4(_Size.Height); break;
                 }
-            }
         }
     }
 
@@ -89,11 +82,7 @@ namespace GSys
     {
         protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
         {
-            for (uint i = 1; i <= ((inxml == null) ? 0 : (uint)inxml.Childs); i++)
-            {
-                System.Xml.XmlElement ex = inxml.NthXmlEle(i);
-                if (ex == null) continue;
-                GXmlElement gx = new GXmlElement(ex);
+            foreach (GXmlElement gx in GGeometryXml.Children(inxml))
                 switch (_Props.GetXmlProp(gx))
                 {
                     case (int)IdProp.PIdX: _Rect.X = gx.InTxtI4(_Rect.X); break;
@@ -101,7 +90,6 @@ namespace GSys
                     case (int)IdProp.PIdWidth: _Rect.Width = gx.InTxtI4(_Rect.Width); break;
                     case (int)IdProp.PIdHeight: _Rect.Height = gx.InTxtI4(_Rect.Height); break;
                 }
-            }
         }
     }
 
@@ -109,11 +97,7 @@ namespace GSys
     {
         protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
         {
-            for (uint i = 1; i <= ((inxml == null) ? 0 : (uint)inxml.Childs); i++)
-            {
-                System.Xml.XmlElement ex = inxml.NthXmlEle(i);
-                if (ex == null) continue;
-                GXmlElement gx = new GXmlElement(ex);
+            foreach (GXmlElement gx in GGeometryXml.Children(inxml))
                 switch (_Props.GetXmlProp(gx))
                 {
                     case (int)IdProp.PIdX: _Rect.X = gx.InTxtR4(_Rect.X); break;
@@ -121,7 +105,6 @@ namespace GSys
                     case (int)IdProp.PIdWidth: _Rect.Width = gx.InTxtR4(_Rect.Width); break;
                     case (int)IdProp.PIdHeight: _Rect.Height = gx.InTxtR4(_Rect.Height); break;
                 }
-            }
         }
     }
 }
