@@ -7,24 +7,30 @@ using Util = CyveRio.DsgControls.Util;
 namespace RalreRix.QControls
 {
 	/// <summary>
-	/// Edits the picture list a binding refers to: its name; a name makes it a global list.
+	/// Edits the name of the list a binding refers to; a name makes it a global list.
 	/// </summary>
-	public class EditPictListTyp : UserControl
+	public abstract class EditNamedListTyp : UserControl
 	{
 		private RalreRix.Controls.LabeledTextBox lbtName;
 		private BindTo bindTo;
 
-		public EditPictListTyp(int width)
+		protected EditNamedListTyp(int width, string label)
 		{
 			Width = width;
 			Height = 44;
 			lbtName = new RalreRix.Controls.LabeledTextBox();
-			lbtName.Label = Util.GetLng("PictList");
+			lbtName.Label = Util.GetLng(label);
 			lbtName.Width = width;
 			lbtName.Height = 40;
 			lbtName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			Controls.Add(lbtName);
 		}
+
+		/// <summary>The list's name, or null when the binding has no such list.</summary>
+		protected abstract string ListName(BindTo b);
+
+		/// <summary>Gives the binding its list (created when missing) under the name.</summary>
+		protected abstract void SetList(BindTo b, string name);
 
 		public BindTo BindTo
 		{
@@ -32,16 +38,14 @@ namespace RalreRix.QControls
 			set
 			{
 				bindTo = value;
-				lbtName.Text = bindTo != null && bindTo.PictList != null ? bindTo.PictList.QdsName : "";
+				lbtName.Text = bindTo != null ? ListName(bindTo) ?? "" : "";
 			}
 		}
 
 		public void GetBindFromForm()
 		{
 			if (bindTo == null) return;
-			if (bindTo.PictList == null) bindTo.PictList = new PictList();
-			bindTo.PictList.QdsName = lbtName.Text;
-			if (lbtName.Text.Length > 0) bindTo.PictList.Typ = DBListTyp.GlobalList;
+			SetList(bindTo, lbtName.Text);
 		}
 
 		public bool CheckInputs()
@@ -50,47 +54,33 @@ namespace RalreRix.QControls
 		}
 	}
 
-	/// <summary>
-	/// Edits the XML object list a binding refers to: its name; a name makes it a global list.
-	/// </summary>
-	public class EditXmlObjListTyp : UserControl
+	/// <summary>Edits the picture list a binding refers to.</summary>
+	public class EditPictListTyp : EditNamedListTyp
 	{
-		private RalreRix.Controls.LabeledTextBox lbtName;
-		private BindTo bindTo;
+		public EditPictListTyp(int width) : base(width, "PictList") { }
 
-		public EditXmlObjListTyp(int width)
+		protected override string ListName(BindTo b) { return b.PictList != null ? b.PictList.QdsName : null; }
+
+		protected override void SetList(BindTo b, string name)
 		{
-			Width = width;
-			Height = 44;
-			lbtName = new RalreRix.Controls.LabeledTextBox();
-			lbtName.Label = Util.GetLng("XmlObjList");
-			lbtName.Width = width;
-			lbtName.Height = 40;
-			lbtName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			Controls.Add(lbtName);
+			if (b.PictList == null) b.PictList = new PictList();
+			b.PictList.QdsName = name;
+			if (name.Length > 0) b.PictList.Typ = DBListTyp.GlobalList;
 		}
+	}
 
-		public BindTo BindTo
-		{
-			get { return bindTo; }
-			set
-			{
-				bindTo = value;
-				lbtName.Text = bindTo != null && bindTo.XmlObjList != null ? bindTo.XmlObjList.QdsName : "";
-			}
-		}
+	/// <summary>Edits the XML object list a binding refers to.</summary>
+	public class EditXmlObjListTyp : EditNamedListTyp
+	{
+		public EditXmlObjListTyp(int width) : base(width, "XmlObjList") { }
 
-		public void GetBindFromForm()
-		{
-			if (bindTo == null) return;
-			if (bindTo.XmlObjList == null) bindTo.XmlObjList = new XmlObjList();
-			bindTo.XmlObjList.QdsName = lbtName.Text;
-			if (lbtName.Text.Length > 0) bindTo.XmlObjList.Typ = DBListTyp.GlobalList;
-		}
+		protected override string ListName(BindTo b) { return b.XmlObjList != null ? b.XmlObjList.QdsName : null; }
 
-		public bool CheckInputs()
+		protected override void SetList(BindTo b, string name)
 		{
-			return true;
+			if (b.XmlObjList == null) b.XmlObjList = new XmlObjList();
+			b.XmlObjList.QdsName = name;
+			if (name.Length > 0) b.XmlObjList.Typ = DBListTyp.GlobalList;
 		}
 	}
 
