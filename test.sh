@@ -5,6 +5,8 @@ set -e
 cd "$(dirname "$0")"
 dotnet build All.slnx -v q -nologo
 export MONO_IOMAP=all
+# The machine registry (the install folder key the start sets) in the program folder: no root needed.
+export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/bin/Debug/registry}"
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 run() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
 failed=""

@@ -5,7 +5,7 @@ using System;
 
 internal static class UserSu
 {
-    internal enum LyoChoice { LyoHlpCenter = 1 }
+    internal enum LyoChoice { LyoHlpCenter = 3 }
     [Flags] internal enum LyoShowHidden { StandardBarShow = 1 }
 }
 

@@ -12,7 +12,7 @@ using Xunit;
 public unsafe class GCadJobTests
 {
     // The program's static system (environment, DB manager) that the GCad classes reach through Module1.
-    static GCadJobTests() { GQ6Static.InitInst("Apl"); }
+    static GCadJobTests() { KernelStart.SetInstDir(); GQ6Static.InitInst("Apl"); }
 
     static KString* K(string s)
     {

@@ -226,6 +226,10 @@ namespace GSys
 		 /// </summary>
 		 public void  WaitForCreated()
 		 {
+			 // On its own window thread a page in a container that is not shown yet is never
+			 // created by anyone else, so it is created here.
+			 if (_CreatedEv != null && _ctr.Parent != null && !_ctr.Created && !_ctr.InvokeRequired)
+			 { IntPtr h = _ctr.Handle; SetCreated(); }
 			 if (_CreatedEv != null)
 			_CreatedEv.WaitOne();
 		 }

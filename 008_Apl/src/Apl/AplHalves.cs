@@ -5,6 +5,7 @@ using DBs;
 using GSys;
 
 [assembly: InternalsVisibleTo("Apl.Tests")]
+[assembly: InternalsVisibleTo("GCad.Tests")]
 
 namespace Apl
 {

@@ -15,7 +15,7 @@ namespace Apl
     {
         public static string DataDir
         {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"); }
+            get { return Path.Combine(Path.GetDirectoryName(typeof(GDBsMgr).Assembly.Location), "Data"); }
         }
 
         static string DataFile(string gn, string ext)

@@ -76,12 +76,15 @@ namespace Apl
     {
       GQStartPage page = new GQStartPage(PageXml("StartPage"));
       ExecAddToContainer("StartPage", (Control)page, ContainerIndex.DialogWIdx);
+      // The page binds no kernel data: an empty dialog info attaches each button's own BindTo.
+      page.UseDialogInfo("<DialogInfo/>");
       StartPage = page;
     }
     protected void CreateBugReportPage()
     {
       GQBugReportPage page = new GQBugReportPage(PageXml("BugReportPage"));
       ExecAddToContainer("BugReport", (Control)page, ContainerIndex.DialogWIdx);
+      page.UseDialogInfo("<DialogInfo/>");
       BugReportPage = page;
     }
     unsafe HWND__* GetI4WndHandle()

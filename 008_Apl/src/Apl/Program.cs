@@ -6,8 +6,9 @@ using ValteTec;
 namespace Apl
 {
 	/// <summary>
-	/// The program's start. So far it runs the service registrators found in the program folder
-	/// and lets the user choose the measuring environment; the main window does not follow yet.
+	/// The program's start: it runs the service registrators found in the program folder, lets
+	/// the user choose the measuring environment and hands on to the kernel, which opens the main
+	/// window.
 	/// </summary>
 	internal static class Program
 	{
@@ -17,13 +18,14 @@ namespace Apl
 			// The first request gathers the builders of every IServiceRegistrator in the program
 			// folder; the alignable service builds its dialogs here, on the UI thread.
 			ServiceUtil.GetAlignableService();
+			string env;
 			using (StartForm startForm = new StartForm(new GMachineResolver()))
 			{
-				// Cancel gives no environment name and ends the program; with a name the start
-				// ends too for now.
+				// Cancel gives no environment name and ends the program.
 				startForm.ShowDialog();
+				env = startForm.SelectedEnvName;
 			}
-			return 0;
+			return string.IsNullOrEmpty(env) ? 0 : KernelStart.Run("Apl");
 		}
 	}
 }

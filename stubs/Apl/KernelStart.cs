@@ -1,0 +1,79 @@
+// Stand-in for the native kernel's start and interpreter loop (the kernel is not here): it plays the
+// kernel's part of the start with the program's own classes, shows the start page with its entry gate,
+// then hands each line entered in the command buffer to the interpreter, which this stand-in does not
+// have: it answers by writing the line to the info text. Quitting closes the main window.
+using System;
+using GSys;
+using Microsoft.Win32;
+
+namespace Apl
+{
+    internal static unsafe class KernelStart
+    {
+        /// <summary>Created when the main window and its pages exist; tests wait on it.</summary>
+        internal static readonly System.Threading.ManualResetEvent Started = new System.Threading.ManualResetEvent(false);
+
+        /// <summary>
+        /// The install folder that GSysEnv reads from the machine registry, set to the program folder
+        /// when no installation set it (the key is named from the kernel enum and GSysEnv's member).
+        /// </summary>
+        internal static void SetInstDir()
+        {
+            string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
+            string product = typeof(GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
+                if (k.GetValue("InstDir") == null)
+                    k.SetValue("InstDir", System.IO.Path.GetDirectoryName(typeof(KernelStart).Assembly.Location) + "/");
+        }
+
+        internal static int Run(string aplnam)
+        {
+            SetInstDir();
+            GQ6Static.InitInst(aplnam);
+            GQ6Static.MainIpXE = new GQMainIpXE();
+            GQ6Static.DMEIdle = new GQDMEIdle(Module1.DME());
+            GQ6Static.DMEIdle.StartThread();
+            GMainUI ui = new GMainUI();
+            GQ6Static.UIs.MainUI = ui;
+            GMW mw = ui.MainWnd;
+            mw.MainLSE = mw.AddGQMainLSEPage("MainLSE", null, ContainerIndex.MainWIdx);
+            mw.MainCmdTree = mw.AddGQCmdTreePage("CmdTree", null, ContainerIndex.PPXplorerWIdx);
+            ui.AddDBsXplorerPage(DBs.DBsU.BBasDBs);
+            mw.MainDBsSearch = mw.AddQDBsSearchView("DBsSearch", null, ContainerIndex.DBXplorerWIdx, 2);
+            mw.MainInfoBox = mw.AddGQInfoBox("InfoBox", null, ContainerIndex.RightWIdx);
+            mw.DrareNoLogoBox = mw.AddGQPicTextBox("DrareNoLogoBox", null, ContainerIndex.RightWIdx);
+            mw.MainPicTextBox = mw.AddGQPicTextBox("PicTextBox", null, ContainerIndex.PropsWIdx);
+            mw.HelpDialogPage = mw.AddGQHelpDialogPage("Help", null, ContainerIndex.PropsWIdx);
+            mw.MainNPtMeas = mw.AddGQNPtMeasPage("NPtMeas", null, ContainerIndex.MainWIdx);
+            mw.MainEvaEval = mw.AddGQEvaEvalPage("EvaEval", null, ContainerIndex.MainWIdx);
+            mw.AddDefPages();
+            mw.InitMainNPtMeas();
+            // The stored layout shows the containers once they hold their pages.
+            ui.StateFromXmlString(new GSysString(GSysDllStatic.Static.DBsMgr.LoadSysStr("MainUIState")));
+            ui.StartupComplete();
+            Started.Set();
+            KString cmd = default(KString);
+            IpKeyCode kc;
+            KQBaseIpState ips = default(KQBaseIpState);
+            // The start page comes back until its gate lets the user in or the user leaves it.
+            bool quit;
+            do
+            {
+                Module1.ShowStartPage(&ips, &cmd, &kc);
+                quit = mw.StartPage.TerminatingAction == GQStartPage.StartAction.ExitQuindos;
+            } while (!quit && Module1.EnterStartPage());
+            ui.RestoreNormalLayout();
+            ui.MakeLogoBoxTopPage(false);
+            while (!quit && ui.EnterMainUIThread() != (int)IpKeyCode.IpQuit)
+            {
+                if (ui.GetImdCommand(&cmd))
+                    ui.ApnToKInfoText(&cmd);
+            }
+            ui.ShutdownMainUI();
+            ui.ResetCancelClose();
+            ui.CloseMainWindow();
+            GQ6Static.DMEIdle.StopPhase();
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Apl.Tests
+{
+    public class StartTests
+    {
+        // J008A-1, J008A-2: the start opens the main window with its pages and then the start page;
+        // its Enter button lets the user in, and closing the window quits the interpreter and ends
+        // the start with 0.
+        [Fact]
+        public void StartShowsMainWindowAndClosingEndsIt()
+        {
+            int rc = -1;
+            Thread k = new Thread(() => rc = KernelStart.Run("Apl"));
+            k.Start();
+            Assert.True(KernelStart.Started.WaitOne(60000));
+            GMW mw = Module1.GetMainWnd();
+            Assert.NotNull(mw.MainLSE);
+            Assert.NotNull(mw.MainCmdTree);
+            Assert.NotNull(mw.MainDBsSearch);
+            Assert.NotNull(mw.MainInfoBox);
+            Assert.NotNull(mw.DrareNoLogoBox);
+            Assert.NotNull(mw.MainNPtMeas);
+            Assert.NotNull(mw.MainEvaEval);
+            for (int i = 0; i < 100 && (mw.StartPage == null || !mw.StartPage.WaitingForUser); i++) Thread.Sleep(100);
+            mw.Invoke(new MethodInvoker(() => ((Button)mw.StartPage.FindNamedControl("EnterQuindos")).PerformClick()));
+            for (int i = 0; i < 100 && !mw.MainLSE.WaitingForUser; i++) Thread.Sleep(100);
+            Assert.True(mw.MainLSE.WaitingForUser);
+            mw.Invoke(new MethodInvoker(() => mw.Close()));
+            Assert.True(k.Join(60000));
+            Assert.Equal(0, rc);
+        }
+    }
+}
