@@ -123,7 +123,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void arkm(br* p0, uint p1);
     [DllImport(NK)] internal static extern void arlg(aw* p0, uint p1);
     [DllImport(NK)] internal static extern void arli(az* p0, uint p1);
-    [DllImport(NK)] internal static extern void arlj(ay* p0, KString* p1);
     [DllImport(NK)] internal static extern void arlm(ba* p0, uint p1);
     [DllImport(NK)] internal static extern void arln(bd* p0);
     [DllImport(NK)] internal static extern void arlo(bd* p0);
@@ -138,7 +137,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void armb(bk* p0, bk* p1);
     [DllImport(NK)] internal static extern void armd(bt* p0, uint p1);
     [DllImport(NK)] internal static extern uint armo(ay* p0, KString* p1);
-    [DllImport(NK)] internal static extern GSys.GSysString arst(DBs.KQName* p0);
     [DllImport(NK)] internal static extern GSys.GSysString arst(KString* p0, int p1);
     [DllImport(NK)] internal static extern void arue(KQDBLongString* p0, DBs.TypeId.QDaTy p1);
     [DllImport(NK)] internal static extern void aryl(DBs.KQDBStr* p0, KString* p1, bool p2);
@@ -313,7 +311,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void baba(aoh* p0, uint p1);
     [DllImport(NK)] internal static extern void bada(KEnv* p0, bool p1);
     [DllImport(NK)] internal static extern uint badl(KString* p0, KStringAry* p1, bool p2);
-    [DllImport(NK)] internal static extern uint baew(ay* p0, int p1);
     [DllImport(NK)] internal static extern uint baey(ay* p0, uint p1, uint p2);
     [DllImport(NK)] internal static extern void bafk(KBaseEnv.LanguageId p0, KString* p1);
     [DllImport(NK)] internal static extern uint baid(KStr* p0, uint p1);
@@ -525,7 +522,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bhfz(uint p0, KT33* p1);
     [DllImport(NK)] internal static extern bool bhgp(DBs.KQDBEle* p0);
     [DllImport(NK)] internal static extern int bhgt(KString* p0, uint p1);
-    [DllImport(NK)] internal static extern void bhhd(KQDMEXeEng* p0);
     [DllImport(NK)] internal static extern uint bhhm(KString* p0, uint p1, KString* p2, int p3);
     [DllImport(NK)] internal static extern int bhhp(Cq_dbobj* p0, KQIpArgsEco* p1, Cq_ioc* p2);
     [DllImport(NK)] internal static extern bool bhhq(Cq_dbobj* p0, KQIpArgsEco* p1, Cq_ioc* p2);

@@ -10,7 +10,7 @@ namespace Apl
 	/// <summary>
 	///  OleDb access to relational data bases, based on GQRelDBs
 	/// </summary>
-	public class GQOleDb : GQRelDBs
+	public partial class GQOleDb : GQRelDBs
 	{
 		// this is the "doorway" to all communication
 		// with any data base provider

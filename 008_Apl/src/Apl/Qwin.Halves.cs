@@ -48,10 +48,26 @@ namespace Apl
 
     public partial class GQToolCollectionView
     {
+        /// <summary>
+        /// The collection is the page XML's ToolCollection element, kept in a Root as the DB keeps it:
+        /// one item per tool, labelled with its QuindosName and tagged with its element.
+        /// </summary>
         private void InitInst(GXmlElement top)
         {
             _TypeOfItems = typeof(GXmlElement);
             _ToolCollectionDoc = new GXmlDocument();
+            System.Xml.XmlElement root = _ToolCollectionDoc.InitRoot();
+            GXmlElement tc = top.FindNamedXmlEle("ToolCollection");
+            if (tc == null)
+                return;
+            System.Xml.XmlElement c = _ToolCollectionDoc.ImportElement(tc);
+            root.AppendChild(c);
+            foreach (System.Xml.XmlNode n in c.ChildNodes)
+            {
+                System.Xml.XmlElement e = n as System.Xml.XmlElement;
+                if (e != null)
+                    Items.Add(new System.Windows.Forms.ListViewItem(e.GetAttribute("QuindosName")) { Tag = new GXmlElement(e) });
+            }
         }
     }
 }

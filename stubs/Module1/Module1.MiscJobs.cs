@@ -1,0 +1,54 @@
+// Stand-in for the native kernel: its part for the device engine, the DB XML texts and the string arrays
+// (relational-DB export, statistics, prescripts). A string array keeps its count at +12, its capacity at +16
+// and its 32-bit pointer to the 32-bit KString pointers at +24.
+using System;
+
+internal unsafe partial class Module1
+{
+    /// <summary>Appends a copy of s to the string array a.</summary>
+    internal static void arlj(ay* a, KString* s)
+    {
+        byte* p = (byte*)a;
+        uint n = *(uint*)(p + 12), cap = *(uint*)(p + 16);
+        int* d = (int*)*(uint*)(p + 24);
+        if (n == cap)
+        {
+            cap = cap == 0 ? 8 : cap * 2;
+            int* nd = (int*)@new(cap * 4);
+            for (uint i = 0; i < n; i++) nd[i] = d[i];
+            delete(d);
+            d = nd;
+            *(uint*)(p + 24) = (uint)d;
+            *(uint*)(p + 16) = cap;
+        }
+        KString* k = (KString*)@new((uint)sizeof(KString));
+        KStrings.Assign(k, s);
+        d[n] = (int)k;
+        *(uint*)(p + 12) = n + 1;
+    }
+
+    /// <summary>Cuts the string array a down to n strings; returns the count.</summary>
+    internal static uint baew(ay* a, int n)
+    {
+        byte* p = (byte*)a;
+        uint c = *(uint*)(p + 12);
+        int* d = (int*)*(uint*)(p + 24);
+        for (; c > (uint)n; c--)
+        {
+            KStrings.Clear((KString*)(uint)d[c - 1]);
+            delete((void*)(uint)d[c - 1]);
+        }
+        *(uint*)(p + 12) = c;
+        return c;
+    }
+
+    /// <summary>The XML text the DB keeps under the name's text ("" when there is none).</summary>
+    internal static GSys.GSysString arst(DBs.KQName* n)
+    {
+        GSys.GXmlElement x = GSys.GSysDllStatic.Static.DBsMgr.GetXml(KStrings.Text((KString*)((byte*)n + 12)), null);
+        return new GSys.GSysString(x == null ? "" : x.XmlEle.OuterXml);
+    }
+
+    /// <summary>Clears the device engine's errors: nothing is left to redo.</summary>
+    internal static void bhhd(KQDMEXeEng* e) => e->_Redo = false;
+}
