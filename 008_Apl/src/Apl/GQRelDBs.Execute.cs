@@ -48,11 +48,8 @@ namespace Apl
             KStrings.Clear(&k);
         }
 
-        protected virtual void HandleDbException(DbException ex)
-        {
-            _ErrorCode = ex.ErrorCode != 0 ? ex.ErrorCode : -1;
-            _LastErrorMessage = ex.Message;
-        }
+        /// <summary>Keeps the driver's error number and message.</summary>
+        protected abstract void HandleDbException(DbException ex);
 
         /// <summary>
         /// Runs the insert section's statement; its placeholders (mark and a name) take the strings of
