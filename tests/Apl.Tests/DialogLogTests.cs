@@ -1,0 +1,162 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using DBs;
+using GDef;
+using GSys;
+using Xunit;
+
+namespace Apl.Tests
+{
+    /// <summary>Plays the user at a modal box: one step each time the box is shown; a showing with no step left cancels.</summary>
+    static class User
+    {
+        public static int Showings;
+
+        public static T At<T>(Form box, Func<T> show, params Action<Form>[] steps)
+        {
+            int shown = 0, done = 0;
+            EventHandler vc = (s, e) => { if (box.Visible) shown++; };
+            box.VisibleChanged += vc;
+            Timer t = new Timer { Interval = 20 };
+            t.Tick += (s, e) =>
+            {
+                if (shown <= done || !box.Visible) return;
+                if (done < steps.Length) steps[done](box); else box.DialogResult = DialogResult.Cancel;
+                done++;
+            };
+            t.Start();
+            try { return show(); }
+            finally { t.Stop(); t.Dispose(); box.VisibleChanged -= vc; Showings = shown; }
+        }
+
+        public static void Press(Form box, DialogResult which)
+        {
+            box.Controls.OfType<Button>().First(b => b.DialogResult == which).PerformClick();
+        }
+
+        public static void Type(Form box, string text)
+        {
+            box.Controls.OfType<TextBox>().First().Text = text;
+        }
+
+        /// <summary>The main window object as the kernel's calls reach it, without building the window.</summary>
+        public static GMW BareMainWnd()
+        {
+            GMW mw = (GMW)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(GMW));
+            GC.SuppressFinalize(mw);
+            return mw;
+        }
+
+        public static void Start()
+        {
+            if (!(GSysDllStatic.Static is GQSysStatic)) GQ6Static.InitInst("Apl");
+        }
+    }
+
+    public class PassWordDialogTests
+    {
+        static string Hash(string s) { return new GSysByteArray().ToHashedHexString(s); }
+
+        static Action<Form> Enter(params string[] pwds)
+        {
+            return box =>
+            {
+                MaskedTextBox[] t = box.Controls.OfType<MaskedTextBox>().ToArray();
+                for (int i = 0; i < pwds.Length; i++) if (pwds[i] != null) t[i].Text = pwds[i];
+                User.Press(box, DialogResult.OK);
+            };
+        }
+
+        // J008A-3: asked for the current password, a wrong one is refused (the dialog comes back)
+        // and the right one is accepted.
+        [Fact]
+        public void WrongPasswordRefusedRightAccepted()
+        {
+            using (GQPassWordDialog d = new GQPassWordDialog())
+            {
+                d.CurrentHexPwd = Hash("Gate7");
+                DialogResult r = User.At(d, () => d.ShowPwdDialog(GQPassWordDialog.PwdAction.GetOldPwd),
+                    Enter("gate7"), Enter("Gate7"));
+                Assert.Equal(DialogResult.OK, r);
+                Assert.Equal(2, User.Showings);
+            }
+        }
+
+        // Changing the password needs the old one and a matching confirmation; the new hash is
+        // handed back. No stored password: an empty entry does not match; Cancel ends the loop.
+        [Fact]
+        public unsafe void ChangeNeedsOldAndConfirmation()
+        {
+            using (GQPassWordDialog d = new GQPassWordDialog())
+            {
+                d.CurrentHexPwd = Hash("old");
+                DialogResult r = User.At(d, () => d.ShowPwdDialog(GQPassWordDialog.PwdAction.CheckAndModPwd),
+                    Enter("bad", "new1", "new1"), Enter("old", "new1", "new2"), Enter("old", "new1", "new1"));
+                Assert.Equal(DialogResult.OK, r);
+                Assert.Equal(3, User.Showings);
+                KString k = default(KString);
+                d.GetNewPwdHex(&k);
+                Assert.Equal(Hash("new1"), new string(k.pc));
+
+                d.CurrentHexPwd = "";
+                r = User.At(d, () => d.ShowPwdDialog(GQPassWordDialog.PwdAction.GetOldPwd), Enter(""));
+                Assert.Equal(DialogResult.Cancel, r);
+                Assert.Equal(2, User.Showings);
+            }
+        }
+    }
+
+    public class KernelDialogTests
+    {
+        static unsafe KString* K(string s)
+        {
+            KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
+            Module1.GToKString(s, k);
+            return k;
+        }
+
+        static unsafe string Text(KString* k) { return new string(k->pc); }
+
+        const TypeId.QDaTy Txt = TypeId.QDaTy.QDaTy_String;
+
+        // J008A-7: the kernel's yes/no question is true only for Yes; its text request hands back
+        // the typed text, and a number request takes only a number.
+        [Fact]
+        public unsafe void KernelRequestsGetUsersAnswer()
+        {
+            KString* n = K("Probe"), t = K("Calibrate"), s = K(""), d = K("P1");
+            using (GMsgBoxYesNo yn = new GMsgBoxYesNo())
+            {
+                Assert.True(User.At(yn, () => yn.ShowYes(DBsU.BBasDBs, Txt, n, 0, t, ErrSevCode.INFORM),
+                    b => User.Press(b, DialogResult.Yes)));
+                Assert.False(User.At(yn, () => yn.ShowYes(DBsU.BBasDBs, Txt, n, 0, t, ErrSevCode.INFORM),
+                    b => User.Press(b, DialogResult.No)));
+            }
+            GMW mw = User.BareMainWnd();
+            using (GQTextInputBox tb = new GQTextInputBox())
+            {
+                mw.MainTextInputBox = tb;
+                string preset = null;
+                Assert.True(User.At(tb, () => mw.ReqString(s, d, DBsU.BBasDBs, Txt, n, 0),
+                    b => { preset = tb.IOText; User.Type(b, "P2"); User.Press(b, DialogResult.OK); }));
+                Assert.Equal("P1", preset);
+                Assert.Equal("P2", Text(s));
+
+                double* v = (double*)NativeHeap.Alloc(8);
+                *v = 1.0;
+                Assert.True(User.At(tb, () => mw.ReqR8Value(v, 2.5, DBsU.BBasDBs, Txt, n, 0),
+                    b => { preset = tb.IOText; User.Type(b, "-0.125"); User.Press(b, DialogResult.OK); }));
+                Assert.Equal("2.5", preset);
+                Assert.Equal(-0.125, *v);
+                Assert.False(User.At(tb, () => mw.ReqR8Value(v, 2.5, DBsU.BBasDBs, Txt, n, 0),
+                    b => { User.Type(b, "abc"); User.Press(b, DialogResult.OK); }));
+                Assert.False(User.At(tb, () => mw.ReqR8Value(v, 2.5, DBsU.BBasDBs, Txt, n, 0),
+                    b => { User.Type(b, "7"); User.Press(b, DialogResult.Cancel); }));
+                Assert.Equal(-0.125, *v);
+            }
+        }
+    }
+}
