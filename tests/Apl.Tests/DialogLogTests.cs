@@ -37,6 +37,13 @@ namespace Apl.Tests
             box.Controls.OfType<Button>().First(b => b.DialogResult == which).PerformClick();
         }
 
+        /// <summary>A click on a control, as its window delivers it.</summary>
+        public static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(c, new object[] { EventArgs.Empty });
+        }
+
         public static void Type(Form box, string text)
         {
             box.Controls.OfType<TextBox>().First().Text = text;
@@ -50,9 +57,20 @@ namespace Apl.Tests
             return mw;
         }
 
+        /// <summary>The program's static start (GQ6Static.InitInst) with its install folder in a private registry.</summary>
         public static void Start()
         {
-            if (!(GSysDllStatic.Static is GQSysStatic)) GQ6Static.InitInst("Apl");
+            if (GSysDllStatic.Static is GQSysStatic) return;
+            string dir = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+            // Software\<maker>\<product>7, named from the kernel enum and GSysEnv's member names.
+            string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
+            string product = typeof(GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
+                k.SetValue("InstDir", dir);
+            GQ6Static.InitInst("Apl");
         }
     }
 
@@ -156,6 +174,35 @@ namespace Apl.Tests
                 Assert.False(User.At(tb, () => mw.ReqR8Value(v, 2.5, DBsU.BBasDBs, Txt, n, 0),
                     b => { User.Type(b, "7"); User.Press(b, DialogResult.Cancel); }));
                 Assert.Equal(-0.125, *v);
+            }
+        }
+    }
+
+    public class BugReportPageTests
+    {
+        const string Xml = "<Root><Dialog><TabLabel>BugReport</TabLabel>" +
+            "<Button DsgName=\"Send\"><Text>Send</Text><BindTo Name=\"SendMail\"><ToExecute>REPORT/MAIL</ToExecute></BindTo></Button>" +
+            "</Dialog></Root>";
+
+        // J008A-4: a button of the bug-report page named after an action ends the page: the
+        // waiting caller gets that action and the command to execute.
+        [Fact]
+        public unsafe void ButtonEndsPageWithActionAndCommand()
+        {
+            User.Start();
+            GQBugReportPage page = new GQBugReportPage(Xml);
+            using (GSysTabPage tab = new GSysTabPage(page))
+            {
+                page.UseDialogInfo("<DialogInfo/>");
+                page.DisableExit = true;
+                tab.Suspend();
+                User.Click((Control)page.FindNamedControl("Send"));
+                Assert.Same(page, page.WaitForContinue());
+                Assert.Equal(GQBugReportPage.BugReportAction.SendMail, page.TerminatingAction);
+                Assert.False(page.DisableExit);
+                KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
+                Assert.True(page.CommandToExecute(k));
+                Assert.Equal("REPORT/MAIL", new string(k->pc));
             }
         }
     }
