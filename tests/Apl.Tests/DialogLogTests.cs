@@ -206,4 +206,57 @@ namespace Apl.Tests
             }
         }
     }
+
+    public class StatusStripTests
+    {
+        // J008A-8: the main window's status strip carries the coordinate-system and tool
+        // selectors under their panel names; enabling them switches both, the CSY switch only its box.
+        [Fact]
+        public void StripSelectorsFollowEnableSwitches()
+        {
+            User.Start();
+            using (GStatusStrip st = new GStatusStrip())
+            {
+                ToolStripComboBox csy = (GCSYToolStripComboBox)st.Items["Csy"];
+                ToolStripComboBox tool = (GPRBToolStripComboBox)st.Items["Tool"];
+                Assert.Equal("No Tool Is Active", tool.Text);
+                st.EnableCsyAndPrbBox = true;
+                Assert.True(csy.ComboBox.Enabled && tool.ComboBox.Enabled);
+                st.EnableCsyBox = false;
+                Assert.False(csy.ComboBox.Enabled);
+                Assert.True(tool.ComboBox.Enabled);
+                st.EnableCsyAndPrbBox = false;
+                Assert.False(st.EnableCsyAndPrbBox || csy.ComboBox.Enabled || tool.ComboBox.Enabled);
+            }
+        }
+
+        // The strip's stop button: the stop is passed on as an abort and interrupts the interpreter
+        // only while the kernel allows stopping; the interrupt button queues a click for the kernel.
+        [Fact]
+        public unsafe void StopAndInterruptReachKernel()
+        {
+            KSys* sys = Module1.Sys();
+            GMW mw = User.BareMainWnd();
+            try
+            {
+                *((byte*)sys + 110) = 1;
+                sys->enaUsrStop = 0;
+                mw.StopIpExecution();
+                Assert.Equal(0, sys->enaUsrAbort);
+                Assert.False(GQIpXE.UsrInteruptFlagSet());
+                sys->enaUsrStop = 1;
+                mw.StopIpExecution();
+                Assert.Equal(1, sys->enaUsrAbort);
+                Assert.True(GQIpXE.UsrInteruptFlagSet());
+                mw.QueueIrpButtonClickEvent();
+                Assert.Equal(1, sys->IrpButtonClick);
+            }
+            finally
+            {
+                GQIpXE.ClearUsrInteruptFlag();
+                sys->enaUsrStop = sys->enaUsrAbort = sys->IrpButtonClick = 0;
+                *((byte*)sys + 110) = 0;
+            }
+        }
+    }
 }
