@@ -259,4 +259,78 @@ namespace Apl.Tests
             }
         }
     }
+
+    /// <summary>A bare GSys main window that keeps its layouts through the layout helper, as GMW does.</summary>
+    public class LyoWnd : GMainWindow
+    {
+        public GQMainFormLyo Lyo;
+        public LyoWnd()
+        {
+            InitInst();
+            MainStatusStrip = new GStatusStrip();
+            Lyo = new GQMainFormLyo(this);
+        }
+        public override GSysMainWindow SysMainWnd { get { return this; } }
+        public override void SetContextTlB() { }
+        public override void StopIpExecution() { }
+        public override void QueueIrpButtonClickEvent() { }
+        protected override bool SaveLayout(int tosave) { return Lyo.SaveLayout(tosave); }
+        protected override int RestoreLayout(int which) { return Lyo.RestoreLayout(which); }
+    }
+
+    public class LayoutTests
+    {
+        static string State(bool right, bool dialog)
+        {
+            return "<Form><PPXplorer Visible=\"No\"/><MainW Visible=\"Yes\"/><DBXplorer Visible=\"Yes\"/>" +
+                "<LeftW Visible=\"Yes\"/><RightW Visible=\"" + (right ? "Yes" : "No") + "\"/><PropsW Visible=\"No\"/>" +
+                "<DialogW Visible=\"" + (dialog ? "Yes" : "No") + "\"/></Form>";
+        }
+
+        // J008A-9: a standard layout saved from the window comes back when it is restored; a named
+        // configuration copied to a standard layout restores the same way.
+        [Fact]
+        public unsafe void SavedLayoutComesBack()
+        {
+            User.Start();
+            using (LyoWnd w = new LyoWnd())
+            {
+                w.CreateControl();
+                w.StateFromXmlString(new GSysString(State(false, true)));
+                int saved = w.GetVisibility();
+                Assert.True(w.Lyo.SaveLayout(71));
+                w.StateFromXmlString(new GSysString(State(true, false)));
+                Assert.NotEqual(saved, w.GetVisibility());
+                Assert.Equal(saved, w.Lyo.RestoreLayout(71));
+                Assert.Equal(saved, w.GetVisibility());
+            }
+            File.Delete(Path.Combine(GDBsMgr.DataDir, "Layout71.txt"));
+        }
+
+        // A named configuration saved from the window can be made a standard layout; an unknown
+        // name cannot. A layout with nothing stored gives its modified bits, else the standard ones.
+        [Fact]
+        public unsafe void ConfigurationBecomesStandardLayout()
+        {
+            User.Start();
+            KQName* name = Module1.ConstructKQName((KQName*)NativeHeap.Alloc(100), 1);
+            using (LyoWnd w = new LyoWnd())
+            {
+                w.CreateControl();
+                w.StateFromXmlString(new GSysString(State(true, true)));
+                int saved = w.GetVisibility();
+                Assert.False(w.Lyo.CopyToStandardLayout(name, 72));
+                Module1.GToKString("AplTestCnf", (KString*)((byte*)name + 12));
+                Assert.True(w.Lyo.SaveConfigInDB(name));
+                Assert.True(w.Lyo.CopyToStandardLayout(name, 72));
+                w.StateFromXmlString(new GSysString(State(false, false)));
+                Assert.Equal(saved, w.Lyo.RestoreLayout(72));
+                Assert.Equal(GQMainFormLyo.StandardBits, w.Lyo.RestoreLayout(73));
+                w.Lyo.ModifyStandardLayout(73, 6);
+                Assert.Equal(6, w.Lyo.RestoreLayout(73));
+            }
+            File.Delete(Path.Combine(GDBsMgr.DataDir, "Layout72.txt"));
+            File.Delete(Path.Combine(GDBsMgr.DataDir, "AplTestCnf.txt"));
+        }
+    }
 }

@@ -26,10 +26,16 @@ namespace Apl
 
         private static GSys.GDBsMgr Mgr { get { return GSysDllStatic.Static.DBsMgr; } }
 
+        /// <summary>The window writes the state of the elements it is given: its containers, bounds and window state.</summary>
+        private const string StateTemplate = "<Form><PPXplorer Visible=\"\"/><MainW Visible=\"\"/><DBXplorer Visible=\"\"/>" +
+            "<LeftW Visible=\"\"/><RightW Visible=\"\"/><PropsW Visible=\"\"/><DialogW Visible=\"\"/>" +
+            "<DesktopBounds><X/><Y/><Width/><Height/></DesktopBounds><WindowState/></Form>";
+
         private string CurrentState()
         {
-            GSysString s = _mw.StateToXmlString(new GSysString("<Form></Form>"));
-            return s != null ? "<Layout>" + s.Value + "</Layout>" : null;
+            GSysString s = _mw.StateToXmlString(new GSysString(StateTemplate));
+            // The state comes as a document; the layout holds its Form element.
+            return s != null ? "<Layout>" + s.Value.Substring(s.Value.IndexOf("<Form")) + "</Layout>" : null;
         }
 
         /// <summary>
