@@ -176,6 +176,24 @@ namespace Apl.Tests
                 Assert.Equal(-0.125, *v);
             }
         }
+
+        // The kernel's name request replaces the name part of the qualified name on OK only.
+        [Fact]
+        public unsafe void NameRequestReplacesNameOnOk()
+        {
+            KQName* q = Module1.ConstructKQName((KQName*)NativeHeap.Alloc(100), 1);
+            KString* kn = (KString*)((byte*)q + 12);
+            Module1.GToKString("CIR1", kn);
+            GMW mw = User.BareMainWnd();
+            using (GQNameInputBox nb = new GQNameInputBox())
+            {
+                mw.MainNameInputBox = nb;
+                Assert.False(User.At(nb, () => mw.GetNameFromUser(q, 0), b => { User.Type(b, "CIR2"); User.Press(b, DialogResult.Cancel); }));
+                Assert.Equal("CIR1", new string(kn->pc));
+                Assert.True(User.At(nb, () => mw.GetNameFromUser(q, 0), b => { User.Type(b, "CIR2"); User.Press(b, DialogResult.OK); }));
+                Assert.Equal("CIR2", new string(kn->pc));
+            }
+        }
     }
 
     public class BugReportPageTests
@@ -331,6 +349,53 @@ namespace Apl.Tests
             }
             File.Delete(Path.Combine(GDBsMgr.DataDir, "Layout72.txt"));
             File.Delete(Path.Combine(GDBsMgr.DataDir, "AplTestCnf.txt"));
+        }
+    }
+
+    public class LogTests
+    {
+        static unsafe KErro* Report(int sev, int code)
+        {
+            KErro* e = (KErro*)NativeHeap.Alloc((uint)sizeof(KErro));
+            e->evr = sev;
+            e->errcd = code;
+            return e;
+        }
+
+        // J008A-10: a kernel error report becomes an error-log entry naming the report and its
+        // facility; the error log view, typed as the main UI sets it up, saves it as a text line.
+        [Fact]
+        public unsafe void KernelErrorReachesErrorLogText()
+        {
+            User.Start();
+            KString* nam = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
+            Module1.GToKString("PRB_NOT_FOUND", nam);
+            GQErrorLogItm itm = new GQErrorLogItm(Facility.USER, nam, Report(3, 0));
+            Assert.Equal("PRB_NOT_FOUND - User error 3", itm.Emsg);
+            string fna = Path.Combine(Path.GetTempPath(), "apl-errorlog.txt");
+            using (GLogView log = new GLogView(null))
+            {
+                log.TypeOfItems = typeof(GErrorLogItem);
+                log.AddItem(itm, true);
+                log.SaveAsText(fna);
+            }
+            Assert.Contains("PRB_NOT_FOUND - User error 3", File.ReadAllLines(fna).Last());
+            File.Delete(fna);
+        }
+
+        // An application report is the application's own only with the facility's code, else a
+        // state report under its name; device reports carry no name. Before the main UI has its
+        // logs, trace entries and interpreter trace lines are dropped.
+        [Fact]
+        public unsafe void ReportsByFacilityAndTraceBeforeLogs()
+        {
+            KString* nam = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
+            Module1.GToKString("IP_STATE", nam);
+            Assert.Equal("Application error 4", new GQErrorLogItm(Facility.APPLICATION, nam, Report(4, (int)Facility.APPLICATION)).Emsg);
+            Assert.Equal("IP_STATE - State error 4", new GQErrorLogItm(Facility.APPLICATION, nam, Report(4, 1)).Emsg);
+            Assert.Equal("Device error 2", new GQErrorLogItm(Facility.DATABASE, nam, Report(2, 0)).Emsg);
+            Assert.False(GQInfoLogItm.TraceInfo(LogEnums.INFO_, new GSysString("Start"), new GSysString("ready")));
+            Assert.False(new GQMainIpXE().AddKTraceLine(nam));
         }
     }
 }
