@@ -828,7 +828,7 @@ namespace DBs
     [StructLayout(LayoutKind.Explicit, Size = 112)] public unsafe partial struct KQDscNamBlk { [FieldOffset(0)] public DBs.KQDscNamBlk.Stor_t Stor;
         [StructLayout(LayoutKind.Explicit, Size = 4)] public unsafe partial struct Stor_t { [FieldOffset(0)] public uint DBA; }
     }
-    [StructLayout(LayoutKind.Explicit, Size = 20)] public unsafe partial struct KQDscStatement { [FieldOffset(0)] public DBs.KBaseStatement c; [FieldOffset(8)] public KString m; [FieldOffset(16)] public uint p; }
+    [StructLayout(LayoutKind.Explicit, Size = 336)] public unsafe partial struct KQDscStatement { [FieldOffset(0)] public DBs.KBaseStatement c; [FieldOffset(8)] public KString m; [FieldOffset(16)] public uint p; }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KQHdr { }
     [StructLayout(LayoutKind.Sequential, Size = 64)] public unsafe partial struct KQNamBlk { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KQNameAry { }

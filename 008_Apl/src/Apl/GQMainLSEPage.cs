@@ -13,8 +13,10 @@ namespace Apl
     {
         private UnsolMsgFromDMEEventHandler _UnsolMsgDlg;
 
+        /// <summary>Starts with one empty line, the line the user types the next command into.</summary>
         public GQMainLSEPage(GXmlElement xml) : base(xml)
         {
+            NewCmdBuf(false);
         }
 
         /// <summary>

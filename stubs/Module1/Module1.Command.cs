@@ -1,0 +1,110 @@
+// Stand-in for the native kernel functions of 008's Module1 for the command buffers and statements (J008A-5):
+// a statement block as GKQStatement reads it (descriptor part at +4, base part at +12, type at +16, symbol at
+// +20, text at +276); a statement is NAME or NAME(arg,...), a line that is blank or starts with '!' is a
+// comment, an argument with '=' makes it a statement with keywords; field 1 is the name, field n+1 the n-th
+// argument, found from the text each time. DB string buffers keep their lines in memory.
+using System.Collections.Generic;
+using DBs;
+
+internal unsafe partial class Module1
+{
+    const int StmSize = 336, StmType = 16, StmText = 276;
+
+    static KString* StmKText(byte* stm) => (KString*)(stm + StmText);
+
+    /// <summary>Begin (0-based) and end (1-based, inclusive) columns of the fields of a statement line.</summary>
+    static List<(int b, int e)> StmFields(string s)
+    {
+        var f = new List<(int, int)>();
+        int i = 0;
+        while (i < s.Length && s[i] == ' ') i++;
+        int b = i;
+        while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] == '_')) i++;
+        if (i == b) return f;
+        f.Add((b, i));
+        if (i >= s.Length || s[i] != '(') return f;
+        for (int a = ++i; i < s.Length; i++)
+            if (s[i] == ',' || s[i] == ')')
+            {
+                f.Add((a, i));
+                a = i + 1;
+                if (s[i] == ')') break;
+            }
+        return f;
+    }
+
+    static KBaseStatement.StatemntType StmParse(string s)
+    {
+        string t = s.Trim();
+        if (t.Length == 0 || t[0] == '!') return KBaseStatement.StatemntType.kTsComment;
+        var f = StmFields(s);
+        bool args = f.Count > 0 && f[0].e < s.Length && s[f[0].e] == '(';
+        if (f.Count == 0 || (args ? !t.EndsWith(")") : t.Length != f[0].e - f[0].b)) return KBaseStatement.StatemntType.kTsUnknown;
+        return s.IndexOf('=') >= 0 ? KBaseStatement.StatemntType.kTsKwkOParm : KBaseStatement.StatemntType.kTsKwkOData;
+    }
+
+    /// <summary>Constructs a statement in its block, with the given text or empty, and parses it.</summary>
+    internal static KQDscStatement* atos(KQDscStatement* a, KString* s, int f)
+    {
+        atos(a, f);
+        KStrings.Assign(StmKText((byte*)a), s);
+        atov(a, 0);
+        return a;
+    }
+
+    internal static KQDscStatement* atos(KQDscStatement* a, int f)
+    {
+        NativeHeap.Zero((byte*)a, StmSize);
+        *(int*)((byte*)a + StmType) = (int)KBaseStatement.StatemntType.kTsComment;
+        return a;
+    }
+
+    /// <summary>Parses the statement's text: sets its type; false for a line that is no statement.</summary>
+    internal static bool atov(KQDscStatement* a, int f)
+    {
+        var t = StmParse(KStrings.Text(StmKText((byte*)a)));
+        *(int*)((byte*)a + StmType) = (int)t;
+        return t != KBaseStatement.StatemntType.kTsUnknown;
+    }
+
+    static (int b, int e) StmField(byte* stm, uint n)
+    {
+        var f = StmFields(KStrings.Text(StmKText(stm)));
+        return n >= 1 && n <= f.Count ? f[(int)n - 1] : (0, 0);
+    }
+
+    /// <summary>Column before field n's first; its last column (0 when there is no field n); its length.</summary>
+    internal static int atmk(KBaseStatement* h, uint n) => StmField((byte*)h - 12, n).b;
+    internal static int atml(KBaseStatement* h, uint n) => StmField((byte*)h - 12, n).e;
+    internal static uint bgtk(KBaseStatement* h, uint n) { var f = StmField((byte*)h - 12, n); return (uint)(f.e - f.b); }
+
+    /// <summary>The text of field n; false when there is none.</summary>
+    internal static bool atnb(KDscStatement* d, uint n, KString* s)
+    {
+        byte* stm = (byte*)d - 4;
+        var f = StmField(stm, n);
+        if (f.e == 0) return false;
+        KStrings.Set(s, (byte*)StmKText(stm)->c_Text + f.b, (uint)(f.e - f.b));
+        return true;
+    }
+
+    internal static bool atnb(KDscStatement* d, int n, KString* s) => atnb(d, (uint)n, s);
+
+    /// <summary>Removes the character left or right of cursor position p (0-based); returns the new position.</summary>
+    internal static uint atnu(KDscStatement* d, uint p, bool left)
+    {
+        KString* k = StmKText((byte*)d - 4);
+        uint c = left ? p : p + 1;
+        if (c < 1 || c > k->c_CurSize) return p;
+        KStrings.Splice(k, c, c, null, 0);
+        return left ? p - 1 : p;
+    }
+
+    /// <summary>The lines of the DB string buffers (the command buffers) by buffer and DB address.</summary>
+    static readonly Dictionary<(long, uint), string> DBStrLines = new Dictionary<(long, uint), string>();
+
+    internal static void bgtq(KQDBStr* b, uint adr, KString* s, bool bs)
+    {
+        lock (DBStrLines) DBStrLines[((long)b, adr)] = KStrings.Text(s);
+    }
+}
