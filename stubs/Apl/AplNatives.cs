@@ -32,11 +32,6 @@ internal unsafe partial class Module1
 }
 internal unsafe partial class Module1
 {
-    /// <summary>Sets event flag evf of the interpreter whose state is ips (timers and file watchers signal it).</summary>
-    [DllImport("NativeKernel")] internal static extern void IpSetEventFlag(KQBaseIpState* ips, int evf);
-}
-internal unsafe partial class Module1
-{
     /// <summary>Number of points in a points buffer.</summary>
     [DllImport("NativeKernel")] internal static extern int PtsCount(DBs.KQPtsRAB* pts);
     /// <summary>Position (x) and deviation (y) of point n (from 1) of a points buffer.</summary>

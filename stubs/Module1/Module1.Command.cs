@@ -2,7 +2,8 @@
 // a statement block as GKQStatement reads it (descriptor part at +4, base part at +12, type at +16, symbol at
 // +20, text at +276); a statement is NAME or NAME(arg,...), a line that is blank or starts with '!' is a
 // comment, an argument with '=' makes it a statement with keywords; field 1 is the name, field n+1 the n-th
-// argument, found from the text each time. DB string buffers keep their lines in memory.
+// argument, found from the text each time. DB string buffers keep their lines in memory. Interpreter event
+// flags (J008A-22) are kept per interpreter state until its wait takes them.
 using System.Collections.Generic;
 using DBs;
 
@@ -106,5 +107,29 @@ internal unsafe partial class Module1
     internal static void bgtq(KQDBStr* b, uint adr, KString* s, bool bs)
     {
         lock (DBStrLines) DBStrLines[((long)b, adr)] = KStrings.Text(s);
+    }
+
+    /// <summary>The event flags set and not yet taken, by interpreter state.</summary>
+    static readonly HashSet<(long, int)> IpEventFlags = new HashSet<(long, int)>();
+
+    /// <summary>Sets event flag evf of the interpreter whose state is ips (timers and file watchers signal it).</summary>
+    internal static void IpSetEventFlag(KQBaseIpState* ips, int evf)
+    {
+        lock (IpEventFlags) { IpEventFlags.Add(((long)ips, evf)); System.Threading.Monitor.PulseAll(IpEventFlags); }
+    }
+
+    /// <summary>The interpreter's wait for event flag evf: takes the flag once set; false when ms pass first.</summary>
+    internal static bool IpWaitEventFlag(KQBaseIpState* ips, int evf, int ms)
+    {
+        var end = System.DateTime.UtcNow.AddMilliseconds(ms);
+        lock (IpEventFlags)
+        {
+            while (!IpEventFlags.Remove(((long)ips, evf)))
+            {
+                int left = (int)(end - System.DateTime.UtcNow).TotalMilliseconds;
+                if (left <= 0 || !System.Threading.Monitor.Wait(IpEventFlags, left)) return IpEventFlags.Remove(((long)ips, evf));
+            }
+            return true;
+        }
     }
 }

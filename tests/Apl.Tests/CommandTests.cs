@@ -11,12 +11,13 @@ using Xunit;
 namespace Apl.Tests
 {
     /// <summary>
-    /// A main window on the test thread with the dialog container shown, published as the main UI the
-    /// kernel's getters read (GMainUI's own start, the window thread, is not run here).
+    /// A main window on a window thread of its own (as GMainUI runs it) with the command and dialog
+    /// containers shown, published as the main UI the kernel's getters read; closed after the tests.
     /// </summary>
-    static class CmdHost
+    public class CmdHost : IDisposable
     {
         static GMW _mw;
+        static Thread _ui;
 
         public static GMW MW
         {
@@ -32,15 +33,25 @@ namespace Apl.Tests
                 using (RegistryKey k = Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
                     k.SetValue("InstDir", dir);
                 if (GQ6Static.UIs == null) GQ6Static.InitInst("Apl");
-                _mw = new GMW();
-                _mw.StateFromXmlString(new GSysString("<Form><PPXplorer Visible=\"No\"/><MainW Visible=\"Yes\"/><DBXplorer Visible=\"No\"/><LeftW Visible=\"Yes\"/>" +
-                    "<RightW Visible=\"No\"/><PropsW Visible=\"No\"/><DialogW Visible=\"Yes\"/>" +
-                    "<DesktopBounds><X>0</X><Y>0</Y><Width>1000</Width><Height>700</Height></DesktopBounds></Form>"));
-                _mw.Show();
+                GMW mw = null;
+                ManualResetEvent made = new ManualResetEvent(false);
+                _ui = new Thread(() =>
+                {
+                    mw = new GMW();
+                    mw.StateFromXmlString(new GSysString("<Form><PPXplorer Visible=\"No\"/><MainW Visible=\"Yes\"/>" +
+                        "<DBXplorer Visible=\"No\"/><LeftW Visible=\"Yes\"/><RightW Visible=\"No\"/><PropsW Visible=\"No\"/>" +
+                        "<DialogW Visible=\"Yes\"/><DesktopBounds><X>0</X><Y>0</Y><Width>1000</Width><Height>700</Height></DesktopBounds></Form>"));
+                    made.Set();
+                    Application.Run(mw);
+                });
+                _ui.SetApartmentState(ApartmentState.STA);
+                _ui.Start();
+                made.WaitOne();
+                mw.WaitForCreated();
                 GMainUI ui = (GMainUI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(GMainUI));
-                typeof(GMainUI).GetField("_smw", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ui, _mw);
+                typeof(GMainUI).GetField("_smw", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ui, mw);
                 GQ6Static.UIs.MainUI = ui;
-                return _mw;
+                return _mw = mw;
             }
         }
 
@@ -59,15 +70,18 @@ namespace Apl.Tests
             }
         }
 
-        /// <summary>Runs f on an interpreter thread, pumping this thread's messages until it ends.</summary>
-        public static T OnIpThread<T>(Func<T> f, Action whenWaiting, Func<bool> waiting)
+        /// <summary>What the user does, on the window thread.</summary>
+        public static void User(Action a) { MW.Invoke(a); }
+
+        /// <summary>Runs f on an interpreter thread; once waiting() holds, the user does a; f's result.</summary>
+        public static T OnIpThread<T>(Func<T> f, Action a, Func<bool> waiting)
         {
             T r = default(T);
-            Thread t = new Thread(() => r = f());
+            Thread t = new Thread(() => r = f()) { IsBackground = true };
             t.Start();
-            while (!waiting()) Application.DoEvents();
-            whenWaiting();
-            while (!t.Join(10)) Application.DoEvents();
+            for (int i = 0; i < 1000 && !waiting(); i++) Thread.Sleep(10);
+            User(a);
+            Assert.True(t.Join(10000));
             return r;
         }
 
@@ -76,8 +90,20 @@ namespace Apl.Tests
             MethodInfo kp = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
             foreach (char ch in s) kp.Invoke(c, new object[] { new KeyPressEventArgs(ch) });
         }
+
+        public void Dispose()
+        {
+            if (_mw == null) return;
+            _mw.ResetCancelClose();
+            _mw.CloseMainWindow();
+            _ui.Join(10000);
+        }
     }
 
+    [CollectionDefinition("Cmd")]
+    public class CmdCollection : ICollectionFixture<CmdHost> { }
+
+    [Collection("Cmd")]
     public class CommandTests
     {
         // J008A-5: the interpreter waits in the main command buffer; a line typed there and ended with
@@ -97,6 +123,112 @@ namespace Apl.Tests
             KString k = default(KString);
             Assert.True(ui.GetImdCommand(&k));
             Assert.Equal("MEAS(P1,P2)", new string((sbyte*)k.c_Text, 0, (int)k.c_CurSize));
+        }
+
+        // J008A-5: quitting hands the waiting interpreter the quit key.
+        [Fact]
+        public void QuitIpHandsQuitKeyToInterpreter()
+        {
+            GQMainLSEPage lse = CmdHost.MainLSE;
+            int key = CmdHost.OnIpThread(GQ6Static.UIs.MainUI.EnterMainUIThread, lse.QuitIp, () => lse.WaitingForUser);
+            Assert.Equal((int)IpKeyCode.IpQuit, key);
+        }
+
+        // J008A-5: the statement mask takes the buffer's active line when it is a statement, none for
+        // a comment line.
+        [Fact]
+        public void StmMaskFollowsActiveStatement()
+        {
+            GQMainLSEPage lse = CmdHost.MainLSE;
+            GQStmMaskPage mask = lse.CreateCmdDialogPage().StmMaskPage;
+            bool stm = false, cmt = true;
+            CmdHost.User(() =>
+            {
+                lse.NewCmdBuf(false);
+                CmdHost.Type(lse, "MEAS(P1)");
+                mask.ReLoadObjectFromDB();
+                stm = mask.ActiveObjOk;
+                lse.NewCmdBuf(false);
+                CmdHost.Type(lse, "! MEAS(P1)");
+                mask.ReLoadObjectFromDB();
+                cmt = mask.ActiveObjOk;
+            });
+            Assert.True(stm);
+            Assert.False(cmt);
+        }
+
+        // J008A-6: the command tree takes the waiting command buffer as its target; a button loaded
+        // from XML runs its action there, and the exit action lets the interpreter go on.
+        [Fact]
+        public void CmdTreeButtonExitsCommandBuffer()
+        {
+            GQMainLSEPage lse = CmdHost.MainLSE;
+            GQCmdTreePage tree = CmdHost.MW.MainCmdTree;
+            tree.UpdateAll(GXmlElement.TopFromString("<Tree><Button Action=\"Exit\"/><Button Action=\"Quit\"><Button/></Button></Tree>"));
+            Assert.Equal(2, tree.ButtonCount);
+            GQButtonSelectNode exit = tree.DisplayNode[1];
+            Assert.Equal(ActionId.AcIdExit, exit.ActionId);
+            CmdHost.OnIpThread(GQ6Static.UIs.MainUI.EnterMainUIThread, () =>
+            {
+                Assert.Same(lse, tree.BaseLSEPage);
+                tree.ChildButtonClicked((IActionId)exit.Button);
+            }, () => lse.WaitingForUser);
+            // A button with children opens its level instead of running its action.
+            CmdHost.User(() => tree.ChildButtonClicked((IActionId)tree.DisplayNode[2].Button));
+            Assert.Equal(1, tree.ButtonCount);
+        }
+
+        // J008A-22: a timer and a file watcher registered on the main interpreter environment set the
+        // interpreter's event flags; the kernel finds them by flag number and disposes them.
+        [Fact]
+        public unsafe void TimerAndWatcherSetEventFlags()
+        {
+            GQMainIpXE xe = new GQMainIpXE();
+            KQBaseIpState* ips = (KQBaseIpState*)Module1.@new((uint)sizeof(KQBaseIpState));
+            string dir = Path.Combine(Path.GetTempPath(), "apl-cmd-watch-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                xe.AddTimer(new GQTimer(ips, 7, 0, 0));
+                xe.AddWatcher(new GQWatcher(ips, 8, dir, "*.txt", NotifyFilters.FileName, false, 1));
+                Assert.True(Module1.IpWaitEventFlag(ips, 7, 5000));
+                Assert.False(Module1.IpWaitEventFlag(ips, 8, 0));
+                File.WriteAllText(Path.Combine(dir, "a.txt"), "x");
+                Assert.True(Module1.IpWaitEventFlag(ips, 8, 10000));
+                Assert.Equal("a.txt", xe.FindWatcher(8).LastEvent.Name);
+                Assert.True(xe.DisposeTimer(7));
+                Assert.Null(xe.FindTimer(7));
+                Assert.True(xe.DisposeWatcher(8));
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        // J008A-22: a user interrupt is taken only while the system enables it; an abort is an interrupt
+        // too; clearing the interrupt clears both and the system's flag.
+        [Fact]
+        public unsafe void UsrInterruptFollowsSystemEnable()
+        {
+            byte* sys = (byte*)Module1.Sys();
+            try
+            {
+                sys[110] = 0;
+                GQIpXE.SetUsrInteruptFlag();
+                Assert.False(GQIpXE.UsrInteruptFlagSet());
+                sys[110] = 1;
+                GQIpXE.SetUsrInteruptFlag();
+                Assert.True(GQIpXE.UsrInteruptFlagSet());
+                Assert.Equal(1, sys[109]);
+                GQIpXE.ClearUsrInteruptFlag();
+                Assert.False(GQIpXE.UsrInteruptFlagSet());
+                Assert.Equal(0, sys[109]);
+                GQIpXE.SetUsrAbortFlag();
+                Assert.True(GQIpXE.UsrInteruptFlagSet() && GQIpXE.UsrAbortFlagSet());
+            }
+            finally
+            {
+                sys[110] = 0;
+                GQIpXE.ClearUsrInteruptFlag();
+            }
         }
     }
 }
