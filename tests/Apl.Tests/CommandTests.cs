@@ -55,19 +55,17 @@ namespace Apl.Tests
             }
         }
 
-        /// <summary>The main command buffer and command tree as the start adds them.</summary>
-        public static GQMainLSEPage MainLSE
+        /// <summary>The main command buffer and command tree, added as the start adds them.</summary>
+        public static GQMainLSEPage MainLSE { get { AddPages(); return MW.MainLSE; } }
+
+        public static GQCmdTreePage CmdTree { get { AddPages(); return MW.MainCmdTree; } }
+
+        static void AddPages()
         {
-            get
-            {
-                GMW mw = MW;
-                if (mw.MainLSE == null)
-                {
-                    mw.MainLSE = mw.AddGQMainLSEPage("CmdBuf", null, ContainerIndex.MainWIdx);
-                    mw.MainCmdTree = mw.AddGQCmdTreePage("CmdTree", null, ContainerIndex.LeftWIdx);
-                }
-                return mw.MainLSE;
-            }
+            GMW mw = MW;
+            if (mw.MainLSE != null) return;
+            mw.MainLSE = mw.AddGQMainLSEPage("CmdBuf", null, ContainerIndex.MainWIdx);
+            mw.MainCmdTree = mw.AddGQCmdTreePage("CmdTree", null, ContainerIndex.LeftWIdx);
         }
 
         /// <summary>What the user does, on the window thread.</summary>
@@ -163,7 +161,7 @@ namespace Apl.Tests
         public void CmdTreeButtonExitsCommandBuffer()
         {
             GQMainLSEPage lse = CmdHost.MainLSE;
-            GQCmdTreePage tree = CmdHost.MW.MainCmdTree;
+            GQCmdTreePage tree = CmdHost.CmdTree;
             tree.UpdateAll(GXmlElement.TopFromString("<Tree><Button Action=\"Exit\"/><Button Action=\"Quit\"><Button/></Button></Tree>"));
             Assert.Equal(2, tree.ButtonCount);
             GQButtonSelectNode exit = tree.DisplayNode[1];
@@ -176,6 +174,37 @@ namespace Apl.Tests
             // A button with children opens its level instead of running its action.
             CmdHost.User(() => tree.ChildButtonClicked((IActionId)tree.DisplayNode[2].Button));
             Assert.Equal(1, tree.ButtonCount);
+        }
+
+        // J008A-6: the button editor built from XML takes a button dropped on a free cell: a plain
+        // drop of its own button moves it there, a drop from the command tree adds a copy; a drop on
+        // a taken cell is refused.
+        [Fact]
+        public void EditButtonPageTakesDroppedButtons()
+        {
+            GQCmdTreePage tree = CmdHost.CmdTree;
+            tree.UpdateAll(GXmlElement.TopFromString("<Tree><Button Action=\"Exit\"/></Tree>"));
+            GQEditButtonPage ed = CmdHost.MW.AddGQEditButtonPage("EditButtons", "<Tree><Button Action=\"Quit\"/></Tree>", ContainerIndex.DialogWIdx);
+            FieldInfo drag = typeof(GQButtonSelectPage).GetField("_DragItem", BindingFlags.NonPublic | BindingFlags.Instance);
+            bool taken = true;
+            CmdHost.User(() =>
+            {
+                Func<int, int, DragEventArgs> at = (r, c) =>
+                {
+                    System.Drawing.Point p = ed.PointToScreen(new System.Drawing.Point(80 * (c - 1) + 5, 75 * (r - 1) + 5));
+                    return new DragEventArgs(null, 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+                };
+                drag.SetValue(ed, ed.DisplayNode[1]);
+                Assert.True(ed.DropDataHere(at(1, 3), ed, 1));
+                drag.SetValue(tree, tree.DisplayNode[1]);
+                taken = ed.DropDataHere(at(1, 3), tree, 1);
+                Assert.True(ed.DropDataHere(at(2, 1), tree, 1));
+            });
+            Assert.False(taken);
+            Assert.Equal(2, ed.ButtonCount);
+            Assert.Equal(3, ed.DisplayNode[1].Column);
+            Assert.Equal(ActionId.AcIdExit, ed.DisplayNode[2].ActionId);
+            Assert.Equal(2, ed.DisplayNode[2].Row);
         }
 
         // J008A-22: a timer and a file watcher registered on the main interpreter environment set the

@@ -38,8 +38,9 @@ namespace Apl
         }
 
         /// <summary>
-        /// Builds the button tree from XML: every "Button" child is a button, its own "Button" children
-        /// the buttons of the next level. The page shows the top level.
+        /// Builds the button tree from XML: every "Button" child is a button (its node keeps the element,
+        /// from which a copy takes its state), its own "Button" children the buttons of the next level.
+        /// The page shows the top level.
         /// </summary>
         protected void UpdateButtons(GXmlElement xml)
         {
@@ -61,6 +62,7 @@ namespace Apl
                 b.SetWdtHgt(_ButtonWidth, _ButtonHeight);
                 b.StateFromXmlDoc(bx);
                 GQButtonSelectNode n = CreateNode(parent, bx, b);
+                n.GXmlNode = bx;
                 AddButtons(n, bx);
             }
         }
