@@ -187,19 +187,23 @@ namespace Apl.Tests
             GQEditButtonPage ed = CmdHost.MW.AddGQEditButtonPage("EditButtons", "<Tree><Button Action=\"Quit\"/></Tree>", ContainerIndex.DialogWIdx);
             FieldInfo drag = typeof(GQButtonSelectPage).GetField("_DragItem", BindingFlags.NonPublic | BindingFlags.Instance);
             bool taken = true;
-            CmdHost.User(() =>
+            try
             {
-                Func<int, int, DragEventArgs> at = (r, c) =>
+                CmdHost.User(() =>
                 {
-                    System.Drawing.Point p = ed.PointToScreen(new System.Drawing.Point(80 * (c - 1) + 5, 75 * (r - 1) + 5));
-                    return new DragEventArgs(null, 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy);
-                };
-                drag.SetValue(ed, ed.DisplayNode[1]);
-                Assert.True(ed.DropDataHere(at(1, 3), ed, 1));
-                drag.SetValue(tree, tree.DisplayNode[1]);
-                taken = ed.DropDataHere(at(1, 3), tree, 1);
-                Assert.True(ed.DropDataHere(at(2, 1), tree, 1));
-            });
+                    Func<int, int, DragEventArgs> at = (r, c) =>
+                    {
+                        System.Drawing.Point p = ed.PointToScreen(new System.Drawing.Point(80 * (c - 1) + 5, 75 * (r - 1) + 5));
+                        return new DragEventArgs(null, 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+                    };
+                    drag.SetValue(ed, ed.DisplayNode[1]);
+                    Assert.True(ed.DropDataHere(at(1, 3), ed, 1));
+                    drag.SetValue(tree, tree.DisplayNode[1]);
+                    taken = ed.DropDataHere(at(1, 3), tree, 1);
+                    Assert.True(ed.DropDataHere(at(2, 1), tree, 1));
+                });
+            }
+            finally { ed.HidePage(); }
             Assert.False(taken);
             Assert.Equal(2, ed.ButtonCount);
             Assert.Equal(3, ed.DisplayNode[1].Column);
