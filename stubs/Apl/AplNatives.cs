@@ -1,6 +1,6 @@
 // Stand-in for the native kernel functions that 008's Apl classes call and that the kernel/Module1 stand-in does not
-// declare: bound to the absent kernel library like the rest of the undeclared natives, but for DBsTypeAt/DBsNameAt,
-// which list the DB trees' types and names: the stand-in kernel keeps no DB objects, so a unit lists none.
+// declare: bound to the absent kernel library like the rest of the undeclared natives (the DB trees' lists and the
+// DB objects' load and save have bodies in stubs/Module1/Module1.DBsViews.cs).
 using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
@@ -45,11 +45,4 @@ internal unsafe partial class Module1
     [DllImport("NativeKernel")] internal static extern void PtsClear(DBs.KQPtsRAB* pts);
     /// <summary>Appends a point (position x, deviation y) to a points buffer.</summary>
     [DllImport("NativeKernel")] internal static extern void PtsAddXY(DBs.KQPtsRAB* pts, double x, double y);
-}
-internal unsafe partial class Module1
-{
-    /// <summary>The idx-th (from 0) data type that has objects in unit u, into t; false past the last.</summary>
-    internal static bool DBsTypeAt(DBs.DBsU u, int idx, DBs.TypeId.QDaTy* t) => false;
-    /// <summary>The idx-th (from 0) name of type t in unit u, into name; false past the last.</summary>
-    internal static bool DBsNameAt(DBs.DBsU u, DBs.TypeId.QDaTy t, int idx, KName* name) => false;
 }

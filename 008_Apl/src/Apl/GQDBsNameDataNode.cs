@@ -124,6 +124,9 @@ namespace Apl
 
     public partial class GQDBsTypeNameDataNode
     {
+        /// <summary>An expandable type node offers its names before they are read (they are read on expanding).</summary>
+        public override bool HasDataChildren { get { return _Expandable; } }
+
         /// <summary>The name nodes are made the first time they are asked for.</summary>
         public override void ExpandData()
         {

@@ -1,0 +1,114 @@
+using System;
+using System.Drawing;
+using System.IO;
+using Microsoft.Win32;
+using System.Windows.Forms;
+using DBs;
+using GDef;
+using Xunit;
+
+namespace Apl.Tests
+{
+    public class DBsViewTests
+    {
+        /// <summary>The static start, with the install folder key GSysEnv reads (named as GSys's tests name it).</summary>
+        static void Init()
+        {
+            if (GQ6Static.Static != null)
+                return;
+            string dir = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+            string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
+            string product = typeof(GSys.GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
+                k.SetValue("InstDir", dir);
+            GQ6Static.InitInst("Apl");
+        }
+
+        /// <summary>A DB tree whose double click the test can give at the mouse position, as Windows does.</summary>
+        class ClickedDBsView : GQDBsView
+        {
+            public ClickedDBsView() : base(null) { }
+            public void DoubleClickAt(TreeNode nd)
+            {
+                Rectangle b = nd.Bounds;
+                Cursor.Position = PointToScreen(new Point(b.X + b.Width / 2, b.Y + b.Height / 2));
+                OnDoubleClick(EventArgs.Empty);
+            }
+        }
+
+        static GTreeNode Child(TreeNode p, string text)
+        {
+            foreach (TreeNode n in p.Nodes)
+                if (n.Text == text)
+                    return (GTreeNode)n;
+            return null;
+        }
+
+        // J008A-11: a DB tree of a unit lists the types and names the kernel holds, and a double
+        // click on a name reaches the dispatcher's subscribers with that name's node.
+        [Fact]
+        public void DBsViewListsHeldNamesAndReportsDoubleClick()
+        {
+            Init();
+            Module1.DBsAddObject(DBsU.UNDEF, TypeId.QDaTy.kuiQVEle, "CIR1");
+            Module1.DBsAddObject(DBsU.UNDEF, TypeId.QDaTy.kuiQVEle, "BOR2");
+            Module1.DBsAddObject(DBsU.UNDEF, TypeId.QDaTy.pris, "P1");
+            using (Form f = new Form())
+            {
+                ClickedDBsView v = new ClickedDBsView();
+                v.Dock = DockStyle.Fill;
+                f.Controls.Add(v);
+                f.Show();
+                GQDBsEvntDispatcher d = new GQDBsEvntDispatcher();
+                v.DBsObjDoubleClicked += d.OnDBsObjDoubleClicked;
+                GQDBsNameDataNode got = null;
+                d.DBsObjDoubleClicked += (s, ea) => got = ea.DBsObj;
+
+                GQDBsRootDataNode root = new GQDBsRootDataNode("UNDEF");
+                root.Unit = DBsU.UNDEF;
+                v.InitRoot(root, true);
+                GTreeNode rn = v[1];
+                Assert.Equal(2, rn.Nodes.Count);
+                GTreeNode ele = Child(rn, "kuiQVEle");
+                rn.Expand();
+                ele.Expand();
+                Assert.Equal(new[] { "BOR2", "CIR1" }, new[] { ele.Nodes[0].Text, ele.Nodes[1].Text });
+                Application.DoEvents();
+
+                v.DoubleClickAt(Child(ele, "CIR1"));
+                Assert.NotNull(got);
+                Assert.Equal("kuiQVEle:CIR1", got.DBsTypeAndName);
+                Assert.Equal(DBsU.UNDEF, got.Unit);
+            }
+        }
+
+        // J008A-11: refreshing a type node keeps the names still held, adds new ones and drops the
+        // deleted ones; the root drops a type once the unit holds no object of it.
+        [Fact]
+        public void UpdateDataFollowsHeldNames()
+        {
+            Init();
+            Module1.DBsAddObject(DBsU._NONE_, TypeId.QDaTy.xpas, "A");
+            Module1.DBsAddObject(DBsU._NONE_, TypeId.QDaTy.xpas, "B");
+            GQDBsRootDataNode root = new GQDBsRootDataNode("_NONE_");
+            root.Unit = DBsU._NONE_;
+            root.ExpandData();
+            GQDBsTypeNameDataNode tn = (GQDBsTypeNameDataNode)root[1u];
+            tn.ExpandData();
+            GQDBsNameDataNode a = tn[1u];
+            Module1.DBsDeleteObject(DBsU._NONE_, TypeId.QDaTy.xpas, "B");
+            Module1.DBsAddObject(DBsU._NONE_, TypeId.QDaTy.xpas, "C");
+            tn.UpdateData();
+            Assert.Equal(2u, tn.DataCount);
+            Assert.Same(a, tn[1u]);
+            Assert.Equal("C", tn[2u].Text);
+            Module1.DBsDeleteObject(DBsU._NONE_, TypeId.QDaTy.xpas, "A");
+            Module1.DBsDeleteObject(DBsU._NONE_, TypeId.QDaTy.xpas, "C");
+            root.UpdateData();
+            Assert.Equal(0u, root.DataCount);
+        }
+    }
+}
