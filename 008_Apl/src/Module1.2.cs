@@ -68,7 +68,7 @@ internal partial class Module1
 
 	internal unsafe static DBs.TypeId.QDaTy GetDataType(DBs.KQName* self)
 	{
-		return (DBs.TypeId.QDaTy)(*(int*)((byte*)self - 44));
+		return (DBs.TypeId.QDaTy)(*(int*)((byte*)self + 48));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -9,10 +9,6 @@ internal unsafe partial class Module1
 }
 internal unsafe partial class Module1
 {
-    /// <summary>Reads the DB object's data from its data base; false when it is not there.</summary>
-    [DllImport("NativeKernel")] internal static extern bool DBObjLoad(DBs.KQDBObj* obj);
-    /// <summary>Writes the DB object's data into its data base; false when that failed.</summary>
-    [DllImport("NativeKernel")] internal static extern bool DBObjSave(DBs.KQDBObj* obj);
     /// <summary>The idx-th (from 0) name matching the wildcard name, into name; false past the last.</summary>
     [DllImport("NativeKernel")] internal static extern bool WldNameAt(DBs.KQWldName* wld, int idx, KString* name);
 }

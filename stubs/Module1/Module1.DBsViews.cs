@@ -59,3 +59,31 @@ internal unsafe partial class Module1
         return true;
     }
 }
+
+internal unsafe partial class Module1
+{
+    /// <summary>Constructs a statement-set object record for the qualified name n: the name is kept at +4.</summary>
+    internal static KQDBSta* KQDBSta_Construct(KQDBSta* a, KQName* n, int f)
+    {
+        NativeHeap.Zero((byte*)a, 236u);
+        KStrings.CopyQName((KQName*)((byte*)a + 4), n);
+        return a;
+    }
+
+    static string QNameText(KQName* n) => KStrings.Text((KString*)((byte*)n + 12));
+
+    /// <summary>Reads the DB object's data from its data base; false when the unit holds no object of its name.</summary>
+    internal static bool DBObjLoad(KQDBObj* obj)
+    {
+        KQName* n = (KQName*)obj;
+        return DBsNames(GetUsage(n), GetDataType(n)).Contains(QNameText(n));
+    }
+
+    /// <summary>Writes the DB object into its data base: the unit holds it from now on.</summary>
+    internal static bool DBObjSave(KQDBObj* obj)
+    {
+        KQName* n = (KQName*)obj;
+        DBsAddObject(GetUsage(n), GetDataType(n), QNameText(n));
+        return true;
+    }
+}

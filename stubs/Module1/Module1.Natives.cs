@@ -54,7 +54,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern KQDBRea* KQDBRea_Construct(KQDBRea* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBSta* KQDBSta_Construct(DBs.KQDBSta* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBSta* KQDBSta_Construct(DBs.KQDBSta* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBSta* KQDBSta_Construct(DBs.KQDBSta* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBTqd* KQDBTqd_Construct(DBs.KQDBTqd* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBTqd* KQDBTqd_Construct(DBs.KQDBTqd* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBTqd* KQDBTqd_Construct(DBs.KQDBTqd* p0, DBs.KQName* p1, int p2);

@@ -110,5 +110,68 @@ namespace Apl.Tests
             root.UpdateData();
             Assert.Equal(0u, root.DataCount);
         }
+
+        /// <summary>The name node of name in unit u's type t, as a DB tree holds it.</summary>
+        static GQDBsNameDataNode NameNode(DBsU u, TypeId.QDaTy t, string name)
+        {
+            GQDBsRootDataNode root = new GQDBsRootDataNode(u.ToString());
+            root.Unit = u;
+            root.ExpandData();
+            for (uint i = 1; i <= root.DataCount; i++)
+            {
+                GQDBsTypeNameDataNode tn = (GQDBsTypeNameDataNode)root[i];
+                tn.ExpandData();
+                for (uint n = 1; tn.QDaTyId == t && n <= tn.DataCount; n++)
+                    if (tn[n].Text == name)
+                        return tn[n];
+            }
+            return null;
+        }
+
+        // J008A-13: the object editor, told by the dispatcher that the DB object changed, loads the
+        // object of the tree's name and shows it.
+        [Fact]
+        public void EditObjPageLoadsChangedObject()
+        {
+            Init();
+            Module1.DBsAddObject(DBsU.Undefined, TypeId.QDaTy.QDaTy_KQDBSta, "ST1");
+            using (Form f = new Form())
+            {
+                GQEditObjPage p = new GQEditObjPage(null);
+                f.Controls.Add(p);
+                f.Show();
+                GQDBsEvntDispatcher d = new GQDBsEvntDispatcher();
+                d.DBsObjChanged += p.OnDBsObjChanged;
+                d.OnDBsObjChanged(this, new DBsObjChangedEventArgs(1, NameNode(DBsU.Undefined, TypeId.QDaTy.QDaTy_KQDBSta, "ST1")));
+                Assert.IsType<GKQDBSta>(p.ActiveObj);
+                Assert.Equal("ST1", p.ActiveObj.ToGKQName().ToString());
+            }
+        }
+
+        // J008A-13: before another object is loaded the editor saves its current one; a name the
+        // unit no longer holds loads nothing and the current object stays.
+        [Fact]
+        public void EditObjPageSavesBeforeLoadAndKeepsObjectOnFailedLoad()
+        {
+            Init();
+            DBsU u = DBsU._BOOLEAN;
+            TypeId.QDaTy t = TypeId.QDaTy.QDaTy_KQDBSta;
+            Module1.DBsAddObject(u, t, "S1");
+            Module1.DBsAddObject(u, t, "S2");
+            GQDBsNameDataNode s1 = NameNode(u, t, "S1"), s2 = NameNode(u, t, "S2");
+            using (Form f = new Form())
+            {
+                GQEditObjPage p = new GQEditObjPage(null);
+                f.Controls.Add(p);
+                f.Show();
+                p.OnDBsObjChanged(this, new DBsObjChangedEventArgs(1, s1));
+                Module1.DBsDeleteObject(u, t, "S1");
+                Module1.DBsDeleteObject(u, t, "S2");
+                p.OnDBsObjChanged(this, new DBsObjChangedEventArgs(1, s2));
+                Assert.Equal("S1", p.ActiveObj.ToGKQName().ToString());
+                Assert.NotNull(NameNode(u, t, "S1"));
+                Assert.Null(NameNode(u, t, "S2"));
+            }
+        }
     }
 }

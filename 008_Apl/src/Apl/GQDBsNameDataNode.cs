@@ -52,9 +52,13 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool CanBeDropped(IDragDropSource dds, uint eff) { return false; }
 
+        /// <summary>The qualified name: the name with the unit and data type of its type node.</summary>
         public unsafe GKQName ToGKQName()
         {
-            return new GKQName(_Name.Name);
+            GKQName kn = new GKQName(_Name.Name);
+            Module1.Initialize(kn.Name(), QDaTyId);
+            Module1.SetUsage(kn.Name(), Unit);
+            return kn;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
