@@ -32,7 +32,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void InitKSysStatic();
     [DllImport(NK)] internal static extern void InitMathUtil();
     [DllImport(NK)] internal static extern void InvertKT33(KT33* p0);
-    [DllImport(NK)] internal static extern void IpExecDialogInstruction(KString* p0);
     [DllImport(NK)] internal static extern int IpStrp(KQBaseIpState* p0, KString* p1);
     [DllImport(NK)] internal static extern bool IsObjectNull(OCAS.KOCAISObj* p0);
     [DllImport(NK)] internal static extern DBs.KQDBARS* KQDBARS_Construct(DBs.KQDBARS* p0, DBs.DBsU p1, byte* p2, int p3, int p4);

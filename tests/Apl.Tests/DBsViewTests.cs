@@ -173,5 +173,28 @@ namespace Apl.Tests
                 Assert.Null(NameNode(u, t, "S2"));
             }
         }
+
+        // J008A-14: a button of an XML dialog page that says what to execute exports the values of
+        // the page's export-named controls and hands the instruction to the interpreter.
+        [Fact]
+        public void DialogButtonExportsValuesAndRunsInstruction()
+        {
+            Init();
+            const string xml = "<Root><Dialog><TabLabel>Probe</TabLabel>" +
+                "<TextBox DsgName=\"N\" XpoName=\"PNAM\"/>" +
+                "<Button DsgName=\"B\"><BindTo><ToExecute><Ins>SHOW PNAM</Ins></ToExecute></BindTo></Button></Dialog></Root>";
+            using (Form f = new Form())
+            {
+                GQDialogPage p = new GQDialogPage(xml);
+                f.Controls.Add(p);
+                f.Show();
+                p.UseDialogInfo("<DialogInfo/>");
+                Assert.Equal("Probe", p.TabLabel);
+                p.FindNamedControl("N").Text = "P7";
+                ((Button)p.FindNamedControl("B")).PerformClick();
+                Assert.Equal("P7", p.ImExportVar("PNAM"));
+                Assert.Equal("SHOW PNAM", Module1.DialogInstructions[Module1.DialogInstructions.Count - 1]);
+            }
+        }
     }
 }
