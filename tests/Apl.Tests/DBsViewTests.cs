@@ -196,5 +196,30 @@ namespace Apl.Tests
                 Assert.Equal("SHOW PNAM", Module1.DialogInstructions[Module1.DialogInstructions.Count - 1]);
             }
         }
+
+        // J008A-14: a page's own instructions run only when one of its controls exported a value.
+        [Fact]
+        public void ProcInstRunsOnlyWithExportedValues()
+        {
+            Init();
+            using (Form f = new Form())
+            {
+                GQDialogPage with = DialogWithProcInst(f, " XpoName=\"V\""), without = DialogWithProcInst(f, "");
+                int n = Module1.DialogInstructions.Count;
+                Assert.False(without.ProcessInstructions(true));
+                Assert.Equal(n, Module1.DialogInstructions.Count);
+                Assert.True(with.ProcessInstructions(true));
+                Assert.Equal("CALC V", Module1.DialogInstructions[n]);
+            }
+        }
+
+        static GQDialogPage DialogWithProcInst(Form f, string xpo)
+        {
+            GQDialogPage p = new GQDialogPage("<Root><Dialog><ProcInst><Ins>CALC V</Ins></ProcInst>" +
+                "<TextBox DsgName=\"N\"" + xpo + "/></Dialog></Root>");
+            f.Controls.Add(p);
+            f.Show();
+            return p;
+        }
     }
 }
