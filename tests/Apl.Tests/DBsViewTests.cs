@@ -221,5 +221,80 @@ namespace Apl.Tests
             f.Show();
             return p;
         }
+
+        // J008A-12: a confirmed search in the search box lists, per unit, the types and names that
+        // match the wildcard pattern.
+        [Fact]
+        public void SearchViewListsWildcardMatches()
+        {
+            Init();
+            Module1.DBsAddObject(DBsU.BBasDBs, TypeId.QDaTy.subrs, "ZQ_PLANE1");
+            Module1.DBsAddObject(DBsU.BBasDBs, TypeId.QDaTy.subrs, "ZQ_CIRCLE");
+            Module1.DBsAddObject(DBsU.NODE, TypeId.QDaTy.selist, "ZQ_PLANE2");
+            using (Form f = new Form())
+            {
+                GQDBsSearchView v = new GQDBsSearchView(null);
+                v.Dock = DockStyle.Fill;
+                f.Controls.Add(v);
+                f.Show();
+                Search(v, "ZQ_PLANE?");
+                Assert.Equal(new[] { "BBasDBs", "NODE" }, new[] { v.Nodes[0].Text, v.Nodes[1].Text });
+                v.Nodes[0].Expand();
+                Assert.Equal(1, v.Nodes[0].Nodes.Count);
+                GTreeNode sub = Child(v.Nodes[0], "subrs");
+                sub.Expand();
+                Assert.Equal(1, sub.Nodes.Count);
+                Assert.Equal("ZQ_PLANE1", sub.Nodes[0].Text);
+            }
+        }
+
+        // J008A-12: a "type:name()" pattern matches type and name; without match case the letters'
+        // case does not count, with it a pattern in the other case finds nothing.
+        [Fact]
+        public void SearchMatchesTypeAndCaseAsAsked()
+        {
+            Init();
+            Module1.DBsAddObject(DBsU.NODE, TypeId.QDaTy.fcfs, "ZR_A");
+            Module1.DBsAddObject(DBsU.NODE, TypeId.QDaTy.Snd, "ZR_B");
+            using (Form f = new Form())
+            {
+                GQDBsSearchView v = new GQDBsSearchView(null);
+                f.Controls.Add(v);
+                f.Show();
+                Search(v, "fcfs:zr_*()", false);
+                v.Nodes[0].Expand();
+                Assert.Equal(1, v.Nodes.Count);
+                Assert.Equal("fcfs", v.Nodes[0].Nodes[0].Text);
+                Assert.Equal(1, v.Nodes[0].Nodes.Count);
+                Search(v, "fcfs:zr_*()", true);
+                Assert.Equal(0, v.Nodes.Count);
+            }
+        }
+
+        /// <summary>Opens the view's search box, as its search key does, and confirms pattern in it.</summary>
+        static void Search(GQDBsSearchView v, string pattern, bool matchCase = true)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, ea) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    GQDBsSearchBox box = f as GQDBsSearchBox;
+                    if (box != null && box.Visible)
+                    {
+                        t.Stop();
+                        box.SearchString = pattern;
+                        foreach (Control c in box.Controls)
+                            if (c is CheckBox)
+                                ((CheckBox)c).Checked = matchCase;
+                        ((Button)box.AcceptButton).PerformClick();
+                        return;
+                    }
+                }
+            };
+            t.Start();
+            v.ShowSearchPage();
+            t.Dispose();
+        }
     }
 }

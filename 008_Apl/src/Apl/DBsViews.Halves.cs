@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DBs;
 using GSys;
@@ -99,14 +101,73 @@ namespace Apl
 	public partial class GQDBsSearchView
 	{
 		/// <summary>
-		/// Shows the search box; a confirmed search keeps its pattern in the list and refreshes the view.
+		/// Shows the search box; a confirmed search keeps its pattern in the list and the view lists its
+		/// matches.
 		/// </summary>
 		private void ShowSearchBoxDialog()
 		{
 			if (_SearchBox.ShowDialog(this) == DialogResult.OK)
 			{
 				_SearchBox.AddUniqueItem();
-				UpdateView();
+				Nodes.Clear();
+				InitRoot(new GQDBsSearchRootDataNode(_SearchBox.SearchString, _SearchBox.MatchCase), false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Top of the search view: one unit root per DB unit holding objects that match the wildcard
+	/// pattern (* any text, ? one character; "type:name" matches type and name, a closing "()" is
+	/// ignored).
+	/// </summary>
+	public class GQDBsSearchRootDataNode : GSysTreeDataNode
+	{
+		readonly string _Pattern;
+		readonly Regex _Re;
+		readonly bool _Typed;
+
+		public GQDBsSearchRootDataNode(string pattern, bool matchCase)
+		{
+			_Pattern = pattern ?? "";
+			string p = _Pattern.EndsWith("()") ? _Pattern.Substring(0, _Pattern.Length - 2) : _Pattern;
+			_Typed = p.IndexOf(':') >= 0;
+			_Re = new Regex("^" + Regex.Escape(p).Replace(@"\*", ".*").Replace(@"\?", ".") + "$",
+				matchCase ? RegexOptions.CultureInvariant : RegexOptions.CultureInvariant | RegexOptions.IgnoreCase);
+		}
+
+		public override string Text { get { return _Pattern; } }
+		public override bool HasDataChildren { get { return true; } }
+		public override bool ShowInTree { get { return true; } }
+
+		public bool IsMatch(TypeId.QDaTy t, string name) { return _Re.IsMatch(_Typed ? t + ":" + name : name); }
+
+		public override int CompareTo(object obj) { return string.Compare(Text, ((GSysTreeDataNode)obj).Text); }
+		public override bool CanBeDropped(IDragDropSource dds, uint eff) { return false; }
+		public override bool DropData(IDragDropSource dds, uint eff) { return false; }
+		public override bool DeleteData() { return false; }
+
+		public override void ExpandData()
+		{
+			if (DataExpanded)
+				return;
+			DataExpanded = true;
+			UpdateData();
+		}
+
+		public override void UpdateData()
+		{
+			for (uint n = DataCount; n >= 1; n--)
+				RmvDataAtn(n);
+			foreach (DBsU u in Enum.GetValues(typeof(DBsU)))
+			{
+				GQDBsRootDataNode root = new GQDBsRootDataNode(u.ToString());
+				root.Unit = u;
+				root.Match = IsMatch;
+				root.ExpandData();
+				if (root.DataCount == 0)
+					continue;
+				root.Parent = this;
+				AddData(root);
 			}
 		}
 	}

@@ -91,6 +91,28 @@ namespace Apl
 
     public partial class GQDBsRootDataNode
     {
+        private Func<TypeId.QDaTy, string, bool> _Match;
+
+        /// <summary>When set, only the types and names it accepts are listed (a search's matches).</summary>
+        public Func<TypeId.QDaTy, string, bool> Match { get { return _Match; } set { _Match = value; } }
+
+        unsafe bool AnyMatch(TypeId.QDaTy t)
+        {
+            KName* nam = (KName*)Module1.@new(64u);
+            try
+            {
+                for (int i = 0; Module1.DBsNameAt(_Unit, t, i, nam); i++)
+                    using (GKName gn = new GKName(nam))
+                        if (_Match(t, gn.ToString()))
+                            return true;
+                return false;
+            }
+            finally
+            {
+                Module1.delete(nam);
+            }
+        }
+
         /// <summary>The type nodes are made the first time they are asked for.</summary>
         public override void ExpandData()
         {
@@ -113,10 +135,13 @@ namespace Apl
             for (int i = 0; Module1.DBsTypeAt(_Unit, i, &t); i++)
             {
                 string dts = t.ToString();
+                if (_Match != null && !AnyMatch(t))
+                    continue;
                 if (!InData(dts, flags, dll, &n))
                 {
                     GQDBsTypeNameDataNode tn = new GQDBsTypeNameDataNode(dts, _Unit, t);
                     tn.Parent = this;
+                    tn.Match = _Match;
                     AddData(tn);
                 }
             }
@@ -128,6 +153,11 @@ namespace Apl
 
     public partial class GQDBsTypeNameDataNode
     {
+        private Func<TypeId.QDaTy, string, bool> _Match;
+
+        /// <summary>When set, only the names it accepts are listed.</summary>
+        public Func<TypeId.QDaTy, string, bool> Match { get { return _Match; } set { _Match = value; } }
+
         /// <summary>An expandable type node offers its names before they are read (they are read on expanding).</summary>
         public override bool HasDataChildren { get { return _Expandable; } }
 
@@ -155,6 +185,8 @@ namespace Apl
                 {
                     using (GKName gn = new GKName(nam))
                     {
+                        if (_Match != null && !_Match(_datyid, gn.ToString()))
+                            continue;
                         if (!InData(gn, flags, ll))
                             AddData(new GQDBsNameDataNode(gn, this));
                     }
