@@ -12,10 +12,13 @@ namespace Apl.Tests
     public class DBsViewTests
     {
         /// <summary>The static start, with the install folder key GSysEnv reads (named as GSys's tests name it).</summary>
+        static bool _Started;
+
         static void Init()
         {
-            if (GQ6Static.Static != null)
+            if (_Started)
                 return;
+            _Started = true;
             string dir = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(dir);
             if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
