@@ -299,5 +299,29 @@ namespace Apl.Tests
             v.ShowSearchPage();
             t.Dispose();
         }
+
+        class PropertyHost : IPropertyDialogHost
+        {
+            public int Closed;
+            public void SavePropertyData() { }
+            public void HandlePropertyPageClose() { Closed++; }
+        }
+
+        // J008A-14: closing a property page tells its host dialog, and the page counts as closed.
+        [Fact]
+        public void PropertyPageCloseTellsHost()
+        {
+            Init();
+            using (Form f = new Form())
+            {
+                GQCenterPropertyPage p = new GQCenterPropertyPage("<Root><Dialog><TabLabel>Center</TabLabel></Dialog></Root>");
+                f.Controls.Add(p);
+                f.Show();
+                PropertyHost h = new PropertyHost();
+                p.HostDialog = h;
+                Assert.True(p.ClosePage());
+                Assert.Equal(1, h.Closed);
+            }
+        }
     }
 }
