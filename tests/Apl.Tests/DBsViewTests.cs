@@ -131,6 +131,24 @@ namespace Apl.Tests
             return null;
         }
 
+        // J008A-11: the object browser page shows the object the kernel asks it to browse.
+        [Fact]
+        public unsafe void ObjBrowserShowsBrowsedObject()
+        {
+            Init();
+            Module1.DBsAddObject(DBsU.Undefined, TypeId.QDaTy.QDaTy_KQDBSta, "BR1");
+            using (Form f = new Form())
+            {
+                GQObjBrowserPage p = new GQObjBrowserPage();
+                f.Controls.Add(p);
+                f.Show();
+                GKQName n = NameNode(DBsU.Undefined, TypeId.QDaTy.QDaTy_KQDBSta, "BR1").ToGKQName();
+                p.BrowseObject(n.Name(), n.Name());
+                Assert.True(p.ObjStillValid);
+                Assert.Equal("BR1", p.DialogObj.ToGKQName().ToString());
+            }
+        }
+
         // J008A-13: the object editor, told by the dispatcher that the DB object changed, loads the
         // object of the tree's name and shows it.
         [Fact]
