@@ -1,6 +1,6 @@
 // Stand-in for the native kernel functions that 008's Apl classes call and that the kernel/Module1 stand-in does not
-// declare: bound to the absent kernel library like the rest of the undeclared natives, but for DBsTypeAt/DBsNameAt,
-// which list the DB trees' types and names: the stand-in kernel keeps no DB objects, so a unit lists none.
+// declare: bound to the absent kernel library like the rest of the undeclared natives (the DB trees' lists and the
+// DB objects' load and save have bodies in stubs/Module1/Module1.DBsViews.cs).
 using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
@@ -9,10 +9,6 @@ internal unsafe partial class Module1
 }
 internal unsafe partial class Module1
 {
-    /// <summary>Reads the DB object's data from its data base; false when it is not there.</summary>
-    [DllImport("NativeKernel")] internal static extern bool DBObjLoad(DBs.KQDBObj* obj);
-    /// <summary>Writes the DB object's data into its data base; false when that failed.</summary>
-    [DllImport("NativeKernel")] internal static extern bool DBObjSave(DBs.KQDBObj* obj);
     /// <summary>The idx-th (from 0) name matching the wildcard name, into name; false past the last.</summary>
     [DllImport("NativeKernel")] internal static extern bool WldNameAt(DBs.KQWldName* wld, int idx, KString* name);
 }
@@ -40,11 +36,4 @@ internal unsafe partial class Module1
     [DllImport("NativeKernel")] internal static extern void PtsClear(DBs.KQPtsRAB* pts);
     /// <summary>Appends a point (position x, deviation y) to a points buffer.</summary>
     [DllImport("NativeKernel")] internal static extern void PtsAddXY(DBs.KQPtsRAB* pts, double x, double y);
-}
-internal unsafe partial class Module1
-{
-    /// <summary>The idx-th (from 0) data type that has objects in unit u, into t; false past the last.</summary>
-    internal static bool DBsTypeAt(DBs.DBsU u, int idx, DBs.TypeId.QDaTy* t) => false;
-    /// <summary>The idx-th (from 0) name of type t in unit u, into name; false past the last.</summary>
-    internal static bool DBsNameAt(DBs.DBsU u, DBs.TypeId.QDaTy t, int idx, KName* name) => false;
 }
