@@ -163,18 +163,12 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, IppDME.KDMEPoint* p2, IppDME.KDMETaskTbl.TaskId p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, CsyTyp p2, IppDME.KDMEMsg* p3, IppDME.KDMETaskTbl.TaskId p4, int p5);
     [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQPtsRAB* p1, int p2);
-    [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, int p2);
-    [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQDBNPt* p1, int p2);
-    [DllImport(NK)] internal static extern DBs.KQDBEva* aspz(DBs.KQDBEva* p0, DBs.KQRAB* p1, int p2);
-    [DllImport(NK)] internal static extern DBs.KQDBEva* aspz(DBs.KQDBEva* p0, DBs.KQDBEva* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBEle* asqz(DBs.KQDBEle* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBEle* asqz(DBs.KQDBEle* p0, DBs.KIQNamBlk* p1, int p2);
     [DllImport(NK)] internal static extern bool asrr(DBs.KQDBEle* p0, KString* p1);
     [DllImport(NK)] internal static extern bool atdo(KDscString* p0, int p1, KString* p2);
     [DllImport(NK)] internal static extern void atkd(KName* p0, KString* p1);
     [DllImport(NK)] internal static extern void atke(KName* p0, KString* p1, int p2);
-    [DllImport(NK)] internal static extern void atkq(DBs.KQBaseEva* p0, KString* p1);
-    [DllImport(NK)] internal static extern bool atkr(DBs.KQBaseEva* p0, KString* p1);
     [DllImport(NK)] internal static extern int atkt(DBs.KQBaseEva* p0);
     [DllImport(NK)] internal static extern int atku(DBs.KQBaseEva* p0);
     [DllImport(NK)] internal static extern void atkv(DBs.KQBaseEva* p0, double p1);
@@ -634,7 +628,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bidy(OCAS.KView* p0, int p1, int p2);
     [DllImport(NK)] internal static extern void bidz(OCAS.KView* p0, bool p1, int p2, int p3);
     [DllImport(NK)] internal static extern void biea(OCAS.KView* p0, bool p1, int p2, int p3);
-    [DllImport(NK)] internal static extern void bieb(uint p0);
     [DllImport(NK)] internal static extern void biec(uint p0, double p1, double p2, double p3);
     [DllImport(NK)] internal static extern void bied(uint p0, double p1, double p2, double p3);
     [DllImport(NK)] internal static extern void biee(uint p0, double p1, double p2, double p3);

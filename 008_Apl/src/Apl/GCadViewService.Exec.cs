@@ -108,6 +108,7 @@ namespace Apl
 		{
 			OcMultipleTreeView page = new OcMultipleTreeView();
 			this._MainWnd.AddToContainer(label, (Control) page, ci);
+			GCadStatic.CadTreeViews = page;
 			return page;
 		}
 
@@ -117,6 +118,7 @@ namespace Apl
 			GQViewerPage page = new GQViewerPage();
 			this._MainWnd.AddToContainer(label, (Control) page, ci);
 			this._cadDialogPage = page;
+			GCadStatic.DialogPage = page;
 			return page;
 		}
 

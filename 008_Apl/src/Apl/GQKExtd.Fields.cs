@@ -10,6 +10,10 @@ namespace Apl
 		private unsafe KQDBEva* _eva;
 		private static bool _ParseNumOnly;
 		private unsafe void binq() { if (_eva != null) { Module1.delete(_eva); _eva = null; } }
+		/// <summary>The record is the descriptor data; its real fields are the ones the kernel lists for it.</summary>
+		public override unsafe KADscData* DscData { get { return _eva != null ? (KADscData*)&_eva->Nbase : null; } }
+		public override unsafe uint NumOfReal() { return Module1.DscCount(DscData, FldType.RVal); }
+		public override unsafe int GetNthRDsc(uint n) { return Module1.NthDsc(DscData, FldType.RVal, n); }
 	}
 
 	public partial class GKQNPt
@@ -17,6 +21,10 @@ namespace Apl
 		private unsafe KQDBNPt* _npt;
 		private static bool _ParseNumOnly;
 		private unsafe void biob() { if (_npt != null) { Module1.delete(_npt); _npt = null; } }
+		/// <summary>The record is the descriptor data; its real fields are the ones the kernel lists for it.</summary>
+		public override unsafe KADscData* DscData { get { return _npt != null ? (KADscData*)&_npt->Nbase : null; } }
+		public override unsafe uint NumOfReal() { return Module1.DscCount(DscData, FldType.RVal); }
+		public override unsafe int GetNthRDsc(uint n) { return Module1.NthDsc(DscData, FldType.RVal, n); }
 	}
 
 	public partial class GKQAPt

@@ -186,7 +186,7 @@ namespace Apl
 
         // Cells.
 
-        public override int GetCellDsc(int i) { return _TblHeader.GetVisiColumnDsc((uint)i); }
+        public override int GetCellDsc(int i) { return i >= 1 && i <= _TblHeader.VisiColumns ? _TblHeader.GetVisiColumnDsc((uint)i) : 0; }
 
         public string CellText(int line, int dsc)
         {

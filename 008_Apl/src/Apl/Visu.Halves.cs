@@ -61,9 +61,9 @@ namespace Apl
 
     public partial class GQVisuMeasPage
     {
+        /// <summary>Frees the native points buffer (also on the finaliser path; the CAD link is dropped by the owner page).</summary>
         private unsafe void bipj()
         {
-            RemVisualizeEleDlg();
             if (_actpts != null)
             {
                 Module1.delete(_actpts);

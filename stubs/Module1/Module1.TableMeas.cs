@@ -1,0 +1,55 @@
+// Stand-in for the native kernel: its part for the table and measuring pages (evaluation and nominal-point
+// records): records in low-heap blocks, their evaluation-symbol names and their descriptor lists kept in memory.
+using System;
+using System.Collections.Generic;
+using DBs;
+
+internal unsafe partial class Module1
+{
+    /// <summary>The real descriptors of each record kind: evaluation nominal, actual, tolerance; point x, y, z and direction.</summary>
+    static readonly int[] EvaReals = Dscs("N", "A", "T"), NPtReals = Dscs("X", "Y", "Z", "I", "J", "K");
+    static readonly Dictionary<long, int[]> RecReals = new Dictionary<long, int[]>();
+    static readonly Dictionary<long, string> EsyNames = new Dictionary<long, string>();
+
+    static int[] Dscs(params string[] codes) => Array.ConvertAll(codes, c => c[0] * 256 + '$');
+
+    static T* NewRec<T>(T* a, T* from, int[] reals) where T : unmanaged
+    {
+        NativeHeap.Zero((byte*)a, (uint)sizeof(T));
+        lock (RecReals) RecReals[(long)a] = reals;
+        if (from != null)
+        {
+            lock (DscValues)
+                foreach (var kv in new List<KeyValuePair<(long, int), double>>(DscValues))
+                    if (kv.Key.Item1 == (long)from) DscValues[((long)a, kv.Key.Item2)] = kv.Value;
+            lock (EsyNames) if (EsyNames.TryGetValue((long)from, out string n)) EsyNames[(long)a] = n;
+        }
+        return a;
+    }
+
+    /// <summary>Constructs an evaluation record: empty, or a copy of another one.</summary>
+    internal static KQDBEva* aspz(KQDBEva* a, KQRAB* rab, int f) => NewRec(a, (KQDBEva*)null, EvaReals);
+    internal static KQDBEva* aspz(KQDBEva* a, KQDBEva* b, int f) => NewRec(a, b, EvaReals);
+
+    /// <summary>Constructs a nominal-point record: empty, or a copy of another one.</summary>
+    internal static KQDBNPt* asok(KQDBNPt* a, KQDataBase* dbs, int f) => NewRec(a, (KQDBNPt*)null, NPtReals);
+    internal static KQDBNPt* asok(KQDBNPt* a, KQDBNPt* b, int f) => NewRec(a, b, NPtReals);
+
+    /// <summary>Sets and compares the evaluation symbol name of a record.</summary>
+    internal static void atkq(KQBaseEva* e, KString* s) { lock (EsyNames) EsyNames[(long)e] = KStrings.Text(s); }
+    internal static bool atkr(KQBaseEva* e, KString* s) { lock (EsyNames) return EsyNames.TryGetValue((long)e, out string n) && n == KStrings.Text(s); }
+
+    /// <summary>Number of descriptors of field type t in the record d, and the n-th of them (from 1).</summary>
+    internal static uint DscCount(KADscData* d, FldType t) => (uint)DscList(d, t).Length;
+    internal static int NthDsc(KADscData* d, FldType t, uint n) { int[] l = DscList(d, t); return n >= 1 && n <= l.Length ? l[n - 1] : 0; }
+
+    static int[] DscList(KADscData* d, FldType t)
+    {
+        int[] l = null;
+        if (t == FldType.RVal) lock (RecReals) RecReals.TryGetValue((long)d, out l);
+        return l ?? new int[0];
+    }
+
+    /// <summary>A redraw request for the window a CAD view lies in: the stand-in draws nothing.</summary>
+    internal static void bieb(uint parent) { }
+}

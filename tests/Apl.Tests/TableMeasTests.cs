@@ -1,0 +1,209 @@
+using System;
+using System.IO;
+using Apl;
+using GCad;
+using GSys;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Apl.Tests
+{
+    /// <summary>The start's statics (GQ6Static.InitInst) once, with the install key GSysEnv reads in a private registry.</summary>
+    internal static class AplStatics
+    {
+        public static void Start()
+        {
+            lock (typeof(AplStatics))
+            {
+                if (GSysDllStatic.Static != null) return;
+                string dir = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory(dir);
+                if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
+                    Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+                string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
+                string product = typeof(GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
+                using (RegistryKey k = Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
+                    k.SetValue("InstDir", dir);
+                GQ6Static.InitInst("Apl");
+            }
+        }
+    }
+
+    /// <summary>
+    /// The main window the pages reach through Module1 (GQ6Static.UIs.MainUI.MainWnd): a GMW built on the
+    /// test thread, not shown, without the window thread of GMainUI, with the CAD pages the start adds.
+    /// </summary>
+    internal class AplWnd : GMainUI
+    {
+        static GMW _mw;
+        public override GMW MainWnd { get { return _mw; } }
+
+        public static GMW Get()
+        {
+            AplStatics.Start();
+            if (_mw == null)
+            {
+                _mw = new GMW();
+                _mw.CreateControl();
+                GQ6Static.UIs.MainUI = (GMainUI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AplWnd));
+                GQ6Static.UIs.MainUIForm = _mw;
+                // The CAD pages and the measuring NPt view box that the start adds.
+                _mw.AddCadTreeViewsPage("CadTrees", ContainerIndex.LeftWIdx);
+                _mw.AddCadDialogPage("CadDialog", ContainerIndex.RightWIdx);
+                _mw.CadViewService.AddNptViewBox(CntnrIdxCad.ContainerNPtViewBox);
+            }
+            return _mw;
+        }
+    }
+
+    public unsafe class TableMeasTests
+    {
+        const string EvaCols = "<Table><TableColHdr Dsc=\"A\" Visible=\"Yes\"/><TableColHdr Dsc=\"N\" Visible=\"Yes\"/></Table>";
+
+        static KString* K(string s)
+        {
+            KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
+            KStrings.Set(k, s);
+            return k;
+        }
+
+        // J008A-15: the evaluation table gets one row per symbol name (a second add is refused), a value
+        // typed into the active row's cell is written to that row's record and shown in the cell, and
+        // removing a name drops its row.
+        [Fact]
+        public void EvaTableAddsRowsAndEditsCell()
+        {
+            AplStatics.Start();
+            GQEditEvaPage p = new GQEditEvaPage(GXmlElement.TopFromString(EvaCols));
+            KString* e1 = K("E1"), e2 = K("E2");
+            Assert.True(p.AddESy(e1));
+            Assert.True(p.AddESy(e2));
+            Assert.False(p.AddESy(e1));
+            Assert.Equal(2u, p.Lines);
+            p.ActiveLine = 2;
+            p.ActiveCell = 1;
+            p.SaveActiveCell("1.25");
+            Assert.Equal("1.25", p.CellText(2, p.GetCellDsc(1)));
+            Assert.Equal("", p.CellText(1, p.GetCellDsc(1)));
+            Assert.True(p.RemoveESy(e1));
+            Assert.Equal(1u, p.Lines);
+            Assert.Same(p.FindEva(e2), p.get_EvaAtn(1));
+        }
+
+        // J008A-15: only marked rows are deleted (with none marked, nothing), and Load is offered only
+        // while a row is active.
+        [Fact]
+        public void EvaTableDeletesMarkedRowsOnly()
+        {
+            AplStatics.Start();
+            GQEditEvaPage p = new GQEditEvaPage(GXmlElement.TopFromString(EvaCols));
+            p.AddESy(K("M1"));
+            p.AddESy(K("M2"));
+            p.AddESy(K("M3"));
+            Assert.Equal(ActionCode.AcCodeDsb, p[ActionId.AcIdLoad]);
+            p.DeleteMarkedLines(false);
+            Assert.Equal(3u, p.Lines);
+            p.get_EvaAtn(2).Marked = true;
+            Assert.True(p.MarkedItemsFound);
+            p.DeleteMarkedLines(false);
+            Assert.Equal(2u, p.Lines);
+            Assert.Null(p.FindEva(K("M2")));
+            p.ActiveLine = 1;
+            Assert.Equal(ActionCode.AcCodeEnb, p[ActionId.AcIdLoad]);
+        }
+
+        // J008A-16: the measuring page built as the main window builds it: once it waits for the user its
+        // visual measuring page shows the page's points, and a row picked in another view (select-line
+        // event for these points) becomes the table's active line; the page's own event is ignored.
+        [Fact]
+        public void NPtMeasPageFollowsPickedLine()
+        {
+            GMW mw = AplWnd.Get();
+            GQNPtMeasPage p = new GQNPtMeasPage(null);
+            mw.AddToContainer("NPtMeas", p, ContainerIndex.RightWIdx);
+            p.CreateTableObjDialogPage();
+            mw.CadViewService.AddNptViewBox(CntnrIdxCad.ContainerNPtViewBox);
+            p.CreateVisuMeasPage();
+            p.InsTblObj(1, p.CreateNewObj(p.TypeOfItems), false);
+            p.InsTblObj(2, p.CreateNewObj(p.TypeOfItems), false);
+            p.EnableUserInput();
+            GQVisuPtsEle ele = p.VisuMeasPage.VisuPtsEle;
+            Assert.NotNull(ele);
+            Assert.Equal(2u, ele.CountPoints);
+            Module1.baet().OnVisualizeEle(this, new VisualizeEleEventArgs(p.PageId, ele, 1, CCId.SelectLine));
+            Assert.NotEqual(1u, p.ActiveLine);
+            Module1.baet().OnVisualizeEle(this, new VisualizeEleEventArgs(0, ele, 2, CCId.SelectLine));
+            Assert.Equal(2u, p.ActiveLine);
+            p.BeforeDeletePage();
+        }
+
+        // J008A-16: without a measured element neither projection is offered; leaving the page drops its
+        // points and the active line.
+        [Fact]
+        public void NPtPageWithoutElementOffersNoProjection()
+        {
+            AplWnd.Get();
+            GQEditNPtPage p = new GQEditNPtPage(null);
+            p.InsTblObj(1, p.CreateNewObj(p.TypeOfItems), false);
+            p.ActiveLine = 1;
+            Assert.Equal(ActionCode.AcCodeDsb, p[ActionId.AcIdProjToAct]);
+            Assert.Equal(ActionCode.AcCodeDsb, p[ActionId.AcIdProjToNom]);
+            Assert.False(p.ProjectAllNPtToAct());
+            p.Leaving();
+            Assert.Equal(0u, p.Lines);
+            Assert.Equal(0u, p.ActiveLine);
+            p.BeforeDeletePage();
+        }
+
+        // J008A-17: the evaluation page built as the main window builds it: entering it sets the
+        // evaluation phase and readies its results element; leaving it empties the table.
+        [Fact]
+        public void EvaEvalPageEntersAndLeavesEvalPhase()
+        {
+            GMW mw = AplWnd.Get();
+            GQEvaEvalPage p = new GQEvaEvalPage(GXmlElement.TopFromString(EvaCols));
+            mw.AddToContainer("EvaEval", p, ContainerIndex.RightWIdx);
+            p.CreateTableObjDialogPage();
+            p.CreateVisuEvalPage(null);
+            Assert.True(p.AddESy(K("E1")));
+            p.EnableUserInput();
+            Assert.Equal(GMW.PhaseId.PhaseIdEval, mw.IpPhaseCode);
+            Assert.True(p.VisuEvaEle.VisuEleReady);
+            p.PrepareToExitPage();
+            Assert.Equal(0u, p.Lines);
+            Assert.False(p.VisuEvaEle.VisuEleReady);
+        }
+
+        // J008A-21: a view box added through the main window is found by its name and becomes the
+        // active model; a document handed to the new view is shown in it.
+        [Fact]
+        public void AddViewBoxIsFoundByName()
+        {
+            GMW mw = AplWnd.Get();
+            OCAS.KOCXDEDoc* d = GCadStatic.Session().AddDoc(K("AplViewDoc"), K("aplview.step"));
+            GQViewBox vb = mw.CadViewService.AddViewBox("AplView", d, ContainerIndex.MainWIdx, false);
+            Assert.NotNull(vb);
+            Assert.Same(vb, mw.CadViewService.get_CadViewBox("AplView"));
+            Assert.Equal("AplView", mw.CadViewService.ActiveModelName);
+            GQViewBox vb2 = mw.AddViewBox("AplView2", null, ContainerIndex.MainWIdx, false);
+            Assert.Same(vb2, mw.CadViewService.get_CadViewBox("AplView2"));
+        }
+
+        // J008A-21: the NPt pages use the chosen view while it is in the window, otherwise the measuring
+        // NPt view box.
+        [Fact]
+        public void NPtViewToUseFallsBackToMeasuringViewBox()
+        {
+            GMW mw = AplWnd.Get();
+            GQViewBox npt = mw.CadViewService.AddNptViewBox(CntnrIdxCad.ContainerNPtViewBox);
+            GQViewBox vb = mw.AddViewBox("AplChosenView", null, ContainerIndex.MainWIdx, false);
+            mw.NPtViewToUse = null;
+            Assert.Same(npt, GQEditNPtPage.NPtViewToUse);
+            mw.NPtViewToUse = vb;
+            Assert.Same(vb, GQEditNPtPage.NPtViewToUse);
+            mw.DeletePage(vb.PageId);
+            Assert.Same(npt, GQEditNPtPage.NPtViewToUse);
+            mw.NPtViewToUse = null;
+        }
+    }
+}
