@@ -155,8 +155,9 @@ namespace Apl.Tests
             p.BeforeDeletePage();
         }
 
-        // J008A-17: the evaluation page built as the main window builds it: entering it sets the
-        // evaluation phase and readies its results element; leaving it empties the table.
+        // J008A-17: the evaluation page built as the main window builds it, with its visual evaluation page
+        // on the same results element: entering it sets the evaluation phase, readies the element and
+        // brings the visual page into its container; leaving it empties the table and takes the visual page out.
         [Fact]
         public void EvaEvalPageEntersAndLeavesEvalPhase()
         {
@@ -169,9 +170,12 @@ namespace Apl.Tests
             p.EnableUserInput();
             Assert.Equal(GMW.PhaseId.PhaseIdEval, mw.IpPhaseCode);
             Assert.True(p.VisuEvaEle.VisuEleReady);
+            GQVisuEvalPage vp = mw.FindTabPage("VisuEval".GetHashCode()) as GQVisuEvalPage;
+            Assert.Same(p.VisuEvaEle, vp.VisuEvaEle);
             p.PrepareToExitPage();
             Assert.Equal(0u, p.Lines);
             Assert.False(p.VisuEvaEle.VisuEleReady);
+            Assert.Null(mw.FindTabPage("VisuEval".GetHashCode()));
         }
 
         // J008A-21: a view box added through the main window is found by its name and becomes the
