@@ -24,15 +24,7 @@ namespace Apl.Tests
             get
             {
                 if (_mw != null) return _mw;
-                string dir = Path.Combine(Path.GetTempPath(), "apl-cmd-tests") + Path.DirectorySeparatorChar;
-                Directory.CreateDirectory(dir);
-                if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-                    Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
-                string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
-                string product = typeof(GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
-                using (RegistryKey k = Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
-                    k.SetValue("InstDir", dir);
-                if (GQ6Static.UIs == null) GQ6Static.InitInst("Apl");
+                AplStatics.Start();
                 GMW mw = null;
                 ManualResetEvent made = new ManualResetEvent(false);
                 _ui = new Thread(() =>

@@ -11,23 +11,9 @@ namespace Apl.Tests
 {
     public class DBsViewTests
     {
-        /// <summary>The static start, with the install folder key GSysEnv reads (named as GSys's tests name it).</summary>
-        static bool _Started;
-
         static void Init()
         {
-            if (_Started)
-                return;
-            _Started = true;
-            string dir = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(dir);
-            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
-            string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
-            string product = typeof(GSys.GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
-                k.SetValue("InstDir", dir);
-            GQ6Static.InitInst("Apl");
+            AplStatics.Start();
         }
 
         /// <summary>A DB tree whose double click the test can give at the mouse position, as Windows does.</summary>

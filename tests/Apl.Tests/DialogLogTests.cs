@@ -59,17 +59,7 @@ namespace Apl.Tests
         /// <summary>The program's static start (GQ6Static.InitInst) with its install folder in a private registry.</summary>
         public static void Start()
         {
-            if (GSysDllStatic.Static is GQSysStatic) return;
-            string dir = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(dir);
-            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
-            // Software\<maker>\<product>7, named from the kernel enum and GSysEnv's member names.
-            string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
-            string product = typeof(GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
-            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
-                k.SetValue("InstDir", dir);
-            GQ6Static.InitInst("Apl");
+            AplStatics.Start();
         }
     }
 

@@ -20,15 +20,7 @@ namespace Apl.Tests
         /// </summary>
         static MiscData()
         {
-            string inst = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(inst);
-            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(inst, "registry"));
-            string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
-            string product = typeof(GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
-            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
-                k.SetValue("InstDir", inst);
-            GQ6Static.InitInst("Apl");
+            AplStatics.Start();
         }
 
         public static void Init() { }

@@ -10,8 +10,7 @@ namespace Apl.Tests
         [Fact]
         public void InitInstPublishesSystemAndDBsManager()
         {
-            KernelStart.SetInstDir();
-            GQ6Static.InitInst("Apl");
+            AplStatics.Start();
             Assert.Same(GQ6Static.Static, GSysDllStatic.Static);
             Assert.IsType<Apl.GDBsMgr>(GSysDllStatic.Static.DBsMgr);
             Assert.Same(GQ6Static.UIs, GSysDllStatic.Static.Guis);

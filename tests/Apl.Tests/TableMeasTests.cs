@@ -16,14 +16,7 @@ namespace Apl.Tests
             lock (typeof(AplStatics))
             {
                 if (GSysDllStatic.Static != null) return;
-                string dir = Path.Combine(Path.GetTempPath(), "apl-tests") + Path.DirectorySeparatorChar;
-                Directory.CreateDirectory(dir);
-                if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-                    Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
-                string maker = typeof(DrareNoClassId).Name.Replace("ClassId", "");
-                string product = typeof(GSysEnv).GetMethod("QuindosInstDir").Name.Replace("InstDir", "") + "7";
-                using (RegistryKey k = Registry.LocalMachine.CreateSubKey("Software\\" + maker + "\\" + product))
-                    k.SetValue("InstDir", dir);
+                KernelStart.SetInstDir();
                 GQ6Static.InitInst("Apl");
             }
         }

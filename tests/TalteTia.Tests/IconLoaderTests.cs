@@ -15,6 +15,7 @@ namespace TalteTia.Tests
         [Fact]
         public void GSysFindsIconThroughThePlugIn()
         {
+            Apl.KernelStart.SetInstDir();
             var sys = new Sys();
             GSysDllStatic.Static = sys;
             sys.InitInst("Apl");

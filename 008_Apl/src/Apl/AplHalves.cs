@@ -6,6 +6,8 @@ using GSys;
 
 [assembly: InternalsVisibleTo("Apl.Tests")]
 [assembly: InternalsVisibleTo("GCad.Tests")]
+[assembly: InternalsVisibleTo("Start.Tests")]
+[assembly: InternalsVisibleTo("TalteTia.Tests")]
 
 namespace Apl
 {

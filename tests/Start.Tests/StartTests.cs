@@ -1,8 +1,9 @@
 using System.Threading;
 using System.Windows.Forms;
+using Apl;
 using Xunit;
 
-namespace Apl.Tests
+namespace Start.Tests
 {
     public class StartTests
     {
