@@ -49,7 +49,8 @@ namespace Apl
             mw.AddDefPages();
             mw.InitMainNPtMeas();
             // The stored layout shows the containers once they hold their pages.
-            ui.StateFromXmlString(new GSysString(GSysDllStatic.Static.DBsMgr.LoadSysStr("MainUIState")));
+            GSysString state = new GSysString(GSysDllStatic.Static.DBsMgr.LoadSysStr("MainUIState"));
+            ui.StateFromXmlString(state);
             ui.StartupComplete();
             Started.Set();
             KString cmd = default(KString);
@@ -62,12 +63,17 @@ namespace Apl
                 Module1.ShowStartPage(&ips, &cmd, &kc);
                 quit = mw.StartPage.TerminatingAction == GQStartPage.StartAction.ExitQuindos;
             } while (!quit && Module1.EnterStartPage());
-            ui.RestoreNormalLayout();
+            // The start page showed in the help-centre layout; the stored layout comes back.
+            ui.StateFromXmlString(state);
             ui.MakeLogoBoxTopPage(false);
             while (!quit && ui.EnterMainUIThread() != (int)IpKeyCode.IpQuit)
             {
                 if (ui.GetImdCommand(&cmd))
+                {
                     ui.ApnToKInfoText(&cmd);
+                    // The info box shows on the window's thread.
+                    mw.Invoke(new System.Windows.Forms.MethodInvoker(ui.ShowKInfoText));
+                }
             }
             ui.ShutdownMainUI();
             ui.ResetCancelClose();

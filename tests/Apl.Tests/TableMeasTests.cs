@@ -1,3 +1,4 @@
+using System.Reflection;
 using System;
 using System.IO;
 using Apl;
@@ -49,8 +50,17 @@ namespace Apl.Tests
         }
     }
 
-    public unsafe class TableMeasTests
+    public unsafe class TableMeasTests : IDisposable
     {
+        // The table pages share one object dialog page, which polls on this thread's message loop; it
+        // goes with the test so that it does not tick into the modal boxes of other tests.
+        public void Dispose()
+        {
+            FieldInfo f = typeof(GQTablePage).GetField("_TableObjDialogPage", BindingFlags.NonPublic | BindingFlags.Static);
+            (f.GetValue(null) as IDisposable)?.Dispose();
+            f.SetValue(null, null);
+        }
+
         const string EvaCols = "<Table><TableColHdr Dsc=\"A\" Visible=\"Yes\"/><TableColHdr Dsc=\"N\" Visible=\"Yes\"/></Table>";
 
         static KString* K(string s)

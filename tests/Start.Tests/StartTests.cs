@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Apl;
@@ -7,9 +8,17 @@ namespace Start.Tests
 {
     public class StartTests
     {
+        static bool Shows(Control c, string s)
+        {
+            if (c is TextBoxBase && c.Text.Contains(s)) return true;
+            foreach (Control k in c.Controls) if (Shows(k, s)) return true;
+            return false;
+        }
+
         // J008A-1, J008A-2: the start opens the main window with its pages and then the start page;
-        // its Enter button lets the user in, and closing the window quits the interpreter and ends
-        // the start with 0.
+        // its Enter button lets the user in, a line entered in the command buffer reaches the kernel
+        // stand-in (which shows it in the info box), and closing the window quits the interpreter and
+        // ends the start with 0.
         [Fact]
         public void StartShowsMainWindowAndClosingEndsIt()
         {
@@ -29,6 +38,14 @@ namespace Start.Tests
             mw.Invoke(new MethodInvoker(() => ((Button)mw.StartPage.FindNamedControl("EnterQuindos")).PerformClick()));
             for (int i = 0; i < 100 && !mw.MainLSE.WaitingForUser; i++) Thread.Sleep(100);
             Assert.True(mw.MainLSE.WaitingForUser);
+            MethodInfo kp = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+            mw.Invoke(new MethodInvoker(() =>
+            {
+                foreach (char ch in "MEAS(P1)") kp.Invoke(mw.MainLSE, new object[] { new KeyPressEventArgs(ch) });
+                mw.MainLSE.HandleOnKeyDown(new KeyEventArgs(Keys.Enter));
+            }));
+            for (int i = 0; i < 100 && !Shows(mw.MainInfoBox, "MEAS(P1)"); i++) Thread.Sleep(100);
+            Assert.True(Shows(mw.MainInfoBox, "MEAS(P1)"));
             mw.Invoke(new MethodInvoker(() => mw.Close()));
             Assert.True(k.Join(60000));
             Assert.Equal(0, rc);
