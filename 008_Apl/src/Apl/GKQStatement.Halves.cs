@@ -40,7 +40,8 @@ namespace Apl
       }
 
       /// <summary>
-      /// n characters of the statement from column bgn (1-based); n below 0 reads to the end.
+      /// n characters of the statement from column bgn (1-based, 0 is the start as well: the edit
+      /// page asks for the whole line from column 0); n below 0 reads to the end.
       /// </summary>
       public unsafe string GetTextAt(uint bgn, int n)
       {
@@ -48,7 +49,7 @@ namespace Apl
             return "";
          KStr* k = StmKStr;
          string all = (k->mtext == 0 || k->sbytes <= 0) ? "" : new string((sbyte*)k->mbytes, 0, k->sbytes);
-         int b = (int)bgn - 1;
+         int b = Math.Max((int)bgn - 1, 0);
          if (b < 0 || b >= all.Length)
             return "";
          return (n < 0 || b + n > all.Length) ? all.Substring(b) : all.Substring(b, n);
