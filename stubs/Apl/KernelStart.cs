@@ -66,6 +66,8 @@ namespace Apl
             // The start page showed in the help-centre layout; the stored layout comes back.
             ui.StateFromXmlString(state);
             ui.MakeLogoBoxTopPage(false);
+            // The start page is gone: the focus falls back to the main command buffer.
+            ui.VerifyFocusPage(true);
             while (!quit && ui.EnterMainUIThread() != (int)IpKeyCode.IpQuit)
             {
                 if (ui.GetImdCommand(&cmd))

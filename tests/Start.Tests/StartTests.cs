@@ -16,9 +16,9 @@ namespace Start.Tests
         }
 
         // J008A-1, J008A-2: the start opens the main window with its pages and then the start page;
-        // its Enter button lets the user in, a line entered in the command buffer reaches the kernel
-        // stand-in (which shows it in the info box), and closing the window quits the interpreter and
-        // ends the start with 0.
+        // its Enter button lets the user in with the focus on the command buffer, a line entered there
+        // shows in it and reaches the kernel stand-in (which shows it in the info box), and closing
+        // the window quits the interpreter and ends the start with 0.
         [Fact]
         public void StartShowsMainWindowAndClosingEndsIt()
         {
@@ -38,6 +38,7 @@ namespace Start.Tests
             mw.Invoke(new MethodInvoker(() => ((Button)mw.StartPage.FindNamedControl("EnterQuindos")).PerformClick()));
             for (int i = 0; i < 100 && !mw.MainLSE.WaitingForUser; i++) Thread.Sleep(100);
             Assert.True(mw.MainLSE.WaitingForUser);
+            Assert.True(mw.MainLSE.Focused);
             MethodInfo kp = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
             mw.Invoke(new MethodInvoker(() =>
             {
@@ -46,6 +47,8 @@ namespace Start.Tests
             }));
             for (int i = 0; i < 100 && !Shows(mw.MainInfoBox, "MEAS(P1)"); i++) Thread.Sleep(100);
             Assert.True(Shows(mw.MainInfoBox, "MEAS(P1)"));
+            Assert.Equal("MEAS(P1)", mw.MainLSE.NthLine(1));
+            Assert.True(mw.MainLSE.VisibleLines > 0);
             mw.Invoke(new MethodInvoker(() => mw.Close()));
             Assert.True(k.Join(60000));
             Assert.Equal(0, rc);
