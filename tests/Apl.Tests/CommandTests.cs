@@ -147,6 +147,22 @@ namespace Apl.Tests
             Assert.False(cmt);
         }
 
+        // J008A-5: replace-all in the command buffer finds the text in its lines and replaces it.
+        [Fact]
+        public void ReplaceAllChangesBufferLines()
+        {
+            GQMainLSEPage lse = CmdHost.MainLSE;
+            string line = null;
+            CmdHost.User(() =>
+            {
+                lse.NewCmdBuf(false);
+                CmdHost.Type(lse, "MEAS(P1)");
+                lse.ReplaceAll("P1", "P2");
+                line = lse.NthLine(1);
+            });
+            Assert.Equal("MEAS(P2)", line);
+        }
+
         // J008A-6: the command tree takes the waiting command buffer as its target; a button loaded
         // from XML runs its action there, and the exit action lets the interpreter go on.
         [Fact]

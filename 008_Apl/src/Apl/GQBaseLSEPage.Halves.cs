@@ -44,7 +44,7 @@ namespace Apl
       }
 
       bool FindStringInLine(string what, uint l) {
-	 string s = NthLine((int)l, 0, 0);
+	 string s = NthLine((int)l);
 	 int i = s != null && !string.IsNullOrEmpty(what) ? s.IndexOf(what, StringComparison.Ordinal) : -1;
 	 if( i < 0 ) return false;
 	 ActiveLine = l;
@@ -72,7 +72,7 @@ namespace Apl
       void ReplaceAtCursor(string what, string by) {
 	 GKQStatement stm = ActiveObj;
 	 if( stm == null || by == null ) return;
-	 string s = NthLine((int)ActiveLine, 0, 0);
+	 string s = NthLine((int)ActiveLine);
 	 int i = ActiveCharPos;
 	 if( s == null || i < 0 || i + what.Length > s.Length || string.CompareOrdinal(s, i, what, 0, what.Length) != 0 ) return;
 	 KString kby;
