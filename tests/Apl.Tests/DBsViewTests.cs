@@ -11,11 +11,6 @@ namespace Apl.Tests
 {
     public class DBsViewTests
     {
-        static void Init()
-        {
-            AplStatics.Start();
-        }
-
         /// <summary>A DB tree whose double click the test can give at the mouse position, as Windows does.</summary>
         class ClickedDBsView : GQDBsView
         {
@@ -41,7 +36,7 @@ namespace Apl.Tests
         [Fact]
         public void DBsViewListsHeldNamesAndReportsDoubleClick()
         {
-            Init();
+            AplStatics.Start();
             Module1.DBsAddObject(DBsU.UNDEF, TypeId.QDaTy.kuiQVEle, "CIR1");
             Module1.DBsAddObject(DBsU.UNDEF, TypeId.QDaTy.kuiQVEle, "BOR2");
             Module1.DBsAddObject(DBsU.UNDEF, TypeId.QDaTy.pris, "P1");
@@ -79,7 +74,7 @@ namespace Apl.Tests
         [Fact]
         public void UpdateDataFollowsHeldNames()
         {
-            Init();
+            AplStatics.Start();
             Module1.DBsAddObject(DBsU._NONE_, TypeId.QDaTy.xpas, "A");
             Module1.DBsAddObject(DBsU._NONE_, TypeId.QDaTy.xpas, "B");
             GQDBsRootDataNode root = new GQDBsRootDataNode("_NONE_");
@@ -121,7 +116,7 @@ namespace Apl.Tests
         [Fact]
         public unsafe void ObjBrowserShowsBrowsedObject()
         {
-            Init();
+            AplStatics.Start();
             Module1.DBsAddObject(DBsU.Undefined, TypeId.QDaTy.QDaTy_KQDBSta, "BR1");
             using (Form f = new Form())
             {
@@ -140,7 +135,7 @@ namespace Apl.Tests
         [Fact]
         public void EditObjPageLoadsChangedObject()
         {
-            Init();
+            AplStatics.Start();
             Module1.DBsAddObject(DBsU.Undefined, TypeId.QDaTy.QDaTy_KQDBSta, "ST1");
             using (Form f = new Form())
             {
@@ -160,7 +155,7 @@ namespace Apl.Tests
         [Fact]
         public void EditObjPageSavesBeforeLoadAndKeepsObjectOnFailedLoad()
         {
-            Init();
+            AplStatics.Start();
             DBsU u = DBsU._BOOLEAN;
             TypeId.QDaTy t = TypeId.QDaTy.QDaTy_KQDBSta;
             Module1.DBsAddObject(u, t, "S1");
@@ -186,7 +181,7 @@ namespace Apl.Tests
         [Fact]
         public void DialogButtonExportsValuesAndRunsInstruction()
         {
-            Init();
+            AplStatics.Start();
             const string xml = "<Root><Dialog><TabLabel>Probe</TabLabel>" +
                 "<TextBox DsgName=\"N\" XpoName=\"PNAM\"/>" +
                 "<Button DsgName=\"B\"><BindTo><ToExecute><Ins>SHOW PNAM</Ins></ToExecute></BindTo></Button></Dialog></Root>";
@@ -208,7 +203,7 @@ namespace Apl.Tests
         [Fact]
         public void ProcInstRunsOnlyWithExportedValues()
         {
-            Init();
+            AplStatics.Start();
             using (Form f = new Form())
             {
                 GQDialogPage with = DialogWithProcInst(f, " XpoName=\"V\""), without = DialogWithProcInst(f, "");
@@ -234,7 +229,7 @@ namespace Apl.Tests
         [Fact]
         public void SearchViewListsWildcardMatches()
         {
-            Init();
+            AplStatics.Start();
             Module1.DBsAddObject(DBsU.BBasDBs, TypeId.QDaTy.subrs, "ZQ_PLANE1");
             Module1.DBsAddObject(DBsU.BBasDBs, TypeId.QDaTy.subrs, "ZQ_CIRCLE");
             Module1.DBsAddObject(DBsU.NODE, TypeId.QDaTy.selist, "ZQ_PLANE2");
@@ -260,7 +255,7 @@ namespace Apl.Tests
         [Fact]
         public void SearchMatchesTypeAndCaseAsAsked()
         {
-            Init();
+            AplStatics.Start();
             Module1.DBsAddObject(DBsU.NODE, TypeId.QDaTy.fcfs, "ZR_A");
             Module1.DBsAddObject(DBsU.NODE, TypeId.QDaTy.Snd, "ZR_B");
             using (Form f = new Form())
@@ -315,7 +310,7 @@ namespace Apl.Tests
         [Fact]
         public void PropertyPageCloseTellsHost()
         {
-            Init();
+            AplStatics.Start();
             using (Form f = new Form())
             {
                 GQCenterPropertyPage p = new GQCenterPropertyPage("<Root><Dialog><TabLabel>Center</TabLabel></Dialog></Root>");

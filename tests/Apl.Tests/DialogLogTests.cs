@@ -55,12 +55,6 @@ namespace Apl.Tests
             GC.SuppressFinalize(mw);
             return mw;
         }
-
-        /// <summary>The program's static start (GQ6Static.InitInst) with its install folder in a private registry.</summary>
-        public static void Start()
-        {
-            AplStatics.Start();
-        }
     }
 
     public class PassWordDialogTests
@@ -196,7 +190,7 @@ namespace Apl.Tests
         [Fact]
         public unsafe void ButtonEndsPageWithActionAndCommand()
         {
-            User.Start();
+            AplStatics.Start();
             GQBugReportPage page = new GQBugReportPage(Xml);
             using (GSysTabPage tab = new GSysTabPage(page))
             {
@@ -221,7 +215,7 @@ namespace Apl.Tests
         [Fact]
         public void StripSelectorsFollowEnableSwitches()
         {
-            User.Start();
+            AplStatics.Start();
             using (GStatusStrip st = new GStatusStrip())
             {
                 ToolStripComboBox csy = (GCSYToolStripComboBox)st.Items["Csy"];
@@ -299,7 +293,7 @@ namespace Apl.Tests
         [Fact]
         public unsafe void SavedLayoutComesBack()
         {
-            User.Start();
+            AplStatics.Start();
             using (LyoWnd w = new LyoWnd())
             {
                 w.CreateControl();
@@ -319,7 +313,7 @@ namespace Apl.Tests
         [Fact]
         public unsafe void ConfigurationBecomesStandardLayout()
         {
-            User.Start();
+            AplStatics.Start();
             KQName* name = Module1.ConstructKQName((KQName*)NativeHeap.Alloc(100), 1);
             using (LyoWnd w = new LyoWnd())
             {
@@ -356,7 +350,7 @@ namespace Apl.Tests
         [Fact]
         public unsafe void KernelErrorReachesErrorLogText()
         {
-            User.Start();
+            AplStatics.Start();
             KString* nam = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
             Module1.GToKString("PRB_NOT_FOUND", nam);
             GQErrorLogItm itm = new GQErrorLogItm(Facility.USER, nam, Report(3, 0));

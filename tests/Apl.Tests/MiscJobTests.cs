@@ -14,21 +14,10 @@ namespace Apl.Tests
     /// <summary>Kernel records and DB data files for the tests of this file.</summary>
     static unsafe class MiscData
     {
-        /// <summary>
-        /// The static start as the program makes it; GSysEnv reads the install folder from the machine
-        /// registry, which Mono keeps in files (a private store here, as in the GSys tests).
-        /// </summary>
-        static MiscData()
-        {
-            AplStatics.Start();
-        }
-
-        public static void Init() { }
-
         /// <summary>Writes a data file of the DB manager (name.ext in its Data folder).</summary>
         public static string Put(string name, string ext, string text)
         {
-            Init();
+            AplStatics.Start();
             Directory.CreateDirectory(Apl.GDBsMgr.DataDir);
             string f = Path.Combine(Apl.GDBsMgr.DataDir, name + ext);
             File.WriteAllText(f, text);
@@ -80,7 +69,7 @@ namespace Apl.Tests
         [Fact]
         public void ToolCollectionKeepsRenamedTool()
         {
-            MiscData.Init();
+            AplStatics.Start();
             ToolView v = new ToolView(GXmlElement.TopFromString(
                 "<Page><ToolCollection QdsName='TC'><Tool QuindosName='PRB_A(0)'/><Tool QuindosName='PRB_A(90)'/></ToolCollection></Page>"));
             Assert.Equal(new[] { "PRB_A(0)", "PRB_A(90)" }, v.Items.Cast<ListViewItem>().Select(i => i.Text));
@@ -101,7 +90,7 @@ namespace Apl.Tests
         [Fact]
         public unsafe void ChosenObjectShowsInBoxInContainer()
         {
-            MiscData.Init();
+            AplStatics.Start();
             GQPicTextBox box = new GQPicTextBox();
             GQDBsTypeNameDataNode type = new GQDBsTypeNameDataNode("Ele", DBs.DBsU.NODE, default(DBs.TypeId.QDaTy));
             byte[] nm = System.Text.Encoding.ASCII.GetBytes("CIR1\0");
@@ -174,7 +163,7 @@ namespace Apl.Tests
         [Fact]
         public unsafe void MissingSectionsAreReportedWithoutServer()
         {
-            MiscData.Init();
+            AplStatics.Start();
             GQ6Static.RDB = new GQSql();
             try
             {

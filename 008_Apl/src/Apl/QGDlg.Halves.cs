@@ -114,6 +114,22 @@ namespace Apl
 		/// After the waiting thread goes on: the entries are saved into the dialog objects and the exit
 		/// is enabled again.
 		/// </summary>
+		/// <summary>
+		/// The action a button's Name attribute names and the text its ToExecute element holds; false
+		/// when the name is no such action.
+		/// </summary>
+		protected static bool ButtonAction<T>(GXmlElement xml, out T act, out string exe) where T : struct
+		{
+			act = default(T);
+			exe = null;
+			GSysString nam = xml != null ? xml.GetSAttr("Name") : null;
+			if (nam == null || nam.Value == null || !Enum.TryParse(nam.Value, out act))
+				return false;
+			GXmlElement x = xml.FindToExecuteXmlEle();
+			exe = x != null ? x.InText : null;
+			return true;
+		}
+
 		protected void HandleDialogExit()
 		{
 			SaveBoundData();
@@ -135,12 +151,11 @@ namespace Apl
 		public override bool HandleXmlButtonAction(GXmlElement xml, GMenuItemActionInfo ai)
 		{
 			BugReportAction act;
-			GSysString nam = xml != null ? xml.GetSAttr("Name") : null;
-			if (nam == null || nam.Value == null || !Enum.TryParse(nam.Value, out act))
+			string exe;
+			if (!ButtonAction(xml, out act, out exe))
 				return base.HandleXmlButtonAction(xml, ai);
-			GXmlElement exe = xml.FindToExecuteXmlEle();
 			TerminatingAction = act;
-			ToExecute = exe != null ? exe.InText : null;
+			ToExecute = exe;
 			Resume();
 			return true;
 		}
@@ -155,12 +170,11 @@ namespace Apl
 		public override bool HandleXmlButtonAction(GXmlElement xml, GMenuItemActionInfo ai)
 		{
 			StartAction act;
-			GSysString nam = xml != null ? xml.GetSAttr("Name") : null;
-			if (nam == null || nam.Value == null || !Enum.TryParse(nam.Value, out act))
+			string exe;
+			if (!ButtonAction(xml, out act, out exe))
 				return base.HandleXmlButtonAction(xml, ai);
-			GXmlElement exe = xml.FindToExecuteXmlEle();
 			TerminatingAction = act;
-			ToExecute = exe != null ? exe.InText : null;
+			ToExecute = exe;
 			Resume();
 			return true;
 		}
