@@ -15,11 +15,15 @@ internal unsafe partial class Module1
         public bool Transparency, HiddenLines;
     }
 
-    /// <summary>What a viewer's view was opened on and how often it was drawn.</summary>
+    /// <summary>What a viewer's view was opened on and what it was asked (Module1.CadViews.cs).</summary>
     internal sealed class CadViewRecord
     {
         public IntPtr Viewer, Window;
-        public bool On = true;
+        public bool On = true, Initialized;
+        public int Width, Height, MouseX, MouseY;
+        public uint Projection;
+        public int FitAlls, Redraws, Zooms, Pans, Rotations, Selects, Captures;
+        public double[] Background;
     }
 
     private static readonly Dictionary<IntPtr, CadContextRecord> _CadContexts = new Dictionary<IntPtr, CadContextRecord>();
@@ -115,7 +119,10 @@ internal unsafe partial class Module1
     internal static OCAS.KView* bgxv(OCAS.KOCView* mem, OCAS.KOCViewer* viewer, void* window)
     {
         CadViews[(IntPtr)mem] = new CadViewRecord { Viewer = (IntPtr)viewer, Window = (IntPtr)window };
-        return (OCAS.KView*)mem;
+        // The view's handle at +4, and the parent and window handles the code reads beside it.
+        OCAS.KView* v = (OCAS.KView*)mem;
+        *(int*)((byte*)mem + 4) = v->Vpw = v->c_Parent = (int)mem;
+        return v;
     }
     internal static void bgxn(OCAS.KOCView* view)
     {

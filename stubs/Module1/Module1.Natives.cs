@@ -340,12 +340,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bcss(OCAS.KOCTDSShapeIterator* p0, OCAS.KOCTDSShape* p1, TopAbs_ShapeEnum p2);
     [DllImport(NK)] internal static extern long bdhk(TopoDS_Shape* p0, bool p1);
     [DllImport(NK)] internal static extern int bdnj(int p0, KVec* p1);
-    [DllImport(NK)] internal static extern void bduc(OCAS.KOCView* p0, int p1, int p2);
-    [DllImport(NK)] internal static extern void bdud(OCAS.KOCView* p0, int p1, int p2);
-    [DllImport(NK)] internal static extern void bdui(OCAS.KOCView* p0);
-    [DllImport(NK)] internal static extern void bdun(OCAS.KOCView* p0);
-    [DllImport(NK)] internal static extern void bduo(OCAS.KView* p0, int p1, int p2);
-    [DllImport(NK)] internal static extern void bdup(OCAS.KView* p0, int p1, int p2);
     [DllImport(NK)] internal static extern uint bdwz(K2DBoxAry* p0, int p1);
     [DllImport(NK)] internal static extern void bdxa(TopoDS_Face* p0, double* p1, double* p2, double* p3, double* p4);
     [DllImport(NK)] internal static extern int bdxn(yt* p0, K2DBox* p1);
@@ -602,16 +596,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern GroupSelectionMode bidk(int p0);
     [DllImport(NK)] internal static extern void bidl(KString* p0, double p1);
     [DllImport(NK)] internal static extern int bidm(KEnv* p0);
-    [DllImport(NK)] internal static extern void bidn(int p0, Quantity_TypeOfColor p1, int p2, int p3, int p4);
-    [DllImport(NK)] internal static extern int bidn(int p0, Quantity_TypeOfColor p1, double p2, double p3, double p4);
     [DllImport(NK)] internal static extern void bido(uint p0, double p1, double p2, double p3, int* p4, int* p5);
-    [DllImport(NK)] internal static extern void bidq(OCAS.KOCView* p0, int p1, int p2, bool p3);
-    [DllImport(NK)] internal static extern void bidr(OCAS.KOCView* p0, uint p1);
-    [DllImport(NK)] internal static extern HBITMAP__* bidw(OCAS.KView* p0, int p1, int p2, int p3);
-    [DllImport(NK)] internal static extern void bidx(OCAS.KView* p0);
-    [DllImport(NK)] internal static extern void bidy(OCAS.KView* p0, int p1, int p2);
-    [DllImport(NK)] internal static extern void bidz(OCAS.KView* p0, bool p1, int p2, int p3);
-    [DllImport(NK)] internal static extern void biea(OCAS.KView* p0, bool p1, int p2, int p3);
     [DllImport(NK)] internal static extern void biec(uint p0, double p1, double p2, double p3);
     [DllImport(NK)] internal static extern void bied(uint p0, double p1, double p2, double p3);
     [DllImport(NK)] internal static extern void biee(uint p0, double p1, double p2, double p3);
@@ -626,7 +611,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bien(uint p0, double* p1, double* p2, double* p3);
     [DllImport(NK)] internal static extern void bieo(uint p0, double* p1, double* p2, double* p3);
     [DllImport(NK)] internal static extern void biep(uint p0, int p1, int p2, double p3);
-    [DllImport(NK)] internal static extern int bieq(int p0, int p1, int p2, int p3, int p4);
     [DllImport(NK)] internal static extern int bier(int p0, int p1, int p2, int p3);
     [DllImport(NK)] internal static extern int bies(int p0, int p1, int p2);
     [DllImport(NK)] internal static extern double biev(OCAS.KOCAISShape* p0, K3DP* p1, KD3* p2, double p3);

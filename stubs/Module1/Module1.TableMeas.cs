@@ -49,7 +49,4 @@ internal unsafe partial class Module1
         if (t == FldType.RVal) lock (RecReals) RecReals.TryGetValue((long)d, out l);
         return l ?? new int[0];
     }
-
-    /// <summary>A redraw request for the window a CAD view lies in: the stand-in draws nothing.</summary>
-    internal static void bieb(uint parent) { }
 }

@@ -28,11 +28,17 @@ namespace Apl
 			return vb;
 		}
 
-		/// <summary>A new, empty view box; the name is the view's, documents come later.</summary>
+		/// <summary>A new view box; a file name opens that document in the session and shows it.</summary>
 		private object ExecAddViewBox(string label, string fnam, ContainerIndex ci, ValueType meas)
 		{
 			GQViewBox vb = new GQViewBox(this._MainWnd as IMainWindow);
-			return this.ExecAddViewBoxInt(vb, ci, label, (GQEditViewer) null, (bool) meas);
+			this.ExecAddViewBoxInt(vb, ci, label, (GQEditViewer) null, (bool) meas);
+			if (!string.IsNullOrEmpty(fnam))
+			{
+				KString* f = (KString*) ((byte*) GQBaseViewBox.DbName(fnam) + 12);
+				vb.AddDoc(Module1.azga().AddDoc(f, f));
+			}
+			return vb;
 		}
 
 		/// <summary>A new view box showing the document doc.</summary>
