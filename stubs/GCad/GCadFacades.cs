@@ -1,7 +1,8 @@
 // Stand-in for the native facades of the CAD kernel that GCad calls by their own names: the session's document
 // list (GSessionPtrX, KDocPtrAryX), geometry helpers (OGeom, OMath, OcGeom, GEDTopoBase), the kernel allocator
 // (KOCUTL, NativeMethods) and the system-service facade (DrarenoSyssrv). Plain bodies: documents are native
-// blocks of 128 bytes (name as a KString at +8, file name pointer at +44, editable flag at +112) kept in a managed list per session; nothing is read
+// blocks of 128 bytes (name as a KString at +8, file name pointer at +44, editable flag at +112; the KOCXDEDoc
+// fields: name and file as UTF-16 text, the root group, named as the document) kept in a managed list per session; nothing is read
 // from CAD files.
 using System;
 using System.Collections.Generic;
@@ -30,8 +31,21 @@ internal static unsafe class GSessionPtrX
         KString* f = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
         KStrings.Assign(f, file != null ? file : name);
         *(int*)(doc + 44) = (int)f->c_Text;
+        KOCXDEDoc* d = (KOCXDEDoc*)doc;
+        d->name = Wide(KStrings.Text(name));
+        d->file = Wide(KStrings.Text(f));
+        d->m_NumGr = OcasNative.DocRoot(d);
+        OcasNative.SetGroupName(d->m_NumGr, KStrings.Text(name));
         Of(s).List.Add((IntPtr)doc);
-        return (KOCXDEDoc*)doc;
+        return d;
+    }
+
+    // A zero-terminated UTF-16 copy of the text on the kernel heap.
+    static char* Wide(string t)
+    {
+        char* buf = (char*)NativeHeap.Alloc((uint)(t.Length + 1) * 2);
+        for (int i = 0; i < t.Length; i++) buf[i] = t[i];
+        return buf;
     }
 
     internal static bool RemoveDoc(KOCXDESession* s, KString* name)

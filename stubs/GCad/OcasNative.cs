@@ -27,14 +27,14 @@ internal static unsafe class OcasNative
         foreach (var l in _shapes.Values) l.Remove(item);
     }
 
-    // Group names: a native zero-terminated UTF-16 buffer whose address and length the group holds.
+    // Group names: a native zero-terminated 8-bit buffer whose address and length the group holds.
     internal static void SetGroupName(KOCGroup* g, string name)
     {
-        name = name ?? "";
-        char* buf = (char*)NativeHeap.Alloc((uint)(name.Length + 1) * 2);
-        for (int i = 0; i < name.Length; i++) buf[i] = name[i];
+        byte[] b = KStrings.Enc.GetBytes(name ?? "");
+        sbyte* buf = (sbyte*)NativeHeap.Alloc((uint)b.Length + 1);
+        for (int i = 0; i < b.Length; i++) buf[i] = (sbyte)b[i];
         g->NameBuffer = buf;
-        g->NameLength = name.Length;
+        g->NameLength = b.Length;
     }
 
     // Images the views export to the database, by name.

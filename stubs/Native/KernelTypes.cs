@@ -905,7 +905,7 @@ namespace OCAS
     [StructLayout(LayoutKind.Sequential, Size = 32)] public unsafe partial struct KOCCylGroupGenerator { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KOCFacesNrmDirSorter { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KOCGearCreator { }
-    [StructLayout(LayoutKind.Explicit, Size = 88)] public unsafe partial struct KOCGroup { [FieldOffset(8)] public int GeoType; [FieldOffset(40)] public int HashCode; [FieldOffset(48)] public byte Hide; [FieldOffset(28)] public char* NameBuffer; [FieldOffset(36)] public int NameLength; [FieldOffset(64)] public double Transparency; [FieldOffset(72)] public OCAS.KOCCompositeGroup* c_Composite; [FieldOffset(8)] public int geoTyp; [FieldOffset(48)] public byte isHidden; [FieldOffset(80)] public int page;
+    [StructLayout(LayoutKind.Explicit, Size = 88)] public unsafe partial struct KOCGroup { [FieldOffset(8)] public int GeoType; [FieldOffset(40)] public int HashCode; [FieldOffset(48)] public byte Hide; [FieldOffset(28)] public sbyte* NameBuffer; [FieldOffset(36)] public int NameLength; [FieldOffset(64)] public double Transparency; [FieldOffset(72)] public OCAS.KOCCompositeGroup* c_Composite; [FieldOffset(8)] public int geoTyp; [FieldOffset(48)] public byte isHidden; [FieldOffset(80)] public int page;
         [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct HashCode_t { }
     }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KOCHashTable { }
@@ -921,7 +921,7 @@ namespace OCAS
     [StructLayout(LayoutKind.Sequential, Size = 40)] public unsafe partial struct KOCTDSShapeIterator { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] public unsafe partial struct KOCView { }
     [StructLayout(LayoutKind.Sequential, Size = 16)] public unsafe partial struct KOCViewer { }
-    [StructLayout(LayoutKind.Explicit, Size = 120)] public unsafe partial struct KOCXDEDoc { public OCAS.KOCOriTbl* GetOriTbl() => throw new System.NotSupportedException(); [FieldOffset(0)] public char* PkPath; [FieldOffset(8)] public char* file; [FieldOffset(16)] public TopoDS_Shape m_Main; [FieldOffset(24)] public OCAS.KOCGroup* m_NumGr; [FieldOffset(32)] public OCAS.KOCOriTbl* m_pTable; [FieldOffset(40)] public char* name; [FieldOffset(48)] public bool bNomSrfUpd;
+    [StructLayout(LayoutKind.Explicit, Size = 120)] public unsafe partial struct KOCXDEDoc { public OCAS.KOCOriTbl* GetOriTbl() => throw new System.NotSupportedException(); [FieldOffset(0)] public char* PkPath; [FieldOffset(64)] public char* file; [FieldOffset(88)] public TopoDS_Shape m_Main; [FieldOffset(80)] public OCAS.KOCGroup* m_NumGr; [FieldOffset(32)] public OCAS.KOCOriTbl* m_pTable; [FieldOffset(72)] public char* name; [FieldOffset(48)] public bool bNomSrfUpd;
         public unsafe delegate bool CadFileReader(KOCXDEDoc* doc, KString* file);
     }
     [StructLayout(LayoutKind.Sequential, Size = 32)] public unsafe partial struct KOCXDEDocRef { }

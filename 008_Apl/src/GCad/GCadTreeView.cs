@@ -71,10 +71,11 @@ namespace GCad {
             // The index has to be read before Remove, because after removal the node no longer has
             // a position.
             int pos = Nodes.IndexOf( data ) ;
-            data.Remove() ;
             Nodes.Insert( pos, doc2 ) ;
-            // Takes state such as expansion over from the old subtree onto the rebuilt one.
+            // Takes state such as expansion over from the old subtree onto the rebuilt one, while
+            // the old one is still in the tree (a removed node reads as collapsed).
             SyncNodes( doc2, data ) ;
+            data.Remove() ;
           EndUpdate() ;
 	// Runs only when the document was found; a document that isn't found leaves the tree and the
 	// selection as they are.
@@ -96,9 +97,9 @@ namespace GCad {
           if( node != null ) {
             GDocData data = new GDocData( node ) ;
             _builder.CreateTree( data ) ;
-            node.Remove() ;
             Nodes.Insert( i, data ) ;
             SyncNodes( data, node ) ;
+            node.Remove() ;
           }
         }
       EndUpdate() ;
@@ -153,7 +154,8 @@ namespace GCad {
     /// <summary>Marks the group nodes of the selected group below node; the rest lose their mark.</summary>
     protected override unsafe void UpdateSelectedNode( TreeNode node ) {
       ClearSelection( node ) ;
-      MarkupGroup( node, _selectedGrp.Group ) ;
+      if( _selectedGrp != null )
+        MarkupGroup( node, _selectedGrp.Group ) ;
     }
     private unsafe void MarkupGroup( TreeNode node, KOCGroup* grp ) {
       GGroupData g = node as GGroupData ;
@@ -464,8 +466,9 @@ namespace GCad {
     /// <summary>Marks the shape nodes of the selected group below node; the rest lose their mark.</summary>
     protected override unsafe void UpdateSelectedNode( TreeNode node ) {
       ClearSelection( node ) ;
-      foreach( IntPtr s in OcasNative.GroupShapes( _selectedGrp.Group ) )
-        MarkupShape( node, (TopoDS_Shape*)s, true ) ;
+      if( _selectedGrp != null )
+        foreach( IntPtr s in OcasNative.GroupShapes( _selectedGrp.Group ) )
+          MarkupShape( node, (TopoDS_Shape*)s, true ) ;
     }
     protected override GTreeBuilder CreateBuilder() {
       return new GShapeTreeBuilder() ;

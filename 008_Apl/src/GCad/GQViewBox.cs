@@ -446,12 +446,16 @@ namespace GCad
         public virtual unsafe OCAS.KOCGroup* AddGroup(String name, KBaseGeoEle.GeoTyp typ)
         {
             OCAS.KOCGroup* grp = _Viewer.AddGroup(name, typ);
+            if (grp != null)
+                _groupView.UpdateGroups(_Viewer.SelectedDoc.Doc);
             ReFresh(false);
             return grp;
         }
         public virtual unsafe OCAS.KOCGroup* MergeGroup(String name, KBaseGeoEle.GeoTyp typ)
         {
             OCAS.KOCGroup* grp = _Viewer.MergeGroup(name, typ);
+            if (grp != null)
+                _groupView.UpdateGroups(_Viewer.SelectedDoc.Doc);
             ReFresh(false);
             return grp;
 
