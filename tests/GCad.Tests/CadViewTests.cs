@@ -1,0 +1,42 @@
+using System.Xml;
+using Apl;
+using GCad;
+using OCAS;
+using Xunit;
+
+// The CAD session's XML and the section lines, through the GCad classes as the views use them.
+public unsafe class CadViewTests
+{
+    static CadViewTests() { KernelStart.SetInstDir(); GQ6Static.InitInst("Apl"); }
+
+    static KString* K(string s)
+    {
+        KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
+        KStrings.Set(k, s);
+        return k;
+    }
+
+    // J008G-6: the session's XML lists each document with its name and file.
+    [Fact]
+    public void SessionXml_ListsDocumentsWithNameAndFile()
+    {
+        GSession s = GCadStatic.Session();
+        s.AddDoc(K("XmlDoc"), K("xml.step"));
+        XmlDocument x = GSessionXmlFormat.Format(s);
+        XmlElement d = (XmlElement)x.SelectSingleNode("/Root/Doc[@Name='XmlDoc']");
+        Assert.NotNull(d);
+        Assert.Equal("xml.step", d.GetAttribute("File"));
+    }
+
+    // J008G-9: a section line is built and shown in the viewer with the line pool.
+    [Fact]
+    public void SectionLine_IsBuiltAndShown()
+    {
+        GPrsSecLine sec = new GPrsSecLine();
+        GCadLinAry pool = new GCadLinAry();
+        pool.AddSecLine(sec);
+        GViewer v = new GViewer();
+        v.VisuDisplayLnAry(pool);
+        Assert.True(v.IsDisplayed(pool.GetObjToDsp()));
+    }
+}
