@@ -149,6 +149,20 @@ namespace Apl
                 if (!flags.Get((int)(n - 1)))
                     RmvDataAtn(n);
         }
+
+        /// <summary>
+        /// Brings the type nodes and the names under each of them in line with what the unit holds
+        /// (the kernel's verify call); the names of a type are read here when they were not yet.
+        /// </summary>
+        public void UpdateAllData()
+        {
+            UpdateData();
+            for (uint n = 1; n <= DataCount; n++)
+                if (this[n].DataExpanded)
+                    this[n].UpdateData();
+                else
+                    this[n].ExpandData();
+        }
     }
 
     public partial class GQDBsTypeNameDataNode

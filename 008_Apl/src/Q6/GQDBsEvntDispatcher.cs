@@ -134,6 +134,8 @@ namespace Apl {
 			for (int idx = 0; idx < view; ++idx) {
 				GQDBsView DBsView = _DBsViews[idx] as GQDBsView;
 				if (!DBsView.IsReadOnly) {
+					if (DBsView.TreeDataNode != null)
+						DBsView.TreeDataNode.UpdateAllData();
 					DBsView.UpdateView();
 					DBsView.SortAllData();
 				}
