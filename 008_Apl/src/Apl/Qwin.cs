@@ -970,7 +970,7 @@ public partial class GQToolCollectionView : GBaseListView
               i  = ea.Item;
               // Only items tagged with an XML element have their new label stored in the document.
               e  = this.Items[i].Tag as GXmlElement ;
-              if  (  e != null
+              if  (  e != null && ea.Label != null
                   )
               {
                 e.MakeSetAttrVal(  "QuindosName"
