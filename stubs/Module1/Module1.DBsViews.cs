@@ -1,6 +1,7 @@
 // Kernel stand-in's part for the DB trees, the wildcard search and the DB objects (J008A-11..13): each unit's
 // objects are kept in memory by data type and name, listed in name order; a DB object record holds its qualified
-// name at +4 (as GKQDBDscObj reads it) and is loaded when that name is held, saved by holding it.
+// name at +4 (as GKQDBDscObj reads it) and is loaded when that name is held (with the field values saved with it),
+// saved by holding it with the record's field values.
 using System.Collections.Generic;
 using DBs;
 
@@ -28,6 +29,7 @@ internal unsafe partial class Module1
             SortedSet<string> s;
             if (!DBsObjects.TryGetValue((u, t), out s) || !s.Remove(name)) return false;
             if (s.Count == 0) DBsObjects.Remove((u, t));
+            lock (DBsFields) DBsFields.Remove((u, t, name));
             return true;
         }
     }
@@ -63,12 +65,7 @@ internal unsafe partial class Module1
 internal unsafe partial class Module1
 {
     /// <summary>Constructs a statement-set object record for the qualified name n: the name is kept at +4.</summary>
-    internal static KQDBSta* KQDBSta_Construct(KQDBSta* a, KQName* n, int f)
-    {
-        NativeHeap.Zero((byte*)a, 236u);
-        KStrings.CopyQName((KQName*)((byte*)a + 4), n);
-        return a;
-    }
+    internal static KQDBSta* KQDBSta_Construct(KQDBSta* a, KQName* n, int f) => (KQDBSta*)NewDBRec(a, 236u, 0u, n);
 
     static string QNameText(KQName* n) => KStrings.Text((KString*)((byte*)n + 12));
 
@@ -76,7 +73,9 @@ internal unsafe partial class Module1
     internal static bool DBObjLoad(KQDBObj* obj)
     {
         KQName* n = (KQName*)obj;
-        return DBsNames(GetUsage(n), GetDataType(n)).Contains(QNameText(n));
+        if (!DBsNames(GetUsage(n), GetDataType(n)).Contains(QNameText(n))) return false;
+        CopyFields(n, false);
+        return true;
     }
 
     /// <summary>Writes the DB object into its data base: the unit holds it from now on.</summary>
@@ -84,6 +83,7 @@ internal unsafe partial class Module1
     {
         KQName* n = (KQName*)obj;
         DBsAddObject(GetUsage(n), GetDataType(n), QNameText(n));
+        CopyFields(n, true);
         return true;
     }
 }

@@ -42,12 +42,9 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern DBs.KQDBPrb* KQDBPrb_Construct(DBs.KQDBPrb* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBPri* KQDBPri_Construct(DBs.KQDBPri* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBPri* KQDBPri_Construct(DBs.KQDBPri* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBPri* KQDBPri_Construct(DBs.KQDBPri* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBPrt* KQDBPrt_Construct(DBs.KQDBPrt* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBPrt* KQDBPrt_Construct(DBs.KQDBPrt* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBPrt* KQDBPrt_Construct(DBs.KQDBPrt* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBQue* KQDBQue_Construct(DBs.KQDBQue* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBQue* KQDBQue_Construct(DBs.KQDBQue* p0, DBs.KIQNamBlk* p1, int p2);
     [DllImport(NK)] internal static extern KQDBRea* KQDBRea_Construct(KQDBRea* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern KQDBRea* KQDBRea_Construct(KQDBRea* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
     [DllImport(NK)] internal static extern KQDBRea* KQDBRea_Construct(KQDBRea* p0, DBs.KQName* p1, int p2);
@@ -63,7 +60,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern DBs.KQDBVFR* KQDBVFR_Construct(DBs.KQDBVFR* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBXPa* KQDBXPa_Construct(DBs.KQDBXPa* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBXPa* KQDBXPa_Construct(DBs.KQDBXPa* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBXPa* KQDBXPa_Construct(DBs.KQDBXPa* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern uint LoadXmlObjects(GSys.GXmlElement p0, GSys.GSysString p1);
     [DllImport(NK)] internal static extern HBITMAP__* MakeHBitMapFromHWND(int p0);
     [DllImport(NK)] internal static extern void Putchr(Cq_acb* p0, Cq_rab* p1, KString* p2, int p3);
@@ -148,7 +144,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern DBs.KQDBSND* asgp(DBs.KQDBSND* p0, DBs.KQDBSND* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBWkP* ashz(DBs.KQDBWkP* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBWkP* ashz(DBs.KQDBWkP* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBWkP* ashz(DBs.KQDBWkP* p0, DBs.KQName* p1, int p2);
     [DllImport(NK)] internal static extern void aske(KI3DPoint* p0, KV3* p1);
     [DllImport(NK)] internal static extern void askn(KI3DDir* p0, KV3* p1);
     [DllImport(NK)] internal static extern void asky(DBs.KQBaseANPt* p0, double p1);
@@ -160,7 +155,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, CsyTyp p2, IppDME.KDMEMsg* p3, IppDME.KDMETaskTbl.TaskId p4, int p5);
     [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQPtsRAB* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBEle* asqz(DBs.KQDBEle* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBEle* asqz(DBs.KQDBEle* p0, DBs.KIQNamBlk* p1, int p2);
     [DllImport(NK)] internal static extern bool asrr(DBs.KQDBEle* p0, KString* p1);
     [DllImport(NK)] internal static extern bool atdo(KDscString* p0, int p1, KString* p2);
     [DllImport(NK)] internal static extern void atkd(KName* p0, KString* p1);

@@ -47,7 +47,7 @@ internal unsafe partial class Module1
     {
         int[] l = null;
         if (t == FldType.RVal) lock (RecReals) RecReals.TryGetValue((long)d, out l);
-        return l ?? new int[0];
+        return l ?? RecordDscs(d, t);
     }
 
     /// <summary>A redraw request for the window a CAD view lies in: the stand-in draws nothing.</summary>

@@ -35,6 +35,42 @@ namespace Apl.Tests
             Assert.Equal(new[] { "XP2" }, Texts(root.Nodes[0].Nodes));
         }
 
+        static int Dsc(char c) => c * 256 + '$';
+
+        /// <summary>The qualified name of an object of type t named name in unit u, as a DB tree gives it.</summary>
+        static GKQName QName(DBsU u, TypeId.QDaTy t, string name)
+        {
+            GQDBsRootDataNode root = new GQDBsRootDataNode(u.ToString());
+            root.Unit = u;
+            root.UpdateAllData();
+            return Enumerable.Range(1, (int)root.DataCount).Select(i => (GQDBsTypeNameDataNode)root[(uint)i])
+                .Where(tn => tn.QDaTyId == t).SelectMany(tn => Enumerable.Range(1, (int)tn.DataCount).Select(i => tn[(uint)i]))
+                .First(n => n.Text == name).ToGKQName();
+        }
+
+        /// <summary>Saves an object of type t named name in unit u with the given field values, as the kernel does.</summary>
+        static unsafe void SaveObject(DBsU u, TypeId.QDaTy t, string name, int n, double v)
+        {
+            Module1.DBsAddObject(u, t, name);
+            GKQDBDscObj o = GKQDBDscObj.InitQDBObj(QName(u, t, name).Name());
+            o.SetIVal(Dsc('N'), n);
+            o.SetRVal(Dsc('V'), v);
+            Assert.True(o.Save());
+        }
+
+        // J008A-13: the attribute page of an xpas object lists the attributes of its type with the
+        // values saved with the object.
+        [Fact]
+        public unsafe void AttrPageShowsSavedFields()
+        {
+            GMW mw = AplWnd.Get();
+            SaveObject(DBsU.None, TypeId.QDaTy.xpas, "AX1", 3, 2.5);
+            GQViewAttrPage p = mw.AddQViewAttrPage("Attr", null, ContainerIndex.PropsWIdx, false);
+            p.ViewObject(QName(DBsU.None, TypeId.QDaTy.xpas, "AX1").Name());
+            Assert.Equal(new[] { "Count 3", "Value 2.5" },
+                p.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
+        }
+
         class ToolView : GQToolCollectionView
         {
             public ToolView(GXmlElement top) : base(top) { }

@@ -46,6 +46,18 @@ namespace Apl
 
         private bool IsReadOnlyObj { get { return !SaveDataEnabled; } }
 
+        /// <summary>The object's int and real fields are the ones the kernel lists for its record.</summary>
+        public override unsafe uint NumOfInt() { return Module1.DscCount(DscData, FldType.UVal); }
+        public override unsafe int GetNthIDsc(uint n) { return Module1.NthDsc(DscData, FldType.UVal, n); }
+        public override unsafe uint NumOfReal() { return Module1.DscCount(DscData, FldType.RVal); }
+        public override unsafe int GetNthRDsc(uint n) { return Module1.NthDsc(DscData, FldType.RVal, n); }
+
+        /// <summary>The attribute list of the object's data type.</summary>
+        public override unsafe string GetAttrListXml()
+        {
+            return _obj == null ? null : GetTypeAttrListXml(Module1.GetDataType((KQName*)((byte*)_obj + 4)));
+        }
+
         static unsafe string KText(KString* s)
         {
             int p = s == null ? 0 : *(int*)((byte*)s + 16);

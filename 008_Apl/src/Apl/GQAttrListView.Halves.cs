@@ -6,7 +6,7 @@ namespace Apl
     /// <summary>
     /// The missing half of the attribute list: the shown object, and the list items built from the
     /// object type's attribute-list XML (one child element per attribute: its Name, and its
-    /// descriptor number Dsc whose value the object gives).
+    /// descriptor Dsc, a number or a one- or two-letter code, whose value the object gives).
     /// </summary>
     public partial class GQAttrListView
     {
@@ -28,7 +28,7 @@ namespace Apl
                 int dsc;
                 GSysString d = a.GetSAttr("Dsc");
                 string val = "";
-                if (ActiveObjOk && d != null && int.TryParse(d.Value, out dsc))
+                if (ActiveObjOk && d != null && (int.TryParse(d.Value, out dsc) || (dsc = d.IntDsc()) != 0))
                 {
                     GSysString v = _QDscData.ToString(dsc);
                     val = v != null ? v.Value : "";
