@@ -46,6 +46,13 @@ internal unsafe partial class Module1
     internal static KQDBPrt* KQDBPrt_Construct(KQDBPrt* a, KQName* n, int f) => (KQDBPrt*)NewDBRec(a, 236u, 0u, n);
     internal static KQDBXPa* KQDBXPa_Construct(KQDBXPa* a, KQName* n, int f) => (KQDBXPa*)NewDBRec(a, 236u, 0u, n);
 
+    /// <summary>The dialog page name of a DB object: "Dialog" and its data type (its unit and type kept).</summary>
+    internal static void bgrm(KIQNamBlk* a, KQName* b)
+    {
+        KStrings.AssignQName(b, (KQName*)a);
+        KStrings.Set((KString*)((byte*)b + 12), "Dialog" + GetDataType(b));
+    }
+
     /// <summary>The descriptors of field type t of a DB object record; none for other records.</summary>
     static int[] RecordDscs(KADscData* d, FldType t)
     {

@@ -51,7 +51,6 @@ internal unsafe partial class Module1
     internal static void aqxl(DBs.KQName* a) => KStrings.DestroyQName(a);
     /// <summary>Takes over the name block of another KQName (the part from +44: usage, type, flags).</summary>
     internal static void aqyi(DBs.KQName* a, DBs.KIQNamBlk* b) { if (b != null) System.Buffer.MemoryCopy((byte*)b + 44, (byte*)a + 44, 56, 56); }
-    internal static void bgrm(DBs.KIQNamBlk* a, DBs.KQName* b) => KStrings.AssignQName(b, (DBs.KQName*)a);
     /// <summary>Position (1-based) of the first character other than c; 0 when there is none.</summary>
     internal static uint bgrw(KString* s, uint c)
     {

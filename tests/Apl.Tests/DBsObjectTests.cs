@@ -71,6 +71,30 @@ namespace Apl.Tests
                 p.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
         }
 
+        // J008A-11: the object browser lays out the browsed object by its type's dialog page: each field
+        // shows its value, and an edited value is saved back with the object.
+        [Fact]
+        public unsafe void ObjBrowserShowsAndSavesBrowsedObject()
+        {
+            AplStatics.Start();
+            SaveObject(DBsU.None, TypeId.QDaTy.pris, "PB1", 4, 1.25);
+            using (Form f = new Form())
+            {
+                GQObjBrowserPage p = new GQObjBrowserPage();
+                f.Controls.Add(p);
+                f.Show();
+                GKQName n = QName(DBsU.None, TypeId.QDaTy.pris, "PB1");
+                p.BrowseObject(n.Name(), n.Name());
+                Assert.Equal("4", p.FindNamedControl("FN").Text);
+                Assert.Equal("1.25", p.FindNamedControl("FV").Text);
+                p.FindNamedControl("FV").Text = "6.5";
+                p.SaveObjectInDB();
+            }
+            GKQDBDscObj o = GKQDBDscObj.InitQDBObj(QName(DBsU.None, TypeId.QDaTy.pris, "PB1").Name());
+            Assert.True(o.Load());
+            Assert.Equal(6.5, o.GetRVal(Dsc('V')));
+        }
+
         class ToolView : GQToolCollectionView
         {
             public ToolView(GXmlElement top) : base(top) { }

@@ -420,7 +420,10 @@ namespace Apl
 {
 	public partial class GQObjBrowserPage
 	{
-		/// <summary>Loads the named object and shows it as the page's one dialog object.</summary>
+		/// <summary>
+		/// Loads the named object and shows it as the page's one dialog object, laid out by the dialog
+		/// page of the object (its dialog XML as the DB manager keeps it under the dialog page's name).
+		/// </summary>
 		protected unsafe bool LoadNewObject(GKQName newnam)
 		{
 			GKQDBDscObj o = GKQDBDscObj.InitQDBObj(newnam.Name());
@@ -428,7 +431,12 @@ namespace Apl
 			if (b)
 			{
 				ClearDialogObjects();
+				string xmls = o.GetDialogPageName(_CurrentDialogName)
+					? GSysDllStatic.Static.DBsMgr.LoadSysStringFromDBs(new GKQName(_CurrentDialogName).ToString()) : null;
+				ExecUpdatePage(string.IsNullOrEmpty(xmls) ? null : xmls);
 				AddDialogObject(o);
+				UseDialogInfo("<DialogInfo/>");
+				LoadBoundData();
 				P1Text = newnam.DBsAndType;
 				ReloadDataAndUpdate();
 				ShowJustLoaded();
