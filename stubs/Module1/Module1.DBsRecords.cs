@@ -3,7 +3,8 @@
 // records). A record is a zeroed low-heap block holding its qualified name at +4 of its descriptor part (as
 // GKQDBDscObj reads it); the descriptors of each kind are chosen here (not recovered from the kernel), their
 // values are kept per record (DscValues) and, when the record is saved, per object in the unit, from where
-// a load copies them back.
+// a load copies them back. The mask of a record lays out its fields one per line, each line headed by the
+// field's code.
 using System.Collections.Generic;
 using DBs;
 
@@ -61,6 +62,23 @@ internal unsafe partial class Module1
         lock (RecKinds) if (!RecKinds.TryGetValue((long)d, out k)) return new int[0];
         if (!KindDscs.TryGetValue(k, out l)) return new int[0];
         return t == FldType.UVal ? l[0] : t == FldType.RVal ? l[1] : new int[0];
+    }
+
+    /// <summary>Lays out the mask of the record d: its int fields, then its real fields, one per line.</summary>
+    internal static void LoadRecordMask(KQDBMsk* m, KADscData* d)
+    {
+        var l = new List<int>(RecordDscs(d, FldType.UVal));
+        l.AddRange(RecordDscs(d, FldType.RVal));
+        KQDBMsk.Lay(m, l.ToArray());
+    }
+
+    /// <summary>The text of mask line l (from 1) into s: the code of the field on it; false past the last line.</summary>
+    internal static bool MaskLineText(KQDBMsk* m, int l, KString* s)
+    {
+        int dsc = m->LoadCellDsc(l);
+        if (dsc == 0) return false;
+        KStrings.Set(s, (char)(dsc >> 8) + ":");
+        return true;
     }
 
     /// <summary>Copies the record's field values into the unit's object (save) or the object's into the record (load).</summary>

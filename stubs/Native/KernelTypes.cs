@@ -790,7 +790,7 @@ namespace DBs
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KQDBLgd { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KQDBListData { }
     [StructLayout(LayoutKind.Sequential, Size = 264)] public unsafe partial struct KQDBLong { }
-    [StructLayout(LayoutKind.Sequential, Size = 340)] public unsafe partial struct KQDBMsk { public KQDBMsk.CellAtn_t* CellAtn(int p0) => throw new System.NotSupportedException(); public void LoadCellContent(int p0, int p1, KString* p2) => throw new System.NotSupportedException(); public void LoadCellContent(int p0, double p1, KString* p2) => throw new System.NotSupportedException(); public struct CellAtn_t { public int Line; } public int LoadCellDsc(int p0) => throw new System.NotSupportedException();
+    [StructLayout(LayoutKind.Sequential, Size = 340)] public unsafe partial struct KQDBMsk { public struct CellAtn_t { public int Line; }
         [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct MskFld { }
     }
     [StructLayout(LayoutKind.Explicit, Size = 100)] public unsafe partial struct KQDBNPt { [FieldOffset(0)] public DBs.KQBaseNPt Nbase; [FieldOffset(8)] public DBs.KIDBs3DPtDi Px; }

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DBs;
@@ -25,8 +26,8 @@ namespace Apl.Tests
             mw.VerifyDBsViews();
             TreeNode root = v.Nodes[0];
             Assert.Equal(new[] { "pris", "xpas" }, Texts(root.Nodes));
-            Assert.Equal(new[] { "XP1", "XP2" }, Texts(root.Nodes[1].Nodes));
             root.Nodes[1].Expand();
+            Assert.Equal(new[] { "XP1", "XP2" }, Texts(root.Nodes[1].Nodes));
             Module1.DBsDeleteObject(DBsU.None, TypeId.QDaTy.xpas, "XP1");
             Module1.DBsDeleteObject(DBsU.None, TypeId.QDaTy.pris, "PR1");
             mw.VerifyDBsViews();
@@ -64,11 +65,42 @@ namespace Apl.Tests
         public unsafe void AttrPageShowsSavedFields()
         {
             GMW mw = AplWnd.Get();
-            SaveObject(DBsU.None, TypeId.QDaTy.xpas, "AX1", 3, 2.5);
+            SaveObject(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "AX1", 3, 2.5);
             GQViewAttrPage p = mw.AddQViewAttrPage("Attr", null, ContainerIndex.PropsWIdx, false);
-            p.ViewObject(QName(DBsU.None, TypeId.QDaTy.xpas, "AX1").Name());
+            p.ViewObject(QName(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "AX1").Name());
             Assert.Equal(new[] { "Count 3", "Value 2.5" },
                 p.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
+        }
+
+        // J008A-13: the object editor lays out the loaded object's fields one per line with their values
+        // (drawn on the page); a value typed into a field's cell is saved back with the object.
+        [Fact]
+        public unsafe void EditObjPageShowsFieldsAndSavesEdit()
+        {
+            GMW mw = AplWnd.Get();
+            SaveObject(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "EX1", 5, 0.75);
+            GQEditObjPage p = mw.AddQEditObjPage("Edit", null, ContainerIndex.PropsWIdx, false);
+            GKQName n = QName(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "EX1");
+            p.EditObject(n.Name(), n.Name());
+            p.Size = new Size(300, 200);
+            using (Bitmap b = new Bitmap(300, 200))
+            {
+                p.DrawToBitmap(b, new Rectangle(0, 0, 300, 200));
+                Assert.Equal(new[] { "N:", "V:" }, new[] { p.NthLine(1, 0, 0), p.NthLine(2, 0, 0) });
+                Assert.Equal(2u, p.Lines);
+                // The value 0.75 is drawn right of the second line's "V:".
+                Assert.Contains(Enumerable.Range(16, 40), x => Enumerable.Range(12, 12).Any(y => b.GetPixel(x, y).GetBrightness() < 0.5f));
+            }
+            p.NextCell();
+            p.NextCell();
+            p.DeleteActiveCell();
+            foreach (char c in "8.5")
+                p.InsertChar(c);
+            p.SaveObjectInDB();
+            GKQDBDscObj o = GKQDBDscObj.InitQDBObj(QName(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "EX1").Name());
+            Assert.True(o.Load());
+            Assert.Equal(8.5, o.GetRVal(Dsc('V')));
+            Assert.Equal(5, o.GetIVal(Dsc('N')));
         }
 
         // J008A-11: the object browser lays out the browsed object by its type's dialog page: each field
@@ -77,20 +109,20 @@ namespace Apl.Tests
         public unsafe void ObjBrowserShowsAndSavesBrowsedObject()
         {
             AplStatics.Start();
-            SaveObject(DBsU.None, TypeId.QDaTy.pris, "PB1", 4, 1.25);
+            SaveObject(DBsU._BOOLEAN, TypeId.QDaTy.pris, "PB1", 4, 1.25);
             using (Form f = new Form())
             {
                 GQObjBrowserPage p = new GQObjBrowserPage();
                 f.Controls.Add(p);
                 f.Show();
-                GKQName n = QName(DBsU.None, TypeId.QDaTy.pris, "PB1");
+                GKQName n = QName(DBsU._BOOLEAN, TypeId.QDaTy.pris, "PB1");
                 p.BrowseObject(n.Name(), n.Name());
                 Assert.Equal("4", p.FindNamedControl("FN").Text);
                 Assert.Equal("1.25", p.FindNamedControl("FV").Text);
                 p.FindNamedControl("FV").Text = "6.5";
                 p.SaveObjectInDB();
             }
-            GKQDBDscObj o = GKQDBDscObj.InitQDBObj(QName(DBsU.None, TypeId.QDaTy.pris, "PB1").Name());
+            GKQDBDscObj o = GKQDBDscObj.InitQDBObj(QName(DBsU._BOOLEAN, TypeId.QDaTy.pris, "PB1").Name());
             Assert.True(o.Load());
             Assert.Equal(6.5, o.GetRVal(Dsc('V')));
         }

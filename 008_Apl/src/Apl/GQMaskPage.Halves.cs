@@ -12,12 +12,6 @@ namespace Apl
  {
   protected GQDscData _QMaskObj;
 
-  /// <summary>Lines above the mask's first line.</summary>
-  protected int _HdrLines;
-
-  /// <summary>The mask's lines of text (GString), line 1 first.</summary>
-  protected System.Collections.ArrayList _MaskLines = new System.Collections.ArrayList();
-
   unsafe static string KText(KString* s)
   {
    int p = *(int*)((byte*)s + 16);
@@ -98,13 +92,39 @@ namespace Apl
    PaintActiveLine();
   }
 
-  /// <summary>Draws the mask lines.</summary>
-  protected void DoPaint(PaintEventArgs ea)
+  /// <summary>
+  /// Loads the mask of the active object when it is stale (a new object was loaded): the kernel lays
+  /// out the object's record; its lines of text become the page's lines.
+  /// </summary>
+  protected unsafe void LoadMask()
   {
+   if (_MaskLoaded || !ActiveObjOk) return;
+   if (_Mask == null) _Mask = (DBs.KQDBMsk*)Module1.@new((uint)sizeof(DBs.KQDBMsk));
+   Module1.LoadRecordMask(_Mask, ActiveObj.DscData);
+   ClearLines();
+   KString s = default(KString);
+   for (int l = 1; Module1.MaskLineText(_Mask, l, &s); l++)
+    _MaskLines.Add(new GString(KText(&s)));
+   _MaskLoaded = true;
+  }
+
+  /// <summary>Draws the mask lines and, after each line's text, the content of the cells on it.</summary>
+  protected unsafe void DoPaint(PaintEventArgs ea)
+  {
+   LoadMask();
    for (int l = 1; l <= _MaskLines.Count; l++)
    {
     if (!LineIsVisible(l)) continue;
     ea.Graphics.DrawString(NthLine(l, 0, 0), UseFont(), LineForeBrush(l), EditAreaLeft, LineTop(l));
+   }
+   KString s = default(KString);
+   for (int c = 1; MaskOk && GetCellDsc(c) != 0; c++)
+   {
+    int l = _HdrLines + _Mask->CellAtn(c)->Line;
+    if (!LineIsVisible(l)) continue;
+    GetCellString(GetCellDsc(c), &s);
+    float x = EditAreaLeft + ea.Graphics.MeasureString(NthLine(l, 0, 0) + " ", UseFont()).Width;
+    ea.Graphics.DrawString(KText(&s), UseFont(), LineForeBrush(l), x, LineTop(l));
    }
   }
 
