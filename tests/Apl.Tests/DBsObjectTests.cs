@@ -18,7 +18,7 @@ namespace Apl.Tests
         public void DBsTreeFollowsKernelAfterVerify()
         {
             GMW mw = AplWnd.Get();
-            GQ6Static.UIs.MainUI.AddDBsXplorerPage(DBsU.None);
+            ((GMainUI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AplWnd))).AddDBsXplorerPage(DBsU.None);
             GQDBsView v = mw.DBsEvntDispatcher.FindDBsView(DBsU.None);
             Module1.DBsAddObject(DBsU.None, TypeId.QDaTy.xpas, "XP1");
             Module1.DBsAddObject(DBsU.None, TypeId.QDaTy.xpas, "XP2");
