@@ -47,6 +47,6 @@ internal unsafe partial class Module1
     {
         int[] l = null;
         if (t == FldType.RVal) lock (RecReals) RecReals.TryGetValue((long)d, out l);
-        return l ?? new int[0];
+        return l ?? RecordDscs(d, t);
     }
 }
