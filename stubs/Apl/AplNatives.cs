@@ -19,21 +19,3 @@ internal unsafe partial class Module1
     /// <summary>The text of an evaluation's X field into s; false when it has none.</summary>
     [DllImport("NativeKernel")] internal static extern bool EvaXText(DBs.KQDBEva* eva, KString* s);
 }
-internal unsafe partial class Module1
-{
-    /// <summary>True while the element needs more measured points than the buffer holds.</summary>
-    [DllImport("NativeKernel")] internal static extern bool EleMorePtsRequired(K3DEle* ele, K3DActPts* pts);
-    /// <summary>Calculates the actual element from the measured points; false when that failed.</summary>
-    [DllImport("NativeKernel")] internal static extern bool EleCalculateAct(K3DEle* ele, K3DActPts* pts);
-}
-internal unsafe partial class Module1
-{
-    /// <summary>Number of points in a points buffer.</summary>
-    [DllImport("NativeKernel")] internal static extern int PtsCount(DBs.KQPtsRAB* pts);
-    /// <summary>Position (x) and deviation (y) of point n (from 1) of a points buffer.</summary>
-    [DllImport("NativeKernel")] internal static extern bool PtsGetXY(DBs.KQPtsRAB* pts, int n, double* x, double* y);
-    /// <summary>Empties a points buffer.</summary>
-    [DllImport("NativeKernel")] internal static extern void PtsClear(DBs.KQPtsRAB* pts);
-    /// <summary>Appends a point (position x, deviation y) to a points buffer.</summary>
-    [DllImport("NativeKernel")] internal static extern void PtsAddXY(DBs.KQPtsRAB* pts, double x, double y);
-}

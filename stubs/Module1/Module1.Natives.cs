@@ -215,7 +215,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void avhp(ka* p0, uint p1);
     [DllImport(NK)] internal static extern void avhr(yv* p0, uint p1);
     [DllImport(NK)] internal static extern void avhv(za* p0, uint p1);
-    [DllImport(NK)] internal static extern void avhx(zb* p0, uint p1);
     [DllImport(NK)] internal static extern void avie(yx* p0, uint p1);
     [DllImport(NK)] internal static extern void avif(yz* p0, uint p1);
     [DllImport(NK)] internal static extern void avkt(KStr* p0);

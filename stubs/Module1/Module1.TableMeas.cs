@@ -1,5 +1,6 @@
 // Stand-in for the native kernel: its part for the table and measuring pages (evaluation and nominal-point
-// records): records in low-heap blocks, their evaluation-symbol names and their descriptor lists kept in memory.
+// records): records in low-heap blocks, their evaluation-symbol names (set, compared, read) and their descriptor lists
+// kept in memory.
 using System;
 using System.Collections.Generic;
 using DBs;
@@ -38,6 +39,9 @@ internal unsafe partial class Module1
     /// <summary>Sets and compares the evaluation symbol name of a record.</summary>
     internal static void atkq(KQBaseEva* e, KString* s) { lock (EsyNames) EsyNames[(long)e] = KStrings.Text(s); }
     internal static bool atkr(KQBaseEva* e, KString* s) { lock (EsyNames) return EsyNames.TryGetValue((long)e, out string n) && n == KStrings.Text(s); }
+
+    /// <summary>The evaluation symbol name of a record into s (empty when it has none).</summary>
+    internal static void EvaEsyName(KQBaseEva* e, KString* s) { string n; lock (EsyNames) EsyNames.TryGetValue((long)e, out n); KStrings.Set(s, n); }
 
     /// <summary>Number of descriptors of field type t in the record d, and the n-th of them (from 1).</summary>
     internal static uint DscCount(KADscData* d, FldType t) => (uint)DscList(d, t).Length;

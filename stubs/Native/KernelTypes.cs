@@ -310,7 +310,7 @@ public enum FsmTransitStatId { ErrorPreset = 0 }
 [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct K2DNurbsCurve { }
 [StructLayout(LayoutKind.Explicit, Size = 24)] public unsafe partial struct K2DP { [FieldOffset(0)] public double X; [FieldOffset(8)] public double Y; }
 [StructLayout(LayoutKind.Sequential, Size = 112)] public unsafe partial struct K3DActPnt { }
-[StructLayout(LayoutKind.Explicit, Size = 25)] public unsafe partial struct K3DActPts { public void Clear() { fixed (K3DActPts* p = &this) { _vecs.BufAdjMove(0); box = default(box_t); } } [FieldOffset(0)] public K3DActPts._vecs_t _vecs; [FieldOffset(8)] public K3DActPts.box_t box; [FieldOffset(16)] public zb point; [FieldOffset(24)] public bool poles;
+[StructLayout(LayoutKind.Explicit, Size = 25)] public unsafe partial struct K3DActPts { public void Clear() { fixed (K3DActPts* p = &this) { _vecs.BufAdjMove(0); box = default(box_t); point.size = 0; } } [FieldOffset(0)] public K3DActPts._vecs_t _vecs; [FieldOffset(8)] public K3DActPts.box_t box; [FieldOffset(16)] public zb point; [FieldOffset(24)] public bool poles;
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct _vecs_t { public uint Capacity; public void BufAdjMove(uint p0) { Capacity = p0; } }
     [StructLayout(LayoutKind.Explicit, Size = 13)] public unsafe partial struct box_t { [FieldOffset(0)] public bool bound; [FieldOffset(1)] public bool exists; [FieldOffset(2)] public bool @in; [FieldOffset(3)] public int lsb; [FieldOffset(7)] public bool pad; [FieldOffset(8)] public bool pad1; [FieldOffset(9)] public int x0; }
 }

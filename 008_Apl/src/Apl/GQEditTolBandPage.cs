@@ -18,6 +18,7 @@ namespace Apl
             _Display = new GQTolBandDisplay();
             _Display.Dock = DockStyle.Fill;
             _ListView = new GQTolBandListView(_Display, xml);
+            _Display.ListView = _ListView;
             _ListView.Dock = DockStyle.Top;
             Controls.Add(_Display);
             Controls.Add(_ListView);

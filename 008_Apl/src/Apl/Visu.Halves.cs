@@ -27,9 +27,30 @@ namespace Apl
             return _Ele != null && Module1.EleMorePtsRequired(_Ele, pts);
         }
 
+        /// <summary>
+        /// The element's points go into the actual-points buffer; the kernel calculates the actual form
+        /// from them (when calculating is enabled) and gives each point its deviation.
+        /// </summary>
         public unsafe bool CalculateAct(K3DActPts* pts)
         {
-            return _EnableCalculate && _Ele != null && Module1.EleCalculateAct(_Ele, pts);
+            if (_Ele == null)
+                return false;
+            uint n = CountPoints;
+            Module1.avdj(pts, n);
+            for (uint i = 1; i <= n; i++)
+            {
+                KV3 xyz;
+                GetNthV3Pt(i, &xyz);
+                Module1.avdq(pts, i, &xyz);
+            }
+            _CalculateOk = _EnableCalculate && Module1.EleCalculateAct(_Ele, pts);
+            return _CalculateOk;
+        }
+
+        /// <summary>The kernel hands over the element whose points are measured (null: none).</summary>
+        public unsafe void UseEle(K3DEle* ele)
+        {
+            _Ele = ele;
         }
 
         private void bioy()
@@ -71,19 +92,53 @@ namespace Apl
             }
         }
 
-        /// <summary>Redraws the plots and the data box after the points changed.</summary>
-        private void UpdControls()
+        /// <summary>
+        /// Fills the plots anew from the element's actual points: each point's place along the form and
+        /// deviation (polar and linear plots), its position with the deviation (plane plot) and the
+        /// deviations (deviation and histogram plots), tagged with the point's DB address.
+        /// </summary>
+        private unsafe void UpdControls()
         {
-            if (_VisuDataBox != null)
-                _VisuDataBox.Invalidate(true);
-            if (_QuadControl != null)
-                _QuadControl.Invalidate(true);
+            LockAndClearAllControls();
+            if (VisuPtsEleOk)
+            {
+                uint n = Math.Min(Module1.avdk(_actpts), _VisuPtsEle.CountPoints);
+                for (uint i = 1; i <= n; i++)
+                {
+                    K3DActPnt* p = Module1.avdp(_actpts, i);
+                    KV3 xyz;
+                    Module1.avcu(p, &xyz);
+                    float dev = (float)Module1.avcv(p);
+                    float place = (float)Module1.ActPntPlace(p);
+                    int tag = (int)_VisuPtsEle.get_PointAtn(i).DBA;
+                    _PolarPlotControl.Points.Add(new Drareno.PlotControls.Data.Point2d(tag, place, dev));
+                    _LinearPlotControl.Points.Add(new Drareno.PlotControls.Data.Point2d(tag, place, dev));
+                    _PlaneControl.Points.Add(new Drareno.PlotControls.Data.Point3d(tag, (float)xyz.x, (float)xyz.y, dev));
+                    _DevControl.Deviations.Add(new Drareno.PlotControls.Data.Deviation(tag, dev));
+                    _HistControl.Deviations.Add(new Drareno.PlotControls.Data.Deviation(tag, dev));
+                }
+            }
+            UnLockAllControls();
+            _QuadControl.Invalidate(true);
         }
 
         /// <summary>The element's constant data (nominal form) changed: the plots are drawn anew.</summary>
         private void UpdateConstantData()
         {
             UpdControls();
+        }
+    }
+
+    public partial class GKQEva
+    {
+        /// <summary>The evaluation's symbol name.</summary>
+        public unsafe string EsyNameStr()
+        {
+            KString s = default(KString);
+            Module1.EvaEsyName(&_eva->Nbase, &s);
+            string n = KStrings.Text(&s);
+            KStrings.Clear(&s);
+            return n;
         }
     }
 
