@@ -44,8 +44,9 @@ namespace Apl
             mw.DrareNoLogoBox = mw.AddGQPicTextBox("DrareNoLogoBox", null, ContainerIndex.RightWIdx);
             mw.MainPicTextBox = mw.AddGQPicTextBox("PicTextBox", null, ContainerIndex.PropsWIdx);
             mw.HelpDialogPage = mw.AddGQHelpDialogPage("Help", null, ContainerIndex.PropsWIdx);
-            mw.MainNPtMeas = mw.AddGQNPtMeasPage("NPtMeas", null, ContainerIndex.MainWIdx);
-            mw.MainEvaEval = mw.AddGQEvaEvalPage("EvaEval", null, ContainerIndex.MainWIdx);
+            // The measuring and evaluation pages get their columns from the page XML the kernel's DB held.
+            mw.MainNPtMeas = mw.AddGQNPtMeasPage("NPtMeas", GSysDllStatic.Static.DBsMgr.LoadSysStr("MainNPtMeas"), ContainerIndex.MainWIdx);
+            mw.MainEvaEval = mw.AddGQEvaEvalPage("EvaEval", GSysDllStatic.Static.DBsMgr.LoadSysStr("MainEvaEval"), ContainerIndex.MainWIdx);
             mw.AddDefPages();
             mw.InitMainNPtMeas();
             // The stored layout shows the containers once they hold their pages.

@@ -44,7 +44,7 @@ namespace Apl
             {
                 GKQEva eva = _VisuEvaEle.get_EvaAtn(n);
                 if (eva != null)
-                    _Symbols.Items.Add(eva.ToString());
+                    _Symbols.Items.Add(eva.EsyNameStr());
             }
         }
 
