@@ -25,7 +25,8 @@ namespace Apl.Tests
 
     /// <summary>
     /// The main window the pages reach through Module1 (GQ6Static.UIs.MainUI.MainWnd): a GMW built on the
-    /// test thread, not shown, without the window thread of GMainUI, with the CAD pages the start adds.
+    /// test thread, not shown, without the window thread of GMainUI, with the CAD pages the start adds. It
+    /// belongs to the thread that made it, so the test classes that use it share the collection "AplWnd".
     /// </summary>
     internal class AplWnd : GMainUI
     {
@@ -50,6 +51,7 @@ namespace Apl.Tests
         }
     }
 
+    [Collection("AplWnd")]
     public unsafe class TableMeasTests : IDisposable
     {
         // The table pages share one object dialog page, which polls on this thread's message loop; it
