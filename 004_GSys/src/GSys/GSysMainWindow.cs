@@ -363,6 +363,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 
 	protected override void	OnCreateControl()
 		{
+		base.OnCreateControl();
 		_SysCtrl.SetCreated();
 		}
 
