@@ -154,6 +154,12 @@ namespace Apl
             get { return (uint)(*(int*)((byte*)this._DBStr + 112)); }
             set { *(int*)((byte*)this._DBStr + 112) = (int)value; }
         }
+
+        /// <summary>Steps to the buffer's next line (the first after AccFirst) and reads it into s; false past the last.</summary>
+        public bool NextString(KString* s)
+        {
+            return Module1.bclp(this._DBStr, s);
+        }
     }
 }
 

@@ -43,9 +43,9 @@ namespace Apl
 	 return false;
       }
 
-      bool FindStringInLine(string what, uint l) {
+      bool FindStringInLine(string what, uint l, int from = 0) {
 	 string s = NthLine((int)l);
-	 int i = s != null && !string.IsNullOrEmpty(what) ? s.IndexOf(what, StringComparison.Ordinal) : -1;
+	 int i = s != null && !string.IsNullOrEmpty(what) && from <= s.Length ? s.IndexOf(what, from, StringComparison.Ordinal) : -1;
 	 if( i < 0 ) return false;
 	 ActiveLine = l;
 	 ActiveCharPos = i;
@@ -66,7 +66,7 @@ namespace Apl
 	 if( ActiveLine != 0 && !FindStringInLine(what, 1) && !FindNextStringDown(what) ) return;
 	 do {
 	    ReplaceAtCursor(what, by);
-	 } while( FindNextStringDown(what) );
+	 } while( FindStringInLine(what, ActiveLine, ActiveCharPos + (by ?? what).Length) || FindNextStringDown(what) );
       }
 
       void ReplaceAtCursor(string what, string by) {
@@ -82,13 +82,21 @@ namespace Apl
       }
 
       /// <summary>
-      /// Starts the buffer anew: the lines go, one empty line remains (keep leaves the lines).
+      /// Starts the buffer anew: the lines go and the lines the kernel holds in the command buffer come, each at
+      /// its DB address (keep leaves the lines); an empty buffer gets one empty line. The cursor starts on line 1
+      /// at position 0.
       /// </summary>
       public void NewCmdBuf([MarshalAs(UnmanagedType.U1)] bool keep) {
-	 if( !keep ) DeleteAll();
+	 if( !keep ) {
+	    DeleteAll();
+	    KString k = default(KString);
+	    _CmdBuf.AccFirst();
+	    while( _CmdBuf.NextString(&k) ) ApnStatement(new GKQStatement(_CmdBuf.ThisDBA, &k));
+	 }
 	 AllocOneLine();
 	 SetActiveLineUdf();
 	 ActiveLine = 1;
+	 ActiveCharPos = 0;
       }
 
       /// <summary>
@@ -126,6 +134,7 @@ namespace Apl
 	    default: base.OnKeyDown(ea); return;
 	 }
 	 ea.Handled = true;
+	 _UpdDelayed = false;
 	 PaintActiveLine();
       }
 
@@ -134,15 +143,21 @@ namespace Apl
 	    PrepareKeyStroke();
 	    InsertChar(ea.KeyChar);
 	    ea.Handled = true;
+	    _UpdDelayed = false;
 	    PaintActiveLine();
 	 }
 	 base.OnKeyPress(ea);
       }
 
-      /// <summary>Shows the symbol of the active statement in the status strip.</summary>
+      /// <summary>
+      /// Shows the symbol of the active statement in the status strip; the dialog page and the listeners (the
+      /// statement mask) get the active statement.
+      /// </summary>
       protected bool TryFindSymbol(int cpo) {
 	 GKQStatement stm = ActiveObj;
 	 if( stm == null ) return false;
+	 _CmdDialogPage.MustUpdate();
+	 raise_LSEActiveLineChanged(this, new LSEActiveLineChangedEventArgs(stm));
 	 KString s = default(KString);
 	 if( !stm.GetSymbol(&s) ) return false;
 	 int p = *(int*)((byte*)&s + 16);
@@ -160,6 +175,7 @@ namespace Apl
 	 if( ea.DBsObj == null || !ActiveObjOk || !Enabled ) return;
 	 PrepareKeyStroke();
 	 foreach( char c in ea.DBsObj.Text ) InsertChar(c);
+	 _UpdDelayed = false;
 	 PaintActiveLine();
       }
 

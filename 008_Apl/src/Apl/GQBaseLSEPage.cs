@@ -633,7 +633,7 @@ namespace Apl {
       }
 
       protected void ApnOneLine() {
-	 this.ApnStatement(new GKQStatement(1));
+	 this.ApnStatement(new GKQStatement(this.Lines == 0 ? 1 : this.get_ValidStmAtn(this.Lines).DBA + 1));
       }
 
       protected void HideDialogPage() {
