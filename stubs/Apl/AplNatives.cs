@@ -4,11 +4,6 @@
 using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
-    /// <summary>Runs the commands queued in an auxiliary interpreter's state; returns its final state.</summary>
-    [DllImport("NativeKernel")] internal static extern int IpRunAux(KQBaseIpState* ips);
-}
-internal unsafe partial class Module1
-{
     /// <summary>The idx-th (from 0) name matching the wildcard name, into name; false past the last.</summary>
     [DllImport("NativeKernel")] internal static extern bool WldNameAt(DBs.KQWldName* wld, int idx, KString* name);
 }

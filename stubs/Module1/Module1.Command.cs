@@ -3,7 +3,10 @@
 // +20, text at +276); a statement is NAME or NAME(arg,...), a line that is blank or starts with '!' is a
 // comment, an argument with '=' makes it a statement with keywords; field 1 is the name, field n+1 the n-th
 // argument, found from the text each time. DB string buffers keep their lines in memory. Interpreter event
-// flags (J008A-22) are kept per interpreter state until its wait takes them.
+// flags (J008A-22) are kept per interpreter state until its wait takes them. The addresses of the lines a buffer holds
+// (first, last, this) lie in its block, set by the kernel. Of the interpreter hand-over (J008A-22): a copied
+// record block, the command-line range each interpreter hands over, and the command lines queued for an auxiliary
+// interpreter; with no interpreter here, running them writes each line to the info text.
 using System.Collections.Generic;
 using DBs;
 
@@ -104,9 +107,94 @@ internal unsafe partial class Module1
     /// <summary>The lines of the DB string buffers (the command buffers) by buffer and DB address.</summary>
     static readonly Dictionary<(long, uint), string> DBStrLines = new Dictionary<(long, uint), string>();
 
+    /// <summary>A buffer's record addresses (RAB) start at +92: access index +8 (-1 before the first), first +12, last +16, this +20.</summary>
+    const int StrRAB = 92, RABIdx = 2, RABFrs = 3, RABLst = 4, RABThs = 5;
+
+    /// <summary>Writes line s at address adr of buffer b.</summary>
     internal static void bgtq(KQDBStr* b, uint adr, KString* s, bool bs)
     {
         lock (DBStrLines) DBStrLines[((long)b, adr)] = KStrings.Text(s);
+    }
+
+    /// <summary>Sets the addresses of the lines buffer b holds: first to last, this one current, before the first to read.</summary>
+    internal static void bgtr(KQDBSqO* b, KQDataBase* dbs, uint frs, uint lst, uint ths)
+    {
+        int* r = (int*)((byte*)b + StrRAB);
+        r[RABIdx] = -1;
+        r[RABFrs] = (int)frs;
+        r[RABLst] = (int)lst;
+        r[RABThs] = (int)ths;
+    }
+
+    /// <summary>Steps the RAB to its next address (the first after AccFirst); false past the last or when empty.</summary>
+    internal static bool asfq(KQRAB* rab)
+    {
+        int* r = (int*)rab;
+        int i = r[RABIdx] + 1;
+        if (r[RABFrs] <= 0 || r[RABFrs] + i > r[RABLst]) return false;
+        r[RABIdx] = i;
+        r[RABThs] = r[RABFrs] + i;
+        return true;
+    }
+
+    /// <summary>Reads the line at the buffer's current address into s (empty where none was written).</summary>
+    internal static void aryl(KQDBStr* b, KString* s, bool bs)
+    {
+        string t;
+        lock (DBStrLines) DBStrLines.TryGetValue(((long)b, (uint)((int*)((byte*)b + StrRAB))[RABThs]), out t);
+        KStrings.Set(s, t);
+    }
+
+    /// <summary>Constructs a RAB in block a as a copy of rab (empty for none).</summary>
+    internal static KQRAB* arab(KQRAB* a, KQRAB* rab, int f)
+    {
+        if (rab == null) NativeHeap.Zero((byte*)a, (uint)sizeof(KQRAB));
+        else *a = *rab;
+        return a;
+    }
+
+    /// <summary>The command-line range (first, last, this) each interpreter last handed over, by its record block and unit.</summary>
+    internal static readonly Dictionary<long, (DBsU u, int frs, int lst, int ths)> IpCmdRanges = new Dictionary<long, (DBsU, int, int, int)>();
+
+    /// <summary>Takes over the interpreter's command-line range (first, last, this at rab) for unit u.</summary>
+    internal static void bhhw(Cq_rab* rab, DBsU u)
+    {
+        int* r = (int*)rab;
+        lock (IpCmdRanges) IpCmdRanges[(long)rab] = (u, r[0], r[1], r[2]);
+    }
+
+    /// <summary>The command lines queued for an auxiliary interpreter and not yet run, by interpreter state.</summary>
+    internal static readonly Dictionary<long, List<string>> IpCmdLines = new Dictionary<long, List<string>>();
+
+    /// <summary>Queues command line s for the interpreter whose state is ips; 0 (no error).</summary>
+    internal static int IpStrp(KQBaseIpState* ips, KString* s)
+    {
+        lock (IpCmdLines)
+        {
+            List<string> l;
+            if (!IpCmdLines.TryGetValue((long)ips, out l)) IpCmdLines[(long)ips] = l = new List<string>();
+            l.Add(KStrings.Text(s));
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Runs the lines queued for ips: there is no interpreter, so each line taken goes to the info text, as the main
+    /// loop's stand-in does with an entered line; the final state is 0.
+    /// </summary>
+    internal static int IpRunAux(KQBaseIpState* ips)
+    {
+        List<string> l;
+        lock (IpCmdLines) { if (IpCmdLines.TryGetValue((long)ips, out l)) IpCmdLines.Remove((long)ips); }
+        if (l != null && Apl.GQ6Static.UIs != null && GetMainUI() != null)
+            foreach (string t in l)
+            {
+                KString k = default(KString);
+                KStrings.Set(&k, t);
+                ApnToKInfoText(&k);
+                KStrings.Clear(&k);
+            }
+        return 0;
     }
 
     /// <summary>The event flags set and not yet taken, by interpreter state.</summary>

@@ -32,7 +32,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void InitKSysStatic();
     [DllImport(NK)] internal static extern void InitMathUtil();
     [DllImport(NK)] internal static extern void InvertKT33(KT33* p0);
-    [DllImport(NK)] internal static extern int IpStrp(KQBaseIpState* p0, KString* p1);
     [DllImport(NK)] internal static extern bool IsObjectNull(OCAS.KOCAISObj* p0);
     [DllImport(NK)] internal static extern DBs.KQDBARS* KQDBARS_Construct(DBs.KQDBARS* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
     [DllImport(NK)] internal static extern DBs.KQDBARS* KQDBARS_Construct(DBs.KQDBARS* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
@@ -103,7 +102,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void aqxb(KName* p0, KString* p1, int p2);
     [DllImport(NK)] internal static extern bool aqye(DBs.KQName* p0, DBs.KQDBName* p1);
     [DllImport(NK)] internal static extern void aqyu(KString* p0);
-    [DllImport(NK)] internal static extern DBs.KQRAB* arab(DBs.KQRAB* p0, DBs.KQRAB* p1, int p2);
     [DllImport(NK)] internal static extern bool araf(DBs.KQRAB* p0);
     [DllImport(NK)] internal static extern void arap(DBs.KQDBObj* p0);
     [DllImport(NK)] internal static extern void arbv(DBs.KQDBSqO* p0);
@@ -137,13 +135,11 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern uint armo(ay* p0, KString* p1);
     [DllImport(NK)] internal static extern GSys.GSysString arst(KString* p0, int p1);
     [DllImport(NK)] internal static extern void arue(KQDBLongString* p0, DBs.TypeId.QDaTy p1);
-    [DllImport(NK)] internal static extern void aryl(DBs.KQDBStr* p0, KString* p1, bool p2);
     [DllImport(NK)] internal static extern int* ascu(KADscData* p0, byte* p1);
     [DllImport(NK)] internal static extern double* ascv(KADscData* p0, byte* p1);
     [DllImport(NK)] internal static extern void asex(KString* p0);
     [DllImport(NK)] internal static extern bool asfb(KIdxString* p0, int p1, KString* p2);
     [DllImport(NK)] internal static extern void asfm(KP3D3* p0, int p1);
-    [DllImport(NK)] internal static extern bool asfq(DBs.KQRAB* p0);
     [DllImport(NK)] internal static extern DBs.KQDBSND* asgp(DBs.KQDBSND* p0, DBs.KQRAB* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBSND* asgp(DBs.KQDBSND* p0, DBs.KQDBSND* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBWkP* ashz(DBs.KQDBWkP* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
@@ -405,7 +401,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern bool bgtm(DBs.KQBaseEva* p0, DBs.KQName* p1);
     [DllImport(NK)] internal static extern void bgtn(DBs.KQBaseEva* p0, DBs.KQName* p1);
     [DllImport(NK)] internal static extern void bgto(DBs.KQBaseEva* p0);
-    [DllImport(NK)] internal static extern void bgtr(DBs.KQDBSqO* p0, DBs.KQDataBase* p1, uint p2, uint p3, uint p4);
     [DllImport(NK)] internal static extern bool bgts(DBs.KQDscStatement* p0, uint p1);
     [DllImport(NK)] internal static extern bool bgtu(DBs.KQDscStatement* p0);
     [DllImport(NK)] internal static extern bool bgtv(DBs.KQDscStatement* p0);
@@ -510,7 +505,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern int bhhr(Cq_dbobj* p0, KQIpArgsEco* p1, Cq_ioc* p2);
     [DllImport(NK)] internal static extern int bhhs(Cq_dbobj* p0, KQIpArgsEco* p1, Cq_ioc* p2);
     [DllImport(NK)] internal static extern int bhht(Cq_dbobj* p0, KQIpArgsEco* p1, Cq_ioc* p2);
-    [DllImport(NK)] internal static extern void bhhw(Cq_rab* p0, DBs.DBsU p1);
     [DllImport(NK)] internal static extern int bhif(KString* p0, uint p1, uint p2);
     [DllImport(NK)] internal static extern bool bhip(KEnv* p0);
     [DllImport(NK)] internal static extern void bhix(KTimeStamp* p0, KStr* p1);
