@@ -138,6 +138,7 @@ namespace Apl.Tests
                 CmdHost.Type(lse, "AB");
                 lse.HandleOnKeyDown(new KeyEventArgs(Keys.Back));
                 line = lse.NthLine(1);
+                lse.NewCmdBuf(false);
             });
             Assert.Equal(0, pos);
             Assert.Equal("A", line);
