@@ -749,7 +749,7 @@ namespace Apl
 namespace DBs
 {
     public enum DBsU { BBasDBs = 0, NODE = 1, None = 2, UNDEF = 3, Undefined = 4, _BOOLEAN = 5, _NONE_ = 6 }
-    [StructLayout(LayoutKind.Explicit, Size = 36)] public unsafe partial struct KBaseStatement { [FieldOffset(0)] public DBs.KQDBSym* a; [FieldOffset(8)] public DBs.KBaseStatement.StatemntType b; [FieldOffset(12)] public DBs.KBaseStatement.c_t c; [FieldOffset(20)] public int d; [FieldOffset(24)] public int e; [FieldOffset(28)] public int f;
+    [StructLayout(LayoutKind.Explicit, Size = 36)] public unsafe partial struct KBaseStatement { [FieldOffset(0)] public DBs.KQDBSym* a; [FieldOffset(4)] public DBs.KBaseStatement.StatemntType b; [FieldOffset(12)] public DBs.KBaseStatement.c_t c; [FieldOffset(20)] public int d; [FieldOffset(24)] public int e; [FieldOffset(28)] public int f;
         public enum StatemntType { dALV = 0, dALV2 = 1, dALV3 = 2, dANPT = 3, dLCC = 4, dNN = 5, dNONE = 6, kTsComment = 7, kTsKwkOData = 8, kTsKwkOParm = 9, kTsUnknown = 10 }
         [StructLayout(LayoutKind.Explicit, Size = 4)] public unsafe partial struct c_t { [FieldOffset(0)] public uint b; }
     }

@@ -11,6 +11,7 @@ using Xunit;
 namespace Apl.Tests
 {
     /// <summary>The CAD views through the main window's calls, as the kernel made them.</summary>
+    [Collection("AplWnd")]
     public unsafe class CadViewTests
     {
         static KString* K(string s)

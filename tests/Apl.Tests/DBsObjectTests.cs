@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Apl.Tests
 {
+    [Collection("AplWnd")]
     public class DBsObjectTests
     {
         static string[] Texts(TreeNodeCollection c) => c.Cast<TreeNode>().Select(n => n.Text).ToArray();
