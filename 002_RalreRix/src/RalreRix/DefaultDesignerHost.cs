@@ -9,6 +9,7 @@ using System.IO;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace RalreRix
 {
@@ -69,6 +70,7 @@ namespace RalreRix
 			sc.AddService(typeof(IMenuCommandService), menuCommandService);
 			sc.AddService(typeof(DesignerOptionService), optionService);
 			sc.AddService(typeof(System.Windows.Forms.Design.IUIService), uiService);
+			sc.AddService(typeof(IDesignerSerializationService), new XmlDesignerSerializationService(this));
 			selectionService.Inner = (ISelectionService)surface.GetService(typeof(ISelectionService));
 			changeService.Inner = (IComponentChangeService)surface.GetService(typeof(IComponentChangeService));
 			surface.BeginLoad(loader);
@@ -514,6 +516,46 @@ namespace RalreRix
 		public bool ShowToolWindow(Guid toolWindow)
 		{
 			return false;
+		}
+	}
+
+	/// <summary>
+	/// Copy and paste of the designer's standard commands: the copied controls are kept as their
+	/// DLP text (XmlFormatter), and a paste creates them again in the host, each name already in
+	/// use replaced by a free one, shifted by 8 pixels so the copy does not hide its original.
+	/// </summary>
+	internal class XmlDesignerSerializationService : IDesignerSerializationService
+	{
+		private IDesignerHost host;
+
+		public XmlDesignerSerializationService(IDesignerHost host)
+		{
+			this.host = host;
+		}
+
+		public object Serialize(ICollection objects)
+		{
+			return new XmlFormatter(host).WriteObjects(objects).OuterXml;
+		}
+
+		public ICollection Deserialize(object serializationData)
+		{
+			XmlDocument xd = new XmlDocument();
+			xd.LoadXml((string)serializationData);
+			foreach (XmlElement e in xd.SelectNodes("//*[@DsgName]"))
+			{
+				string name = e.GetAttribute("DsgName");
+				for (int i = 1; host.Container.Components[e.GetAttribute("DsgName")] != null; i++)
+					e.SetAttribute("DsgName", name + "_" + i);
+			}
+			ArrayList before = new ArrayList(host.Container.Components);
+			XmlFormatter formatter = new XmlFormatter(host);
+			formatter.Offset = 8;
+			formatter.CreateObjects(xd);
+			ArrayList added = new ArrayList();
+			foreach (IComponent c in host.Container.Components)
+				if (!before.Contains(c)) added.Add(c);
+			return added;
 		}
 	}
 

@@ -45,14 +45,17 @@ namespace RalreRix.QControls
 
 namespace RalreRix.QControls.Dialog
 {
-	/// <summary>Input patterns of entry fields; the names are those 004's GSysString checks.</summary>
-	public enum InputPatternType { None, Alphabetical, FileName, Integer, Decimal, Angle, AlphaNumeric1, AlphaNumeric2, Scientific, UnsignedInteger, UnsignedDecimal }
-
 	public enum ButtonAction { None, OK, Cancel }
 }
 
 namespace RalreRix
 {
+	/// <summary>
+	/// Input patterns of entry fields; the names are those 004's GSysString checks. Not in
+	/// QControls.Dialog: XmlFormatter takes every element whose name is a type there for a control.
+	/// </summary>
+	public enum InputPatternType { None, Alphabetical, FileName, Integer, Decimal, Angle, AlphaNumeric1, AlphaNumeric2, Scientific, UnsignedInteger, UnsignedDecimal }
+
 	/// <summary>The binding names a dialog control type offers.</summary>
 	public interface IBindable
 	{
