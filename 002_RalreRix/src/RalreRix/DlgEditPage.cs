@@ -84,6 +84,8 @@ namespace RalreRix
       LanguageEditor lngEditor;
       Designer designer;
       bool _disposing;
+      // The view shown: an editor's Visible reads false while the page's container is hidden.
+      bool code, lng;
       #endregion 
       
       #region Properties 
@@ -177,7 +179,7 @@ namespace RalreRix
       {
          // The designer holds the only loaded state, so pending text or translation edits are
          // loaded back into it before export.
-         if (codeEditor.Visible || lngEditor.Visible)
+         if (code || lng)
             ShowDesign();
 
          XmlDocument xmlDoc = new XmlDocument();
@@ -278,11 +280,8 @@ namespace RalreRix
 					break;
          }
       }
-      /// <summary>
-      /// The current view is read from editor visibility, not from a separate flag.
-      /// </summary>
-      public bool Code { get { return codeEditor.Visible; } }
-      public bool Lng { get { return lngEditor.Visible; } }
+      public bool Code { get { return code; } }
+      public bool Lng { get { return lng; } }
       public void SetTitle(bool dirty)
       {
          if (host != null)
@@ -310,6 +309,7 @@ namespace RalreRix
          sw.Close();
          codeEditor.DirtyChanged += new CodeEditor.DirtyChangeHandler(DirtyHasChanged);
          codeEditor.Visible = true;
+         code = true;
          codeEditor.BringToFront();
          designer.ViewDesign.SetToolbar("tbXmlEdit");
          this.Cursor = Util.RestoreCursor();
@@ -323,6 +323,7 @@ namespace RalreRix
          lngEditor.Xml = this.GetXml();
          lngEditor.DirtyChanged += new LanguageEditor.DirtyChangeHandler(DirtyHasChanged);
          lngEditor.Visible = true;
+         lng = true;
          lngEditor.BringToFront();
          designer.ViewDesign.SetToolbar("tbLngEdit");
          this.Cursor = Util.RestoreCursor();
@@ -337,19 +338,21 @@ namespace RalreRix
 			{
 				// Only the visible editor supplies the document; if neither is visible, an empty
 				// document is loaded.
-				if (codeEditor.Visible) 
+				if (code) 
 				{
 					xmlDoc.Load(new StringReader(codeEditor.Text));
 					designer.Tools.Visible = true;
                codeEditor.DirtyChanged -= new CodeEditor.DirtyChangeHandler(DirtyHasChanged);
                codeEditor.Visible = false;
+               code = false;
             }
-				else if (lngEditor.Visible)
+				else if (lng)
 				{
 					xmlDoc = lngEditor.Xml;
 					designer.Tools.Visible = true;
                lngEditor.DirtyChanged -= new LanguageEditor.DirtyChangeHandler(DirtyHasChanged);
                lngEditor.Visible = false;
+               lng = false;
 				}
 				designer.ViewProperties.PropertyGrid.Refresh();
             designer.ViewDesign.SetToolbar("tbDlgDesign");
