@@ -71,23 +71,18 @@ namespace CyveRio.DsgControls
 		}
 
 		/// <summary>
-		/// Appends a TableHeader element: a global list writes only its name, a local one its
-		/// headers.
+		/// Appends a TableHeader element with the name, if any, and the headers held: a reference to
+		/// a global list holds no headers (it is cleared when made global), the named list itself
+		/// (the table-header page's) holds both.
 		/// </summary>
 		public void Format(XmlElement xn)
 		{
 			XmlElement th = xn.OwnerDocument.CreateElement("TableHeader");
 			xn.AppendChild(th);
-			switch (Typ)
-			{
-				case DBListTyp.GlobalList:
-					th.SetAttribute("QdsName", qdsName);
-					break;
-				case DBListTyp.LocalList:
-					foreach (TableHeader h in this)
-						h.Format(th);
-					break;
-			}
+			if (Typ == DBListTyp.GlobalList)
+				th.SetAttribute("QdsName", qdsName);
+			foreach (TableHeader h in this)
+				h.Format(th);
 		}
 	}
 }
