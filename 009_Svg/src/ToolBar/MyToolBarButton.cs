@@ -157,9 +157,13 @@ namespace Svg.ToolBar
 		
 		public void PerformClick() {
 			// A button that cannot be selected (disabled or hidden) ignores PerformClick, so its
-			// mnemonic does nothing either.
-			if (CanSelect)
+			// mnemonic does nothing either. A toggle button flips as on a press, so its handler
+			// sees the new state.
+			if (CanSelect) {
+				if (style == ButtonStyles.ToogleButton)
+					ToggleState = !toggleState;
 				OnClick(EventArgs.Empty);
+			}
 		}
 		#endregion
 		#endregion
