@@ -778,6 +778,11 @@ namespace Svg
 					SvgElement newElement = newShape.GetSvgElement();
 					BaseShape s = new BaseShape(newElement);
 					_svgObject.BaseShapes.Add(s);
+					// The new shape becomes the selection, so To Front, To Back and Delete act on it
+					// (the shape selected before the drawing stayed selected).
+					_svgObject.BaseShapes.DeselectAll();
+					s.IsSelected = true;
+					Editor.SetSelectedObject(newElement);
 				}
 				// Insert mode ends after one shape, whether or not a shape was started.
 				newShape = null;
