@@ -472,6 +472,8 @@ namespace CyveRio
             style.SelectionForeColor = System.Drawing.Color.Black;
             style.BackColor = System.Drawing.Color.CornflowerBlue;
             style.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            // Mono paints a header cell with its style's own font, which is not taken from the grid.
+            style.Font = dataGridView1.Font;
             dataGridView1.ColumnHeadersDefaultCellStyle = style;
             dataGridView1.ColumnHeadersHeight = 40;
             dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
@@ -495,6 +497,7 @@ namespace CyveRio
             style.SelectionForeColor = System.Drawing.Color.Black;
             style.BackColor = System.Drawing.Color.CornflowerBlue;
             style.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
+            style.Font = dataGridView1.Font;
             dataGridView1.RowHeadersDefaultCellStyle = style;
             dataGridView1.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
 

@@ -7,8 +7,7 @@ using System.Xml;
 
 using GSys;
 
-// The designer pages of the main window (moved here from GMainWindow.cs): they derive from
-// GSysEditSvgPage, whose base RalreRix.Designer is not built yet, so this file stays out of the build.
+// The designer pages of the main window (moved here from GMainWindow.cs).
 public abstract partial class GMainWindow {
 	public	GEditSvgPage	AddGEditSvgPage (
 		  string	label
@@ -88,6 +87,8 @@ public abstract partial class GMainWindow {
 		, ContainerIndex	ci ) {
 		GWristAnglePage	res
 			= new GWristAnglePage (Module1.GetDbsManager());
+		if ( xmls != null)
+			res.ToolCollectionName = xmls;
 		ExecAddToContainer (label, res, ci);
 		return res;
 	}//ExecAddGWristAnglePage
@@ -98,6 +99,8 @@ public abstract partial class GMainWindow {
 		, ContainerIndex	ci ) {
 		GSlcLinesPage	res
 			= new GSlcLinesPage (Module1.GetDbsManager());
+		if ( gs != null)
+			res.SetObjectNames (gs, null, false);
 		ExecAddToContainer (label, res, ci);
 		return res;
 	}//ExecAddGSlcLinesPage
