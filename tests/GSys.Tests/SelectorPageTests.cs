@@ -84,6 +84,7 @@ namespace GSys.Tests
                 ListView src = (ListView)Get(page, "listViewSrc");
                 int n = src.Items.Count;
                 page.SetObjectNames("TXT:Src", "TXT:Dst", false);
+                page.MakeTopPage();
                 src.Items[2].Selected = true;
                 Call(page, "listViewSrc_KeyDown", src, new KeyEventArgs(Keys.Space));
                 page.Exit();
