@@ -577,8 +577,7 @@ namespace GSys
 			}
 
 		/// <summary>
-		/// The index is 1-based. It is 0 only when there are no children, and it can be passed
-		/// straight to GetSysMenuItemAt.
+		/// The index is 1-based, 0 when no child has the design name id.
 		/// </summary>
 		protected uint FindChildIdx( GSysString id )
 			{
@@ -596,7 +595,7 @@ namespace GSys
 					ok	 = item != null && GSysString.AreEqual(item.DsgName,id) ;
 					} 
 				while ( ! ok && n < ct );
-				return n;
+				return ok ? n : 0;
 				}
 			else
 				return 0;
