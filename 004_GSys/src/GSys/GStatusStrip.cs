@@ -352,10 +352,10 @@ public enum StatusPanelId {
 			  StatusPanelId.LinCol
 			, "Current Line And Column"
 		).ImageIndex = _PinnedIconIdx;
-		Create(
-			  StatusPanelId.IrpIcon
-			, "Push here to Trigger Interrupt Key"
-		).ImageIndex = il.GetImageIdx(new GSysString("IrpButton"));
+		ToolStripStatusLabel	irp
+			= Create(StatusPanelId.IrpIcon, "Push here to Trigger Interrupt Key");
+		irp.ImageIndex = il.GetImageIdx(new GSysString("IrpButton"));
+		irp.Click += new EventHandler(ItemClick);
 		AddCsyBox();
 		AddToolBox();
 		Create(
@@ -366,6 +366,7 @@ public enum StatusPanelId {
 			= Create(StatusPanelId.Wait, "Push here to Exit Wait");
 		wa.Text = "Press Done Button or click here to continue";
 		wa.Visible = false;
+		wa.Click += new EventHandler(ItemClick);
 		ToolStripStatusLabel	ir
 			= Create(StatusPanelId.Info, "New A/B Angles");
 		ir.ImageIndex = il.GetImageIdx(new GSysString("ProbePin"));
@@ -379,6 +380,7 @@ public enum StatusPanelId {
 		= Create(StatusPanelId.StopIcon, "Push here to Stop Part Program");
 		sti.Alignment = ToolStripItemAlignment.Left;
 		sti.ImageIndex = _BreakIconIdx;
+		sti.Click += new EventHandler(ItemClick);
 
 		ToolStripStatusLabel	ws
 			= Create(StatusPanelId.WaitState, "Wait State");
@@ -418,6 +420,20 @@ public enum StatusPanelId {
 		this[StatusPanelId.Command].Visible = true;
 		this[StatusPanelId.Wait].Visible = false;
 	}//ExecSetContinue
+
+	/// <summary>
+	/// A click on the stop or interrupt label goes to the main window, on the Wait label it lets
+	/// the paused caller continue.
+	/// </summary>
+	void	ItemClick (object s, EventArgs ea) {
+		string	nam = ((ToolStripItem)s).Name;
+		if (nam == Enum.GetName(typeof(StatusPanelId), StatusPanelId.Wait))
+			Continue();
+		else if (nam == Enum.GetName(typeof(StatusPanelId), StatusPanelId.StopIcon))
+			Module1.GetMainWindow().StopIpExecution();
+		else
+			Module1.GetMainWindow().QueueIrpButtonClickEvent();
+	}//ItemClick
 
 	void	ExecClearStopped (bool y) {
 		_StopEnabled = y;
