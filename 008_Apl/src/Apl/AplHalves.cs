@@ -673,10 +673,14 @@ namespace Apl
 {
     public partial class GMainUI
     {
-        /// <summary>Keeps the main window's state (layout, bounds) as the DB manager's "MainUIState".</summary>
+        /// <summary>
+        /// Keeps the main window's state (layout, bounds) as the DB manager's "MainUIState": the window
+        /// writes its current state into the elements of the stored one.
+        /// </summary>
         public void SaveMainUIState()
         {
-            GSysString s = ((GSysMainWindow)MainWnd).StateToXmlString(new GSysString("<Form></Form>"));
+            string old = GSysDllStatic.Static.DBsMgr.LoadSysStringFromDBs("MainUIState");
+            GSysString s = ((GSysMainWindow)MainWnd).StateToXmlString(new GSysString(string.IsNullOrEmpty(old) ? "<Form></Form>" : old));
             if (s != null && s.Value != null)
                 GSysDllStatic.Static.DBsMgr.SaveSysStringToDBs("MainUIState", s.Value);
         }
