@@ -361,8 +361,13 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 
 // ( overriden behavior
 
+	/// <summary>
+	/// The base handler loads the form; without it Mono never runs the timers of the window's
+	/// thread.
+	/// </summary>
 	protected override void	OnCreateControl()
 		{
+		base.OnCreateControl();
 		_SysCtrl.SetCreated();
 		}
 

@@ -587,9 +587,14 @@ namespace Apl
     protected override void OnFormClosing(FormClosingEventArgs ea)
     {
       // The interpreter is told to quit only when a close is flagged to be cancelled. The base
-      // handler still runs in every case.
+      // handler still runs in every case. While the kernel waits on the start page, the close
+      // leaves it as its Exit button does.
       if(this._CancelClose) {
         MainLSE.QuitIp();
+        if(StartPage != null && StartPage.WaitingForUser) {
+          StartPage.TerminatingAction = GQStartPage.StartAction.ExitQuindos;
+          StartPage.Resume();
+        }
       }
       base.OnFormClosing(ea);
     }

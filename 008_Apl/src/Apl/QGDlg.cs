@@ -648,6 +648,8 @@ namespace Apl
 		protected override void ExecEnableUserInput()
 		{
 			_ProcInstEnabled = true;
+			// The update timer that OnBeforeResume stopped runs again while the page waits.
+			_WFTimer.Start();
 			base.ExecEnableUserInput();
 		}
 
