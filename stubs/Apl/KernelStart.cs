@@ -56,13 +56,14 @@ namespace Apl
             KString cmd = default(KString);
             IpKeyCode kc;
             KQBaseIpState ips = default(KQBaseIpState);
-            // The start page comes back until its gate lets the user in or the user leaves it.
+            // The start page comes back after a password action and until its gate lets the user in
+            // or the user leaves it.
             bool quit;
             do
             {
                 Module1.ShowStartPage(&ips, &cmd, &kc);
                 quit = mw.StartPage.TerminatingAction == GQStartPage.StartAction.ExitQuindos;
-            } while (!quit && Module1.EnterStartPage());
+            } while (!quit && (Module1.StartPagePwdAction(mw.StartPage.TerminatingAction) || Module1.EnterStartPage()));
             // The start page showed in the help-centre layout; the stored layout comes back.
             ui.StateFromXmlString(state);
             ui.MakeLogoBoxTopPage(false);

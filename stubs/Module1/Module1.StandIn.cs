@@ -1,5 +1,5 @@
 // Stand-in for the native kernel functions of 008's Module1 that the start and the jobs reach: the kernel heap,
-// the singletons, strings and names, the security state and the obfuscated getters (forwarders to Module1's own
+// the singletons, strings and names and the obfuscated getters (forwarders to Module1's own
 // readable getters). Plain working bodies on the kernel layouts (see stubs/Native/KernelHeap.cs).
 using System;
 using System.Runtime.InteropServices;
@@ -104,11 +104,6 @@ internal unsafe partial class Module1
     internal static double QuantityColorGreen(Quantity_Color* c) => ((float*)c)[1];
     internal static double QuantityColorBlue(Quantity_Color* c) => ((float*)c)[2];
 
-    // Security: the licence answers "not licensed" unless its flag in the block is set; the global password
-    // state (locked, entered) is kept in the KQSecurity block.
-    internal static bool QuindosPrg(KQSecurity* s) => ((int*)s)[0] != 0;
-    internal static bool GlobPwdLocked(KQSecurity* s) => ((int*)s)[1] != 0;
-    internal static bool GlobPwdOk(KQSecurity* s) => ((int*)s)[2] != 0;
     /// <summary>Bit n of a status or configuration word.</summary>
     internal static bool GetBit(long v, int n) => n < 64 && ((v >> n) & 1) != 0;
 

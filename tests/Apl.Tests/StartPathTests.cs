@@ -21,13 +21,15 @@ namespace Apl.Tests
         [Fact]
         public unsafe void EnterPageFollowsSecurityState()
         {
+            AplStatics.Start();
             int* sec = (int*)Module1.QSecurity();
             bool prot = GQStartPage.GlobalPwdProtEnabled;
             try
             {
-                sec[0] = 0; sec[1] = 0; sec[2] = 0;
+                sec[0] = 0;
+                Module1.GlobPwdHex = "";
                 Assert.False(GQStartPage.EnterPage());
-                sec[1] = 1;
+                Module1.GlobPwdHex = new GSysByteArray().ToHashedHexString("gate");
                 GQStartPage.GlobalPwdProtEnabled = true;
                 Assert.True(GQStartPage.EnterPage());
                 GQStartPage.GlobalPwdProtEnabled = false;
@@ -35,7 +37,8 @@ namespace Apl.Tests
             }
             finally
             {
-                sec[1] = 0;
+                Module1.GlobPwdHex = "";
+                System.IO.File.Delete(System.IO.Path.Combine(GDBsMgr.DataDir, "GlobalPwd.txt"));
                 GQStartPage.GlobalPwdProtEnabled = prot;
             }
         }
