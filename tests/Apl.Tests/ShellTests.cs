@@ -1,0 +1,159 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Apl;
+using GSys;
+using Xunit;
+
+namespace Apl.Tests
+{
+    public class ShellTests
+    {
+        static void Pump(int ms)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(10)) Application.DoEvents();
+        }
+
+        static Action<Form> Pwd(params string[] pwds)
+        {
+            return box =>
+            {
+                MaskedTextBox[] t = box.Controls.OfType<MaskedTextBox>().ToArray();
+                for (int i = 0; i < pwds.Length; i++) if (pwds[i] != null) t[i].Text = pwds[i];
+                User.Press(box, DialogResult.OK);
+            };
+        }
+
+        // J008A-4: the kernel's bug-report page comes with its action buttons from the shipped page data.
+        [Fact]
+        public void BugReportPageShowsItsButtons()
+        {
+            GMW mw = AplWnd.Get();
+            Module1.GetMainUI().ShowBugReportPage();
+            GQBugReportPage page = mw.BugReportPage;
+            try
+            {
+                foreach (string act in new[] { "EditComment", "AttachFile", "SendMail", "EnterQuindos" })
+                    Assert.IsAssignableFrom<Button>(page.FindNamedControl(act));
+            }
+            finally { page.Resume(); page.HidePage(); }
+        }
+
+        // J008A-7, J008A-8: clicks on the status strip's stop and interrupt labels reach the kernel; a
+        // click on its wait label ends the kernel's any-key wait.
+        [Fact]
+        public unsafe void StripLabelsReachKernel()
+        {
+            GMW mw = AplWnd.Get();
+            GSysStatusStrip st = mw.MainStatusStrip;
+            KSys* sys = Module1.Sys();
+            try
+            {
+                sys->enaUsrStop = 1;
+                st.Items["StopIcon"].PerformClick();
+                Assert.Equal(1, sys->enaUsrAbort);
+                st.Items["IrpIcon"].PerformClick();
+                Assert.Equal(1, sys->IrpButtonClick);
+                DialogResult r = DialogResult.None;
+                Thread k = new Thread(() => r = mw.ShowPressKeyForm());
+                k.Start();
+                while (!st.Waiting()) Pump(10);
+                st.Items["Wait"].PerformClick();
+                while (!k.Join(10)) Application.DoEvents();
+                Assert.Equal(DialogResult.Yes, r);
+            }
+            finally
+            {
+                GQIpXE.ClearUsrInteruptFlag();
+                sys->enaUsrStop = sys->enaUsrAbort = sys->IrpButtonClick = 0;
+            }
+        }
+
+        // J004-4: a menu of the layout XML keeps all its items.
+        [Fact]
+        public void LayoutMenuKeepsEveryItem()
+        {
+            AplStatics.Start();
+            using (LyoWnd w = new LyoWnd())
+            {
+                w.StateFromXmlString(new GSysString("<Form><MainMenu><MenuItem DsgName=\"Edit\"><Text>Edit</Text>" +
+                    "<MenuItem DsgName=\"Cut\" Action=\"Cut\"><Text>Cut</Text></MenuItem>" +
+                    "<MenuItem DsgName=\"Copy\" Action=\"Copy\"><Text>Copy</Text></MenuItem></MenuItem></MainMenu></Form>"));
+                Menu edit = w.MainMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Edit");
+                Assert.Equal(new[] { "Cut", "Copy" }, edit.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+            }
+        }
+
+        // J008A-9: the saved main-window state restores the containers shown when it was saved.
+        [Fact]
+        public void SavedMainStateRestoresContainers()
+        {
+            GMW mw = AplWnd.Get();
+            GDBsMgr db = (GDBsMgr)GSysDllStatic.Static.DBsMgr;
+            string stored = db.LoadSysStringFromDBs("MainUIState");
+            try
+            {
+                mw.StateFromXmlString(new GSysString(stored));
+                int shown = mw.GetVisibility();
+                GQ6Static.UIs.MainUI.SaveMainUIState();
+                mw.StateFromXmlString(new GSysString("<Form><PPXplorer Visible=\"No\"/><RightW Visible=\"No\"/></Form>"));
+                Assert.NotEqual(shown, mw.GetVisibility());
+                mw.StateFromXmlString(new GSysString(db.LoadSysStringFromDBs("MainUIState")));
+                Assert.Equal(shown, mw.GetVisibility());
+            }
+            finally { db.SaveSysStringToDBs("MainUIState", stored); }
+        }
+
+        /// <summary>
+        /// A click on a start-page button, then the kernel's part: the page's action (answering the
+        /// password dialog with steps) and the page shown again.
+        /// </summary>
+        static bool Press(GMW mw, string button, params Action<Form>[] steps)
+        {
+            User.Click(mw.StartPage.FindNamedControl(button));
+            bool done = User.At(mw.PassWordDialog, () => Module1.StartPagePwdAction(mw.StartPage.TerminatingAction), steps);
+            Module1.GetMainUI().ShowStartPage();
+            return done;
+        }
+
+        // J008A-2, J008A-3, J008M-6: a password set through the start page's button is stored; with
+        // the protection on, the page hides Enter while it is up and the gate refuses; the protection
+        // goes off only with the right password, then Enter shows and the gate lets the user in.
+        [Fact]
+        public void StartPagePasswordGuardsEnter()
+        {
+            GMW mw = AplWnd.Get();
+            bool prot = GQStartPage.GlobalPwdProtEnabled;
+            mw.Show();
+            try
+            {
+                Module1.GetMainUI().ShowStartPage();
+                Control enter = mw.StartPage.FindNamedControl("EnterQuindos");
+                Assert.True(Press(mw, "CreGblPwd", Pwd(null, "pw7", "pw7")));
+                Assert.Equal(new GSysByteArray().ToHashedHexString("pw7"), Module1.GlobPwdHex);
+                GQStartPage.GlobalPwdProtEnabled = false;
+                Assert.True(Press(mw, "EnaGblPwd"));
+                Assert.Equal(0, User.Showings);
+                Pump(700);
+                Assert.False(enter.Visible);
+                Assert.True(GQStartPage.EnterPage());
+                Assert.True(Press(mw, "EnaGblPwd", Pwd("pw8"), Pwd("pw7")));
+                Assert.Equal(2, User.Showings);
+                Pump(700);
+                Assert.True(enter.Visible);
+                Assert.False(GQStartPage.EnterPage());
+            }
+            finally
+            {
+                Module1.GlobPwdHex = "";
+                File.Delete(Path.Combine(GDBsMgr.DataDir, "GlobalPwd.txt"));
+                GQStartPage.GlobalPwdProtEnabled = prot;
+                mw.Hide();
+                if (mw.StartPage != null) { mw.StartPage.Resume(); mw.StartPage.HidePage(); }
+            }
+        }
+    }
+}
