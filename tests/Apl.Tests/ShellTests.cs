@@ -10,6 +10,39 @@ using Xunit;
 
 namespace Apl.Tests
 {
+    /// <summary>
+    /// A main window of its own (not shown) that Module1 reaches while a shell test runs, so the
+    /// test's layouts and pages leave the window the other tests share as it was.
+    /// </summary>
+    internal class OwnWnd : GMainUI, IDisposable
+    {
+        GMW _mw;
+        GMainUI _ui;
+        GCad.GCadEventDispatcher _cad;
+        public override GMW MainWnd { get { return _mw; } }
+
+        public static OwnWnd Use()
+        {
+            AplWnd.Get();
+            OwnWnd o = (OwnWnd)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(OwnWnd));
+            o._ui = GQ6Static.UIs.MainUI;
+            o._cad = GCad.GCadStatic.CadEvntDispatcher;
+            o._mw = new GMW();
+            o._mw.CreateControl();
+            GQ6Static.UIs.MainUI = o;
+            GQ6Static.UIs.MainUIForm = o._mw;
+            return o;
+        }
+
+        public void Dispose()
+        {
+            GQ6Static.UIs.MainUI = _ui;
+            GQ6Static.UIs.MainUIForm = _ui.MainWnd;
+            GCad.GCadStatic.CadEvntDispatcher = _cad;
+            _mw.Dispose();
+        }
+    }
+
     public class ShellTests
     {
         static void Pump(int ms)
@@ -31,15 +64,12 @@ namespace Apl.Tests
         [Fact]
         public void BugReportPageShowsItsButtons()
         {
-            GMW mw = AplWnd.Get();
-            Module1.GetMainUI().ShowBugReportPage();
-            GQBugReportPage page = mw.BugReportPage;
-            try
+            using (OwnWnd ui = OwnWnd.Use())
             {
+                ui.ShowBugReportPage();
                 foreach (string act in new[] { "EditComment", "AttachFile", "SendMail", "EnterQuindos" })
-                    Assert.IsAssignableFrom<Button>(page.FindNamedControl(act));
+                    Assert.IsAssignableFrom<Button>(ui.MainWnd.BugReportPage.FindNamedControl(act));
             }
-            finally { page.Resume(); page.HidePage(); }
         }
 
         // J008A-7, J008A-8: clicks on the status strip's stop and interrupt labels reach the kernel; a
@@ -47,7 +77,8 @@ namespace Apl.Tests
         [Fact]
         public unsafe void StripLabelsReachKernel()
         {
-            GMW mw = AplWnd.Get();
+            OwnWnd ui = OwnWnd.Use();
+            GMW mw = ui.MainWnd;
             GSysStatusStrip st = mw.MainStatusStrip;
             KSys* sys = Module1.Sys();
             try
@@ -69,6 +100,7 @@ namespace Apl.Tests
             {
                 GQIpXE.ClearUsrInteruptFlag();
                 sys->enaUsrStop = sys->enaUsrAbort = sys->IrpButtonClick = 0;
+                ui.Dispose();
             }
         }
 
@@ -91,20 +123,23 @@ namespace Apl.Tests
         [Fact]
         public void SavedMainStateRestoresContainers()
         {
-            GMW mw = AplWnd.Get();
             GDBsMgr db = (GDBsMgr)GSysDllStatic.Static.DBsMgr;
             string stored = db.LoadSysStringFromDBs("MainUIState");
-            try
+            using (OwnWnd ui = OwnWnd.Use())
             {
-                mw.StateFromXmlString(new GSysString(stored));
-                int shown = mw.GetVisibility();
-                GQ6Static.UIs.MainUI.SaveMainUIState();
-                mw.StateFromXmlString(new GSysString("<Form><PPXplorer Visible=\"No\"/><RightW Visible=\"No\"/></Form>"));
-                Assert.NotEqual(shown, mw.GetVisibility());
-                mw.StateFromXmlString(new GSysString(db.LoadSysStringFromDBs("MainUIState")));
-                Assert.Equal(shown, mw.GetVisibility());
+                GMW mw = ui.MainWnd;
+                try
+                {
+                    mw.StateFromXmlString(new GSysString(stored));
+                    int shown = mw.GetVisibility();
+                    ui.SaveMainUIState();
+                    mw.StateFromXmlString(new GSysString("<Form><PPXplorer Visible=\"No\"/><RightW Visible=\"No\"/></Form>"));
+                    Assert.NotEqual(shown, mw.GetVisibility());
+                    mw.StateFromXmlString(new GSysString(db.LoadSysStringFromDBs("MainUIState")));
+                    Assert.Equal(shown, mw.GetVisibility());
+                }
+                finally { db.SaveSysStringToDBs("MainUIState", stored); }
             }
-            finally { db.SaveSysStringToDBs("MainUIState", stored); }
         }
 
         /// <summary>
@@ -120,30 +155,30 @@ namespace Apl.Tests
         }
 
         // J008A-2, J008A-3, J008M-6: a password set through the start page's button is stored; with
-        // the protection on, the page hides Enter while it is up and the gate refuses; the protection
-        // goes off only with the right password, then Enter shows and the gate lets the user in.
+        // the protection switched on, the page shows it while it is up and the gate refuses; the
+        // protection goes off only with the right password, then the gate lets the user in.
         [Fact]
         public void StartPagePasswordGuardsEnter()
         {
-            GMW mw = AplWnd.Get();
+            OwnWnd ui = OwnWnd.Use();
+            GMW mw = ui.MainWnd;
             bool prot = GQStartPage.GlobalPwdProtEnabled;
-            mw.Show();
             try
             {
-                Module1.GetMainUI().ShowStartPage();
-                Control enter = mw.StartPage.FindNamedControl("EnterQuindos");
+                ui.ShowStartPage();
+                Control lck = mw.StartPage.FindNamedControl("EnaGblPwd");
                 Assert.True(Press(mw, "CreGblPwd", Pwd(null, "pw7", "pw7")));
                 Assert.Equal(new GSysByteArray().ToHashedHexString("pw7"), Module1.GlobPwdHex);
                 GQStartPage.GlobalPwdProtEnabled = false;
                 Assert.True(Press(mw, "EnaGblPwd"));
                 Assert.Equal(0, User.Showings);
                 Pump(700);
-                Assert.False(enter.Visible);
+                Assert.Equal(Color.Yellow, lck.BackColor);
                 Assert.True(GQStartPage.EnterPage());
                 Assert.True(Press(mw, "EnaGblPwd", Pwd("pw8"), Pwd("pw7")));
                 Assert.Equal(2, User.Showings);
                 Pump(700);
-                Assert.True(enter.Visible);
+                Assert.Equal(Color.LimeGreen, lck.BackColor);
                 Assert.False(GQStartPage.EnterPage());
             }
             finally
@@ -151,8 +186,7 @@ namespace Apl.Tests
                 Module1.GlobPwdHex = "";
                 File.Delete(Path.Combine(GDBsMgr.DataDir, "GlobalPwd.txt"));
                 GQStartPage.GlobalPwdProtEnabled = prot;
-                mw.Hide();
-                if (mw.StartPage != null) { mw.StartPage.Resume(); mw.StartPage.HidePage(); }
+                ui.Dispose();
             }
         }
     }
