@@ -92,14 +92,15 @@ namespace Apl
       return (HWND__*)(uint)GetI4Handle();
     }
     /// <summary>
-    /// A device message nobody handled goes into the error log and is shown.
+    /// A device message nobody handled goes into the error log with its text (the message starts
+    /// with its text as a KString) and is shown. The device thread does not wait for the log: the
+    /// entry is made on the window's thread, where the log's pages have their windows.
     /// </summary>
-    public void HandleUnsolErrorFromDME(UnsolMsgFromDMEEventArgs ea)
+    public unsafe void HandleUnsolErrorFromDME(UnsolMsgFromDMEEventArgs ea)
     {
-      GQErrorLogItm eli = new GQErrorLogItm("DME", "", "Unsolicited message from the measuring device", "");
-      eli.ApnToLog(true);
+      GQErrorLogItm eli = new GQErrorLogItm("DME", "", "Unsolicited message from the measuring device", new GString((KString*)ea._msg, false).Value);
       ea._handled = true;
-      ShowLastError = true;
+      BeginInvoke(new MethodInvoker(() => { eli.ApnToLog(true); ShowLastError = true; }));
     }
     public unsafe bool ReqString(KString* s, KString* d, DBsU u, TypeId.QDaTy t, KString* n, int i)
     {

@@ -1,0 +1,78 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Apl;
+using GSys;
+using Xunit;
+
+namespace Apl.Tests
+{
+    public class DeviceMessageTests
+    {
+        static unsafe IppDME.KDMEMsg* Msg(string s)
+        {
+            IppDME.KDMEMsg* m = (IppDME.KDMEMsg*)Module1.@new((uint)sizeof(IppDME.KDMEMsg));
+            Module1.GToKString(s, (KString*)m);
+            return m;
+        }
+
+        // J008A-23: two unsolicited device messages in a row, raised on a device-side thread and
+        // handled by the main command buffer, both reach the main window's error log with their
+        // text, without the device thread waiting on the window.
+        [Fact]
+        public unsafe void TwoDeviceMessagesReachErrorLog()
+        {
+            AplStatics.Start();
+            GUIs uis = GQ6Static.UIs;
+            GMainUI oldUi = uis.MainUI;
+            GSysMainWindow oldForm = uis.MainUIForm;
+            int errId = GQErrorLogItm.LogId, infoId = GQInfoLogItm.LogId;
+            GMainUI ui = null;
+            string f = Path.GetTempFileName();
+            bool done = false;
+            try
+            {
+                // As at the start, no main window is published while the main UI makes its logs.
+                uis.MainUIForm = null;
+                ui = new GMainUI();
+                // A window left blocked by a failure does not keep the test process alive.
+                ((Thread)typeof(GSysUI).GetField("_Thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui)).IsBackground = true;
+                uis.MainUI = ui;
+                ui.StateFromXmlString(new GSysString(GSysDllStatic.Static.DBsMgr.LoadSysStr("MainUIState")));
+                GQDMEIdle idle = new GQDMEIdle(Module1.DME());
+                idle.UnsolMsgFromDME += new GQMainLSEPage(null).OnUnsolMsgFromDME;
+                for (int i = 1; i <= 2; i++)
+                {
+                    UnsolMsgFromDMEEventArgs ea = new UnsolMsgFromDMEEventArgs(Msg("Probe hit " + i), default(IppDME.KDMETaskTbl.TaskId));
+                    Thread dev = new Thread(() => idle.OnUnsolMsgFromDME(ea)) { IsBackground = true };
+                    dev.Start();
+                    Assert.True(dev.Join(5000));
+                    Assert.True(ea._handled);
+                }
+                ui.MainWnd.Invoke(new MethodInvoker(() => { }));
+                ui[GQErrorLogItm.LogId].SaveAsText(f);
+                string[] l = File.ReadAllLines(f);
+                Assert.Equal(2, l.Length);
+                Assert.EndsWith("Probe hit 1", l[0]);
+                Assert.EndsWith("Probe hit 2", l[1]);
+                done = true;
+            }
+            finally
+            {
+                File.Delete(f);
+                if (done)
+                {
+                    ui.ResetCancelClose();
+                    ui.CloseMainWindow();
+                }
+                typeof(GUIs).GetField("_MainUI", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(uis, oldUi);
+                uis.MainUIForm = oldForm;
+                GQErrorLogItm.LogId = errId;
+                GQInfoLogItm.LogId = infoId;
+            }
+        }
+    }
+}
