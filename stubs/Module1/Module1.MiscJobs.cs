@@ -1,6 +1,7 @@
 // Stand-in for the native kernel: its part for the device engine, the DB XML texts and the string arrays
 // (relational-DB export, statistics, prescripts). A string array keeps its count at +12, its capacity at +16
-// and its 32-bit pointer to the 32-bit KString pointers at +24.
+// and its 32-bit pointer to the 32-bit KString pointers at +24. An interpreter state keeps its errors in a
+// list at +8 (32-bit pointer to the records, their count at +12) and its highest severity at +28.
 using System;
 
 internal unsafe partial class Module1
@@ -51,4 +52,34 @@ internal unsafe partial class Module1
 
     /// <summary>Clears the device engine's errors: nothing is left to redo.</summary>
     internal static void bhhd(KQDMEXeEng* e) => e->_Redo = false;
+
+    /// <summary>
+    /// Records an error in the state: a record (laid out by InitError) appended to the state's error
+    /// list, and the state's severity raised to sv.
+    /// </summary>
+    internal static void aqsg(KState* s, int ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac)
+    {
+        byte* p = (byte*)s;
+        uint n = *(uint*)(p + 12);
+        byte* d = (byte*)*(uint*)(p + 8);
+        byte* nd = (byte*)@new((n + 1) * (uint)sizeof(KErro));
+        System.Buffer.MemoryCopy(d, nd, n * sizeof(KErro), n * sizeof(KErro));
+        delete(d);
+        InitError((KErro*)(nd + n * sizeof(KErro)), ec, ep, sv, cl, fac);
+        *(uint*)(p + 8) = (uint)nd;
+        *(uint*)(p + 12) = n + 1;
+        RaiseSeverity(s, sv);
+    }
+
+    internal static void aqsg(KState* s, uint ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac) => aqsg(s, (int)ec, ep, sv, cl, fac);
+
+    /// <summary>Cuts the list a (records at +0, count at +4) down to n records; returns the count.</summary>
+    internal static uint arlv(be* a, uint n)
+    {
+        uint* c = (uint*)((byte*)a + 4);
+        if (*c > n) *c = n;
+        return *c;
+    }
+
+    internal static void arlv(be* a, int n) => arlv(a, (uint)n);
 }

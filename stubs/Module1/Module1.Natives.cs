@@ -90,8 +90,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void _invalid_parameter_noinfo();
     [DllImport(NK)] internal static extern long _mktime64(tm* p0);
     [DllImport(NK)] internal static extern KString* aqre(KString* p0, uint p1);
-    [DllImport(NK)] internal static extern void aqsg(KState* p0, uint p1, uint p2, ErrSevCode p3, DrareNoClassId p4, Facility p5);
-    [DllImport(NK)] internal static extern void aqsg(KState* p0, int p1, uint p2, ErrSevCode p3, DrareNoClassId p4, Facility p5);
     [DllImport(NK)] internal static extern uint aqsr(KStr* p0);
     [DllImport(NK)] internal static extern void aqtg(KData* p0);
     [DllImport(NK)] internal static extern bool aquh(KD3* p0);
@@ -127,8 +125,6 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void arlp(bd* p0, KString* p1);
     [DllImport(NK)] internal static extern bd.KLPtr* arlr(bd* p0, int p1);
     [DllImport(NK)] internal static extern void arlt(bf* p0, uint p1);
-    [DllImport(NK)] internal static extern uint arlv(be* p0, uint p1);
-    [DllImport(NK)] internal static extern void arlv(be* p0, int p1);
     [DllImport(NK)] internal static extern void arlx(bj* p0, uint p1);
     [DllImport(NK)] internal static extern void arly(bg* p0, bg* p1);
     [DllImport(NK)] internal static extern void arma(bm* p0, uint p1);

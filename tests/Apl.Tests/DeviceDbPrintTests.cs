@@ -75,4 +75,37 @@ namespace Apl.Tests
             }
         }
     }
+
+    public class RelDBsStateTests
+    {
+        // J008A-24: a connection to a server that cannot be reached reads as an error, and the
+        // program's driver then reports "not connected" in the interpreter state as an error of the
+        // data base; the state's own reset clears it.
+        [Fact]
+        public unsafe void UnreachableServerNotConnectedInState()
+        {
+            KState* st = (KState*)Module1.@new((uint)sizeof(KState));
+            Module1.InitState(st);
+            GQ6Static.RDB = new GQSql();
+            try
+            {
+                Assert.False(GQ6Static.RDB.OpenConnection("Data Source=localhost,1;Connect Timeout=2;User ID=u;Password=p"));
+                Assert.False(GQ6Static.RDB.RelDBsOk);
+                Assert.False(Module1.GetRelDBs(st).CheckRelDBsOk(st));
+            }
+            finally
+            {
+                GQ6Static.CloseRDB();
+            }
+            Assert.False(Module1.StateIsOk(st));
+            Assert.Equal(1u, Module1.azce(st));
+            byte* e = (byte*)*(uint*)((byte*)st + 8);
+            Assert.Equal(1, *(int*)(e + 4));
+            Assert.Equal((int)ErrSevCode.Error, *(int*)(e + 12));
+            Assert.Equal((int)Facility.DATABASE, *(int*)(e + 20));
+            Module1.ResetState(st);
+            Assert.True(Module1.StateIsOk(st));
+            Assert.Equal(0u, Module1.azce(st));
+        }
+    }
 }

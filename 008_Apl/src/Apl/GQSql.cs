@@ -311,6 +311,9 @@ namespace Apl
                {
                    // Only the first error of the collection is kept.
                    _ErrorCode=ex.Errors[0].Number;
+                   // Mono's client numbers a failed connection 0, which would read as no error:
+                   // the exception's own code stands in for it.
+                   if (_ErrorCode == 0) _ErrorCode = ex.ErrorCode;
                     _LastErrorMessage=ex.Errors[0].Message;
 
         }
