@@ -108,4 +108,49 @@ namespace Apl.Tests
             Assert.Equal(0u, Module1.azce(st));
         }
     }
+
+    public class PrintPagesTests
+    {
+        /// <summary>Prints the next page of d with room for the rows given; which rows got ink.</summary>
+        static bool[] Rows(PrintDoc d, int rows, out bool more)
+        {
+            using (Bitmap b = new Bitmap(500, 400))
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                g.Clear(Color.White);
+                more = d.Page(g, rows);
+                int h = (int)Math.Ceiling(new Font(FontFamily.GenericMonospace, 9f).GetHeight(g));
+                return Enumerable.Range(0, rows).Select(r =>
+                    Enumerable.Range(r * h, h).Any(y => Enumerable.Range(0, 100).Any(x => b.GetPixel(x, y).R < 128))).ToArray();
+            }
+        }
+
+        // J008A-27: a line wrapped across a page end goes on at the top of the next page, a page
+        // that ends with a line asks for another while lines are left, and a page that ends with the
+        // last row of the text ends the document.
+        [Fact]
+        public unsafe void WrappedLineGoesOnAndFullPageEnds()
+        {
+            string f = MiscData.Put("AplTestWrap", ".txt", "ab\ncdefghijkl\nm");
+            try
+            {
+                GKQDBTxt txt = new GKQDBTxt(MiscData.QName("AplTestWrap"));
+                Assert.True(txt.Load());
+                PrintDoc d = new PrintDoc(txt, 4);
+                bool more;
+                Assert.Equal(new[] { true, true }, Rows(d, 2, out more));
+                Assert.True(more);
+                Assert.Equal(new[] { true, true }, Rows(d, 2, out more));
+                Assert.True(more);
+                Assert.Equal(new[] { true, false }, Rows(d, 2, out more));
+                Assert.False(more);
+                Assert.Equal(new[] { true, true, true }, Rows(new PrintDoc(txt, 0), 3, out more));
+                Assert.False(more);
+            }
+            finally
+            {
+                File.Delete(f);
+            }
+        }
+    }
 }

@@ -54,16 +54,21 @@ namespace Apl
 	{
 		int _Line;
 
+		/// <summary>The rest of a wrapped line that did not fit on the last page.</summary>
+		string _Rest;
+
 		protected override void OnBeginPrint(PrintEventArgs e)
 		{
 			_Line = 0;
+			_Rest = null;
 			_LinesPrinted = 0;
 			base.OnBeginPrint(e);
 		}
 
 		/// <summary>
 		/// Fills the page with the printable's lines (cut into pieces of _WrapAt characters when
-		/// given); another page follows while lines are left.
+		/// given), starting with the rest of a line the last page cut; another page follows while
+		/// a rest or a line is left.
 		/// </summary>
 		protected override unsafe void OnPrintPage(PrintPageEventArgs e)
 		{
@@ -71,11 +76,12 @@ namespace Apl
 				_PrintFont = new Font(FontFamily.GenericMonospace, 9f);
 			float h = _PrintFont.GetHeight(e.Graphics);
 			float y = e.MarginBounds.Top;
-			string s = null;
+			string s = _Rest;
 			int line = _Line;
 			while (y + h <= e.MarginBounds.Bottom)
 			{
-				s = _ToPrint.NextLineToPrint(&line, _All);
+				if (s == null)
+					s = _ToPrint.NextLineToPrint(&line, _All);
 				if (s == null)
 					break;
 				do
@@ -86,9 +92,13 @@ namespace Apl
 					y += h;
 					_LinesPrinted++;
 				} while (s.Length > 0 && y + h <= e.MarginBounds.Bottom);
+				if (s.Length == 0)
+					s = null;
 			}
 			_Line = line;
-			e.HasMorePages = s != null;
+			_Rest = s;
+			int next = line;
+			e.HasMorePages = s != null || _ToPrint.NextLineToPrint(&next, _All) != null;
 			base.OnPrintPage(e);
 		}
 	}
