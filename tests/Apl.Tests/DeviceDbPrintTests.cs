@@ -31,6 +31,7 @@ namespace Apl.Tests
             GSysMainWindow oldForm = uis.MainUIForm;
             int errId = GQErrorLogItm.LogId, infoId = GQInfoLogItm.LogId;
             GMainUI ui = null;
+            GQMainLSEPage lse = null;
             string f = Path.GetTempFileName();
             bool done = false;
             try
@@ -43,7 +44,8 @@ namespace Apl.Tests
                 uis.MainUI = ui;
                 ui.StateFromXmlString(new GSysString(GSysDllStatic.Static.DBsMgr.LoadSysStr("MainUIState")));
                 GQDMEIdle idle = new GQDMEIdle(Module1.DME());
-                idle.UnsolMsgFromDME += new GQMainLSEPage(null).OnUnsolMsgFromDME;
+                lse = new GQMainLSEPage(null);
+                idle.UnsolMsgFromDME += lse.OnUnsolMsgFromDME;
                 for (int i = 1; i <= 2; i++)
                 {
                     UnsolMsgFromDMEEventArgs ea = new UnsolMsgFromDMEEventArgs(Msg("Probe hit " + i), default(IppDME.KDMETaskTbl.TaskId));
@@ -63,6 +65,8 @@ namespace Apl.Tests
             finally
             {
                 File.Delete(f);
+                // The buffer's timer goes with the test: it would tick into later tests.
+                lse?.BeforeDeletePage();
                 if (done)
                 {
                     ui.ResetCancelClose();

@@ -43,6 +43,7 @@ namespace Apl.Tests
         }
     }
 
+    [Collection("AplWnd")]
     public class ShellTests
     {
         static void Pump(int ms)
@@ -89,11 +90,12 @@ namespace Apl.Tests
                 st.Items["IrpIcon"].PerformClick();
                 Assert.Equal(1, sys->IrpButtonClick);
                 DialogResult r = DialogResult.None;
-                Thread k = new Thread(() => r = mw.ShowPressKeyForm());
+                Thread k = new Thread(() => r = mw.ShowPressKeyForm()) { IsBackground = true };
                 k.Start();
-                while (!st.Waiting()) Pump(10);
+                for (int i = 0; i < 1000 && !st.Waiting(); i++) Pump(10);
                 st.Items["Wait"].PerformClick();
-                while (!k.Join(10)) Application.DoEvents();
+                for (int i = 0; i < 1000 && !k.Join(10); i++) Application.DoEvents();
+                Assert.False(k.IsAlive);
                 Assert.Equal(DialogResult.Yes, r);
             }
             finally
