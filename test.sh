@@ -11,6 +11,6 @@ RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 run() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
 failed=""
 for t in $(sed -n 's|.*Path="tests/\([^/]*\)/.*|\1|p' All.slnx); do
-  run mono "$RUNNER" "bin/Debug/$t.dll" -noappdomain -parallel none $XUNIT_ARGS || failed="$failed $t"
+  run timeout 600 mono "$RUNNER" "bin/Debug/$t.dll" -noappdomain -parallel none $XUNIT_ARGS || failed="$failed $t"
 done
 [ -z "$failed" ] || { echo "FAILED:$failed"; exit 1; }
