@@ -7,6 +7,7 @@ using GCad;
 using GSys;
 using OCAS;
 using Xunit;
+using static Apl.Tests.TableMeasTests;
 
 namespace Apl.Tests
 {
@@ -14,12 +15,6 @@ namespace Apl.Tests
     [Collection("AplWnd")]
     public unsafe class CadViewTests
     {
-        static KString* K(string s)
-        {
-            KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
-            KStrings.Set(k, s);
-            return k;
-        }
 
         static T Find<T>(Control c) where T : Control
         {

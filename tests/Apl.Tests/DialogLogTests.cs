@@ -61,7 +61,7 @@ namespace Apl.Tests
     {
         static string Hash(string s) { return new GSysByteArray().ToHashedHexString(s); }
 
-        static Action<Form> Enter(params string[] pwds)
+        internal static Action<Form> Enter(params string[] pwds)
         {
             return box =>
             {

@@ -9,6 +9,7 @@ using Drareno.PlotControls;
 using GCad;
 using GSys;
 using Xunit;
+using static Apl.Tests.TableMeasTests;
 
 namespace Apl.Tests
 {
@@ -110,12 +111,6 @@ namespace Apl.Tests
                 Assert.True(i == 2 || dev.Deviations[2].Value > dev.Deviations[i].Value);
         }
 
-        static KString* K(string s)
-        {
-            KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
-            KStrings.Set(k, s);
-            return k;
-        }
 
         // J008A-17: the visual evaluation page lists the evaluations of the page it shows by their symbol names.
         [Fact]

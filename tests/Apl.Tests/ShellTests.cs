@@ -51,15 +51,6 @@ namespace Apl.Tests
             for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(10)) Application.DoEvents();
         }
 
-        static Action<Form> Pwd(params string[] pwds)
-        {
-            return box =>
-            {
-                MaskedTextBox[] t = box.Controls.OfType<MaskedTextBox>().ToArray();
-                for (int i = 0; i < pwds.Length; i++) if (pwds[i] != null) t[i].Text = pwds[i];
-                User.Press(box, DialogResult.OK);
-            };
-        }
 
         // J008A-4: the kernel's bug-report page comes with its action buttons from the shipped page data.
         [Fact]
@@ -169,7 +160,7 @@ namespace Apl.Tests
             {
                 ui.ShowStartPage();
                 Control lck = mw.StartPage.FindNamedControl("EnaGblPwd");
-                Assert.True(Press(mw, "CreGblPwd", Pwd(null, "pw7", "pw7")));
+                Assert.True(Press(mw, "CreGblPwd", PassWordDialogTests.Enter(null, "pw7", "pw7")));
                 Assert.Equal(new GSysByteArray().ToHashedHexString("pw7"), Module1.GlobPwdHex);
                 GQStartPage.GlobalPwdProtEnabled = false;
                 Assert.True(Press(mw, "EnaGblPwd"));
@@ -177,7 +168,7 @@ namespace Apl.Tests
                 Pump(700);
                 Assert.Equal(Color.Yellow, lck.BackColor);
                 Assert.True(GQStartPage.EnterPage());
-                Assert.True(Press(mw, "EnaGblPwd", Pwd("pw8"), Pwd("pw7")));
+                Assert.True(Press(mw, "EnaGblPwd", PassWordDialogTests.Enter("pw8"), PassWordDialogTests.Enter("pw7")));
                 Assert.Equal(2, User.Showings);
                 Pump(700);
                 Assert.Equal(Color.LimeGreen, lck.BackColor);

@@ -65,7 +65,7 @@ namespace Apl.Tests
 
         const string EvaCols = "<Table><TableColHdr Dsc=\"A\" Visible=\"Yes\"/><TableColHdr Dsc=\"N\" Visible=\"Yes\"/></Table>";
 
-        static KString* K(string s)
+        internal static KString* K(string s)
         {
             KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
             KStrings.Set(k, s);

@@ -3,18 +3,13 @@ using Apl;
 using GCad;
 using OCAS;
 using Xunit;
+using static GCadJobTests;
 
 // The CAD session's XML and the section lines, through the GCad classes as the views use them.
 public unsafe class CadViewTests
 {
     static CadViewTests() { KernelStart.SetInstDir(); GQ6Static.InitInst("Apl"); }
 
-    static KString* K(string s)
-    {
-        KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
-        KStrings.Set(k, s);
-        return k;
-    }
 
     // J008G-6: the session's XML lists each document with its name and file.
     [Fact]

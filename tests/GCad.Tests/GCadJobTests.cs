@@ -14,7 +14,7 @@ public unsafe class GCadJobTests
     // The program's static system (environment, DB manager) that the GCad classes reach through Module1.
     static GCadJobTests() { KernelStart.SetInstDir(); GQ6Static.InitInst("Apl"); }
 
-    static KString* K(string s)
+    internal static KString* K(string s)
     {
         KString* k = (KString*)NativeHeap.Alloc((uint)sizeof(KString));
         KStrings.Set(k, s);
