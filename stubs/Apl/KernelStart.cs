@@ -26,6 +26,19 @@ namespace Apl
                     k.SetValue("InstDir", System.IO.Path.GetDirectoryName(typeof(KernelStart).Assembly.Location) + "/");
         }
 
+        /// <summary>
+        /// The main UI makes its logs without columns; each names its layout (LayoutId), which the
+        /// kernel's DB holds: the logs get their columns from it and then show their entries as rows.
+        /// </summary>
+        internal static void ApplyLogLayouts(GMainUI ui)
+        {
+            for (uint n = 1; n <= (uint)ui.ErrorLogs.Count; n++)
+            {
+                GDef.GLogView lv = ui.ErrorLogs.GetNthLogView(n);
+                lv.StateFromXmlString(GSysDllStatic.Static.DBsMgr.LoadGSysStr(lv.LayoutId));
+            }
+        }
+
         internal static int Run(string aplnam)
         {
             SetInstDir();
@@ -35,6 +48,7 @@ namespace Apl
             GQ6Static.DMEIdle.StartThread();
             GMainUI ui = new GMainUI();
             GQ6Static.UIs.MainUI = ui;
+            ApplyLogLayouts(ui);
             GMW mw = ui.MainWnd;
             mw.MainLSE = mw.AddGQMainLSEPage("MainLSE", null, ContainerIndex.MainWIdx);
             mw.MainCmdTree = mw.AddGQCmdTreePage("CmdTree", null, ContainerIndex.PPXplorerWIdx);

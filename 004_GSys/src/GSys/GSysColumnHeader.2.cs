@@ -19,7 +19,7 @@ public partial class GSysColumnHeader
       string s = v.Value.Trim();
       switch ((IdAttr)_Props.GetXmlAttr(n, inxml))
       {
-        case IdAttr.AttrDescriptorCode: DescriptorCode = v.IntDsc(); break;
+        case IdAttr.AIdDescriptorCode: DescriptorCode = v.IntDsc(); break;
         case IdAttr.AIdWidth:
           {
             int w;

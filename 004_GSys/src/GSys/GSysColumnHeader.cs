@@ -147,7 +147,7 @@ public partial class GSysColumnHeader: ColumnHeader
 
 
   private enum IdAttr
-  { AttrDescriptorCode
+  { AIdDescriptorCode
   , AIdVisible
   , AIdType
   , AIdTextAlign
