@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Apl;
+using GDef;
 using GSys;
 using Xunit;
 
@@ -19,9 +20,39 @@ namespace Apl.Tests
             return m;
         }
 
-        // J008A-23: two unsolicited device messages in a row, raised on a device-side thread and
-        // handled by the main command buffer, both reach the main window's error log with their
-        // text, without the device thread waiting on the window.
+        /// <summary>
+        /// Dark pixels on the screen in the log's first row (the rows are drawn by the list view's own
+        /// child windows, which DrawToBitmap leaves out under Mono); waits at most five seconds for the
+        /// window to draw them.
+        /// </summary>
+        static int FirstRowInk(GLogView lv)
+        {
+            Func<int> ink = () =>
+            {
+                Rectangle r = lv.RectangleToScreen(Rectangle.Intersect(lv.Items[0].Bounds, lv.ClientRectangle));
+                int n = 0;
+                using (Bitmap b = new Bitmap(r.Width, r.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(b)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                    for (int y = 0; y < b.Height; y++)
+                        for (int x = 0; x < b.Width; x++)
+                            if (b.GetPixel(x, y).GetBrightness() < 0.4f) n++;
+                }
+                return n;
+            };
+            int got = 0;
+            for (int i = 0; i < 50 && got < 50; i++)
+            {
+                Thread.Sleep(100);
+                got = (int)lv.Invoke(ink);
+            }
+            return got;
+        }
+
+        // J008A-23, J008A-10: two unsolicited device messages in a row, raised on a device-side thread
+        // and handled by the main command buffer, both reach the main window's error log with their
+        // text, without the device thread waiting on the window; with the layouts the logs name (as
+        // the kernel applies them) they and an info line show as drawn rows.
         [Fact]
         public unsafe void TwoDeviceMessagesReachErrorLog()
         {
@@ -32,7 +63,6 @@ namespace Apl.Tests
             int errId = GQErrorLogItm.LogId, infoId = GQInfoLogItm.LogId;
             GMainUI ui = null;
             GQMainLSEPage lse = null;
-            string f = Path.GetTempFileName();
             bool done = false;
             try
             {
@@ -42,6 +72,7 @@ namespace Apl.Tests
                 // A window left blocked by a failure does not keep the test process alive.
                 ((Thread)typeof(GSysUI).GetField("_Thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui)).IsBackground = true;
                 uis.MainUI = ui;
+                KernelStart.ApplyLogLayouts(ui);
                 ui.StateFromXmlString(new GSysString(GSysDllStatic.Static.DBsMgr.LoadSysStr("MainUIState")));
                 GQDMEIdle idle = new GQDMEIdle(Module1.DME());
                 lse = new GQMainLSEPage(null);
@@ -54,17 +85,21 @@ namespace Apl.Tests
                     Assert.True(dev.Join(5000));
                     Assert.True(ea._handled);
                 }
-                ui.MainWnd.Invoke(new MethodInvoker(() => { }));
-                ui[GQErrorLogItm.LogId].SaveAsText(f);
-                string[] l = File.ReadAllLines(f);
-                Assert.Equal(2, l.Length);
-                Assert.EndsWith("Probe hit 1", l[0]);
-                Assert.EndsWith("Probe hit 2", l[1]);
+                Assert.True(GQInfoLogItm.TraceInfo(LogEnums.INFO_, new GSysString("Start"), new GSysString("Probe calibrated")));
+                GLogView err = ui[GQErrorLogItm.LogId], info = ui[GQInfoLogItm.LogId];
+                ui.MainWnd.Invoke(new MethodInvoker(() =>
+                {
+                    Assert.Equal(2, err.Items.Count);
+                    Assert.Equal("Probe hit 1", err.Items[0].SubItems[4].Text);
+                    Assert.Equal("Probe hit 2", err.Items[1].SubItems[4].Text);
+                    Assert.Equal("Probe calibrated", info.Items[0].SubItems[2].Text);
+                    ui.MainWnd.Activate();
+                }));
+                Assert.True(FirstRowInk(err) >= 50);
                 done = true;
             }
             finally
             {
-                File.Delete(f);
                 // The buffer's timer goes with the test: it would tick into later tests.
                 lse?.BeforeDeletePage();
                 if (done)
