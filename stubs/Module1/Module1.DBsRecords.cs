@@ -1,10 +1,10 @@
 // Stand-in for the native kernel: the DB object records of the kinds the object editor, the attribute page
-// and the object browser open (element, workpiece, statement set, name queue, print, protocol and xpas
-// records). A record is a zeroed low-heap block holding its qualified name at +4 of its descriptor part (as
-// GKQDBDscObj reads it); the descriptors of each kind are chosen here (not recovered from the kernel), their
-// values are kept per record (DscValues) and, when the record is saved, per object in the unit, from where
-// a load copies them back. The mask of a record lays out its fields one per line, each line headed by the
-// field's code.
+// and the object browser open (element, workpiece, statement set, name queue, print, protocol, xpas and
+// hierarchy records). A record is a zeroed block (low-heap; a hierarchy record's its wrapper allocates) holding
+// its qualified name at +4 of its descriptor part (as GKQDBDscObj reads it); the descriptors of each kind are
+// chosen here (not recovered from the kernel), their values are kept per record (DscValues) and, when the
+// record is saved, per object in the unit, from where a load copies them back. The mask of a record lays out
+// its fields one per line, each line headed by the field's code.
 using System.Collections.Generic;
 using DBs;
 
@@ -20,6 +20,7 @@ internal unsafe partial class Module1
         { TypeId.QDaTy.pris, new[] { RecDscs("N"), RecDscs("V") } },
         { TypeId.QDaTy.prots, new[] { RecDscs("N"), RecDscs() } },
         { TypeId.QDaTy.xpas, new[] { RecDscs("N"), RecDscs("V") } },
+        { TypeId.QDaTy.kuiQVHrc, new[] { RecDscs("N"), RecDscs("V") } },
     };
 
     static int[] RecDscs(params string[] codes) => System.Array.ConvertAll(codes, c => c[0] * 256 + '$');
@@ -46,6 +47,10 @@ internal unsafe partial class Module1
     internal static KQDBPri* KQDBPri_Construct(KQDBPri* a, KQName* n, int f) => (KQDBPri*)NewDBRec(a, 236u, 0u, n);
     internal static KQDBPrt* KQDBPrt_Construct(KQDBPrt* a, KQName* n, int f) => (KQDBPrt*)NewDBRec(a, 236u, 0u, n);
     internal static KQDBXPa* KQDBXPa_Construct(KQDBXPa* a, KQName* n, int f) => (KQDBXPa*)NewDBRec(a, 236u, 0u, n);
+
+    /// <summary>The hierarchy record's constructor (a struct method of the Native assembly, which calls it
+    /// through KQDBHrc.Make): set with the statics, so before any object is added and opened.</summary>
+    static readonly KQDBHrc.Maker HrcMaker = KQDBHrc.Make = (a, n) => (KQDBHrc*)NewDBRec(a, 224u, 12u, (KQName*)n);
 
     /// <summary>The dialog page name of a DB object: "Dialog" and its data type (its unit and type kept).</summary>
     internal static void bgrm(KIQNamBlk* a, KQName* b)

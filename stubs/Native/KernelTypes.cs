@@ -783,7 +783,7 @@ namespace DBs
     [StructLayout(LayoutKind.Explicit, Size = 8)] public unsafe partial struct KQDBEva { [FieldOffset(0)] public DBs.KQBaseEva Nbase; }
     [StructLayout(LayoutKind.Sequential, Size = 104)] public unsafe partial struct KQDBFed { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public unsafe partial struct KQDBHis { }
-    [StructLayout(LayoutKind.Explicit, Size = 224)] public unsafe partial struct KQDBHrc { public DBs.KQDBHrc* Construct(DBs.DBsU p0, byte* p1, int p2, int p3) => throw new System.NotSupportedException(); public DBs.KQDBHrc* Construct(DBs.DBsU p0, KString* p1, int p2, int p3) => throw new System.NotSupportedException(); public DBs.KQDBHrc* Construct(DBs.KIQNamBlk* p0, int p1) => throw new System.NotSupportedException(); [FieldOffset(0)] public DBs.KQDBHrc.In_t* In;
+    [StructLayout(LayoutKind.Explicit, Size = 224)] public unsafe partial struct KQDBHrc { public DBs.KQDBHrc* Construct(DBs.DBsU p0, byte* p1, int p2, int p3) => throw new System.NotSupportedException(); public DBs.KQDBHrc* Construct(DBs.DBsU p0, KString* p1, int p2, int p3) => throw new System.NotSupportedException(); public DBs.KQDBHrc* Construct(DBs.KIQNamBlk* p0, int p1) { fixed (DBs.KQDBHrc* a = &this) return Make(a, p0); } public unsafe delegate DBs.KQDBHrc* Maker(DBs.KQDBHrc* a, DBs.KIQNamBlk* n); /* the DB records' stand-in (Module1) sets it */ public static Maker Make; [FieldOffset(0)] public DBs.KQDBHrc.In_t* In;
         [StructLayout(LayoutKind.Explicit, Size = 8)] public unsafe partial struct In_t { [FieldOffset(0)] public DBs.KQRAB* Activ_his1; }
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)] public unsafe partial struct KQDBIcn { }

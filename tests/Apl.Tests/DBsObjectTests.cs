@@ -60,28 +60,28 @@ namespace Apl.Tests
             Assert.True(o.Save());
         }
 
-        // J008A-13: the attribute page of an xpas object lists the attributes of its type with the
-        // values saved with the object.
-        [Fact]
-        public unsafe void AttrPageShowsSavedFields()
+        // J008A-13: the attribute page of an xpas (or hierarchy) object lists the attributes of its type
+        // with the values saved with the object.
+        [Theory, InlineData(TypeId.QDaTy.xpas), InlineData(TypeId.QDaTy.kuiQVHrc)]
+        public unsafe void AttrPageShowsSavedFields(TypeId.QDaTy t)
         {
             GMW mw = AplWnd.Get();
-            SaveObject(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "AX1", 3, 2.5);
+            SaveObject(DBsU._BOOLEAN, t, "AX1", 3, 2.5);
             GQViewAttrPage p = mw.AddQViewAttrPage("Attr", null, ContainerIndex.PropsWIdx, false);
-            p.ViewObject(QName(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "AX1").Name());
+            p.ViewObject(QName(DBsU._BOOLEAN, t, "AX1").Name());
             Assert.Equal(new[] { "Count 3", "Value 2.5" },
                 p.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
         }
 
         // J008A-13: the object editor lays out the loaded object's fields one per line with their values
         // (drawn on the page); a value typed into a field's cell is saved back with the object.
-        [Fact]
-        public unsafe void EditObjPageShowsFieldsAndSavesEdit()
+        [Theory, InlineData(TypeId.QDaTy.xpas), InlineData(TypeId.QDaTy.kuiQVHrc)]
+        public unsafe void EditObjPageShowsFieldsAndSavesEdit(TypeId.QDaTy t)
         {
             GMW mw = AplWnd.Get();
-            SaveObject(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "EX1", 5, 0.75);
+            SaveObject(DBsU._BOOLEAN, t, "EX1", 5, 0.75);
             GQEditObjPage p = mw.AddQEditObjPage("Edit", null, ContainerIndex.PropsWIdx, false);
-            GKQName n = QName(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "EX1");
+            GKQName n = QName(DBsU._BOOLEAN, t, "EX1");
             p.EditObject(n.Name(), n.Name());
             p.Size = new Size(300, 200);
             using (Bitmap b = new Bitmap(300, 200))
@@ -98,7 +98,7 @@ namespace Apl.Tests
             foreach (char c in "8.5")
                 p.InsertChar(c);
             p.SaveObjectInDB();
-            GKQDBDscObj o = GKQDBDscObj.InitQDBObj(QName(DBsU._BOOLEAN, TypeId.QDaTy.xpas, "EX1").Name());
+            GKQDBDscObj o = GKQDBDscObj.InitQDBObj(QName(DBsU._BOOLEAN, t, "EX1").Name());
             Assert.True(o.Load());
             Assert.Equal(8.5, o.GetRVal(Dsc('V')));
             Assert.Equal(5, o.GetIVal(Dsc('N')));
