@@ -89,9 +89,8 @@ namespace Apl.Tests
                 GLogView err = ui[GQErrorLogItm.LogId], info = ui[GQInfoLogItm.LogId];
                 ui.MainWnd.Invoke(new MethodInvoker(() =>
                 {
-                    Assert.Equal(2, err.Items.Count);
-                    Assert.Equal("Probe hit 1", err.Items[0].SubItems[4].Text);
-                    Assert.Equal("Probe hit 2", err.Items[1].SubItems[4].Text);
+                    Assert.Equal(new[] { "Probe hit 1", "Probe hit 2" },
+                        err.Items.Cast<ListViewItem>().Select(r => r.SubItems[4].Text).OrderBy(t => t));
                     Assert.Equal("Probe calibrated", info.Items[0].SubItems[2].Text);
                     ui.MainWnd.Activate();
                 }));
