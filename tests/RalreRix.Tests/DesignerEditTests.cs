@@ -9,17 +9,6 @@ namespace RalreRix.Tests
 {
     public class DesignerEditTests
     {
-        static HostedDesigner Open(MemDBsMgr db, Form f, string xml)
-        {
-            HostedDesigner d = new HostedDesigner(db) { Dock = DockStyle.Fill };
-            f.Size = new Size(900, 650);
-            f.Controls.Add(d);
-            f.Show();
-            d.CreateDesignPage = xml;
-            Application.DoEvents();
-            return d;
-        }
-
         static void Click(IEditPage page, string tag)
         {
             page.ToolbarButtonClicked(null, new ToolBarButtonClickEventArgs(new ToolBarButton { Tag = tag }), page);
@@ -42,7 +31,7 @@ namespace RalreRix.Tests
         {
             using (Form f = new Form())
             {
-                HostedDesigner d = Open(new MemDBsMgr(), f, Dlg);
+                HostedDesigner d = DesignerTests.Open(new MemDBsMgr(), f, Dlg);
                 DlgEditPage page = (DlgEditPage)d.ViewDesign.SelectedPage;
                 IComponent tb = null;
                 foreach (IComponent c in page.Host.Container.Components)
@@ -68,7 +57,7 @@ namespace RalreRix.Tests
             MemDBsMgr db = new MemDBsMgr();
             using (Form f = new Form())
             {
-                HostedDesigner d = Open(db, f, Dlg);
+                HostedDesigner d = DesignerTests.Open(db, f, Dlg);
                 DlgEditPage page = (DlgEditPage)d.ViewDesign.SelectedPage;
                 d.Visible = false;
                 Click(page, "tbbCode");
@@ -92,7 +81,7 @@ namespace RalreRix.Tests
             MemDBsMgr db = new MemDBsMgr();
             using (Form f = new Form())
             {
-                HostedDesigner d = Open(db, f, "<Root><TableHeader QdsName=\"XML:TH\"><TableColHdr Name=\"A\" Dsc=\"X\"/>"
+                HostedDesigner d = DesignerTests.Open(db, f, "<Root><TableHeader QdsName=\"XML:TH\"><TableColHdr Name=\"A\" Dsc=\"X\"/>"
                     + "<TableColHdr Name=\"B\" Dsc=\"Y\"/></TableHeader></Root>");
                 TableHeaderPage page = (TableHeaderPage)d.ViewDesign.SelectedPage;
                 Click(page, "tbbCode");

@@ -16,7 +16,7 @@ namespace RalreRix.Tests
 
     public class DesignerTests
     {
-        static HostedDesigner Open(MemDBsMgr db, Form f, string xml)
+        internal static HostedDesigner Open(MemDBsMgr db, Form f, string xml)
         {
             HostedDesigner d = new HostedDesigner(db) { Dock = DockStyle.Fill };
             f.Size = new Size(900, 650);
