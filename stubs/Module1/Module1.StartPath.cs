@@ -54,6 +54,8 @@ internal unsafe partial class Module1
     internal static bool ascn(KADscData* d, int dsc, double* v)
     {
         double r;
+        double* f = RecField(d, dsc);
+        if (f != null) { *v = *f; return true; }
         lock (DscValues) { if (!DscValues.TryGetValue(((long)d, dsc), out r)) return false; }
         *v = r;
         return true;
@@ -61,5 +63,11 @@ internal unsafe partial class Module1
 
     internal static bool ascq(KADscData* d, int dsc, int v) { lock (DscValues) DscValues[((long)d, dsc)] = v; return true; }
 
-    internal static bool ascr(KADscData* d, int dsc, double v) { lock (DscValues) DscValues[((long)d, dsc)] = v; return true; }
+    internal static bool ascr(KADscData* d, int dsc, double v)
+    {
+        double* f = RecField(d, dsc);
+        if (f != null) { *f = v; return true; }
+        lock (DscValues) DscValues[((long)d, dsc)] = v;
+        return true;
+    }
 }

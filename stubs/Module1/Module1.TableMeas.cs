@@ -34,7 +34,28 @@ internal unsafe partial class Module1
 
     /// <summary>Constructs a nominal-point record: empty, or a copy of another one.</summary>
     internal static KQDBNPt* asok(KQDBNPt* a, KQDataBase* dbs, int f) => NewRec(a, (KQDBNPt*)null, NPtReals);
-    internal static KQDBNPt* asok(KQDBNPt* a, KQDBNPt* b, int f) => NewRec(a, b, NPtReals);
+    internal static KQDBNPt* asok(KQDBNPt* a, KQDBNPt* b, int f)
+    {
+        NewRec(a, b, NPtReals);
+        foreach (int dsc in NPtReals) *NPtField(a, dsc) = *NPtField(b, dsc);
+        return a;
+    }
+
+    /// <summary>Where a point record keeps field dsc (X, Y, Z, I, J, K): its position and direction, at the offsets the pages read them; null for other fields.</summary>
+    static double* NPtField(KQDBNPt* p, int dsc)
+    {
+        int i = Array.IndexOf(NPtReals, dsc);
+        byte* px = (byte*)&p->Px;
+        return i < 0 ? null : i < 3 ? &((KV3*)px)->x + i : &((KD3*)(px + sizeof(KV3)))->I + i - 3;
+    }
+
+    /// <summary>The field dsc of record d when it is a point's position or direction, else null (kept in DscValues).</summary>
+    static double* RecField(KADscData* d, int dsc)
+    {
+        int[] l;
+        lock (RecReals) RecReals.TryGetValue((long)d, out l);
+        return l == NPtReals ? NPtField((KQDBNPt*)d, dsc) : null;
+    }
 
     /// <summary>Sets and compares the evaluation symbol name of a record.</summary>
     internal static void atkq(KQBaseEva* e, KString* s) { lock (EsyNames) EsyNames[(long)e] = KStrings.Text(s); }

@@ -61,7 +61,7 @@ namespace Apl.Tests
         static GQVisuMeasPage Measure(EleTypes t, params double[] xy)
         {
             GMW mw = AplWnd.Get();
-            GQNPtMeasPage p = new GQNPtMeasPage(null);
+            GQNPtMeasPage p = new GQNPtMeasPage(GXmlElement.TopFromString(GSysDllStatic.Static.DBsMgr.LoadSysStr("MainNPtMeas")));
             mw.AddToContainer("NPtMeas" + t + xy.Length, p, ContainerIndex.RightWIdx);
             p.CreateTableObjDialogPage();
             mw.CadViewService.AddNptViewBox(CntnrIdxCad.ContainerNPtViewBox);
@@ -109,6 +109,15 @@ namespace Apl.Tests
             Assert.InRange(polar.Points[3].X, 175f, 185f);
             for (int i = 0; i < 6; i++)
                 Assert.True(i == 2 || dev.Deviations[2].Value > dev.Deviations[i].Value);
+            // The table shows the X the kernel wrote into the third point, and an X typed into its cell moves it
+            // in the plots (from 120° to about 70°) once the page updates.
+            GQNPtMeasPage p = Find<GQNPtMeasPage>(AplWnd.Get().FindTabPage(("NPtMeas" + EleTypes.T_PLAN + 12).GetHashCode()));
+            Assert.Equal("-4.5", p.CellText(3, p.GetCellDsc(1)));
+            p.ActiveLine = 3;
+            p.ActiveCell = 1;
+            p.SaveActiveCell("4.5");
+            vp.MakeTopPage();
+            Assert.InRange(polar.Points[2].X, 60f, 80f);
         }
 
 
