@@ -16,12 +16,6 @@ namespace Apl.Tests
     public unsafe class CadViewTests
     {
 
-        static T Find<T>(Control c) where T : Control
-        {
-            if (c is T t) return t;
-            foreach (Control k in c.Controls) { T f = Find<T>(k); if (f != null) return f; }
-            return null;
-        }
 
         static Module1.CadViewRecord Record(GQViewBox vb) => Module1.CadView(vb.View);
 

@@ -20,20 +20,12 @@ namespace Apl.Tests
         // evaluation pages one visual evaluation page: both go with the test.
         public void Dispose()
         {
-            FieldInfo f = typeof(GQTablePage).GetField("_TableObjDialogPage", BindingFlags.NonPublic | BindingFlags.Static);
-            (f.GetValue(null) as IDisposable)?.Dispose();
-            f.SetValue(null, null);
-            f = typeof(GQEditEvaPage).GetField("_VisuEvalPage", BindingFlags.NonPublic | BindingFlags.Static);
+            ReleaseTableObjDialogPage();
+            FieldInfo f = typeof(GQEditEvaPage).GetField("_VisuEvalPage", BindingFlags.NonPublic | BindingFlags.Static);
             (f.GetValue(null) as GSysTabPage)?.HidePage();
             f.SetValue(null, null);
         }
 
-        static T Find<T>(Control c) where T : Control
-        {
-            if (c is T t) return t;
-            foreach (Control k in c.Controls) { T r = Find<T>(k); if (r != null) return r; }
-            return null;
-        }
 
         // The control is drawn on its own at the given size, out of its parent's layout.
         static Bitmap Draw(Control c, int w, int h)

@@ -1,6 +1,7 @@
 using System.Reflection;
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Apl;
 using GCad;
 using GSys;
@@ -56,11 +57,20 @@ namespace Apl.Tests
     {
         // The table pages share one object dialog page, which polls on this thread's message loop; it
         // goes with the test so that it does not tick into the modal boxes of other tests.
-        public void Dispose()
+        public void Dispose() { ReleaseTableObjDialogPage(); }
+
+        internal static void ReleaseTableObjDialogPage()
         {
             FieldInfo f = typeof(GQTablePage).GetField("_TableObjDialogPage", BindingFlags.NonPublic | BindingFlags.Static);
             (f.GetValue(null) as IDisposable)?.Dispose();
             f.SetValue(null, null);
+        }
+
+        internal static T Find<T>(Control c) where T : Control
+        {
+            if (c is T t) return t;
+            foreach (Control k in c.Controls) { T f = Find<T>(k); if (f != null) return f; }
+            return null;
         }
 
         const string EvaCols = "<Table><TableColHdr Dsc=\"A\" Visible=\"Yes\"/><TableColHdr Dsc=\"N\" Visible=\"Yes\"/></Table>";
