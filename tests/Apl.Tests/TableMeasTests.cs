@@ -56,13 +56,13 @@ namespace Apl.Tests
     public unsafe class TableMeasTests : IDisposable
     {
         // The table pages share one object dialog page, which polls on this thread's message loop; it
-        // goes with the test so that it does not tick into the modal boxes of other tests.
+        // leaves its container with the test so that it does not tick into the modal boxes of other tests.
         public void Dispose() { ReleaseTableObjDialogPage(); }
 
         internal static void ReleaseTableObjDialogPage()
         {
             FieldInfo f = typeof(GQTablePage).GetField("_TableObjDialogPage", BindingFlags.NonPublic | BindingFlags.Static);
-            (f.GetValue(null) as IDisposable)?.Dispose();
+            if (f.GetValue(null) != null) AplWnd.Get().DeletePage("TableObjDialog".GetHashCode());
             f.SetValue(null, null);
         }
 

@@ -172,7 +172,11 @@ namespace Apl
         public void CreateTableObjDialogPage()
         {
             if (_TableObjDialogPage == null)
+            {
                 _TableObjDialogPage = new GQTableObjDialogPage();
+                Module1.badu().AddToContainer("TableObjDialog", _TableObjDialogPage, ContainerIndex.DialogWIdx);
+                _TableObjDialogPage.WaitForCreated();
+            }
         }
 
         // Events of the table: the derived pages react.
