@@ -157,6 +157,9 @@ namespace Svg
 		// Encapsulated steps to make the color syntax easier
 		private void SetSelection(int start, int length, Color C, bool protect)
 		{
+			// Under Mono, Select keeps the last selection's length while it moves the start: the line
+			// after the longer declaration came out as an empty selection and its colour change threw.
+			Select(start, 0);
 			Select(start, length);
 			// Protection is cleared first, because a protected range refuses the colour change.
 			SelectionProtected = false;

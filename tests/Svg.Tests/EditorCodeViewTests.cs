@@ -12,18 +12,18 @@ namespace Svg.Tests
 {
 	public class EditorCodeViewTests
 	{
-		static object Field(SvgEditor ed, string name)
+		internal static object Field(SvgEditor ed, string name)
 		{
 			return typeof(SvgEditor).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ed);
 		}
 
-		static void Mouse(Control c, string what, int x, int y)
+		internal static void Mouse(Control c, string what, int x, int y)
 		{
 			typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(MouseEventArgs) }, null)
 				.Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
 		}
 
-		static SvgEditor Open(Form f, string svg)
+		internal static SvgEditor Open(Form f, string svg)
 		{
 			string file = Path.Combine(Path.GetTempPath(), "svgeditor-codeview.svg");
 			File.WriteAllText(file, svg);
@@ -37,7 +37,7 @@ namespace Svg.Tests
 			return ed;
 		}
 
-		const string TwoShapes = "<svg viewBox='0 0 400 300'><circle cx='50' cy='50' r='20' fill='red'/><line x1='0' y1='0' x2='10' y2='10'/></svg>";
+		internal const string TwoShapes = "<svg viewBox='0 0 400 300'><circle cx='50' cy='50' r='20' fill='red'/><line x1='0' y1='0' x2='10' y2='10'/></svg>";
 
 		// J009-5: the code button shows the drawing's text, and pressed again shows the drawing.
 		[Fact]
