@@ -12,7 +12,7 @@ namespace Apl.Tests
     public class CommandBufferTests
     {
         /// <summary>The kernel's lines of a command buffer: written and their addresses set.</summary>
-        static unsafe GKQDBStr KernelLines(GKQDBStr buf, params string[] lines)
+        internal static unsafe GKQDBStr KernelLines(GKQDBStr buf, params string[] lines)
         {
             for (int i = 0; i < lines.Length; i++)
             {

@@ -1252,9 +1252,10 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
         }
     }
     /// <summary>
-    /// Binds the main menu and context menu to the embedded control only when it offers both an
-    /// action target and a GSysContextMenu. Otherwise the page itself becomes the target with its
-    /// own context menu. It does nothing while events are disabled or the page is no longer valid.
+    /// Binds the context menu to the embedded control only when it offers both an action target and
+    /// a GSysContextMenu. Otherwise the page itself becomes its target with its own context menu; the
+    /// main menu targets an embedded control that is an action target in either case. It does
+    /// nothing while events are disabled or the page is no longer valid.
     /// </summary>
     private GSysToolBar HandleFocusEnter() {
         GSysToolBar tlb = null;
@@ -1281,7 +1282,7 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
             // context toolbar.
             msw.NewContextToolBar(tlb);
 
-            mm.Target = owner;
+            mm.Target = EmbdCtrl as IMenuItemActionTarget ?? owner;
             mm.UpdateState();
         }
         return tlb;

@@ -8,10 +8,45 @@ namespace Apl
 {
    /// <summary>
    /// The members of the command buffer page that its base classes and callers name but that were
-   /// missing: moving the cursor, find and replace.
+   /// missing: moving the cursor, find and replace, the edit actions.
    /// </summary>
    unsafe public partial class GQBaseLSEPage
    {
+      /// <summary>
+      /// The edit actions of the buffer (keys, menu, command pages): cut, copy and delete need marked lines,
+      /// paste and undo a filled buffer; the rest is the base's (Quit, Exit).
+      /// </summary>
+      public override ActionCode this[ActionId macid] { get {
+	 switch( macid ) {
+	    case ActionId.AcIdCut: case ActionId.AcIdCutObj: case ActionId.AcIdCopy: case ActionId.AcIdCopyObj:
+	    case ActionId.AcIdDelete: case ActionId.AcIdDeleteChars:
+	       return MarkedLinesFound ? ActionCode.AcCodeEnb : ActionCode.AcCodeDsb;
+	    case ActionId.AcIdPaste: case ActionId.AcIdPasteObj: return PasteEmpty ? ActionCode.AcCodeDsb : ActionCode.AcCodeEnb;
+	    case ActionId.AcIdUndo: return DeleteEmpty ? ActionCode.AcCodeDsb : ActionCode.AcCodeEnb;
+	    case ActionId.AcIdDeleteActiveObj: return ActiveLineOk ? ActionCode.AcCodeEnb : ActionCode.AcCodeDsb;
+	    case ActionId.AcIdInsert: return ActionCode.AcCodeEnb;
+	    default: return base[macid];
+	 }
+      } }
+
+      [return: MarshalAs(UnmanagedType.U1)]
+      public override bool HandleMenuItemAction(GSysMenuItem mi, GMenuItemActionInfo ai) {
+	 switch( ai.ActionId ) {
+	    case ActionId.AcIdCut: case ActionId.AcIdCutObj: CopyMarkedLines(false); DeleteMarkedLines(false); break;
+	    case ActionId.AcIdCopy: case ActionId.AcIdCopyObj: CopyMarkedLines(false); break;
+	    case ActionId.AcIdPaste: case ActionId.AcIdPasteObj: PasteLines(); break;
+	    case ActionId.AcIdDelete: case ActionId.AcIdDeleteChars: DeleteMarkedLines(false); break;
+	    case ActionId.AcIdDeleteActiveObj: DeleteActiveLine(); break;
+	    case ActionId.AcIdUndo: UnDeleteLines(); break;
+	    case ActionId.AcIdInsert: AddNewStm(); break;
+	    case ActionId.AcIdEscape: UnMarkChars(); break;
+	    case ActionId.AcIdQuit: TermKey = IpKeyCode.IpQuit; return base.HandleMenuItemAction(mi, ai);
+	    default: return base.HandleMenuItemAction(mi, ai);
+	 }
+	 PaintAll();
+	 return true;
+      }
+
       /// <summary>A statement line is one cell without a descriptor.</summary>
       public override int GetCellDsc(int i) { return 0; }
 
@@ -196,7 +231,7 @@ namespace Apl
       void InsertTextLine(int at, string text) {
 	 KString k = default(KString);
 	 Module1.GToKString(text ?? "", &k);
-	 GKQStatement stm = new GKQStatement(1, &k);
+	 GKQStatement stm = new GKQStatement(NewStmDBA(), &k);
 	 stm.Parse();
 	 InsertStatement(at - 1, stm);
       }

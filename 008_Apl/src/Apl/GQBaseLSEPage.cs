@@ -563,6 +563,7 @@ namespace Apl {
       }
 
       protected override void ExecEnableUserInput() {
+	 this.MakeFocusPage();
 	 this.Suspend();
 	 GMW  nip  = Module1.badu();
 	 var cmt = nip.MainCmdTree;
@@ -808,11 +809,20 @@ namespace Apl {
       } // !RemoveMarkedLines
 
       private void AddNewStm() {
-	 GKQStatement wks = new GKQStatement(1);
+	 GKQStatement wks = new GKQStatement(NewStmDBA());
 	 int line = (int)this.ActiveLine;
 	 if( this.ActiveLine == 0 ) line = (int)(this.Lines + 1);
 	 InsertStatement(line, wks);
+	 this.ActiveLine = this.FindObjLineInBuf(wks);
+	 this.ActiveCharPos = 0;
       } // !AddNewStm
+
+      /// <summary>An address no line of the buffer holds: one past the highest.</summary>
+      uint NewStmDBA() {
+	 uint dba = 0;
+	 for( uint i = 1 ; i <= this.Lines ; ++i ) dba = Math.Max(dba, this.get_ValidStmAtn(i).DBA);
+	 return dba + 1;
+      } // !NewStmDBA
 
       /// <summary>
       /// Lines of length 0 or less never raise the maximum, so an empty buffer gives 0.
