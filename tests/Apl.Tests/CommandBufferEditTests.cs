@@ -9,7 +9,7 @@ namespace Apl.Tests
     [Collection("Cmd")]
     public class CommandBufferEditTests
     {
-        static bool Act(GQBaseLSEPage p, ActionId id)
+        static bool Act(IMenuItemActionTarget p, ActionId id)
         {
             return p.HandleMenuItemAction(null, new GMenuItemActionInfo(MenuItemActionBy.ByOnClick) { ActionId = id });
         }
@@ -109,7 +109,7 @@ namespace Apl.Tests
                 tar = CmdHost.MW.MainMenu.Target;
                 Assert.Equal(ActionCode.AcCodeEnb, tar[ActionId.AcIdQuit]);
                 Assert.Equal(ActionCode.AcCodeEnb, tar[ActionId.AcIdInsert]);
-                tar.HandleMenuItemAction(null, new GMenuItemActionInfo(MenuItemActionBy.ByOnClick) { ActionId = ActionId.AcIdQuit });
+                Act(tar, ActionId.AcIdQuit);
             }, () => lse.WaitingForUser);
             Assert.Same(lse, tar);
             Assert.Equal((int)IpKeyCode.IpQuit, key);
