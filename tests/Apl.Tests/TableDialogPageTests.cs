@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GSys;
@@ -14,8 +15,8 @@ namespace Apl.Tests
         public void Dispose() { ReleaseTableObjDialogPage(); }
 
         // The measuring page as the main window opens it: after its active line changes, two ticks of the
-        // shared dialog page's timer pass with the program still running, and an object changed for the
-        // picked row is the one the dialog page, on top, shows.
+        // shared dialog page's timer pass with the program still running, the dialog page still hidden, and an
+        // object changed for the picked row is the one the dialog page, on top, shows.
         [Fact]
         public void TableLineChangeOutlivesDialogTicks()
         {
@@ -26,7 +27,8 @@ namespace Apl.Tests
             p.ActiveLine = 2;
             for (Stopwatch w = Stopwatch.StartNew(); w.ElapsedMilliseconds < 1500; Thread.Sleep(20))
                 Application.DoEvents();
-            GQTableObjDialogPage d = Find<GQTableObjDialogPage>(mw.FindTabPage("TableObjDialog".GetHashCode()));
+            Assert.Null(mw.FindTabPage("TableObjDialog".GetHashCode()));
+            GQTableObjDialogPage d = (GQTableObjDialogPage)typeof(GQTablePage).GetField("_TableObjDialogPage", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             d.MakeTopPage();
             Module1.badw().OnDscObjChanged(p, new DscObjChangedEventArgs(p.PageId, p.ActiveObj, 0));
             Assert.Same(p.ActiveObj, d.ActiveTblObj);

@@ -62,7 +62,7 @@ namespace Apl.Tests
         internal static void ReleaseTableObjDialogPage()
         {
             FieldInfo f = typeof(GQTablePage).GetField("_TableObjDialogPage", BindingFlags.NonPublic | BindingFlags.Static);
-            if (f.GetValue(null) != null) AplWnd.Get().DeletePage("TableObjDialog".GetHashCode());
+            if (f.GetValue(null) != null) { ((GQTableObjDialogPage)f.GetValue(null)).MakeTopPage(); AplWnd.Get().DeletePage("TableObjDialog".GetHashCode()); }
             f.SetValue(null, null);
         }
 

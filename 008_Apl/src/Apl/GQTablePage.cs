@@ -176,6 +176,7 @@ namespace Apl
                 _TableObjDialogPage = new GQTableObjDialogPage();
                 Module1.badu().AddToContainer("TableObjDialog", _TableObjDialogPage, ContainerIndex.DialogWIdx);
                 _TableObjDialogPage.WaitForCreated();
+                _TableObjDialogPage.HidePage();
             }
         }
 
