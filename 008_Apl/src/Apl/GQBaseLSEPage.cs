@@ -606,6 +606,38 @@ namespace Apl {
 	 this.HandleOnKeyDown(ea);
       }
 
+      /// <summary>
+      /// A left press with Shift held on a marked line drags the marked lines. Any other left press
+      /// ends the last selection and goes to the line; there it anchors marking lines in the select
+      /// area, or columns of the active line in the text.
+      /// </summary>
+      protected override void OnMouseDown(MouseEventArgs ea) {
+	 int line = CsrLine(ea.Y);
+	 bool left = ea.Button == MouseButtons.Left;
+	 if( left && GSysSWFControl.ShiftDown && this.Validn(line) && this.get_ValidStmAtn((uint)line).Marked ) {
+	    this.ExecDoDragDrop();
+	    return;
+	 }
+	 if( left ) this.ResetSelecting();
+	 base.OnMouseDown(ea);
+	 if( left && this.Lines > 0 ) {
+	    GSysEditPage.Area ar = GetArea(ea);
+	    if( ar == GSysEditPage.Area.ArSelect ) this.InitSelLines((uint)line);
+	    else if( ar == GSysEditPage.Area.ArEdit ) this.InitSelChars(_LastDownCharPos);
+	 }
+      } // !OnMouseDown
+
+      /// <summary>Moving with the left button held marks from the anchor to the pointer.</summary>
+      protected override void OnMouseMove(MouseEventArgs ea) {
+	 base.OnMouseMove(ea);
+	 int line, col;
+	 if( ea.Button == MouseButtons.Left ) {
+	    this.MouseLineOk(&line, &col);
+	    if( this.SelectingLines ) this.MarkLines((uint*)&line, false);
+	    else if( this.SelectingChars ) this.MarkChars(&col);
+	 }
+      } // !OnMouseMove
+
       public virtual void FindNext(string what) {
 	 this.FindNextString(what);
       }
@@ -1063,9 +1095,9 @@ namespace Apl {
       /// </summary>
       void DropStatementsHere(DragEventArgs ea, IDragDropSource dds, uint eff, Point mp) {
 	 uint mnt = this.MarkedLinesCount;
-	 if( mnt != 0 ) {
+	 if( mnt != 0 && this.GetValidDragDropDst(ea, dds) != -1 ) {
 	    int  ldv = this.CsrLine(mp.Y);
-	    int  llns = (int)this.Lines;
+	    GSysDscData dst = this.DataItemAtn((uint)ldv);
 	    int line = (int)this.ActiveLine;
 	    ArrayList objd = new ArrayList((int)mnt);
 	    for( uint i = 1; i <= mnt; ++i ) {
@@ -1077,7 +1109,10 @@ namespace Apl {
 	    // Bit 0x1 of the drop effect marks a copy; without it the operation is a move, and the
 	    // marked source lines are removed first.
 	    if( (eff & 0x1) == 0 ) RemoveMarkedLines(line);
-	    bool avnd = ( ldv >= llns ) ? true : false;
+	    // The line dropped on is found again once the moved lines are gone.
+	    int  llns = (int)this.Lines;
+	    if( dst != null ) ldv = (int)this.FindObjLineInBuf(dst);
+	    bool avnd = ( dst == null ) ? true : false;
 	    uint inpt = (uint)(( avnd ) ? llns : (ldv - 1));
 	    for( uint i = 1; i <= mnt; ++i) {
 	       Object objc = (objd[(int)i-1]);
