@@ -1,7 +1,7 @@
 // Stand-in for the native kernel's start and interpreter loop (the kernel is not here): it plays the
 // kernel's part of the start with the program's own classes, shows the start page with its entry gate,
-// then hands each line entered in the command buffer to the interpreter, which this stand-in does not
-// have: it answers by writing the line to the info text. Quitting closes the main window.
+// then hands each line ended with Enter in the command buffer to the interpreter, which this stand-in
+// does not have: it answers by writing the line to the info text. Quitting closes the main window.
 using System;
 using GSys;
 using Microsoft.Win32;
@@ -84,9 +84,11 @@ namespace Apl
             ui.MakeLogoBoxTopPage(false);
             // The start page is gone: the focus falls back to the main command buffer.
             ui.VerifyFocusPage(true);
-            while (!quit && ui.EnterMainUIThread() != (int)IpKeyCode.IpQuit)
+            int key;
+            // Only a line ended with Enter is handed on; Escape leaves the line.
+            while (!quit && (key = ui.EnterMainUIThread()) != (int)IpKeyCode.IpQuit)
             {
-                if (ui.GetImdCommand(&cmd))
+                if (key == (int)IpKeyCode.keyCR && ui.GetImdCommand(&cmd))
                 {
                     ui.ApnToKInfoText(&cmd);
                     // The info box shows on the window's thread.
