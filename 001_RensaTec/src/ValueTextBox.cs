@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace RensaTec	{
 	public class ValueTextBox : TextBox	{
@@ -30,7 +31,7 @@ namespace RensaTec	{
 				// Stops OnTextChanged from validating and raising TextChanged for this
 				// programmatic change.
 				_stopTextChanged = true;
-				this.Text = v.ToString("F3");
+				this.Text = v.ToString("F3", CultureInfo.InvariantCulture);
 				_stopTextChanged = false;
 			}
 			// Empty or unparsable text reads as 0.
@@ -38,7 +39,7 @@ namespace RensaTec	{
 				double dv = 0;
 				if(this.Text.Length > 0) {
 					try {
-						dv = Convert.ToDouble(this.Text);
+						dv = Convert.ToDouble(this.Text, CultureInfo.InvariantCulture);
 					}
 					catch {};
 				}

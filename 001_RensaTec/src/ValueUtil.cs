@@ -5,7 +5,7 @@ namespace RensaTec {
 		public static void SetDouble(ValueTextBox vtb, string s){
 			if(s.Length > 0) {
 				double val;
-				val = Convert.ToDouble(s);
+				val = Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
 				// A zero value in an empty box becomes "0" without clamping or three-decimal
 				// formatting.
 				if(val == 0 && vtb.Text.Length == 0) {
