@@ -501,13 +501,16 @@ namespace CyveRio
             dataGridView1.RowHeadersDefaultCellStyle = style;
             dataGridView1.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
 
+            while (dataGridView1.Rows.Count > nbrRows)
+                dataGridView1.Rows.RemoveAt(dataGridView1.Rows.Count - 1);
             for (int r = 0; r < nbrRows; r++)
             {
-                System.Windows.Forms.DataGridViewRow row = new System.Windows.Forms.DataGridViewRow();
+                System.Windows.Forms.DataGridViewRow row = (r < dataGridView1.Rows.Count) ? dataGridView1.Rows[r] : new System.Windows.Forms.DataGridViewRow();
                 row.Height = 40;
                 System.Windows.Forms.DataGridViewRowHeaderCell rhc = row.HeaderCell;
                 rhc.Value = this.RowAngle(r).ToString("N1");
-                dataGridView1.Rows.Add(row);
+                if (row.DataGridView == null)
+                    dataGridView1.Rows.Add(row);
             }
 
             dataGridView1.ClearSelection();
