@@ -69,9 +69,10 @@ namespace CyveRio.DsgControls{
 		private void ColorPicker_Click(object sender, System.EventArgs e)
 		{
 			colorDialog.Color = this.BackColor;
-			// The dialog result is ignored, so Cancel still assigns the dialog's color and raises
+			// Only an accepted choice assigns the dialog's color and raises
 			// ColorChanged.
-			colorDialog.ShowDialog(this);
+			if (colorDialog.ShowDialog(this) != DialogResult.OK)
+				return;
 			color = colorDialog.Color;
 			this.BackColor = color;
 			OnColorChanged(null);
