@@ -1185,9 +1185,8 @@ namespace CyveRio.DsgControls
 
         private void btnAdd_Click(object sender, System.EventArgs e)
         {
-            if (comboBox1.Text.Length > 0)
+            if (comboBox1.Text.Length > 0 && double.TryParse(comboBox1.Text, out double v))
             {
-                double v = Convert.ToDouble(comboBox1.Text);
                 ValueColors vc1 = new ValueColors(0.0);
                 ValueColors vc2 = new ValueColors(0.0);
 
@@ -1215,9 +1214,8 @@ namespace CyveRio.DsgControls
 
         private void btnRemove_Click(object sender, System.EventArgs e)
         {
-            if (comboBox1.Text.Length > 0)
+            if (comboBox1.Text.Length > 0 && double.TryParse(comboBox1.Text, out double d))
             {
-                double d = Convert.ToDouble(comboBox1.Text);
                 this.RemoveValue(d);
             }
         }
