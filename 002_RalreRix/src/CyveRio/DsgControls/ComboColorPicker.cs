@@ -17,8 +17,7 @@ namespace CyveRio.DsgControls
 
 
 		/// <summary>
-		/// This assigns the colorFilter field, not the ColorFilter property, so the item list stays
-		/// empty until the ColorFilter property is set.
+		/// This assigns the colorFilter field and fills the item list from it.
 		/// </summary>
 		public ComboColorPicker()
 		{
@@ -33,6 +32,7 @@ namespace CyveRio.DsgControls
 			this.colorFilter = ColorFilter.All;
 			
 			base.Items.Clear();
+			base.Items.AddRange(this.CreateColorCollection(this.colorFilter));
 
 			this.SelectedIndexChanged += new EventHandler(ComboColorPicker_SelectedIndexChanged);
 		}
