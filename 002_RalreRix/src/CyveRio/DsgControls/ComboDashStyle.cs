@@ -133,8 +133,8 @@ namespace CyveRio.DsgControls
 			if (DroppedDown)	e.DrawBackground();
 
 			// Index -1 occurs when nothing is selected, so the edit area then shows a solid
-			// sample; drawing also overwrites the current name.
-			dashStyleName = (e.Index == -1) ? DashStyle.Solid.ToString() : (string)base.Items[e.Index];
+			// sample; the name drawn here is local to this row.
+			string dashStyleName = (e.Index == -1) ? DashStyle.Solid.ToString() : (string)base.Items[e.Index];
 
 			// A selected row in the open list is drawn white on the highlight; otherwise the
 			// control's foreground color is used.
