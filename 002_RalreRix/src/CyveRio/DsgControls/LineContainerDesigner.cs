@@ -11,7 +11,7 @@ namespace CyveRio.DsgControls
 		private DesignerVerbCollection verbs;
 		private IComponent comp;
 		
-		private LineContainerDesigner()
+		public LineContainerDesigner()
 		{
 		}
 		
