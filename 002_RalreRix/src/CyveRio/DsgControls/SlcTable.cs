@@ -533,6 +533,7 @@ namespace CyveRio.DsgControls
                 case (DsgTableStyle.Typ1):
                 case (DsgTableStyle.Typ2):
                     {
+                        if (innerPanel == null || _textFont == null) break;
                         gw = innerPanel.Width;
                         gh = innerPanel.Height;
                         // Fixed 80x22 text screen, matching the rows filled in ParseTableTexts.
@@ -583,9 +584,18 @@ namespace CyveRio.DsgControls
         /// </summary>
         public void Arrange()
         {
+            for (int i = Controls.Count - 1; i >= 0; --i)
+            {
+                Controls[i].Dispose();
+            }
             Controls.Clear();
+            innerPanel = null;
             AutoScroll = (_tableStyle != DsgTableStyle.Typ0);
             CreateInnerPanel();
+            if (_tableStyle != DsgTableStyle.Typ0 && innerPanel == null)
+            {
+                return;
+            }
             ParseTableTexts();
             ParseTableItems();
             ArrangeItems();
