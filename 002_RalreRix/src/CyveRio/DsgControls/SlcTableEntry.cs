@@ -356,6 +356,12 @@ namespace CyveRio.DsgControls {
               _literals.Add( new SlcLiteral( _ovRows, colStart, sb2.ToString() ) );
               sb2.Length = 0;
               state = 0;
+              if ( ch == '#' )
+              {
+                sb1.Length = 0;
+                colStart = tblCol;
+                state = 1;
+              }
             }
             break;
         }
