@@ -16,7 +16,30 @@ namespace CyveRio.DsgControls
   public static Drareno.Services.IDBsMgr DatabaseManager
   {
     get {return _dbsMgr;}
-    set {_dbsMgr = value;}
+    set
+    {
+      _dbsMgr = value;
+      if (_dbsMgr != null)
+        LoadFromDatabaseManager();
+    }
+  }
+
+  private static void LoadFromDatabaseManager()
+  {
+    string s = _dbsMgr.LoadSysStringFromDBs("XML:SvgControls$Lng");
+    if (s != null && s.Length > 0)
+    {
+      XmlDocument doc;
+      using (System.IO.StringReader sReader =
+          new System.IO.StringReader(s))
+      {
+        doc = new XmlDocument();
+        doc.XmlResolver = null;
+        doc.Load(sReader);
+      }
+      LngXml = doc;
+    }
+    ActiveLng = _dbsMgr.ActiveLanIdS;
   }
 
   static string lngFile = @"C:\Q7Databases\SDB\all\ContextMenues\SvgControlsLng.xml";
@@ -490,8 +513,9 @@ namespace CyveRio.DsgControls
     LanguageContainer _lc;
 
     /// <summary>
-    /// Remembers the container it was shown. ConvertFrom writes typed text back into this
-    /// remembered instance, so it returns null unless ConvertTo ran first on the same converter.
+    /// Remembers the container it was shown. ConvertFrom writes typed text into the container of
+    /// the edited property when the context supplies it, else into this remembered instance, and
+    /// returns null if neither is available.
     /// </summary>
     public override object ConvertTo(ITypeDescriptorContext context,
              System.Globalization.CultureInfo culture, 
@@ -513,10 +537,18 @@ namespace CyveRio.DsgControls
           System.Globalization.CultureInfo culture, object value)
     {
        // Text typed in the grid replaces only AllText; the per-language values stay as they are.
-       if (_lc != null)
+       LanguageContainer lc = _lc;
+       if (context != null && context.Instance != null && context.PropertyDescriptor != null)
        {
-          _lc.AllText = value as string;
-          return _lc;
+          LanguageContainer cur =
+             context.PropertyDescriptor.GetValue(context.Instance) as LanguageContainer;
+          if (cur != null)
+             lc = cur;
+       }
+       if (lc != null)
+       {
+          lc.AllText = value as string;
+          return lc;
        }
        return null;
     }
