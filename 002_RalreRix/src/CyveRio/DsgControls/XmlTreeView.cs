@@ -73,7 +73,7 @@ namespace CyveRio.DsgControls {
 						XmlNode mainNode = doc.DocumentElement;
 						XmlNode treeNode = mainNode.SelectSingleNode("TreeView");
 						if(treeNode != null) {
-							SourceXml = treeNode;
+							SourceXml = mainNode;
 						}
 					}
 				}}
@@ -223,7 +223,7 @@ namespace CyveRio.DsgControls {
 			}
 
 			// Steps the cursor back to the parent so following siblings attach at the same level.
-			if(_currentNode != null && _currentNode.Parent != null)
+			if(_currentNode != null)
 				_currentNode = _currentNode.Parent;
 		}
 
