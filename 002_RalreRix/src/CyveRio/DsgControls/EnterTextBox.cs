@@ -25,9 +25,10 @@ namespace CyveRio.DsgControls
 			{
 				if (!stopEnter)
 					this.OnEnterPressed(null);
-				// Cleared after each Enter message, so a suppressed Enter only swallows the next
-				// one.
-				stopEnter = false;
+				// The key-down and the character message of one press carry the same data; the
+				// second only clears the flag.
+				else
+					stopEnter = false;
 				// Rewriting WParam makes the base class process a '+' character instead of a line
 				// break.
 				m.WParam = (System.IntPtr)43; // insert a dummy character "+"

@@ -23,10 +23,10 @@ namespace CyveRio.DsgControls {
             // auto-repeated key or one with different flags does not match.
             int lp = Util.KeyLParam(m);
             if (lp == 18612225) {   //ENTER!
-                // OnEnterPressed sets stopEnter and it is cleared right after, so a key message
-                // processed inside an EnterPressed handler does not raise the event again.
+                // OnEnterPressed sets stopEnter, so the character message of the same press,
+                // which carries the same data, only clears it.
                 if (!stopEnter) { OnEnterPressed(null); }
-                stopEnter = false;
+                else stopEnter = false;
                 // The base class then sees Keys.Execute instead of Enter.
                 m.WParam = (System.IntPtr)(char)Keys.Execute;
             }

@@ -18,11 +18,12 @@ namespace CyveRio.DsgControls
             switch (Util.KeyLParam(m))
             {
                 case 0x11C0001:
-                    // Raised unless a previous OnEnterPressed call left the flag set. The flag is
-                    // cleared afterwards either way.
+                    // Raised unless a previous OnEnterPressed call left the flag set; the
+                    // character message of the same press only clears it.
                     if (!stopEnter)
                         OnEnterPressed(null);
-                    stopEnter = false;
+                    else
+                        stopEnter = false;
                     // The message is not consumed: it continues to base processing with WParam
                     // replaced.
                     m.WParam = (System.IntPtr)43;

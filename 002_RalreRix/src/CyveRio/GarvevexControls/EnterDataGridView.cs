@@ -13,9 +13,9 @@ namespace CyveRio.DsgControls {
     switch(key)
      {
       case 0x11c0001: // enter (2)
-       // The flag is cleared right after the event fires.
+       // The character message of the same press only clears the flag.
        if(!stopEnter) OnEnterPressed(null);
-       stopEnter=false;
+       else stopEnter=false;
        // WParam is rewritten before the grid's base handling sees the message.
        m.WParam = (IntPtr)0x2b;
       break;

@@ -11,8 +11,9 @@ namespace CyveRio.DsgControls {
             if(a==18612225) {// keypad enter
                 if(!stopEnter) {
                     OnEnterPressed(null);
+                }else {
+                    stopEnter=false;
                 }
-                stopEnter=false;
                 // The key code is replaced with Keys.Execute before base processing, so later
                 // handlers see Execute rather than Enter.
                 m.WParam=(IntPtr)Keys.Execute;
