@@ -55,9 +55,8 @@ namespace CyveRio.DsgControls
         #region constructors
         public ValueBar()
         {
-            // This sets the culture of the whole creating thread, not only this control, so number
-            // texts use '.' as the decimal separator.
-            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            // Number texts are formatted with the invariant culture, so they use '.' as the
+            // decimal separator.
 
             //Set properties
             BackColor = System.Drawing.Color.WhiteSmoke;
@@ -107,7 +106,7 @@ namespace CyveRio.DsgControls
         /// </summary>
         [Description("Gets or sets the text tick style."),
         Category("Appearance"),
-        DefaultValue(TickStyle.BottomRight)]
+        DefaultValue(TickStyle.None)]
         public TickStyle TextTickStyle
         {
             get
@@ -178,7 +177,7 @@ namespace CyveRio.DsgControls
         /// </summary>
         [Description("Gets or sets the height of tick."),
         Category("Appearance"),
-        DefaultValue(6)]
+        DefaultValue(2)]
         public int TickLength
         {
             get
@@ -205,7 +204,7 @@ namespace CyveRio.DsgControls
         /// </summary>
         [Description("Gets or sets the tick style."),
         Category("Appearance"),
-        DefaultValue(TickStyle.BottomRight)]
+        DefaultValue(TickStyle.None)]
         public TickStyle TickStyle
         {
             get
@@ -774,9 +773,9 @@ namespace CyveRio.DsgControls
                 
                 if (drawValue)
                 {
-                    // F4 always shows four decimals. The decimal separator comes from the thread
-                    // culture set in the constructor.
-                    string str = _value.ToString("F4");
+                    // F4 always shows four decimals. The decimal separator comes from the
+                    // invariant culture.
+                    string str = _value.ToString("F4", System.Globalization.CultureInfo.InvariantCulture);
                     SizeF ss = g.MeasureString(str, valueFont);
                     g.DrawString(str, valueFont, valueBrush,
                             workRect.X + workRect.Width / 2 - ss.Width / 2,
@@ -932,16 +931,20 @@ namespace CyveRio.DsgControls
             // Top tick style or both.
             if (_tickStyle == TickStyle.TopLeft || _tickStyle == TickStyle.Both)
             {
-                // The negative width makes the rectangle extend leftward from 8 px left of the
-                // bar.
-                drawRect = new RectangleF(barRect.X - 8, barRect.Y, -_tickLength, barRect.Height);
+                // The negative width (height) makes the rectangle extend leftward (upward) from
+                // 8 px off the bar.
+                drawRect = _orientation == Orientation.Vertical
+                    ? new RectangleF(barRect.X - 8, barRect.Y, -_tickLength, barRect.Height)
+                    : new RectangleF(barRect.X, barRect.Y - 8, barRect.Width, -_tickLength);
                 DrawTickLine(g, drawRect, _tickFrequency, _minValue, _maxValue, _tickColor, _orientation);
             }
 
             // Bottom tick style or both.
             if (_tickStyle == TickStyle.BottomRight || _tickStyle == TickStyle.Both)
             {
-                drawRect = new RectangleF(barRect.X + barRect.Width + 8, barRect.Y, _tickLength, barRect.Height);
+                drawRect = _orientation == Orientation.Vertical
+                    ? new RectangleF(barRect.X + barRect.Width + 8, barRect.Y, _tickLength, barRect.Height)
+                    : new RectangleF(barRect.X, barRect.Y + barRect.Height + 8, barRect.Width, _tickLength);
                 DrawTickLine(g, drawRect, _tickFrequency, _minValue, _maxValue, _tickColor, _orientation);
             }
         }
@@ -1024,11 +1027,11 @@ namespace CyveRio.DsgControls
                         for (int i = 0; i <= cycles; i++)
                         {
                             // Draw a tick text
-                            txtDraw = Convert.ToString(Math.Round(_minValue + tickFrequency * i, RDEC));
+                            txtDraw = Convert.ToString(Math.Round(_minValue + tickFrequency * i, RDEC), System.Globalization.CultureInfo.InvariantCulture);
                             g.DrawString(txtDraw, font, writingBrush, drawRect.Left + spacing * i, drawRect.Top + drawRect.Height / 2, format);
                         }
                         // Draw text at rightmost.
-                        txtDraw = Convert.ToString(_maxValue);
+                        txtDraw = Convert.ToString(_maxValue, System.Globalization.CultureInfo.InvariantCulture);
                         g.DrawString(txtDraw, font, writingBrush, drawRect.Right, drawRect.Top + drawRect.Height / 2, format);
 
                         break;
@@ -1042,11 +1045,11 @@ namespace CyveRio.DsgControls
                         for (int i = 0; i <= cycles; i++)
                         {
                             // Draw a tick text.
-                            txtDraw = Convert.ToString(Math.Round(_minValue + tickFrequency * i, RDEC));
+                            txtDraw = Convert.ToString(Math.Round(_minValue + tickFrequency * i, RDEC), System.Globalization.CultureInfo.InvariantCulture);
                             g.DrawString(txtDraw, font, writingBrush, drawRect.Left + drawRect.Width / 2, drawRect.Bottom - spacing * i, format);
                         }
                         // Draw value of maximum.
-                        txtDraw = Convert.ToString(_maxValue);
+                        txtDraw = Convert.ToString(_maxValue, System.Globalization.CultureInfo.InvariantCulture);
                         g.DrawString(txtDraw, font, writingBrush, drawRect.Left + drawRect.Width / 2, drawRect.Top, format);
 
                         break;
