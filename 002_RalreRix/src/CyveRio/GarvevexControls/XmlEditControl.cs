@@ -333,6 +333,7 @@ namespace CyveRio.DsgControls
                     && MessageBox.Show("This will clear your XmlDocument!", "Question", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     this._treeView.SourceXml = null;
+                    this.EnableAllToolStripButtons();
                     this.tsbShowXmlCode.Enabled = false;
                     this.tsbShowXmlCode.Checked = false;
                     this._treeView.BringToFront();
