@@ -235,7 +235,7 @@ namespace CyveRio.DsgControls {
 			// a defined value, otherwise the current mode stays.
 			if (xn != null && xn.Attributes.GetNamedItem("TreeViewMode") != null) {				
 				string mode = xn.Attributes.GetNamedItem("TreeViewMode").InnerText;
-				if (Enum.IsDefined(typeof(TreeViewMode), mode)) {
+				if (Enum.IsDefined(typeof(EditTreeViewMode), mode)) {
 					this.TreeViewMode = (EditTreeViewMode)Enum.Parse(typeof(EditTreeViewMode), mode);
 				}
 			}
@@ -444,6 +444,8 @@ namespace CyveRio.DsgControls {
 					if (commForm.ShowDialog(this) == DialogResult.OK) {
 						xnNew = commForm.XmlNode;
 						InsertTreeNode(xnNew, SelectedNode, ip, true);
+					} else {
+						xnNew.ParentNode.RemoveChild(xnNew);
 					}
 					break;
 				case XmlNodeType.Element:
@@ -451,6 +453,8 @@ namespace CyveRio.DsgControls {
 					if (nodeForm.ShowDialog(this) == DialogResult.OK) {
 						xnNew = nodeForm.XmlNode;
 						InsertTreeNode(xnNew, SelectedNode, ip, true);
+					} else {
+						xnNew.ParentNode.RemoveChild(xnNew);
 					}
 					break;
 			}
@@ -560,7 +564,7 @@ namespace CyveRio.DsgControls {
 		}
 
 		private void PasteItem() {
-			if (_nodeToClone != null && SelectedNode != null) {
+			if (_nodeToClone != null && SelectedNode != null && SelectedNode.Parent != null) {
 				XmlNode xn = (XmlNode)SelectedNode.Tag;
 				// Paste always inserts in front of the selected node, and it needs the selected
 				// XML node to have a parent.
@@ -597,6 +601,11 @@ namespace CyveRio.DsgControls {
 				Point pt = this.PointToClient(new Point(e.X, e.Y));
 				_dstTreeNode = this.GetNodeAt(pt);
 				_srcTreeNode = (XmlEditTreeNode)e.Data.GetData(typeof(XmlEditTreeNode));
+				if (_dstTreeNode == null) {
+					e.Effect = DragDropEffects.None;
+					base.OnDragOver(e);
+					return;
+				}
 				Rectangle b = NodeBounds(_dstTreeNode);
 				e.Effect = GetEffect(e);
 
@@ -661,9 +670,10 @@ namespace CyveRio.DsgControls {
 				_dstTreeNode = this.GetNodeAt(pt);
 				_srcTreeNode = (TreeNode)e.Data.GetData(typeof(XmlEditTreeNode));
 				
-				// A drop is refused onto itself, onto its own descendant, and from another tree
-				// view; moving a node under itself would make a cycle in both trees.
-				if (_insState != InsertPosition.None &&
+				// A drop is refused onto itself, onto its own descendant, beside a root and from
+				// another tree view; moving a node under itself would make a cycle in both trees.
+				if (_insState != InsertPosition.None && _dstTreeNode != null &&
+					(_dstTreeNode.Parent != null || _insState == InsertPosition.Child) &&
 					_dstTreeNode.TreeView == _srcTreeNode.TreeView &&
 					_dstTreeNode != _srcTreeNode &&
 					! DstIsChild(_dstTreeNode, _srcTreeNode)) {
@@ -676,9 +686,13 @@ namespace CyveRio.DsgControls {
 					XmlNode xnSrc = (XmlNode)newNode.Tag;
 					XmlNode xnTemp = xnSrc.Clone();
 
-					XmlNode xDstParent = (XmlNode)_dstTreeNode.Parent.Tag;
+					XmlNode xDstParent = _dstTreeNode.Parent != null ? (XmlNode)_dstTreeNode.Parent.Tag : null;
 
 					newNode.Tag = xnTemp;
+					newNode.Nodes.Clear();
+					for (int i = (xnTemp.ChildNodes.Count - 1); i >= 0; i--) {
+						InsertTreeNode(xnTemp.ChildNodes[i], newNode, InsertPosition.Child, false);
+					}
 					int index = _dstTreeNode.Index;
 
 					switch (_insState) {
