@@ -174,7 +174,7 @@ namespace CyveRio
         }
 
         /// <summary>
-        /// Reading stops at the first empty line, so source lines after a blank line are never
+        /// Empty lines in the stored source text are skipped, so they are never
         /// shown.
         /// </summary>
         private void InitializeText()
@@ -196,8 +196,8 @@ namespace CyveRio
                     while (readOK)
                     {
                         string line = reader.ReadLine();
-                        readOK = !string.IsNullOrEmpty(line);
-                        if (readOK)
+                        readOK = line != null;
+                        if (readOK && line.Length > 0)
                         {
                             ListViewItem item = new ListViewItem(line);
                             unfilteredItems.Add(item);
