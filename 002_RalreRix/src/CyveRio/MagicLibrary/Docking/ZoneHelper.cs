@@ -68,11 +68,13 @@ namespace CyveRio.MagicLibrary.Docking
                     // add contents
                     if(wc.Contents.Contains(c))
                     {
-                        // Each title from the window holding c is inserted at the front. That
-                        // window's titles therefore come first and in reverse order: contents A,
-                        // B, C give C, B, A ahead of the rest.
+                        // Each other title from the window holding c is inserted at the front,
+                        // then c's title. c's title therefore comes first, followed by that
+                        // window's other titles in reverse order, ahead of the rest.
                         foreach(Content c2 in wc.Contents)
-                            coll.Insert(0, c2.Title);
+                            if (c2 != c)
+                                coll.Insert(0, c2.Title);
+                        coll.Insert(0, c.Title);
                     }
                     else
                     {
