@@ -133,11 +133,15 @@ namespace RalreRix
 				XmlFormatter formatter = new XmlFormatter(designerLoaderHost);
 				try
 				{
-					// Errors while creating components are swallowed, so a partly loaded surface
-					// is still reported as a success and the errors list stays empty.
+					// Errors while creating components are collected and reported to the host,
+					// so a partly loaded surface is not reported as a success.
 					formatter.CreateObjects(xmlQds);
 				}
-				catch{}
+				catch(Exception exc)
+				{
+					success = false;
+					errors.Add(exc);
+				}
 			}
 			// The final work:  start monitoring component changes.
 			//
