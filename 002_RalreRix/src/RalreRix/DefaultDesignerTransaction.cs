@@ -30,7 +30,7 @@ namespace RalreRix
             if (host != null) {
                 host.TransactionDescriptions.Pop();
                 if (--host.TransactionCount == 0) {
-                    DesignerTransactionCloseEventArgs e = new DesignerTransactionCloseEventArgs(false, false); // committed?, lastTransaction?
+                    DesignerTransactionCloseEventArgs e = new DesignerTransactionCloseEventArgs(false, true); // committed?, lastTransaction?
                     host.OnTransactionClosing(e);
                     host.OnTransactionClosed(e);
                 }
@@ -45,7 +45,7 @@ namespace RalreRix
             if (host != null) {
                 host.TransactionDescriptions.Pop();
                 if (--host.TransactionCount == 0) {
-                    DesignerTransactionCloseEventArgs e = new DesignerTransactionCloseEventArgs(true, false); // committed?, lastTransaction?
+                    DesignerTransactionCloseEventArgs e = new DesignerTransactionCloseEventArgs(true, true); // committed?, lastTransaction?
                     host.OnTransactionClosing(e);   
                     host.OnTransactionClosed(e);
                 }
