@@ -201,6 +201,8 @@ namespace RalreRix
 		{
 			// Several selected shapes share one combined frame. A single shape gets a frame or
 			// point handles that fit its kind.
+			rNW = rNE = rSE = rSW = rP1 = rP2 = RectangleF.Empty;
+			pArr = new Point[0];
 			if (SelectedShapes.Count > 1)
 			{
 				DrawAllBoundSelection( g );
@@ -425,20 +427,29 @@ namespace RalreRix
 				return;
 			}
 
+			// Line end points are whole units, so a selection holding a line moves by whole units
+			// and the remainder is kept for the next call.
+			if (this.transTyp == TransTyp.Move)
+				foreach (DesignBaseShape dbs in SelectedShapes)
+					if (dbs.SVG is ISvgLine)
+					{
+						deltaX = (int)deltaX;
+						deltaY = (int)deltaY;
+						break;
+					}
+
 			foreach (DesignBaseShape dbs in SelectedShapes)
 			{
 				ISvgElement svgE = dbs.SVG;
 				if (svgE != null)
 				{
-					// Circles and lines ignore rotation. The return leaves the whole call without
-					// advancing transformStart, so the delta keeps growing until another transform
-					// type is used.
+					// Circles and lines ignore rotation and are skipped.
 					if (svgE.GetType() == typeof(SvgCircleElement) && this.transTyp == TransTyp.Rotate)
-						return;
+						continue;
 					if (svgE.GetType() == typeof(SvgLineElement) && this.transTyp == TransTyp.Rotate)
-						return;
+						continue;
 					if (svgE.GetType() == typeof(SvgMarkerLine) && this.transTyp == TransTyp.Rotate)
-						return;
+						continue;
 
 					Matrix mtr = new Matrix();
 					float x = 0, y = 0;
@@ -476,11 +487,11 @@ namespace RalreRix
 							y = y0 + h0/2;
 							mtr.Translate( x, y );
 							PointF rP = new PointF( x, y );
-							// Atan of the slope gives the angle of the line from the frame centre
-							// to the mouse, in the range -90 to 90 degrees. The rotation step is
+							// Atan2 gives the angle of the line from the frame centre
+							// to the mouse, in the range -180 to 180 degrees. The rotation step is
 							// the change between the previous and the current mouse position.
-							double startAngle = Math.Atan( (rP.Y - this.transformStart.Y) / (rP.X - this.transformStart.X) ) * 180 / Math.PI;
-							double actualAngle = Math.Atan( (rP.Y - this.transformStart.Y - deltaY) / (rP.X - this.transformStart.X - deltaX) ) * 180 / Math.PI;
+							double startAngle = Math.Atan2( rP.Y - this.transformStart.Y, rP.X - this.transformStart.X ) * 180 / Math.PI;
+							double actualAngle = Math.Atan2( rP.Y - this.transformStart.Y - deltaY, rP.X - this.transformStart.X - deltaX ) * 180 / Math.PI;
 							float rotAngle = (float)(actualAngle - startAngle);
 							mtr.Rotate( rotAngle );
 							mtr.Translate( -x, -y );
