@@ -85,17 +85,18 @@ namespace RalreRix
 			{
 				foreach (XmlNode tn in xn.ChildNodes)
 				{
+					SvgProperties childProps = inhProps;
 					switch(tn.Name)
 					{
-						// Replaces inhProps for later siblings too, so shapes after a group in the
-						// same parent still inherit its properties.
-						case "g":		inhProps = new SvgProperties(tn,inhProps);
+						// Applies the group's properties only to its own children, not to later
+						// siblings in the same parent.
+						case "g":		childProps = new SvgProperties(tn,inhProps);
 							break;
 						case "defs":	foreach (XmlNode gn in tn.ChildNodes)
 									{
-										// Only significant whitespace is skipped; any other
-										// non-element child makes the cast below throw.
-										if(gn.GetType()!=typeof(XmlSignificantWhitespace))
+										// Only element children are read; whitespace, comments
+										// and other nodes are skipped.
+										if(gn is XmlElement)
 										{
 											XmlElement defNode = (XmlElement)gn;
 											string id = defNode.GetAttribute("id");
@@ -119,9 +120,9 @@ namespace RalreRix
 						case "image":	al.Add(new SvgImageElement(tn,inhProps)); break;
 						case "#comment":al.Add(new SvgCommentElement(tn)); break;
 					}
-					// Recurses into every node with children, including defs and text, so their
+					// Recurses into every node with children except defs, including text, so their
 					// children are also matched by name.
-					if (tn.HasChildNodes) al = CreateArrayRecursiv(al,tn,inhProps);
+					if (tn.HasChildNodes && tn.Name != "defs") al = CreateArrayRecursiv(al,tn,childProps);
 				}
 			}
 			return al;
