@@ -131,6 +131,7 @@ namespace RalreRix
 			{ 
 				tbxValue.Text = ""; 
 				dataSetAttributes.Clear(); 
+				activeTreeNode = null;
 				sourceXml = value;
 				if (null != sourceXml)
 				{
@@ -440,9 +441,10 @@ namespace RalreRix
         /// <returns>Whether or not the contextmenu should be shown</returns>
         private bool ParseAttributes(string activeValue, bool isGrid, ref int addedCount, XmlNode xmlNode)
         {
-            // The grid is shown in free-text mode, or when the first attribute is an ordinary one
-            // rather than an option starting with "__".
-            gridAttributes.Visible = isFreeText || ((xmlNode.Attributes.Count > 0) && (!xmlNode.Attributes[0].Name.StartsWith("__")));
+            // Outside the grid's own menu, the grid is shown in free-text mode, or when the first
+            // attribute is an ordinary one rather than an option starting with "__".
+            if (!isGrid)
+                gridAttributes.Visible = isFreeText || ((xmlNode.Attributes.Count > 0) && (!xmlNode.Attributes[0].Name.StartsWith("__")));
             addedCount = 0;
             XmlAttributeCollection attributes = null;
             try
@@ -1244,6 +1246,11 @@ namespace RalreRix
 			TreeNode dragNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
 			Point pt = tvwMain.PointToClient(new Point(e.X, e.Y));
 			dstTreeNode = (TreeNode)tvwMain.GetNodeAt(pt);
+			if (dstTreeNode == null)
+			{
+				e.Effect = DragDropEffects.None;
+				return;
+			}
 			Rectangle dstBounds = NodeBounds(dstTreeNode);
 			_insState = InsertState.Child;	// Default value
 			// The drop zone comes from the pointer's height within the target row. The top 4
@@ -1370,7 +1377,7 @@ namespace RalreRix
 							// A drop into the dragged node's own subtree is refused. With Move,
 							// removing the source would also remove the copy just inserted under
 							// it.
-							if(!DstIsChild(tnTarget, tnSource)){
+							if(!DstIsChild(tnTarget, tnSource) && (tnTarget.Parent != null || _insState == InsertState.Child)){
 								// Clone the source node (and with it the subnodes as well
 								TreeNode NewTreeNode = (TreeNode)tnSource.Clone();
 								// Also needs to clone the Tag
@@ -1382,8 +1389,9 @@ namespace RalreRix
 								XmlNode CloneXmlNode = (XmlNode)NewXmlNode.Clone();
 
 								// Get the destination xmlnode
-								XmlNode TargetXmlNode = (XmlNode)tnTarget.Parent.Tag;
+								XmlNode TargetXmlNode = tnTarget.Parent != null ? (XmlNode)tnTarget.Parent.Tag : null;
 								NewTreeNode.Tag = CloneXmlNode;
+								RebindTags(NewTreeNode, CloneXmlNode);
 
 								// Read before inserting, so Behind places the copy at the target's
 								// original index + 1.
@@ -1436,6 +1444,18 @@ namespace RalreRix
 			tvwMain.AllowDrop = false;
         }
 		#endregion
+
+		/// <summary>
+		/// Points the tags of a cloned tree node's children at the matching children of the cloned XML node.
+		/// </summary>
+		private void RebindTags(TreeNode treeNode, XmlNode xmlNode)
+		{
+			for (int i = 0; i < treeNode.Nodes.Count && i < xmlNode.ChildNodes.Count; i++)
+			{
+				treeNode.Nodes[i].Tag = xmlNode.ChildNodes[i];
+				RebindTags(treeNode.Nodes[i], xmlNode.ChildNodes[i]);
+			}
+		}
 
 		/// <summary>
 		/// Check whether the destination node is a child of the sourcenode, so that you cant move parent to child
@@ -1575,7 +1595,8 @@ namespace RalreRix
 				// Saved for mnuAttribs2_Click, since the menu item is clicked after this handler
 				// returns.
 				currentRow = hitTestInfo.Row;
-                if (!SetupContextMenu(GetPathFromNode(node), node.InnerText, true) && hitTestInfo.Column == 1)
+                int addedCount = 0;
+                if (!ParseAttributes(node.InnerText, true, ref addedCount, node) && hitTestInfo.Column == 1)
 				{ // Set edit mode for columns 2
 					gridAttributes.BeginEdit(gridAttributes.TableStyles[0].GridColumnStyles[0], currentRow);
 				}
