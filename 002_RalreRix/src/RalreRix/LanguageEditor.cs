@@ -83,6 +83,10 @@ namespace RalreRix
         // Order matters: preview controls must exist before language is applied, and the node list
         // is rebuilt from the new document afterwards.
         xdoc = value; 
+        counter = 0;
+        lastObject = null;
+        lastSelected = null;
+        propertyGrid1.SelectedObject = null;
         CreateDialogPreview();
         UpdateLanguageInPreview(panel1);
         CreateLngNodes(); 
@@ -332,6 +336,7 @@ namespace RalreRix
       }
       lastObject.ToolTip.Format(n2);
 
+      Dirty = true;
       UpdateLanguageInPreview(panel1);
     }
 
