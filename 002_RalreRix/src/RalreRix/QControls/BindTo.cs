@@ -1057,11 +1057,11 @@ namespace RalreRix.QControls
 					{
 						xbic = xbi.OwnerDocument.CreateElement("Command");
 						xbite.AppendChild(xbic);
-						// Commands are set as InnerXml, so each string must be well-formed markup
-						// or an XmlException follows. ParseToExecute reads InnerText back, so any
-						// markup is flattened to text after one round trip. Empty strings are left
+						// Commands are set as InnerText, so special characters are escaped.
+						// ParseToExecute reads InnerText back, so the text survives the round
+						// trip. Empty strings are left
 						// out.
-						xbic.InnerXml = s;
+						xbic.InnerText = s;
 					}
 				}
 			}
