@@ -102,9 +102,9 @@ namespace RalreRix.QControls.Dialog
 		#region Overrides
 		/// <summary>
 		/// Raises EnabledChanged only when the value really differs from the last one passed on.
-		/// Because _enabled starts false, the first check against a true Enabled always passes.
+		/// Because _enabled starts true, like the default Enabled, the first change to false passes.
 		/// </summary>
-		private bool _enabled;
+		private bool _enabled = true;
 		protected override void OnEnabledChanged(System.EventArgs e) {
 			if (Enabled!=_enabled){
 				_enabled=Enabled;
