@@ -70,8 +70,8 @@ namespace RalreRix.QControls {
 			xn.AppendChild(x1);
 
 			#region attributes
-			// QdsName is written only when it is longer than four characters.
-			if (qdsName!=null && qdsName.Length>4) {
+			// QdsName is written only when it is non-empty.
+			if (qdsName!=null && qdsName.Length>0) {
 				x1.SetAttribute("QdsName",qdsName);
 			}
 			#endregion
