@@ -122,6 +122,8 @@ namespace RalreRix.QControls
             
             // ucEditTableHeaderTyp
             ucEditTableHeaderTyp.SizeChanged += new System.EventHandler(this.ucEditTableHeaderTyp_SizeChanged);
+            // ucEditPopupListTyp
+            ucEditPopupListTyp.SizeChanged += new System.EventHandler(this.ucEditPopupListTyp_SizeChanged);
             
             this.ResumeLayout();
 
@@ -359,9 +361,9 @@ namespace RalreRix.QControls
             
             foreach (Control c in this.Controls)
             {
-                // Visible reads false for every child while this control itself is not shown. A
-                // layout pass made then skips them all.
-                if(c.Visible)
+                // Visible reads false for every child while this control itself is not shown, so
+                // then every child is stacked, as only the listed fields are in Controls.
+                if(c.Visible || !this.Visible)
                 {
                     c.TabIndex = tabIndex;
                     tabIndex++;
@@ -395,6 +397,13 @@ namespace RalreRix.QControls
             ucEditTableHeaderTyp.SizeChanged -= new System.EventHandler(this.ucEditTableHeaderTyp_SizeChanged);
             this.SetControls();
             ucEditTableHeaderTyp.SizeChanged += new System.EventHandler(this.ucEditTableHeaderTyp_SizeChanged);
+        }
+
+        private void ucEditPopupListTyp_SizeChanged(object sender, EventArgs e)
+        {
+            ucEditPopupListTyp.SizeChanged -= new System.EventHandler(this.ucEditPopupListTyp_SizeChanged);
+            this.SetControls();
+            ucEditPopupListTyp.SizeChanged += new System.EventHandler(this.ucEditPopupListTyp_SizeChanged);
         }
 
         /// <summary>
