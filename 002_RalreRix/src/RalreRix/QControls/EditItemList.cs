@@ -104,6 +104,8 @@ namespace RalreRix.QControls
 			{
 				// The getter rebuilds and returns the same itemList instance each time, so earlier
 				// references see the new contents.
+				if (itemList == null)
+					itemList = new ItemList();
 				itemList.Items.Clear();
 				if (!rbtVal.Checked)
 				{
@@ -513,9 +515,9 @@ namespace RalreRix.QControls
 		{
 			if (rbtValText.Checked)
 				textTyp = ItemListTextTyp.ValueText;
-			// Language columns are blanked only when the current mode is Value+Text. Each blanked
+			// Language columns are blanked only when Value+Text is being selected. Each blanked
 			// cell raises ColumnChanged and marks the control dirty.
-			if (textTyp == ItemListTextTyp.ValueText)
+			if (rbtValText.Checked)
 			{
 				// Clear Language Items
 				for (int i = 0; i< dtItems.Rows.Count; i++)
