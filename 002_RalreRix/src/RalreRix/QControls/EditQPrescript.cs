@@ -62,6 +62,10 @@ namespace RalreRix.QControls
         /// dataGrid2.
         /// </summary>
         private int idxLastRow = -1;
+        /// <summary>
+        /// KFields table index of the row being deleted, taken before it leaves the table.
+        /// </summary>
+        private int idxDeleted = -1;
         private System.Windows.Forms.DataGrid dataGrid2;
 
         private CyveRio.DsgControls.LanguageContainer lc =
@@ -356,6 +360,8 @@ namespace RalreRix.QControls
             //kfields table events
             dt.TableNewRow +=
                 new DataTableNewRowEventHandler(dtKFields_TableNewRow);
+            dt.RowDeleting +=
+                new DataRowChangeEventHandler(dtKFields_RowDeleting);
             dt.RowDeleted +=
                 new DataRowChangeEventHandler(dtKFields_RowDeleted);
             dt.RowChanged +=
@@ -566,6 +572,12 @@ namespace RalreRix.QControls
             dr[4] = 0; //Id = false
         }
 
+        private void dtKFields_RowDeleting(
+            object sender, DataRowChangeEventArgs e)
+        {
+            idxDeleted = ((DataTable)sender).Rows.IndexOf(e.Row);
+        }
+
         /// <summary>
         /// Removes the objects table of the deleted row, so every later table moves down one index
         /// together with its row. The cell moves force dataGrid2 to rebind to the row that now sits
@@ -575,7 +587,7 @@ namespace RalreRix.QControls
             object sender, DataRowChangeEventArgs e)
         {
             int i = dataGrid1.CurrentRowIndex;
-            dsQPre.Tables.RemoveAt(i + 1);
+            dsQPre.Tables.RemoveAt(idxDeleted + 1);
             idxLastRow = -1; //the grid was removed from datagrid
             dataGrid1.CurrentCell = new System.Windows.Forms.DataGridCell(i, 1);
             dataGrid1.CurrentCell = new System.Windows.Forms.DataGridCell(i, 0);
@@ -679,6 +691,8 @@ namespace RalreRix.QControls
             DataTable dt = dsQPre.Tables[0];
             dt.TableNewRow -=
                 new DataTableNewRowEventHandler(dtKFields_TableNewRow);
+            dt.RowDeleting -=
+                new DataRowChangeEventHandler(dtKFields_RowDeleting);
             dt.RowDeleted -=
                 new DataRowChangeEventHandler(dtKFields_RowDeleted);
             dt.RowChanged -=
@@ -877,15 +891,32 @@ namespace RalreRix.QControls
         {
             if (stopCellChanged == false)
             {
-                if (idxLastRow != dataGrid1.CurrentRowIndex)
+                int idx = CurrentKFieldIndex();
+                if (idxLastRow != idx)
                 {
-                    idxLastRow = dataGrid1.CurrentRowIndex;
-                    QPrescriptItemObjectsToGrid(dataGrid1.CurrentRowIndex);
+                    idxLastRow = idx;
+                    QPrescriptItemObjectsToGrid(idx);
                 }
                 CheckInputs();
             }
 
             lastCell1 = dataGrid1.CurrentCell;
+        }
+
+        /// <summary>
+        /// Maps the current grid row, which may be sorted, to its index in the KFields table. A
+        /// row not yet in the table maps to the end of the table.
+        /// </summary>
+        private int CurrentKFieldIndex()
+        {
+            DataTable dt = (DataTable)dataGrid1.DataSource;
+            int i = dataGrid1.CurrentRowIndex;
+            if (i >= 0 && i < dt.DefaultView.Count)
+            {
+                int r = dt.Rows.IndexOf(dt.DefaultView[i].Row);
+                return (r >= 0 ? r : dt.Rows.Count);
+            }
+            return i;
         }
 	}
 }
