@@ -40,8 +40,8 @@ namespace RalreRix.QControls.PropertyFormatter
 			string cfVal = null;
 			try{
 				XmlNode cfNd = xn.SelectSingleNode("CustomFormat");
-				// InnerXml keeps the escapes, so text such as "a&b" comes back as "a&amp;b".
-				cfVal = cfNd.InnerXml;
+				// InnerText removes the escapes, so text such as "a&b" comes back as "a&b".
+				cfVal = cfNd.InnerText;
 			}
 			catch{
 				// do nothing
