@@ -27,7 +27,7 @@ namespace RalreRix.QControls.PropertyFormatter
 				XmlNode xm = xn.SelectSingleNode("InitialDir");
 				if (xm != null) 
 				{
-					v = xm.InnerXml;
+					v = xm.InnerText;
 					property.SetValue(c,v.ToString());
 				}
 			}
