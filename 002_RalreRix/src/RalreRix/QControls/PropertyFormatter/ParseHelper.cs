@@ -25,7 +25,7 @@ namespace RalreRix.QControls.PropertyFormatter {
 			try {
 				XmlNode xn2 = xn.SelectSingleNode("PasswordChar");
 				if (xn2!=null) {
-					string s=xn2.InnerXml;
+					string s=xn2.InnerText;
 					if (s!=null && s.Length>0) 	property.SetValue(c,Convert.ToChar(s.Substring(0,1)));
 				}
 			}

@@ -134,7 +134,7 @@ namespace RalreRix.QControls.PropertyFormatter
 					
 					if (node!=null)
 					{
-						wert = node.InnerXml;
+						wert = node.InnerText;
 					}
 				}
 				else 
