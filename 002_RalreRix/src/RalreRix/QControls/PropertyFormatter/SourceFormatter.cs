@@ -28,7 +28,7 @@ namespace RalreRix.QControls.PropertyFormatter {
 			string s = null;
 			try {
 				XmlNode sourceNode = xn.SelectSingleNode("Source"); //get the source node
-				s = sourceNode.InnerXml;
+				s = sourceNode.InnerText;
 			}
 			catch{ //This is in the case where there's no source node
 			}
