@@ -30,9 +30,9 @@ namespace RalreRix.QControls.PropertyFormatter
 					{
 						if (n.Name == "Item")
 						{
-							// InnerXml keeps markup as written, while Format writes with
-							// InnerText, so escaped characters are read back still escaped.
-							str = n.InnerXml;
+							// Format writes with InnerText, so the value is read back with
+							// InnerText to undo the escaping.
+							str = n.InnerText;
 							strSc.Add(str);
 						}
 					}
