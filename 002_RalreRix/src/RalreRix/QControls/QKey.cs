@@ -72,9 +72,8 @@ namespace RalreRix.QControls
 		{
 			XmlElement x1 = xn.OwnerDocument.CreateElement("QKey");
 			xn.AppendChild(x1);
-			// Names of four characters or fewer are not written, so they are lost after a save and
-			// reload.
-			if (qdsName!=null && qdsName.Length > 4)
+			// Empty names are not written.
+			if (qdsName!=null && qdsName.Length > 0)
 			{
 				x1.SetAttribute("QdsName", qdsName);
 			}
