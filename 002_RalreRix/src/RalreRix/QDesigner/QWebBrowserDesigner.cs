@@ -12,7 +12,7 @@ namespace RalreRix.QDesigner {
 		private DesignerVerbCollection verbs;
 		private IComponent comp;
 
-		private QWebBrowserDesigner(){}
+		public QWebBrowserDesigner(){}
 
 		public override void Initialize(IComponent c){
 			// Kept for OnBindTo, which hands this component to the binding dialog.
