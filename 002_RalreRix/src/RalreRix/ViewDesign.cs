@@ -25,6 +25,8 @@ namespace RalreRix
 		private CyveRio.MagicLibrary.Controls.TabControl tabControl1;
 
 		private KeystrokeMessageFilter filter;
+		// Message filter registered for each open dialog page, keyed by page.
+		private Hashtable filters = new Hashtable();
 		private Designer designer;
 
 		/// <summary>
@@ -110,6 +112,11 @@ namespace RalreRix
 			tbTableHeaderEdit = new ToolbarTableHeaderEdit(this);
 			tbTableHeaderEdit.Visible = false;
 			this.Controls.Add(this.tbTableHeaderEdit);
+
+			// ColorTableEdit - Toolbar
+			tbColorTableEdit = new ToolbarColorTableEdit(this);
+			tbColorTableEdit.Visible = false;
+			this.Controls.Add(this.tbColorTableEdit);
 
 			tsLanguage = new ToolStripLanguage();
 			tsLanguage.Visible = false;
@@ -580,6 +587,7 @@ namespace RalreRix
 			// this point. RemovePage looks pages up by their tab Title, so the key used here has
 			// to match the title the page shows.
 			this.pageNames.Add(d.QdsName,dlgPage);
+			filters[dlgPage] = filter;
 			// PageGotFocus is detached while the new page is added and selected, so it does not
 			// run for a page that is not set up yet; the SetFor call after re-attaching configures
 			// the panels once, explicitly.
@@ -1247,6 +1255,10 @@ namespace RalreRix
 			{
 				SetForTableHeaderPage(ctrl);
 			}
+			else if (ctrl.GetType() == typeof(ColorTablePage))
+			{
+				SetForColorTablePage(ctrl);
+			}
 			else
 			{
 				SetToolbar("");
@@ -1271,6 +1283,7 @@ namespace RalreRix
 					bool removePage = dp.DestroyDesigner();
 					if (removePage)
 					{
+						RemoveFilter(dp);
 						this.pageNames.Remove(this.tabControl1.SelectedTab.Title);
 						this.tabControl1.TabPages.Remove(this.tabControl1.SelectedTab);
 					}
@@ -1284,6 +1297,16 @@ namespace RalreRix
 					}
 					this.tabControl1.TabPages.Remove(this.tabControl1.SelectedTab);
 				}
+			}
+		}
+
+		private void RemoveFilter(object page)
+		{
+			IMessageFilter f = filters[page] as IMessageFilter;
+			if (f != null)
+			{
+				Application.RemoveMessageFilter(f);
+				filters.Remove(page);
 			}
 		}
 
@@ -1301,6 +1324,7 @@ namespace RalreRix
 			{
 				if (ctrl.GetType() == typeof(DlgEditPage))
 				{
+					RemoveFilter(ctrl);
 					this.pageNames.Remove(this.tabControl1.SelectedTab.Title);
 					this.tabControl1.TabPages.Remove(this.tabControl1.SelectedTab);
 
@@ -1318,6 +1342,9 @@ namespace RalreRix
 			// Pages are removed without the dirty check that Close performs.
 			this.tabControl1.TabPages.Clear();
 			this.pageNames.Clear();
+			foreach (IMessageFilter f in filters.Values)
+				Application.RemoveMessageFilter(f);
+			filters.Clear();
 			designer.Tools.Visible = false;
 			SetToolbar("");
 		}
