@@ -476,7 +476,7 @@ namespace RalreRix
 				case Keys.Return:
 					// select the tool
 					IToolboxUser toolUser = host.GetDesigner(host.RootComponent) as IToolboxUser;
-					if (toolUser != null)
+					if (toolUser != null && selectedIndex != 0)
 						toolUser.ToolPicked((ToolboxItem)box.Items[selectedIndex]);
 
 					break;
@@ -586,6 +586,8 @@ namespace RalreRix
 		private void chkExt_CheckedChanged(object sender, System.EventArgs e)
 		{
 			FillToolbox();
+			selectedIndex = 0;
+			lbxToolbox.SelectedIndex = 0;
 		}
 	}
 }
