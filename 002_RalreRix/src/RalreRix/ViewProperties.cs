@@ -216,7 +216,7 @@ namespace RalreRix
 			// again.
 			cbxPropertiesView.SelectedIndexChanged-=new EventHandler(this.cbxPropertiesView_SelectedIndexChanged);
 			IServiceProvider sp = host;
-			ISelectionService ss = (ISelectionService) sp.GetService(typeof(ISelectionService));
+			ISelectionService ss = sp == null ? null : (ISelectionService) sp.GetService(typeof(ISelectionService));
 			if (ss!=null)
 			{
 				if (ss.PrimarySelection == null || ss.SelectionCount != 1)
