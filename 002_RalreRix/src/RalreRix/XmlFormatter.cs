@@ -396,7 +396,7 @@ namespace RalreRix
 					if (child != null)
 					{
 						iDlg = child as IDialog;
-						if (iDlg != null)
+						if (iDlg != null && !serializedObjects.Contains(child))
 						{
 							XmlNode childElem = WriteDialogRec(xd, child, serializedObjects); 
 							if (childElem != null)
