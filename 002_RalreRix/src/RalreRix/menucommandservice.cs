@@ -29,6 +29,10 @@ namespace RalreRix
 		/// Verb list.
 		/// </summary>
 		private ArrayList	verbs			= new ArrayList();
+		/// <summary>
+		/// Verb items of the last shown popupmenu, mapped to their verb.
+		/// </summary>
+		private Hashtable	verbItems		= new Hashtable();
 		
 		/// <summary>
 		/// Makes this designer.
@@ -147,6 +151,7 @@ namespace RalreRix
 			PopupMenu popup = new PopupMenu();
 			popup.Style = VisualStyle.IDE;			
 			ArrayList ml = new ArrayList();
+			verbItems.Clear();
 			// Verbs come first, followed by a separator, and the separator is added only when at
 			// least one verb exists.
 			if(Verbs.Count > 0) 
@@ -155,6 +160,7 @@ namespace RalreRix
 				{
 					ContextMenuCommand item = new ContextMenuCommand(verb);
 					item.Click += new EventHandler(menuItem_Click );
+					verbItems[item] = verb;
 					ml.Add(item);
 				}
 				
@@ -245,11 +251,17 @@ namespace RalreRix
 		/// <param name="e">Arguments for this event.</param>
 		private void menuItem_Click(object sender, System.EventArgs e)
 		{
-			// Items from ShowContextMenu carry their CommandID. Items from GetContextMenu are
-			// resolved by shortcut below.
+			// Verb items from ShowContextMenu map to their verb, other items carry their CommandID.
+			// Items from GetContextMenu are resolved by shortcut below.
 			ContextMenuCommand ccmcmd = sender as ContextMenuCommand;
 			if(ccmcmd != null)
 			{
+				System.ComponentModel.Design.DesignerVerb clicked = verbItems[ccmcmd] as System.ComponentModel.Design.DesignerVerb;
+				if(clicked != null)
+				{
+					clicked.Invoke();
+					return;
+				}
 				this.GlobalInvoke(ccmcmd.CommandID);
 				return;
 			}
