@@ -83,13 +83,22 @@ namespace RalreRix
 				if(_context.Instance != null)
 					prop.SetValue(_context.Instance, _tracker.Value);
 
-				// set value on all components of the container
+				// set value on the selected components of the container
 				if(_context.Container != null && _context.Container.Components != null) 
 				{
 					foreach(object component in _context.Container.Components) 
-						prop.SetValue(component, _tracker.Value);
+						if(prop.ComponentType.IsInstanceOfType(component) && IsSelected(component))
+							prop.SetValue(component, _tracker.Value);
 				}
 			}
+		}
+
+		private bool IsSelected( object component ) 
+		{
+			object[] selected = _context.Instance as object[];
+			if(selected != null)
+				return Array.IndexOf(selected, component) >= 0;
+			return component == _context.Instance;
 		}
 	}
 }
