@@ -419,7 +419,7 @@ namespace Svg.IcnToSvg
 								if ((y1 != y3) && (x1 != x3))
 								{
 									float sina = (float)((y4 - y3) / Math.Sqrt((x3 - x4) * (x3 - x4) + (y3 - y4) * (y3 - y4)));
-									rotation = (float)(55 * Math.Asin(sina));
+									rotation = (float)(180 / Math.PI * Math.Asin(sina));
 								}
 
 								string d = "";
