@@ -143,7 +143,7 @@ namespace Svg
             {
                 if (_href.StartsWith("file:"))
                 {
-                    string fi = _href.Substring(6);
+                    string fi = _href.Substring(5);
 
                     if(File.Exists(fi))
                     {
