@@ -238,7 +238,7 @@ public partial class GCadPntAry : ArrayList
 				mp.nbr = (int)j + 1;
 			}
 		}else if (i >= N){
-			cp.nbr = (int)N;
+			cp.nbr = (int)N + 1;
 			Add(cp);
 		}
 		// The native point list is only updated when it has been built; the new point is put at
