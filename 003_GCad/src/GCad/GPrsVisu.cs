@@ -153,9 +153,8 @@ public class GPrsVisu : GPrsObj
 				}
 			}
 		     }
-		     // The removal of stale points runs only when the array had more points than the
-		     // element now has.
-		     if (Mp > Mk){	
+		     // The removal of stale points runs whenever the array held points before the update.
+		     if (Mp > 0){	
 			CadPntAry.RemoveReseted();
 		     }
 		}else if (Mp > 0){
@@ -197,12 +196,12 @@ public class GPrsVisu : GPrsObj
 		n = CadElePoints;
 		if ((i > 0)&&(i <= n)){
 			a = CadEle[i];
-			n = (uint)CadPntAry.FindPntIdx(a);
-			// Index 0 and not-found are both skipped here; -1 cast to uint passes the check.
-			if (n > 0){ 
+			int idx = CadPntAry.FindPntIdx(a);
+			// Not-found (-1) is skipped here.
+			if (idx >= 0){ 
 				bool b;
 				b = ((IMarkable)a).Marked;
-				CadPntAry.SelectPointAtn(n, b);
+				CadPntAry.SelectPointAtn((uint)idx, b);
 			}
 		}
 		GCadPntAry ret = CadPntAry;
@@ -222,8 +221,8 @@ public class GPrsVisu : GPrsObj
 		if ((i > 0)&&(i <= n)){
 			a = CadEle[i];
 			idx = CadPntAry.FindPntIdx(a);
-			// Index 0 is skipped here as well.
-			if (idx > 0){ 
+			// Not-found (-1) is skipped here as well.
+			if (idx >= 0){ 
 				cp = CadPntAry[(uint)idx];
 				// The rebuilt point always hides its CLP.
 				hideCLP = true;
