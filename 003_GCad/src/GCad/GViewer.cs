@@ -125,6 +125,8 @@ private void reset_SelectionMode(int md) {
 		SetActionSelectPoint();
 	} else if (md == ViwrSelMode.SelectGroups) {
 		SetActionSelectGroups();
+	} else if (md == ViwrSelMode.SelectSubGroups) {
+		UpdateSelectionMode(ViwrSelMode.SelectSubGroups);
 	} else if (md == ViwrSelMode.SelectCompoundFree) {
 		// The mode is passed explicitly, so every loaded document is reloaded even though _selMode
 		// is unchanged.
