@@ -875,7 +875,7 @@ private KStringStringMap* _varTable;
       string name = null;
       // The current language is tried first, then the default language.
       name = GetMaterialName(index, GSys.GLanString.LanId);
-      if (name == null) {  
+      if (name == null || name == _materials[0].Name) {  
         name = GetMaterialName(index, GSys.GLanString.DefaultLanId);
       }
       return name;
