@@ -219,7 +219,8 @@ namespace GCad {
 		
 		private int _vis;
 		
-		private static string[] LANGUAGES = { "En", "De" };
+		// Indexed by language id - 1, as GLanString numbers them: 1 German, 2 English.
+		private static string[] LANGUAGES = { "De", "En" };
 		
 		
 		/// <summary>
@@ -245,8 +246,8 @@ namespace GCad {
 		public void Init(GQViewBox sender, string dialogFile, int lan) {
 			_sink.ActiveView = sender;
 
-			// Values outside 1..3 fall back to 1, so the language index is never below 1.
-			_langId = ( lan < 1 || lan > 3 ) ? 1 : lan;
+			// Values outside 1..LANGUAGES.Length fall back to 1, so the language index is never below 1.
+			_langId = ( lan < 1 || lan > LANGUAGES.Length ) ? 1 : lan;
 
 			_dialog = dialogFile;
 			
@@ -273,7 +274,7 @@ namespace GCad {
 			string nodename = null;
 			int i;
 			
-			nodename = LANGUAGES[_langId];
+			nodename = LANGUAGES[_langId - 1];
 			elLan = element[nodename] as XmlElement;
 
 			// The loop stops at the first language child found. It also checks the preferred tag
