@@ -599,6 +599,9 @@ namespace GCad
 				rbBox.Checked  = (vwr.BndType == 1);
 				rbCyl.Checked  = (vwr.BndType == 2);
 				_typeChanged = false;
+				emptyGroup.Visible = !rbBox.Checked && !rbCyl.Checked;
+				boxGroup.Visible   = rbBox.Checked;
+				cylGroup.Visible   = rbCyl.Checked;
 				_axisChanged = true;
 				// The combo entries are Auto, X, Y, Z at indices 0..3, so BCylAxis is taken as
 				// 1..4. For example, BCylAxis 4 selects "Z".
