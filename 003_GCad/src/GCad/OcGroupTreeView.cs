@@ -75,17 +75,15 @@ namespace GCad
 		public event GroupSelectionHandler GroupSelected;
 
 		/// <summary>
-		/// The node is found from the mouse position rather than from e.Node, so a pick raises
-		/// GroupSelected only when the node under the cursor is a group.
+		/// The node is taken from e.Node, so a selection raises
+		/// GroupSelected only when the node being selected is a group.
 		/// </summary>
 		protected override unsafe void OnBeforeSelect(TreeViewCancelEventArgs e)
 		{
 			GGroupData group_data = null;
 			TreeNode  group_node;
 			KOCGroup* group;
-			Point pt = TreeView.MousePosition;
-			pt = PointToClient(pt);
-			group_node = GetNodeAt(pt);
+			group_node = e.Node;
 			group_data = group_node as GGroupData;
 
 			if (group_data != null)
