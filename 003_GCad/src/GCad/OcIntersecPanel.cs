@@ -869,7 +869,7 @@ namespace GCad
 				uint num = this._view.Viewer.SecData.PNumStep;
 				this.cutBox.Text = num.ToString();				
 				this.stepBox.Text = FormatDouble(this._view.Viewer.SecData.PMovStep);
-				this.angleBox.Text = FormatAngle(this._view.Viewer.SecData.PRotStep);
+				this.angleBox.Text = FormatDouble(this._view.Viewer.SecData.PRotStep);
 				// PModeStep is 1-based and the combo index is 0-based. UpdateTransform applies the
 				// reverse mapping.
 				this.transCombo.SelectedIndex = (int)this._view.Viewer.SecData.PModeStep-1;
@@ -1101,6 +1101,8 @@ namespace GCad
 		/// </summary>
 		private void OnClickClear(object sender, System.EventArgs e)
 		{
+			if(this._view == null)
+				return;
 			Color oldBack = this.clearButton.BackColor;
 			this.clearButton.BackColor = Color.WhiteSmoke;
 			this.clearButton.Update();
