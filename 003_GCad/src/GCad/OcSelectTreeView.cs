@@ -63,7 +63,6 @@ namespace GCad {
       GDef.GContextMenu m = base.LookupContextMenu();
       return m;
     }
-    [IndexerName("ActionEnabled")]
     public override GSys.ActionCode this[GSys.MenuActionId i] { 
       get { 
         // Enabled state comes from the viewer, so the tree and viewer menus stay in step.
