@@ -307,6 +307,7 @@ using GSys;
 			// Each check stops the chain: saving must be enabled and the string valid before the
 			// field is written. False also when dsc is 0.
 			if(dsc != 0
+				&& Bound
 				&& DscObj.SaveDataEnabled
 				&& DscObj.StringOk(dsc, s)
 				&& DscObj.StringToAnyFld(dsc, NumFmt, s))
@@ -386,9 +387,11 @@ using GSys;
 							foundstr = itemxml.GetValueAttr();
 						}// item thats keyed
 					}//looking further now
-					if(foundstr == null)
+					if(foundstr == null || object.ReferenceEquals(foundstr, dscs))
 					{
-						foundstr = listxml.GetSAttr(itemnam);
+						GSysString  defstr = listxml.GetSAttr(itemnam);
+						if(foundstr == null || (defstr != null && defstr.LenNot0()))
+							foundstr = defstr;
 					}// has default
 				}//has listnode
 			}//has list node

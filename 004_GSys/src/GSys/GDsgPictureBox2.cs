@@ -185,7 +185,7 @@ namespace GSys
 						if(ige!=null) { rets=ige.GetValueAttr(); }
 					}
 
-					if(rets==null) { rets=gel.GetSAttr(itemnam); }
+					if(rets==null || (ReferenceEquals(rets,dscs) && gel.GetSAttr(itemnam).LenNot0())) { rets=gel.GetSAttr(itemnam); }
 				}
 			}
 
