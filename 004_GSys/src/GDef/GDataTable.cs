@@ -22,7 +22,7 @@ namespace GDef {
             return Columns[(int) n - 1] as GDataColumn; 
         }
         public GDataColumn GetHidnDataColumn(uint n) {
-            return Columns[(int) n - 1] as GDataColumn; 
+            return _HidnDataCols[(int) n - 1] as GDataColumn; 
         }
         public GDataColumn RemVisiColumn(uint n) {
             return base.RemVisiColumn(n) as GDataColumn; 
@@ -93,6 +93,8 @@ namespace GDef {
                                     c.StateFromXmlDoc(xml);
                                     _HidnDataCols.Add(c);
                                 }
+                            } else if (!vis) {
+                                GetHidnDataColumn(tmp2b).StateFromXmlDoc(xml);
                             } else {
                                 odcol = RemHidnColumn(tmp2b);
                                 odcol.StateFromXmlDoc(xml);
