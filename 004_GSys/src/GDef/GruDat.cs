@@ -400,7 +400,7 @@ namespace GDef
 
         /// <summary>
         /// At 4096 entries the oldest 1536 are dropped from both the list and the rows, leaving
-        /// 2560. This assumes the rows mirror the list, so at least 1536 rows must exist.
+        /// 2560. Rows are removed only while any exist, since they may not yet be built.
         /// </summary>
         private uint CheckTooMany()
         {
@@ -411,7 +411,7 @@ namespace GDef
                 ccls = 1536u;
                 do
                 {
-                    Items.RemoveAt(0);
+                    if (Items.Count > 0) Items.RemoveAt(0);
                     ccls--;
                 } while (ccls > 0u);
             }
