@@ -377,7 +377,7 @@ public abstract class BindableControlBase3 : GBaseComboLineWidth, IBindable
 
     // Selects the control and switches focus pages only when its page is not already the focus
     // page; returns whether it switched.
-    ret = dp.IsNotTheFocusPage;
+    ret = ( dp != null && dp.IsNotTheFocusPage );
     if ( ret )
     {
       Select();
