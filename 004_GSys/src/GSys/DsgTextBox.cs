@@ -288,6 +288,7 @@ public override bool SaveBoundData () {
         else {
             ok = SaveString (txt);
             SetModified (false);
+            _Dirty = false;
         }
     }
     return ok;
