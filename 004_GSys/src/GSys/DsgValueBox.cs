@@ -225,11 +225,11 @@ protected override void OnKeyDown (KeyEventArgs ea) {
 }
 
 protected override void OnTextChanged (EventArgs ea) {
-    // The base handler is not called, so TextChanged subscribers of this control are never
-    // notified.
+    // The base handler is called, so TextChanged subscribers of this control are notified.
     if (_UpdImm) {
         MustUpdate ();
     }
+    base.OnTextChanged (ea);
 }
 
 //Other
