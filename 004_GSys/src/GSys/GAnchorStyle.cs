@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace GSys
 {
 /// <summary>
-/// Maps AnchorStyles values to enum names by casting the value to an index into the name list.
+/// Maps AnchorStyles values to enum names using the enum's own formatting.
 /// </summary>
 internal class GAnchorStyle
 {
@@ -16,8 +16,8 @@ internal class GAnchorStyle
 	}
 	public static void FmtStyle(System.Windows.Forms.AnchorStyles stl, GXmlElement xml)
 	{
-		// Combined flags or values that are not consecutive do not match a name position.
-		xml.InText = _AnchorStyles[(int)stl];
+		// Combined flags are written as a comma-separated list of names.
+		xml.InText = stl.ToString();
 	}
 	public static void InitStatic()
 	{
