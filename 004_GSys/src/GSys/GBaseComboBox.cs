@@ -181,8 +181,9 @@ public abstract class GBaseComboBox : DropTargetComboBox
     //------------------------------------
     public string GetSelString()
     {
-        // With no selection, SelectedIndex -1 becomes uint.MaxValue and then -1 again, so the item
-        // lookup throws.
+        // With no selection, SelectedIndex is -1 and null is returned.
+        if (SelectedIndex < 0)
+            return null;
         uint sel = (uint)SelectedIndex;
         return GetStringAt((int)sel);
     }
