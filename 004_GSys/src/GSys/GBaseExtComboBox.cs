@@ -188,8 +188,9 @@ namespace GSys
       uint                   idx;
 
       // A SelectedIndex of -1 passes through the uint cast and back unchanged, so with no
-      // selection the indexer receives -1.
+      // selection null is returned before the indexer is reached.
       idx = (uint)this.SelectedIndex;
+      if ( this.SelectedIndex < 0 ) return null;
       return GetStringAt((int)idx);
     }
 
