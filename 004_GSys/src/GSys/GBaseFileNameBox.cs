@@ -108,8 +108,11 @@ namespace GSys
 		//------------------------------------
 		public string GetSelString()
 		{
-		// With no selection, index -1 survives both casts and makes the item lookup throw.
-		uint sel = (uint)SelectedIndex;
+		// With no selection, no string is returned.
+		int idx = SelectedIndex;
+			if (idx < 0)
+				return null;
+		uint sel = (uint)idx;
 			return GetStringAt((int)sel);
 		}
 		//
