@@ -180,7 +180,7 @@ namespace GSys
                     case (int)IdAttr.AIdNameId:
                         // NameId makes bound subclasses fetch the name id instead of the display
                         // string.
-                        _NameId = inxml.ParseInTxtTrue();
+                        _NameId = inxml.GetBoolAttr("NameId", false);
                         break;
                         
                 } //don't do unknown
@@ -304,6 +304,7 @@ namespace GSys
         protected bool SetPicToImg(object pic)
         {
             bool ok = (pic != null);
+            Image prev = (_Image != _ImgOrg) ? _Image : null;
 
             if (ok)
             {
@@ -340,6 +341,9 @@ namespace GSys
                 }
             }
             
+            if (prev != null && prev != _Image)
+                prev.Dispose();
+
             Invalidate();
 
             return ok;
