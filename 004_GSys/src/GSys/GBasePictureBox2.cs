@@ -23,12 +23,17 @@ namespace GSys
         }
         
         /// <summary>
-        /// Only the original is disposed. An SVG render assigned to Image is not disposed here.
+        /// The original and the last SVG render assigned to Image are disposed.
         /// </summary>
         private void ReleaseImages()
         {
             if (_ImgOrg != null)
                 _ImgOrg.Dispose();
+
+            if (_ImgSvg != null)
+                _ImgSvg.Dispose();
+
+            _ImgSvg = null;
 
             _ImgOrg = null;
             _SvgOrg = null;
@@ -143,7 +148,11 @@ namespace GSys
                     nw = Width - Padding.Left - Padding.Right;
                     nh = Height - Padding.Top - Padding.Bottom;
                     
-                    this.Image = SvgToImg.GetImg(_SvgOrg.XmlEle, nw, nh);
+                    Image old = _ImgSvg;
+                    _ImgSvg = SvgToImg.GetImg(_SvgOrg.XmlEle, nw, nh);
+                    this.Image = _ImgSvg;
+                    if (old != null && old != _ImgSvg)
+                        old.Dispose();
                 }
             }
             
@@ -173,6 +182,7 @@ namespace GSys
 
         protected GXmlElement _SvgOrg;
         protected Image _ImgOrg;
+        private Image _ImgSvg;
         private bool _NameId;
         
         private void InitInst()
