@@ -100,15 +100,16 @@ namespace GSys
             ImageList.ColorDepth = ColorDepth.Depth32Bit;
             Image pic;
 
-            // Scaling uses the unclamped size and dereferences _pictureSize even when the earlier
-            // null check skipped sizing.
+            // Scaling uses the unclamped size, or the image list size when no size is given.
+            int pw = siz != null ? siz.W : ImageList.ImageSize.Width;
+            int ph = siz != null ? siz.H : ImageList.ImageSize.Height;
             pic = Module1.GetDbsManager()
-                        .GetScaledImage(_picnam, _pictureSize.W, _pictureSize.H);
+                        .GetScaledImage(_picnam, pw, ph);
             // A picture that fails to load is not added, which shifts the checked picture down to
             // index 0.
             if (pic != null) ImageList.Images.Add(pic);
             pic = Module1.GetDbsManager()
-                        .GetScaledImage(_picnamChecked, _pictureSize.W, _pictureSize.H);
+                        .GetScaledImage(_picnamChecked, pw, ph);
             if (pic != null) ImageList.Images.Add(pic);
 
             this.ImageIndex = 0;
