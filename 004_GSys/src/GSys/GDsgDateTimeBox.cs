@@ -66,8 +66,9 @@ public override bool SetValue(double v, string s, string t)
 	if(Bound && (s != null))
 		{
 		ok      = SaveString(s);
-		_Dirty  = true;
-		Modified = true;
+		SetText(s);
+		_Dirty  = false;
+		Modified = false;
 		}
 	return(ok);
 	}
