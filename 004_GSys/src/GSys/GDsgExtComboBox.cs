@@ -459,7 +459,7 @@ namespace GSys {
     protected override void OnTextChanged(EventArgs ea) {
 
       // Text that equals the last accepted text is not marked as changed.
-      if (System.String.Compare(_oldText, base.Text) != 0) {
+      if (this.Ready && System.String.Compare(_oldText, base.Text) != 0) {
         this._Dirty = true;
         if (this.UpdImm) {
           this.MustUpdate();
