@@ -203,12 +203,15 @@ namespace GSys
 					ss = new GSysStringSplit();
 					ss.Brackets = _Brackets;
 					ss.Quotes = _Quotes;
-					// Only multi-part values are shown here; a single-part bound value is loaded
-					// but not sent to the box.
+					// Only the part at BindInfo.Position is shown in the box.
 					ss.Split(qds);
 					s = ss.StringAtn(i);
 					if (s != null)
 						SendText(s);
+				}
+				else if (qds != null)
+				{
+					SendText(qds.Value);
 				}
 			}
 		}
