@@ -83,12 +83,14 @@ namespace GSys
 					n = (tmxe != null) ? tmxe.Childs : 0;
 					for (int k = 0; k < n; k++)
 					{
-						inxe = tmxe.NthXmlEle (1);
+						// Appended children leave tmxe; a skipped non-element stays in front.
+						inxe = tmxe.NthXmlEle ((uint)(k + 1 - (n - tmxe.Childs)));
 					   xe = null;
 						if (inxe != null)
 						{
 							xe = new GXmlElement (inxe);
 						}
+						if (xe == null) continue;
 					   xe.MakeSetAttrVal ("Inc", "Y");
 						inxml.AppendChild (xe);
 					}

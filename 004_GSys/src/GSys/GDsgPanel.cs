@@ -62,12 +62,14 @@ namespace GSys
 				s=Module1.GetDbsManager().LoadGSysStr(s);
 				rge=inxml.Document.ImportTopKwdFromString(s.Value,"Dialog");
 				rn=(uint)rge.Childs;
-				// Children are numbered from 1, so the loop runs 1 through the count inclusive.
+				// Children are numbered from 1, so the loop runs 1 through the count inclusive;
+				// each appended child leaves rge, so the position is moved back by those gone.
 				for(i=1;i<=rn;i=i+1)
 				{
-					xe=rge.NthXmlEle(i);
+					xe=rge.NthXmlEle(i-(rn-(uint)rge.Childs));
 					nel=null;
 					if(xe!=null) { nel=new GXmlElement(xe); }
+					if(nel==null) { continue; }
 
 					// Each merged child is marked with Inc set to Y so it can be told apart from
 					// the panel's own children.

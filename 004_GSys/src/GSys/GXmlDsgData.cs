@@ -947,12 +947,15 @@ namespace GSys
 			uint n = (uint)e1.Childs;
 			for(ix = 1;ix <= n; ix++)
 			{
-				xml = e1.NthXmlEle(ix);
+				// Each appended child leaves e1, so the position is moved back by those gone.
+				xml = e1.NthXmlEle(ix - (n - (uint)e1.Childs));
 				child = null;
 				if(xml != null)
 				{
 					child = new GXmlElement(xml);
 				}
+				if(child == null)
+					continue;
 				// Each merged child is marked with Inc before it is processed, so it is treated as
 				// included (not tracked) from the start.
 				child.MakeSetAttrVal("Inc","Y");
