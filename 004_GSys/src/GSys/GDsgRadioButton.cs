@@ -98,12 +98,13 @@ public class GDsgRadioButton : BindableRadioBase
 	 }
          ImageList.ColorDepth=ColorDepth.Depth32Bit;
 	 Image im1;
-         // _pictureSize is read here outside the null check above, so this path expects
-         // PictureSize to be present in the XML.
-         im1=Module1.GetDbsManager().GetScaledImage(_picnam, _pictureSize.W, _pictureSize.H);
+         // Without PictureSize in the XML, the images are scaled to the image list's default size.
+         int w= _pictureSize!=null ? _pictureSize.W : ImageList.ImageSize.Width;
+         int h= _pictureSize!=null ? _pictureSize.H : ImageList.ImageSize.Height;
+         im1=Module1.GetDbsManager().GetScaledImage(_picnam, w, h);
 	 if (im1!=null)  ImageList.Images.Add(im1);
 	 Image im2;
-         im2=Module1.GetDbsManager().GetScaledImage(_picnamChecked, _pictureSize.W, _pictureSize.H);
+         im2=Module1.GetDbsManager().GetScaledImage(_picnamChecked, w, h);
 	 if (im2!=null)  ImageList.Images.Add(im2);
 	 // Index 0 is the unchecked image and index 1 the checked one, matching the order of the two
 	 // Add calls.
