@@ -141,7 +141,7 @@ public class GDsgTable : BindableTableBase
 	/// </summary>
 	public override bool SetValue (double v, string s, string t)
 		{
-		CaptionText = s;
+		CaptionText = t;
 
 		return true;
 		}
