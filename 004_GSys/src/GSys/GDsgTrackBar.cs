@@ -118,7 +118,7 @@ namespace GSys
 
 		protected override void OnClick (System.EventArgs ea)
 		{
-		   DialogPage.AssertIsFocusPage (false);
+		   DialogPage.AssertIsFocusPage (true);
 			base.OnClick (ea);
 		}
 
