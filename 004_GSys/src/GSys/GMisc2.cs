@@ -600,6 +600,7 @@ namespace GSys
 
       public GPictureList()
       {
+         InitInst();
       }
 
       public void  AddPictures(XmlElement xmle)
