@@ -263,8 +263,9 @@ namespace GSys
             xml = null;
             if (xele != null)
                xml = new GXmlElement(xele);
-            // A null child maps to 0, which is PIdX, so xml.FmtInTxtVal would then be called on
-            // null.
+            else
+               continue;
+            // A null child would map to 0, which is PIdX, so it is skipped before the switch.
             switch (_Props.GetXmlProp(xml))
             {
                case (int) IdProp.PIdX:
