@@ -151,9 +151,9 @@ namespace GSys
                     int index = IndexOfKey(pna);
                     result = GetPenAt(index);
                     _ActivePen = result;
-                    // The caller's object is cached here, not a copy. Changing that string later
-                    // also changes the cached key.
-                    _ActivePenName = pna;
+                    // A copy of the caller's object is cached here, so later changes to that string
+                    // do not affect the cached key.
+                    _ActivePenName = new GSysString(pna);
                 }
             }
             else
