@@ -35,7 +35,7 @@ namespace GSys
       bool success=false;
       try
         {
-        _SysCtrl=new GSysControl(this);
+        InitInst();
         success=true;
         }
       finally { if(!success) base.Dispose(true); }
@@ -53,7 +53,7 @@ namespace GSys
       }
 
       /// <summary>
-      /// The constructor does not call this, so these defaults are never applied; -1 means no index
+      /// The constructor calls this to apply these defaults; -1 means no index
       /// is set.
       /// </summary>
       private void InitInst()
