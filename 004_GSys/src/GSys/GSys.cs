@@ -578,9 +578,18 @@ namespace GDef
                 case GSys.ActionId.AcIdCut:
                     {
                         // Cut is copy then delete, in that order; delete clears the paste buffer
-                        // first, so what was just copied does not survive the cut.
+                        // first, so what was just copied is kept aside and put back after the delete.
                         CopyMarkedItems(pasc);
+                        System.Collections.ArrayList cut = new System.Collections.ArrayList();
+                        for (uint i = 1; i <= (uint) ItemsToPaste; i++)
+                        {
+                            cut.Add(get_PasteItemAtn(i));
+                        }
                         DeleteMarkedItems();
+                        foreach (GSys.GXmlElement ins in cut)
+                        {
+                            AddToPaste(ins);
+                        }
                         break;
                     }
                 case GSys.ActionId.AcIdCopy:
@@ -664,7 +673,7 @@ namespace GDef
         }
         public uint DeleteMarkedItems()
         {
-            // Delete also empties the paste buffer, so after a delete or cut the Paste menu entry
+            // Delete also empties the paste buffer, so after a delete the Paste menu entry
             // reports disabled until the next copy.
             ClearPaste();
             GetAllMarkedItems();
@@ -999,6 +1008,11 @@ namespace GSys
         }
         public void Close()
         {
+            if (_Stream != null)
+            {
+                _Stream.Dispose();
+                _Stream = null;
+            }
         }
         public GFile SetCloseByDestructor([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             bool b)
@@ -1062,6 +1076,7 @@ namespace GSys
         }
         public uint Size()
         {
+            _File.Refresh();
             return (uint) _File.Length;
         }
         /// <summary>
@@ -1095,8 +1110,8 @@ namespace GSys
         }
         public void MoveFilePtrToEoF()
         {
-            // Size() + 1 puts the position one byte past the end of the file, not at it.
-            uint pos = Size() + 1;
+            // Size() puts the position at the end of the file.
+            uint pos = Size();
             MoveFilePtrTo(pos);
             return;
         }
