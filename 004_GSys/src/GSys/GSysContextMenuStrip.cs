@@ -212,12 +212,12 @@ namespace GSys
         }
 
         /// <summary>
-        /// With no match FindChildIdx returns 0, and that 0 is passed straight on to
+        /// With no match FindChildIdx returns 0, and null is returned without calling
         /// SysToolStripMenuItemAtn.
         /// </summary>
         protected GSysToolStripMenuItem FindSysToolStripMenuItem(GSysString dn) {
             uint n = this.FindChildIdx(dn);
-            GSysToolStripMenuItem toRet = this.SysToolStripMenuItemAtn(n);
+            GSysToolStripMenuItem toRet = n == 0 ? null : this.SysToolStripMenuItemAtn(n);
             return toRet;
         }
 
