@@ -15,7 +15,7 @@ class GSysCtrlData :
     #region Private Static Data Members
     private enum IdAttr {
         AIdDsgName,
-        XmlFmtrAttr,
+        AIdXmlFmtr,
         AIdFmtName,
         AIdInclude,
     }
@@ -136,7 +136,7 @@ class GSysCtrlData :
             switch ((IdAttr)_Props.GetXmlAttr(x, inxml)) {
             // AIdInclude has no case, so Include is never read from the element here.
             case IdAttr.AIdDsgName: DsgName = inxml.GetSAttr("DsgName"); break;
-            case IdAttr.XmlFmtrAttr: XmlFmtr = inxml.GetSAttr("XmlFmtr"); break;
+            case IdAttr.AIdXmlFmtr: XmlFmtr = inxml.GetSAttr("XmlFmtr"); break;
             case IdAttr.AIdFmtName: FmtName = inxml.GetSAttr("FmtName"); break;
             }
         }
@@ -147,7 +147,7 @@ class GSysCtrlData :
         for (x = 1u; x<=(uint)c; x++) {
             switch ((IdAttr)_Props.GetXmlAttr(x, inxml)) {
             case IdAttr.AIdDsgName: inxml.MakeSetAttrVal("DsgName", DsgName.Value); break;
-            case IdAttr.XmlFmtrAttr: inxml.SetAttrVal("XmlFmtr", XmlFmtr); break;
+            case IdAttr.AIdXmlFmtr: inxml.SetAttrVal("XmlFmtr", XmlFmtr); break;
             case IdAttr.AIdFmtName: inxml.SetAttrVal("FmtName", FmtName); break;
             }
         }
