@@ -147,8 +147,8 @@ public abstract class GSysDataColumn : DataColumn, IXmlFormatted
 			}
 			else if(ret==((int)IdAttr.AIdVisible))
 			{
-				// Any text not read as false makes the column visible.
-				_Visible= inxml.ParseInTxtFalse()?(false):(true);
+				// Read as GDataTable reads it; a missing attribute makes the column visible.
+				_Visible= inxml.GetBoolAttr("Visible",true);
 			}
 		}
 
