@@ -172,7 +172,7 @@ namespace GSys
       { if (res<tolist)
         { uint i=0;
           while (i<n)
-          { i++; res=GetNodeAtn(i).FillMarkedItemsBuffer(num,buf)+res;
+          { i++; res=GetNodeAtn(i).FillMarkedItemsBuffer(tolist-res,buf)+res;
             if (res>=tolist) break;
           }
         }
