@@ -142,9 +142,11 @@ public abstract class GSysDataTable : DataTable, IXmlFormatted
 			if(cols>=(1))
 			{
 				uint rows=DataBuffer.Count;
-				// The buffer is write-locked while rows are copied; an exception before UnLockW
-				// leaves it locked.
+				// The buffer is write-locked while rows are copied and is unlocked even if
+				// copying throws.
 				DataBuffer.LockW();
+				try
+				{
 				for(i=(1); i<=(rows); ++i)
 				{
 					DataRow dr=NewRow();
@@ -163,7 +165,11 @@ public abstract class GSysDataTable : DataTable, IXmlFormatted
 				}
 				// Added rows are accepted at once so the refilled table shows no pending changes.
 				AcceptChanges();
-				DataBuffer.UnLockW();
+				}
+				finally
+				{
+					DataBuffer.UnLockW();
+				}
 			}
 		}
 	} // `UpdDataTable'
