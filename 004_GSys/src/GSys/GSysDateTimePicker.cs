@@ -13,20 +13,30 @@ namespace GSys
 		/// Signalled when the drop-down closes.
 		/// </summary>
 		private GEvent waitev;
+		private Point createdAt;
 		
 		public GSysDateTimePicker() : base()
 		{
 			waitev = new GEvent();
 			// The picker opens where the mouse is when it is created.
 			Point p = Control.MousePosition;
+			createdAt = p;
 			Location = p;
 		}
 		
 		/// <summary>
-		/// This overload leaves waitev null, so WaitForClose would throw.
+		/// This overload creates waitev as well, so WaitForClose can be used.
 		/// </summary>
 		public GSysDateTimePicker(XmlElement xmle)
 		{
+			waitev = new GEvent();
+		}
+
+		protected override void OnParentChanged(EventArgs ea)
+		{
+			if (Parent != null && Location == createdAt && createdAt != Point.Empty)
+				Location = Parent.PointToClient(createdAt);
+			base.OnParentChanged(ea);
 		}
 
 		public void WaitForClose()
