@@ -222,13 +222,13 @@ protected override void OnKeyDown(KeyEventArgs ea)
 	bool                exitfld;
 
 	exitfld = false;
-	if((ea.KeyData >= Keys.D0) && (ea.KeyData <= Keys.D8))
+	if((ea.KeyCode >= Keys.D0) && (ea.KeyCode <= Keys.D8))
 		{
 		if(BaseSysControl.AltDown)
 			{
 			// Alt+D0..D8 sets the rounder to 10 to the power of minus the digit, e.g. Alt+3 gives
 			// 0.001. The key is then not passed to the base.
-			_Rounder    = Module1.Pow10((int)Keys.D0 - (int)ea.KeyData);
+			_Rounder    = Module1.Pow10((int)Keys.D0 - (int)ea.KeyCode);
 			exitfld     = true;
 			}
 		}
