@@ -146,6 +146,7 @@ namespace GSys
                 g.DrawString(s, this.Font, fb, rc, GSysLineControl.StringFormat);
                 this.PaintSelected(g, line, rc.X, rc.Y);
                 this.DrawAllMarkers(g, line, rc.Y);
+                g.Dispose();
                 this.UpdCursorPos();
             }
         }
@@ -192,8 +193,8 @@ namespace GSys
                         string s = this.NthLine(L);
                         System.Int32 l = s.Length;
                         // rc.Y is measured from the top of the client area, so the first line
-                        // drawn is at 0 regardless of EditAreaTop.
-                        rc.Y = this.LineHeight * ((float)(c));
+                        // drawn is at EditAreaTop.
+                        rc.Y = y + this.LineHeight * ((float)(c));
                         System.Drawing.Brush P = this.LineBackBrush(L);
                         System.Drawing.Brush fb = this.LineForeBrush(L);
                         g.FillRectangle(P, rc);
