@@ -27,9 +27,12 @@ public class GSysEnv {
 			s1 = Module1.GetDbsManager().LoadGSysStr(s2);
 		}
 		if ((s1 == null) || s1.LenIs0()) {
-			GSysString s3 = new GSysString(Module1.GetEnv().AplXmlDirString());
-			s3.Concat(infna);
-			s1 = Module1.GetDbsManager().LoadGSysStr(s3);
+			try {
+				GSysString s3 = new GSysString(Module1.GetEnv().AplXmlDirString());
+				s3.Concat(infna);
+				s1 = Module1.GetDbsManager().LoadGSysStr(s3);
+			} catch (UnauthorizedAccessException) {
+			}
 		}
 		if ((s1 == null) || s1.LenIs0()) {
 			GSysString s4 = new GSysString(Module1.GetEnv()._QuindosInstDir);
