@@ -50,8 +50,8 @@ namespace GSys
     {
       int flgs = SysMainWnd.FindReplaceBox.MatchCase ? (int) RichTextBoxFinds.MatchCase : 0 ;
 
-      // The search starts one character past the caret, so a match at the caret itself is skipped.
-      int snxt  = SelectionStart + 1 ;
+      // The search starts at the caret, so a selected match at the caret is replaced.
+      int snxt  = SelectionStart ;
       int pos   = Find (what, snxt, (RichTextBoxFinds) flgs) ;
            
       if (pos >= 0)
@@ -64,11 +64,10 @@ namespace GSys
           tln = Text.Length ;
           wln = what.Length ;
 
-          // The branch for pos 0 keeps the first tln-wln characters, which is the text after the
-          // match only when the match is the whole text.
+          // The branch for pos 0 keeps the text after the match.
           if (pos == 0)
           {
-            lfs = Text.Substring (0, tln-wln) ;
+            lfs = Text.Substring (wln) ;
             Text = by + lfs ;
           }
           else
@@ -87,17 +86,16 @@ namespace GSys
     
     public virtual void ReplaceAll (string what, string by)
     {
-      // The caret is moved to the start of the text; the first match found is at position 1 or
-      // later because each search starts one past the caret.
-      SelectionStart = 0 ;
+      // The search starts at the start of the text; each later search starts just after the
+      // previously inserted text, so that text is not searched again.
+      int flgs = SysMainWnd.FindReplaceBox.MatchCase ? (int) RichTextBoxFinds.MatchCase : (int) RichTextBoxFinds.None ;
+      int snxt = 0 ;
+      int pos ;
 
-      if (FindNextStringDown (what))
+      while ((pos = Find (what, snxt, (RichTextBoxFinds) flgs)) >= 0)
       {
-        do
-        {
-          Replace (what, by) ;
-        }
-        while (FindNextStringDown (what)) ;
+        Text = Text.Substring (0, pos) + by + Text.Substring (pos + what.Length) ;
+        snxt = pos + by.Length ;
       }
     }
 
@@ -148,7 +146,7 @@ namespace GSys
           }
 			
 		      // Ctrl+Backspace arrives as '\b' and opens the find-and-replace box; Backspace
-		      // without Ctrl stays marked handled but performs no action.
+		      // without Ctrl is passed on unhandled.
 		      case '\b' :	    // BackSpace
           {
             if (CtrlDown)
@@ -157,6 +155,8 @@ namespace GSys
 
 			        SysMainWnd.ShowFindReplaceBox (this) ;
             }
+            else
+              ea.Handled = false ;
 	          break ;
           }
 
@@ -183,8 +183,8 @@ namespace GSys
       int flgs = SysMainWnd.FindReplaceBox.MatchCase ? (int) (RichTextBoxFinds.MatchCase | RichTextBoxFinds.Reverse) : (int) RichTextBoxFinds.Reverse ;
 
       bool rst ;
-      int snxt  = SelectionStart + 1 ;
-      int pos   = Find (what, snxt, (RichTextBoxFinds) flgs) ;
+      int snxt  = SelectionStart ;
+      int pos   = Find (what, 0, snxt, (RichTextBoxFinds) flgs) ;
            
       if (rst = (pos >= 0))
       {
@@ -201,7 +201,7 @@ namespace GSys
       int flgs = SysMainWnd.FindReplaceBox.MatchCase ? (int) RichTextBoxFinds.MatchCase : (int) RichTextBoxFinds.None ;
 
       bool rst ;
-      int snxt  = SelectionStart + 1 ;
+      int snxt  = Math.Min (SelectionStart + 1, TextLength) ;
       int pos   = Find (what, snxt, (RichTextBoxFinds) flgs) ;
            
       if (rst = (pos >= 0))
