@@ -502,11 +502,16 @@ namespace GSys
 
 		/// <summary>
 		/// GetContainer can return null when the header is not in a GSysFloatContainer; this
-		/// handler uses the result without checking.
+		/// handler then does nothing.
 		/// </summary>
 		private void WhenButtonClick(object s, EventArgs ea)
 		{
 			GSysFloatContainer gSysFloatContainer = this.GetContainer();
+			if (gSysFloatContainer == null)
+			{
+				return;
+			}
+
 			GSysTabPage gSysTabPage = gSysFloatContainer.SelectedPage();
 			if (gSysTabPage == null)
 			{
