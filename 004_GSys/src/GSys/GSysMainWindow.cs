@@ -735,13 +735,13 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 			case 37:
 			Panel p37 = new Panel();
 			AddLftRgt12(this,p37,View(3));
-			AddTopBtm(p37,View(1),View(5));
+			AddTopBtm(p37,View(1),View(6));
 			break;
 
 			case 38:
 			Panel p38 = new Panel();
-			AddLftRgt12(this,p38,View(2));
-			AddTopBtm(p38,View(2),View(3));
+			AddLftRgt23(p38,View(2),View(3));
+			AddLftRgt12(this,View(6),p38);
 			break;
 
 			case 39:
@@ -821,7 +821,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 
 			case 50:
 			Panel p50 = new Panel();
-			AddLftRgt12(p50,View(3),View(5));
+			AddTopBtm(p50,View(5),View(2));
 			AddLftRgt12(this,View(6),p50);
 			break;
 
@@ -832,7 +832,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 			case 52:
 			Panel p52 = new Panel();
 			AddLftRgt12(this,View(6),p52);
-			AddTopBtm(p52,View(5),View(2));
+			AddLftRgt12(p52,View(3),View(5));
 			break;
 
 			case 53: // major left panel( 1 + 6 )
@@ -1142,6 +1142,8 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	// pages from taking input.
 	for(cind = 1; cind <= Containers; cind++)
 		{
+		if(!ViewExists(cind))
+			continue;
 		GSysTabPage page = View(cind).SelectedPage();
 		if(page  != null)
 			{
