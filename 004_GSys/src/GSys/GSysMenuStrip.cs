@@ -190,7 +190,7 @@ namespace GSys
 
         protected GSysToolStripMenuItem FindSysToolStripMenuItem(GSysString id) {
             uint n = this.FindChildIdx(id);
-            GSysToolStripMenuItem toRet = this.SysToolStripMenuItemAtn(n);
+            GSysToolStripMenuItem toRet = n == 0 ? null : this.SysToolStripMenuItemAtn(n);
             return toRet;
         }
 
