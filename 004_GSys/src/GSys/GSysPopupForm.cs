@@ -83,13 +83,13 @@ namespace GSys
 		}
 
 		/// <summary>
-		/// Reuses the control in slot 0 if there is one. The cast assumes it is a GSysTextListBox,
-		/// so if the other list box is installed, the next line throws on null.
+		/// Reuses the control in slot 0 if it is a GSysTextListBox; otherwise the stored text list
+		/// box is installed in its place.
 		/// </summary>
 		public GSysTextListBox RecycleTextListBox()
 		{
 			GSysTextListBox gSysTextListBox;
-			if (this.Controls.Count > 0)
+			if (this.Controls.Count > 0 && this.Controls[0] is GSysTextListBox)
 			{
 				gSysTextListBox = (this.Controls[0] as GSysTextListBox);
 				gSysTextListBox.DataSource = null;
@@ -109,7 +109,7 @@ namespace GSys
 		public GSysImageListBox RecycleImageListBox()
 		{
 			GSysImageListBox gSysImageListBox;
-			if (this.Controls.Count > 0)
+			if (this.Controls.Count > 0 && this.Controls[0] is GSysImageListBox)
 			{
 				gSysImageListBox = (this.Controls[0] as GSysImageListBox);
 				gSysImageListBox.DataSource = null;
