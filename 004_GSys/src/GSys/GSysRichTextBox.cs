@@ -540,7 +540,8 @@ namespace GSys
             // page.
             m.WParam = new IntPtr ((int)IpKeyCode.IpQuit) ;
 
-            Resume () ;
+            if (IsEmbedded)
+              Resume () ;
           }
         }
         else if (m.Msg == 0x0102)	// CHAR
@@ -563,7 +564,8 @@ namespace GSys
       if (rstb)
       {
         TermKey = IpKeyCode.IpEscape ;
-        Resume () ;
+        if (IsEmbedded)
+          Resume () ;
       }
 
       return rstb ;
@@ -572,7 +574,8 @@ namespace GSys
 
     protected override void OnMouseDown (MouseEventArgs ea)
     {
-      FocusInOnPage () ;
+      if (IsEmbedded)
+        FocusInOnPage () ;
 
       base.OnMouseDown(ea);
     }
