@@ -471,14 +471,15 @@ namespace GSys
          uint bl = (uint)((bp == null)? 0: ((byte*)bp-b));
 
          uint al = (_s == null)? 0: (uint)_s.Length;
-         return Module1.StringCompare(_s,al,(byte*)b,bl);
+         string bs = (b == null) ? "" : new string((sbyte*)b, 0, (int)bl, System.Text.Encoding.GetEncoding(28591));
+         return Module1.StringCompare((_s == null) ? null : _s.ToUpper(),al,bs.ToUpper(),bl);
       }
       
       public virtual int CompareNoCase(GSysString b)
       {
          uint al = (_s == null)? 0: (uint)_s.Length;
          uint bl = (b._s == null)? 0: (uint)(b._s.Length);
-         return Module1.StringCompare(_s,al,b._s,bl);
+         return Module1.StringCompare((_s == null) ? null : _s.ToUpper(),al,(b._s == null) ? null : b._s.ToUpper(),bl);
       }
       
       // first node is node 1; also
@@ -1186,9 +1187,9 @@ namespace GSys
                }
                while (b);
             }
-            // q holds the test for the last position examined. It is true only when the loop
-            // stopped on the wanted occurrence, not when it simply ran out of characters.
-            if (q)
+            // q holds the test for the last position examined; with i back at 0 the loop stopped
+            // on the wanted occurrence, not when it simply ran out of characters.
+            if (q && i == 0)
             {
                rv = x;
             }
