@@ -1552,7 +1552,8 @@ public partial class GSysTabPage : MenuXmlTabPage, IHasPId, IGSysControl, ISelec
                     // window's container.
                     SysMainWnd.FocusPageId = -1;
                 } else {
-                    RemoveDockForm();
+                    Form oldForm = RemoveDockForm();
+                    if(oldForm!=null) oldForm.Dispose();
                 }
 
                 AfterDockChange();
