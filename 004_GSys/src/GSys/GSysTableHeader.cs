@@ -460,21 +460,21 @@ namespace GSys
             }
         }
         /// <summary>
-        /// The character position is scaled to pixels without adding the left edge. A position
+        /// The character position is scaled to pixels and offset by the left edge. A position
         /// inside a column is returned unchanged. Otherwise it snaps to edge |IsInColumn| (or the
-        /// next one when curt is set), expressed in characters from the left edge.
+        /// next one when curt is set and it exists), expressed in characters from the left edge.
         /// </summary>
         public uint MoveCharPosInColumn(uint chapos, bool curt)
         {
             uint result = chapos;
             float charWidth = this.CharWidth;
-            int num = Module1.inint((double)(float)chapos * (double)charWidth);
+            int num = Module1.inint((double)(float)chapos * (double)charWidth + (double)_ColumnBounds[0]);
             int num2 = IsInColumn (num);
             if (num2 <= 0)
             {
                 uint num3 = (uint)Math.Abs(num2);
                 float num4;
-                if (curt)
+                if (curt && num3 < (uint)_VisiColHeaders.Count)
                 {
                     num4 = _ColumnBounds[(int)num3 + 1];
                 }
