@@ -118,9 +118,9 @@ namespace GSys
                         LoadActiveCell(cell);
                         PaintActiveLine();
                     }
-                    // oldLineInRange is always true here, because 0 <= Lines and a nonzero oldLine
-                    // was just checked against Lines.
-                    if (oldLineInRange)
+                    // value <= Lines is always true here, because the setter only proceeds for
+                    // values that do not exceed Lines.
+                    if (value <= Lines)
                     {
                         _ActiveLine = value;
                     }
@@ -298,10 +298,9 @@ namespace GSys
             }
             else
             {
-                cpo = ActiveLineLen;
+                cpo = (uint)LastCell;
             }
-            // The line length is passed as a cell number. A value above LastCell moves to the next
-            // row in ChangeCellAbs.
+            // LastCell is passed as the cell number, so the cursor stays on the active row.
             ChangeCellAbs((int)cpo);
 
         } //Public Sub FiLaCell(ByVal fi As Boolean)
