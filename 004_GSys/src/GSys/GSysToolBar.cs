@@ -269,7 +269,7 @@ protected uint FindButtonIdx(GSysString id)
 uint count = (uint)Buttons.Count;
 	for (uint i = 1U; i<=count; i++)
 	{
-		IIsNamed nm = Buttons[(int)i-1] as IIsNamed;
+		GSysToolBarButton nm = Buttons[(int)i-1] as GSysToolBarButton;
 		if (nm!=null&&GSysString.AreEqual(nm.DsgName, id))
 		{
 			return i;
