@@ -113,7 +113,7 @@ namespace GSys
 			GXmlElement inxml)
         {
             GSysToolBar tb = this.Parent as GSysToolBar;
-            GImageList lst = tb.ImgList;
+            GImageList lst = (tb != null) ? tb.ImgList : null;
             GSysString icon_name = MenuItem.ActionName;
 
             // The action name is the default tooltip. A ToolTipText child read below replaces it.
@@ -122,7 +122,9 @@ namespace GSys
             for (uint i_attr = 1; i_attr <= inxml.Attrs; i_attr++) {
                 switch ((uint)_Props.GetXmlAttr(i_attr, inxml)) {
                 case (uint)IdAttr.AIdImg:
-                    ImageIndex = inxml.GetImageIndex(lst, icon_name);
+                    if (lst != null) {
+                        ImageIndex = inxml.GetImageIndex(lst, icon_name);
+                    }
                     break;
                 case (uint)IdAttr.AIdStyle:
                     GSysString st;
@@ -152,7 +154,7 @@ namespace GSys
             }
             // When no image index was set, the image registered under the action name is used
             // instead.
-            if (ImageIndex < 0) {
+            if (ImageIndex < 0 && lst != null) {
                 ImageIndex = lst.GetImageIdx(icon_name);
             }
         }
