@@ -127,7 +127,7 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 				// 0 to count - 1.
 				num++;
 				gSysToolStripButton = (Items[(int)(num - 1)] as GSysToolStripButton);
-				if (GSysString.AreEqual(b, gSysToolStripButton.DsgName))
+				if (gSysToolStripButton != null && GSysString.AreEqual(b, gSysToolStripButton.DsgName))
 				{
 					return gSysToolStripButton;
 				}
