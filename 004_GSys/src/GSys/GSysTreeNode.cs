@@ -248,7 +248,7 @@ namespace GSys
 					while(i0<nic)
 					{
 						++i0;
-						nm = this[i0].MarkedNodesToItemBuffer(tl, buf) + nm;
+						nm = this[i0].MarkedNodesToItemBuffer(tolist - nm, buf) + nm;
 						if(nm>=tolist) break;
 					}
 			}
@@ -464,8 +464,8 @@ namespace GSys
 				if(tn.TreeNodeOk)
 					{
 						m = tn.Marked;
-						MarkNode(m);
 						Nodes.Add(tn.TreeNode);
+						tn.TreeNode.MarkNode(m);
 					}
 				else AddNewTreeNode(tn);
 			}
