@@ -80,6 +80,10 @@ namespace GSys {
 	    return MainWindow;
 	}
 	public void SwitchToThis() {
+	    if (MainWindow.InvokeRequired) {
+		MainWindow.Invoke(new MethodInvoker(SwitchToThis));
+		return;
+	    }
 	    MainWindow.Visible = true;
 	    MainWindow.Activate();
 	}
