@@ -48,6 +48,7 @@ namespace GSys
 			case (int)Keys.F3: {
 				// A step of zero or near zero disables rounding.
 				if (_Rounder>1e-12) {
+					Parse();
 					double a=			_Value; double b=_Rounder;
 					_Value=				Module1.Multiple(a, b);
 					Format();
