@@ -77,8 +77,11 @@ namespace GSys
 		// Removes the handler recursively from this control and every current child, matching
 		// RegisterMouseDown.
 		RegisterEmbMouseDown( this, false );
-		_RefreshTimer.Stop();
-		_RefreshTimer.Tick -= new EventHandler( InvTriggerRefresh );
+		if( _RefreshTimer != null )
+		{
+			_RefreshTimer.Stop();
+			_RefreshTimer.Tick -= new EventHandler( InvTriggerRefresh );
+		}
 		IDisposable pxdis;
 		pxdis = ( IDisposable )_RefreshTimer;
 		if( pxdis != null ) { pxdis.Dispose(); }
