@@ -577,7 +577,7 @@ namespace GSys
 
     /// <summary>
     /// Removes only the first tracker found for c, compared by reference. The selection indices are
-    /// not adjusted.
+    /// adjusted to match.
     /// </summary>
     public bool Remove(GSysControl c)
     {
@@ -600,10 +600,33 @@ namespace GSys
         if(b)
         {
           RemoveAt(i);
+          ShiftTrList(i);
           break;
         }
       }
       return b;
+    }
+    
+    private void ShiftTrList(int i)
+    {
+      uint  m = TrackedControls;
+      int[] v = new int[m];
+      for(uint k = 1; k <= m; ++k)
+      {
+        v[k - 1] = _TrList[(int)(k)];
+      }
+      _TrList.Clear();
+      foreach(int x in v)
+      {
+        if(x != i)
+        {
+          _TrList.Append(x > i ? x - 1 : x);
+        }
+      }
+      if(_prim > i)
+      {
+        --_prim;
+      }
     }
     
     public bool NotTracked(GSysControl c)
