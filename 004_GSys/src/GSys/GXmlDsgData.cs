@@ -851,7 +851,8 @@ namespace GSys
 					{
 						e =  new GXmlElement(xml);
 					}
-					Paste(e);
+					if(e != null)
+						Paste(e);
 				}
 			}
 		}
@@ -899,7 +900,8 @@ namespace GSys
 									{
 										ee = new GXmlElement(xml);
 									}
-									ee.CloneDeep();
+									if(ee != null)
+										Paste(ee.CloneDeep());
 									ix++;
 								}
 								while (ix <= cnt2);
@@ -2337,7 +2339,7 @@ namespace GSys
 							{
 								x = _xml.FindGNamedXmlEle(dsgnam);
 								if(x == null)
-									x = FindBindInfo(bis);
+									x = FindBindInfo(dsgnam);
 							}
 						}
 						if(x != null)
@@ -2406,7 +2408,7 @@ namespace GSys
             {
                 Module1.LogFatalError(DrareNoClassId.GXmlDsgData, 1, 0);
             }
-            return string.Compare(_DsgName, cd._DsgName); 
+            return string.Compare(DsgNameS, (cd == null) ? null : cd.DsgNameS); 
 		}
 
 		//'===============================================
