@@ -29,9 +29,10 @@ namespace GSys {
     }
     public
     void Lock(int to) {
-      // The wait result is discarded, so after a timeout the caller continues without owning the
-      // mutex, and UnLock will then throw.
-      _Mu.WaitOne(to,false);
+      // A timeout throws, so the caller never continues without owning the mutex.
+      if( !_Mu.WaitOne(to,false) ) {
+        throw new TimeoutException();
+      }
     }
     public
     void Lock() {
@@ -237,10 +238,17 @@ namespace GSys {
     public
     Object Dequeue(int millisec) {
       Object ob = null;
-      // Dequeue below waits again; the event is already set here, so that second wait returns at
-      // once.
+      // After the timed wait the item is taken under the lock without waiting again; if another
+      // consumer emptied the queue first, null is returned.
       if( Wait(millisec) == true) {
-         ob =  Dequeue();
+        Lock();
+        if( _Queue.Count > 0) {
+          ob =  _Queue.Dequeue();
+        }
+        if( _Queue.Count == 0) {
+          ResetEvn();
+        }
+        UnLock();
       }
       return ob;
     }
@@ -1166,11 +1174,13 @@ namespace GSys {
       *ok = GSysString.MaybeNumeric(s);
       if( *ok ) {
         try {
-          // Only OverflowException is caught here, so a FormatException reaches the caller.
           v =  (float)float.Parse(s,(IFormatProvider)GCultureInfo.Info());
         }
         catch (OverflowException) {
           v = 1e30f;
+          *ok = false;
+        }
+        catch (FormatException) {
           *ok = false;
         }
       }
