@@ -276,6 +276,7 @@ namespace GSys
 					OnBrowse();
 				}
 			}
+			_oldIndex = base.SelectedIndex;
 		}
 
 		protected override void OnSizeChanged(EventArgs e)
@@ -291,7 +292,8 @@ namespace GSys
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			int n = base.SelectedIndex;
-			_oldIndex = n;
+			if (Control.MouseButtons == MouseButtons.None)
+				_oldIndex = n;
 			if (n >= 0)
 			{
 				_tooltip.SetToolTip(this, base.Text);
