@@ -60,6 +60,9 @@ namespace GSys {
 	            case Keys.F4:
                 Module1.ExitProcess(1);
                 break;
+	            default:
+                ret = base.ProcessDialogKey(k);
+                break;
             }
             return (ret);
         }
@@ -399,7 +402,7 @@ namespace GSys {
         {
             byte[] b;
             uint res = 0;
-            if ((a != null) && (a.Count != 0))
+            if ((a != null) && (a._Bytes != null) && (a.Count != 0))
             {
                 b = ZipUtil.Zip(a._Bytes, CompressionLevel);
                 _Bytes = b;
@@ -454,7 +457,7 @@ namespace GSys {
         public override string ToString()
         {
             var b = _Bytes; var res = "";
-            if (b.Length == 0) {
+            if ((b == null) || (b.Length == 0)) {
                 res = "";
             }
             else {
@@ -484,7 +487,7 @@ namespace GSys {
         /// </summary>
         public string ToHexString()
         {
-            var b = _Bytes;  int c = b.Length; string res = null;
+            var b = _Bytes;  int c = (b == null) ? 0 : b.Length; string res = null;
             if (c == 0) {
                 res = "";
             }
