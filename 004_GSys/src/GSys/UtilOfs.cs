@@ -242,7 +242,7 @@ namespace GSys
 		/// </summary>
 		public int WaitForContinue()
 		{
-			SetWaiting();
+			if (InvokeRequired) Invoke(new MethodInvoker(SetWaiting)); else SetWaiting();
 			_Pause.WaitOne();
 			return _TermButton;
 		}
