@@ -561,7 +561,9 @@ public class GDsgSVGPanel : BindableSvgPanelBase
   /// </summary>
   protected override void OnClick(EventArgs ea)
   {
-    DialogPage.AssertIsFocusPage(true);
+    var fp = DialogPage;
+    if (fp != null)
+      fp.AssertIsFocusPage(true);
     base.OnClick(ea);
   }
   protected override void OnLeave(EventArgs ea)
