@@ -371,7 +371,8 @@ namespace GSys
       if( _Dirty && Enabled )
         {
         string ns = this.ColorName;
-        ok = SaveString( ns );
+        if( Bound )
+          ok = SaveString( ns );
         if( ok )
           _Dirty = false;
         }

@@ -356,7 +356,8 @@ namespace GSys
       if( _Dirty && Enabled )
         {
         string ns = this.DashStyleName;
-        ok = SaveString( ns );
+        if( Bound )
+          ok = SaveString( ns );
         if( ok )
           _Dirty = false;
         }
