@@ -187,7 +187,8 @@ protected override void OnEnter (EventArgs ea) {
 }
 
 protected override void OnClick (EventArgs ea) {
-    DialogPage.AssertIsFocusPage (false);
+    if (DialogPage != null)
+        DialogPage.AssertIsFocusPage (false);
     base.OnClick (ea);
 }
 

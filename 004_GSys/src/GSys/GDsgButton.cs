@@ -96,7 +96,8 @@ namespace GSys
 		protected override void OnMouseDown(MouseEventArgs ea)
 		{
 			// A mouse press makes this button's page the focus page before the base handles it.
-			DialogPage.AssertIsFocusPage(true);
+			if (DialogPage != null)
+				DialogPage.AssertIsFocusPage(true);
 			base.OnMouseDown(ea);
 		}//ButtonOnMouseDown
 

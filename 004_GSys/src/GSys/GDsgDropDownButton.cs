@@ -107,7 +107,8 @@ public class GDsgDropDownButton : BindableDropDownButtonBase
     protected override void OnMouseDown(MouseEventArgs ea)
     {
       // Makes sure the page is the focus page before the press is handled.
-      DialogPage.AssertIsFocusPage( true );
+      if (DialogPage != null)
+        DialogPage.AssertIsFocusPage( true );
       base.OnMouseDown(ea);
     }
 

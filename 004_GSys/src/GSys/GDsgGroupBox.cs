@@ -135,7 +135,8 @@ namespace GSys
 
 		protected override void OnClick (System.EventArgs ea)
 		{
-		   DialogPage.AssertIsFocusPage (true);
+		   if (DialogPage != null)
+		   	DialogPage.AssertIsFocusPage (true);
 			base.OnClick (ea);
 		}
 

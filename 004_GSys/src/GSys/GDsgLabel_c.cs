@@ -85,8 +85,9 @@ namespace GSys
 
 		protected override void OnClick(EventArgs ea)
 		{
-			// Throws if the label is not on a dialog page.
-			DialogPage.AssertIsFocusPage(true);
+			// DialogPage may be null when the label is not on a dialog page.
+			if (DialogPage != null)
+				DialogPage.AssertIsFocusPage(true);
 			base.OnClick(ea);
 		}
 
@@ -98,8 +99,9 @@ namespace GSys
 
 		protected override void OnMouseDown(MouseEventArgs ea)
 		{
-			// Same page requirement as OnClick.
-			DialogPage.HandleMiddleButtonDown(ea);
+			// Same page check as OnClick.
+			if (DialogPage != null)
+				DialogPage.HandleMiddleButtonDown(ea);
 			base.OnMouseDown(ea);
 		}
 

@@ -104,7 +104,8 @@ namespace GSys
 
     protected override void OnClick(EventArgs ea)
     {
-      DialogPage.AssertIsFocusPage(false);
+      if (DialogPage != null)
+        DialogPage.AssertIsFocusPage(false);
       base.OnClick(ea);
     }
 

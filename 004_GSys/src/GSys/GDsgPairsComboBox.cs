@@ -104,7 +104,8 @@ namespace GSys {
             base.OnMouseDown(ea);
         }
         protected override void OnClick(EventArgs ea) {
-            DialogPage.AssertIsFocusPage(true);
+            if (DialogPage != null)
+                DialogPage.AssertIsFocusPage(true);
             base.OnClick(ea);
         }
         protected override void OnLeave(EventArgs ea) {

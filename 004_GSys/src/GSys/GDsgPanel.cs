@@ -106,7 +106,8 @@ namespace GSys
 
 		protected override void OnClick(EventArgs ea)
 		{
-			DialogPage.AssertIsFocusPage(true);
+			if (DialogPage != null)
+				DialogPage.AssertIsFocusPage(true);
 			base.OnClick(ea);
 		} // OnClick
 

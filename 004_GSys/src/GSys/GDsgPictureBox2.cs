@@ -125,14 +125,16 @@ namespace GSys
 
 		protected override void OnClick(EventArgs ea)
 		{
-			DialogPage.AssertIsFocusPage(true);
+			if (DialogPage != null)
+				DialogPage.AssertIsFocusPage(true);
 			base.OnClick(ea);
 		} // OnClick
 
 
 		protected override void OnMouseDown(MouseEventArgs ea)
 		{
-			DialogPage.HandleMiddleButtonDown(ea);
+			if (DialogPage != null)
+				DialogPage.HandleMiddleButtonDown(ea);
 			base.OnMouseDown(ea);
 		} // OnMouseDown
 

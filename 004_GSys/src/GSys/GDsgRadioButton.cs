@@ -289,7 +289,8 @@ public class GDsgRadioButton : BindableRadioBase
       // Marks the button as clicked by the user, which lets SaveBoundData write when SaveNotIfDef
       // is set.
       _InitialCheckState=CheckState.Unchecked;
-      DialogPage.AssertIsFocusPage(false);
+      if (DialogPage != null)
+        DialogPage.AssertIsFocusPage(false);
       base.OnClick(ea);
    }
 

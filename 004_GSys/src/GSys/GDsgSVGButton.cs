@@ -129,9 +129,10 @@ namespace GSys
 
 		protected override void OnMouseDown(MouseEventArgs ea)
 		{
-			// Makes the owning page the focus page before normal mouse handling; DialogPage must
-			// not be null here.
-			base.DialogPage.AssertIsFocusPage(true);
+			// Makes the owning page the focus page before normal mouse handling; DialogPage may
+			// be null when the button is not on a dialog page.
+			if (base.DialogPage != null)
+				base.DialogPage.AssertIsFocusPage(true);
 			base.OnMouseDown(ea);
 		}
 

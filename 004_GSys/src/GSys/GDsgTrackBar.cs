@@ -118,7 +118,8 @@ namespace GSys
 
 		protected override void OnClick (System.EventArgs ea)
 		{
-		   DialogPage.AssertIsFocusPage (true);
+		   if (DialogPage != null)
+		   	DialogPage.AssertIsFocusPage (true);
 			base.OnClick (ea);
 		}
 

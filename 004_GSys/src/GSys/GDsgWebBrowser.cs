@@ -89,9 +89,10 @@ namespace GSys
 
 		protected override void OnClick(EventArgs ea)
 		{
-			// The page becomes the focus page before click handlers run; DialogPage must not be
-			// null.
-			base.DialogPage.AssertIsFocusPage(true);
+			// The page becomes the focus page before click handlers run; DialogPage may be null
+			// when the control is not on a dialog page.
+			if (base.DialogPage != null)
+				base.DialogPage.AssertIsFocusPage(true);
 			base.OnClick(ea);
 		}
 

@@ -122,7 +122,8 @@ namespace GSys
       protected override  void OnClick(EventArgs ea) 
       {
          // DialogPage may be null here if the parent chain has no dialog page.
-         DialogPage.AssertIsFocusPage(true);
+         if (DialogPage != null)
+            DialogPage.AssertIsFocusPage(true);
          base.OnClick(ea);
 
       }

@@ -127,7 +127,8 @@ namespace GSys
       {
          // Asserts this control's dialog page has focus before the click is handled; DialogPage
          // may be null if the parent is neither bindable nor a dialog page.
-         DialogPage.AssertIsFocusPage(true);
+         if (DialogPage != null)
+            DialogPage.AssertIsFocusPage(true);
          base.OnClick(ea);
 
       }

@@ -350,13 +350,15 @@ namespace GSys
         protected override void OnClick(EventArgs ea)
         {
             // DialogPage may be null when the control is not on a dialog page.
-            DialogPage.AssertIsFocusPage(true);
+            if (DialogPage != null)
+                DialogPage.AssertIsFocusPage(true);
             base.OnClick(ea);
         }
         
         protected override void OnMouseDown(MouseEventArgs ea)
         {
-            DialogPage.HandleMiddleButtonDown(ea);
+            if (DialogPage != null)
+                DialogPage.HandleMiddleButtonDown(ea);
             base.OnMouseDown(ea);
         }
 
@@ -416,8 +418,7 @@ namespace GSys
                     if (ok)
                     {
                         gxe3 = gxe1.FindNamedXmlEleAttr(itemnam, "Key", dscs.Value);
-                        if (gxe3 != null)
-                            rtn = gxe3.GetValueAttr();
+                        rtn = (gxe3 != null) ? gxe3.GetValueAttr() : null;
                     }
 
                     if (rtn == null)
