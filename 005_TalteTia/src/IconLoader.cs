@@ -94,7 +94,8 @@ namespace TalteTia
 						// The failed icon attempt may have consumed the stream, so rewind before
 						// reading it as a picture.
 						stm.Position = 0;
-						bitmap = new Bitmap( stm );
+						using( Bitmap tmp = new Bitmap( stm ) )
+							bitmap = new Bitmap( tmp );
 					}
 					catch( Exception )
 					{
