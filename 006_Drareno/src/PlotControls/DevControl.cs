@@ -153,9 +153,10 @@ namespace Drareno.PlotControls
                         float min    = r.X - zero;
                         float max    = min + r.Width;
                         // Only indexes whose slot can fall inside the rectangle are scanned. The
-                        // upper bound is clamped to Count so _areas is not read past its end.
+                        // upper bound is clamped to Count and to the centers of the last paint, so
+                        // _areas is not read past its end.
                         int imin     = (int) Math.Max(min / offset, 0);
-                        int imax     = (int) Math.Min(max / offset, _list.Count);
+                        int imax     = (int) Math.Min(Math.Min(max / offset, _list.Count), _areas.Count);
                         
                         bool ctrl    = (Control.ModifierKeys & Keys.Control) == Keys.Control;
 
@@ -255,7 +256,7 @@ namespace Drareno.PlotControls
 
                     int index = -1;
 
-                    for(int i = 0; i < _list.Count && index < 0; i++)
+                    for(int i = 0; i < _list.Count && i < _areas.Count && index < 0; i++)
                     {
                         PointF _pt = (PointF) _areas[i];
 
