@@ -189,11 +189,11 @@ namespace Drareno.PlotControls
                 {
                     // Zooming out widens the range by half its width on each side. Whatever cannot
                     // be taken at the left because of the 0 limit is added to the right. Example:
-                    // a range of 2..6 gives d = 2, min = 0, delta = 2, max = 10.
+                    // a range of 1..5 gives d = 2, min = 0, delta = 1, max = 8.
                     float d = 0.5f * (_maxScale - _minScale);
 
                     float min   = Math.Max(_minScale - d, 0);
-                    float delta = _minScale - min;
+                    float delta = min - (_minScale - d);
                     float max   = _maxScale + d + delta;
 
                     this.SetScale(min, max);

@@ -99,7 +99,7 @@ namespace Drareno.PlotControls
 				float minX = Math.Max((float)(this._minx - num), (float)pt2.X);
 				// Whatever the left clamp cut off is added to the right side, so the width is kept
 				// where the data allows: 40..60 with data 35..100 gives 35..75.
-				num += this._minx - minX;
+				num += minX - (this._minx - num);
 				float maxX = Math.Min((float)(this._maxx + num), (float)pt3.X);
 				this.SetScale(minX, maxX);
 				this.Invalidate();
