@@ -557,6 +557,7 @@ namespace ValteTec
             this.cbxTPMachineClass.Name = "cbxTPMachineClass";
             this.cbxTPMachineClass.Size = new System.Drawing.Size(84, 21);
             this.cbxTPMachineClass.TabIndex = 0;
+            this.cbxTPMachineClass.SelectedIndexChanged += new System.EventHandler(this.tbxTPMachineName_TextChanged);
             // 
             // lblTPMachineSerial
             // 
