@@ -1194,9 +1194,9 @@ namespace Apl
 					else
 					{
 						// Stored XML exists, so the file reference is written into it and saved
-						// back under the model name before the model is rebuilt from that XML.
+						// back under the key it was read from before the model is rebuilt from that XML.
 						GGroupXmlFormat.SetFile(xdoc, filnam);
-						GCadLocalizer.SaveToDB(new GSysString(mdlnam), xdoc);
+						GCadLocalizer.SaveToDB(new GSysString(GCadLocalizer.AddXmlPrefix(mdlnam)), xdoc);
 						
 						rc = this.TryLoadFromXml(xdoc, mdlnam, 
 						(name != (DBs.KQName*) null) ? (KString*)((uint) name + 12) : (KString*) 0);
