@@ -112,12 +112,12 @@ namespace Apl
             DisplayParentButtons();
         }
         /// <summary>
-        /// This dereferences BaseLSEPage without a check, so a key press before the page is
-        /// assigned throws.
+        /// Key presses are passed to BaseLSEPage once one has been
+        /// assigned.
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs ea)
         {
-            BaseLSEPage.HandleOnKeyDown(ea);
+            if (BaseLSEPageOk) BaseLSEPage.HandleOnKeyDown(ea);
         }
         /// <summary>
         /// Only the '\a' character is consumed here, moving focus to the base page when one is set.
