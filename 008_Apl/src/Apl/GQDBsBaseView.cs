@@ -173,7 +173,8 @@ namespace Apl
 		{
 			_MarkedItemsBuffer.Clear();
 			// 0x7fffffff is int.MaxValue, so every marked item is collected.
-			TreeDataNode.FillMarkedItemsBuffer(0x7fffffff, _MarkedItemsBuffer);
+			if (TreeDataNode != null)
+				TreeDataNode.FillMarkedItemsBuffer(0x7fffffff, _MarkedItemsBuffer);
 			return (uint) _MarkedItemsBuffer.Count;
 		}
 		public uint MarkAllItems()
