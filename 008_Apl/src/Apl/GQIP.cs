@@ -29,7 +29,10 @@ namespace Apl
 		{
 			// The previous buffer is freed first, so this object owns at most one command buffer.
 			if (_CmdRAB != null)
+			{
 				Module1.delete(_CmdRAB); 
+				_CmdRAB = null;
+			}
             DBs.KQRAB *tmpRAB = (DBs.KQRAB *) 
 							 Module1.@new((uint) sizeof(DBs.KQRAB));
 			try
