@@ -229,7 +229,7 @@ public abstract partial class GQMaskPage : GSysMaskPage
 
      s = GString.FromClipBoard();
 
-     if (s != null)
+     if (s != null && (ActiveObj == null || !ActiveObj.IsReadOnly))
      {
       // Pasted text replaces the cell content and the caret returns to position 0.
       _ActiveCellDirty = true;
