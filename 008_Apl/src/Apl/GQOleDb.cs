@@ -18,10 +18,10 @@ namespace Apl
 
 		private void ReleaseConnection()
 		{
-			_OleDbConnection.Close();
 			OleDbConnection conn = _OleDbConnection;
 			if (conn != null)
 			{
+				conn.Close();
 				((IDisposable)conn).Dispose();
 			}
 			_OleDbConnection = null;
