@@ -129,7 +129,7 @@ namespace Apl
 
 		public void RemoveEvaAtn(uint n)
 		{
-			if (this._Evas.Count <= n && n > 0)
+			if (n <= this._Evas.Count && n > 0)
 			{
 				this._Evas.RemoveAtn(n);
 			}
