@@ -136,8 +136,9 @@ namespace Apl
             // none.
             this._VisuDataBox.SetLights(lit);
             // The element is outer when q4 is zero within 1e-12. This line dereferences
-            // VisuPtsEle, so it needs an element even when VisuPtsEleOk is false.
-            this._VisuDataBox.IsOuter = (Math.Abs(VisuPtsEle.Ele->q4) < 1e-12);
+            // VisuPtsEle, so it runs only when VisuPtsEleOk is true.
+            if (this.VisuPtsEleOk)
+                this._VisuDataBox.IsOuter = (Math.Abs(VisuPtsEle.Ele->q4) < 1e-12);
             return (ok);
         }
 
@@ -360,7 +361,8 @@ namespace Apl
                 this._VisuDataBox.SetLights(lit);
                 // Same outer test as in ReCalculate, using the same 1e-12 threshold written as a
                 // literal.
-                this._VisuDataBox.IsOuter = (Math.Abs(VisuPtsEle.Ele->q4) < 0.000000000001);
+                if (VisuPtsEleOk)
+                    this._VisuDataBox.IsOuter = (Math.Abs(VisuPtsEle.Ele->q4) < 0.000000000001);
                 this.Refresh();
 
             }
