@@ -282,8 +282,8 @@ namespace Apl
                 ok = (sn != null) && !overBut;
                 if (ok)
                 {
-                    // Unlike HandleMouseDown, the row here does not subtract the header height.
-                    int r = Row(p.Y);
+                    // As in HandleMouseDown, the row here subtracts the header height.
+                    int r = Row(p.Y - HeaderButtonsHeight);
                     int c = Column(p.X);
                     if (sameWdw)
                     {
@@ -429,7 +429,7 @@ namespace Apl
         {
             int idx = 0;
             int c = Column(p.X);
-            int r = Row(p.Y);
+            int r = Row(p.Y - HeaderButtonsHeight);
             int n = _DisplayNode.CountChildren;
             bool bFound = false;
             for (int i = 0; (!bFound) && (i < n); i++)
