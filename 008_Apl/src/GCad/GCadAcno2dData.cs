@@ -28,7 +28,8 @@ namespace GCad
         /// property table.
         /// </summary>
         private static ActiveTextFlags ActiveTextFlag(GSysString s) {
-            return (ActiveTextFlags)_ActiveTextFlags.GetPropA(s);
+            int i = (int)_ActiveTextFlags.GetPropA(s);
+            return i >= 0 ? (ActiveTextFlags)Enum.GetValues(typeof(ActiveTextFlags)).GetValue(i) : (ActiveTextFlags)i;
         }
 
         /// <summary>

@@ -194,7 +194,8 @@ namespace GCad
 		}
 
 		private static ActiveTextFlags ActiveTextFlag(GSysString s) {
-			return (ActiveTextFlags)_ActiveTextFlags.GetPropA(s);
+			int i = (int)_ActiveTextFlags.GetPropA(s);
+			return i >= 0 ? (ActiveTextFlags)Enum.GetValues(typeof(ActiveTextFlags)).GetValue(i) : (ActiveTextFlags)i;
 		}
 
 		private static void InitStatic() {
