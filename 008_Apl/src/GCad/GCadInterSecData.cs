@@ -283,7 +283,7 @@ namespace GCad
 
 			// Modes 1 to 3 move the centre along X, Y or Z; in mode 1 a face shifts its distance
 			// instead. Modes 4 to 6 rotate, 7 and 8 resize, and 9 moves a plane along its normal.
-			if (PTransStep != 0.0) {
+			if (PTransStep != 0.0 || PRotStep != 0.0) {
 				if (fwd) a = 1.0; else a = -1.0;
 				switch (PModeStep) {
 					case 1:
