@@ -196,8 +196,11 @@ public partial class GCadLocalizer
 			{
 				Parse(xmldoc);
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				Apl.GQErrorLogItm logitem = new Apl.GQErrorLogItm("GCadLocalizer.InitStatic", "W$1",
+					"", ex.GetType().Name);
+				logitem.ApnToLog(true);
 			}
 		}
 	}
@@ -213,8 +216,7 @@ public partial class GCadLocalizer
 
 
 	/// <summary>
-	/// Items appearing twice with the same Key make Hashtable.Add throw, and InitStatic then keeps
-	/// only what was read before.
+	/// Items appearing twice with the same Key keep the first occurrence; later ones are skipped.
 	/// </summary>
 	private static void Parse(System.Xml.XmlDocument xdoc)
 	{
@@ -242,7 +244,8 @@ public partial class GCadLocalizer
 						// language inside one Item throws.
 						list.Add(locale, text);
 					}
-					_table.Add(key, list);
+					if (!_table.ContainsKey(key))
+						_table.Add(key, list);
 				}
 			}
 		}
