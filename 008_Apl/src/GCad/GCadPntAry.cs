@@ -360,7 +360,7 @@ namespace GCad
       // i is 1-based. A match at position i-1 is checked first as a shortcut. i = 0 fails this
       // check and falls back to the full search.
       if (this.Count > 0 && (int)i <= this.Count) {
-        if (get_CadPnt(i - 1U).HasSameKey(qPnt)) {
+        if (i > 0U && get_CadPnt(i - 1U).HasSameKey(qPnt)) {
           result = (int)i - 1;
         }
         else {
@@ -539,7 +539,7 @@ namespace GCad
 
     //! remove all reseted points from array
     public unsafe void RemoveReseted() {
-      if (_obj != null) {
+      if (_obj != null && Count > 0) {
         checked {
           uint num = (uint)Count;
           uint num2 = 0U;
@@ -583,8 +583,8 @@ namespace GCad
         if (GetNbrOfMarkedPnts() > 0U) {
           flag = false;
         }
-        // When a new object is built here, only the inverted points are appended, so unchanged
-        // points are not present in it.
+        // When a new object is built here, all points are appended, inverted or not, so that
+        // indices match the list.
         if (_obj == null) {
           MakeQdsPoints();
           if (0U < num) {
@@ -594,8 +594,8 @@ namespace GCad
               cadPnt.VerifyDspDirNorm();
               if (flag || cadPnt.Marked) {
                 cadPnt.InvertDir();
-                OcasNative.AppendPnt(_obj, cadPnt.dspPnt, cadPnt.dspDir, cadPnt.dspDev, cadPnt.dspText, cadPnt.dspText2, (int)cadPnt.visuMode, cadPnt.dspPType, (int)cadPnt.dspMode, (uint)cadPnt.nbr);
               }
+              OcasNative.AppendPnt(_obj, cadPnt.dspPnt, cadPnt.dspDir, cadPnt.dspDev, cadPnt.dspText, cadPnt.dspText2, (int)cadPnt.visuMode, cadPnt.dspPType, (int)cadPnt.dspMode, (uint)cadPnt.nbr);
               num3 += 1U;
             }
             while (num3 < num);
