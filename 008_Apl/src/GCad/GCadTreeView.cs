@@ -241,14 +241,14 @@ namespace GCad {
         // A Shift range works only between siblings under one parent. Otherwise it falls through
         // to a single selection.
         if( last != null && node != null && node != last && last.Parent == node.Parent ) {
-          TreeNode p = node.Parent ;
+          TreeNodeCollection p = ( node.Parent != null ) ? node.Parent.Nodes : Nodes ;
           int b = last.Index ;
           int e2 = node.Index ;
           int stride = ( b<e2 ) ? 1 : -1 ;
           // Starts at the anchor and selects b+stride up to e2, so the anchor itself is skipped
           // and the clicked node is included. Example: b=2, e2=5 selects 3, 4 and 5.
           for( int i = b; i != e2; i += stride ) {
-            TreeNode n = p.Nodes[i + stride] ;
+            TreeNode n = p[i + stride] ;
             if( ( gg = n as GGroupData ) != null )
               OnGroupSelected( gg.Group, true ) ;
             else if( ( gs = n as GShapeData ) != null )
@@ -486,12 +486,12 @@ namespace GCad {
         // Shift range rule: only between siblings, and the anchor itself is excluded. Example:
         // _last at 5, clicked 2 selects 4, 3 and 2.
         if( _last != null && node != null && node != _last && _last.Parent == node.Parent ) {
-          TreeNode p = node.Parent ;
+          TreeNodeCollection p = ( node.Parent != null ) ? node.Parent.Nodes : Nodes ;
           int b = _last.Index ;
           int e2 = node.Index ;
           int stride = ( b<e2 ) ? 1 : -1 ;
           for( int i=b + stride; i != e2 + stride; i += stride ) {
-            sd = p.Nodes[i] as GShapeData ;
+            sd = p[i] as GShapeData ;
             if( sd != null )
               OnShapeSelected( sd.Shape, true ) ;
           }
