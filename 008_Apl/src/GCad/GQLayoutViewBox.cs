@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Globalization;
+using System.Security;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -1247,14 +1248,10 @@ namespace GCad
             builder.Append(str);
         }
 
-        /// <summary>
-        /// The key is inserted without XML escaping, so it must not contain quotes, ampersands or
-        /// angle brackets.
-        /// </summary>
         static private void InsertAliasKey(StringBuilder builder, string key)
         {
             builder.Append("      <AliasKey Value=\"");
-            builder.Append(key);
+            builder.Append(SecurityElement.Escape(key));
             builder.Append("\" Comment=\"\" Src=\"\" Dsc=\"\" W=\"0\" P=\"6\" />\n");
         }
 
@@ -1266,7 +1263,7 @@ namespace GCad
 
             unsafe
             {
-                str = new string(key->_string);
+                str = SecurityElement.Escape(new string(key->_string));
             }
             builder.Append("      <AliasKey Value=\"");
             builder.Append(str);
@@ -1281,7 +1278,7 @@ namespace GCad
                 cstr = val->_string;
             }
             builder.Append("        <StringRef Text=\"");
-            builder.Append(new string(cstr));
+            builder.Append(SecurityElement.Escape(new string(cstr)));
             builder.Append("\" />\n");
 
             builder.Append("      </AliasValue>\n");
