@@ -39,7 +39,7 @@ namespace GCad
 						GPropsXmlFormat.LoadProfile(ViewBox, ViewBox.ProfilData.ProfilName.Value);
 					}
 					ReDraw();
-					return;
+					break;
 				// Saving changes no displayed value, so it returns without reloading the dialog
 				// page.
 				case 5:
