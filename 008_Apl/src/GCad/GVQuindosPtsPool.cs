@@ -342,9 +342,8 @@ namespace GCad
 						}
 						while (num2 <= countCadElePoints);
 					}
-					// Leftovers can exist only if the array held more entries than the element now
-					// has.
-					bool flag10 = num > countCadElePoints;
+					// Leftovers can exist whenever the array held entries before this update.
+					bool flag10 = num > 0u;
 					if (flag10)
 					{
 						this._QdsPntAry.RemoveReseted();
