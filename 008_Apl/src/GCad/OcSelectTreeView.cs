@@ -218,6 +218,7 @@ namespace GCad
 			if(Visible) {
 				UpdateSelection();
 			}
+			base.OnVisibleChanged(e);
 		}
 
 		protected virtual void CloneMenuItem(GDef.GContextMenu menu,
