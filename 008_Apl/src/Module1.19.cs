@@ -1118,8 +1118,8 @@ partial class Module1 : object
 
     internal unsafe static KString* aykt(KString* a, KString* b, uint from, uint to)
     {
-        // bgn, to and the third argument are all passed as 0, and only from is forwarded.
-        return Module1.ayks(a, 0, 0, b, from, 0);
+        // bgn and the third argument are passed as 0, and from and to are forwarded.
+        return Module1.ayks(a, 0, 0, b, from, to);
     }
 
     internal static void ayku()
