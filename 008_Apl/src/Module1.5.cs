@@ -140,7 +140,7 @@ asjg(KTag* a) {
     // Advances the cyclic tag: value = (step + value) % modulus, stored back at offset 0 and
     // returned. Example with step 1, modulus 3: 0, 1, 2, 0, ... A modulus of 0 throws
     // DivideByZeroException.
-    return (uint)(*(int*)(((void*)a)) = (int)(((uint)(*(int*)((byte*)(((void*)a)) + 4))) + ((uint)(*(int*)(((void*)a)))) % ((uint)(*(int*)((byte*)(((void*)a)) + 8)))));
+    return (uint)(*(int*)(((void*)a)) = (int)((((uint)(*(int*)((byte*)(((void*)a)) + 4))) + ((uint)(*(int*)(((void*)a))))) % ((uint)(*(int*)((byte*)(((void*)a)) + 8)))));
 }
 
 internal static unsafe CsyTyp
