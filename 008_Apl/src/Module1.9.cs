@@ -837,7 +837,7 @@ internal partial class Module1
 	{
 		byte* dst = (byte*)target;
 		// The attributes at +48 and the position at +16 are each copied field by field, and the
-		// direction block at +88 goes through aqvd. Source must not be null.
+		// direction block at +80 goes through aqvd. Source must not be null.
 		byte* attributes = source != null ? (byte*)source + 48 : null;
 		*(int*)(dst + 48) = *(int*)attributes;
 		*(int*)(dst + 52) = *(int*)(attributes + 4);
@@ -851,7 +851,7 @@ internal partial class Module1
 		*(double*)(dst + 32) = *(double*)(position + 16);
 		*(double*)(dst + 40) = *(double*)(position + 24);
 		// Unlike the fields above, this offset is taken directly from source without a null check.
-		aqvd((KD3L*)(dst + 88), (KD3L*)((byte*)source + 88));
+		aqvd((KD3L*)(dst + 80), (KD3L*)((byte*)source + 80));
 	}
 
 	internal static unsafe void avcz(K3DActPnt* point , KD3* di)
