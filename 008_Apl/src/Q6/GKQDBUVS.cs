@@ -197,7 +197,7 @@ namespace Q6
         {
             KQDBRea* p = (KQDBRea*)mem.@new(sizeof(KQDBRea));
 
-            _obj = (KQDBDscObj*)((p != null) ? p->vce(n, 1) : null);
+            _obj = (KQDBDscObj*)((p != null) ? p->yck(n, 1) : null);
         }
 
         private unsafe void InitInst()
