@@ -293,5 +293,34 @@ namespace RalreRix.Tests
             Assert.Equal(1, clicks);
             f.Dispose();
         }
+
+        [Fact]
+        public void KeypadEnterRaisesEnterPressedOncePerPress()
+        {
+            // The key-down and the character message of one keypad Enter press carry the same data.
+            foreach (Control c in new Control[] { new EnterRadioButton(), new EnterTextBox(), new EnterComboBox(), new EnterTreeView(), new EnterDataGridView() })
+            {
+                int entered = 0;
+                c.GetType().GetEvent("EnterPressed").AddEventHandler(c, new EventHandler(delegate { entered++; }));
+                Priv.Call(c, "ProcessKeyEventArgs", Message.Create(c.Handle, 0x100, (IntPtr)13, (IntPtr)0x41680001));
+                Priv.Call(c, "ProcessKeyEventArgs", Message.Create(c.Handle, 0x102, (IntPtr)13, (IntPtr)0x41680001));
+                Assert.Equal(1, entered);
+                c.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SlcTableTakesATextStyleBeforeItIsShown()
+        {
+            SlcTable t = new SlcTable();
+            t.TableItems = Xml("<TableItems><TableItem Text='A' Row='1' Col='1' TableRow='1' TableCol='1'/></TableItems>");
+            t.TableStyle = DsgTableStyle.Typ1;
+            Form f = new Form();
+            f.Controls.Add(t);
+            f.Show();
+            t.Arrange();
+            Assert.Contains(t.Controls.OfType<Panel>().Single().Controls.OfType<SlcTableItem>(), i => i.Text == "A");
+            f.Dispose();
+        }
     }
 }

@@ -44,6 +44,25 @@ namespace RalreRix.Tests
         }
 
         [Fact]
+        public void AngleSelectorTakesASecondWristInfo()
+        {
+            MemDBsMgr db = new MemDBsMgr();
+            db.Strings["XML:TC"] = "<Root><ToolCollection QdsName='XML:TC'><Tool QuindosName='PRB_PP(30045)' WristA='30' WristB='45'/></ToolCollection></Root>";
+            WristPage p = new WristPage(db);
+            WristInfo wi = new WristInfo();
+            wi.MinAAngle = 0; wi.MaxAAngle = 90; wi.StepAAngle = 15;
+            wi.MinBAngle = 0; wi.MaxBAngle = 90; wi.StepBAngle = 15;
+            p.SetWristInfo(wi);
+            wi.StepAAngle = 30;
+            p.SetWristInfo(wi);
+            p.SetToolCollection("XML:TC");
+            DataGridView grid = (DataGridView)Priv.Get(p, "dataGridView1");
+            Assert.Equal(4, grid.Rows.Count);
+            Assert.Equal(30.0.ToString("N1"), grid.Rows[1].HeaderCell.Value);
+            Assert.Contains("PRB_PP(30045)", grid.Rows[1].Cells[3].Value.ToString());
+        }
+
+        [Fact]
         public void LinesSelectorAppendsTheChosenLinesToTheDestination()
         {
             MemDBsMgr db = new MemDBsMgr();
