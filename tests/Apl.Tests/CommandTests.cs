@@ -219,6 +219,33 @@ namespace Apl.Tests
             Assert.Equal(2, ed.DisplayNode[2].Row);
         }
 
+        // J008A-6: the command tree has a header above its buttons; its own button dropped low in the
+        // first row lands in that row, and a key pressed before a buffer waits there is ignored.
+        [Fact]
+        public void CmdTreeDropBelowHeaderAndKeyWithoutBuffer()
+        {
+            GQCmdTreePage tree = CmdHost.CmdTree;
+            tree.UpdateAll(GXmlElement.TopFromString("<Tree><Button Action=\"Exit\"/></Tree>"));
+            FieldInfo drag = typeof(GQButtonSelectPage).GetField("_DragItem", BindingFlags.NonPublic | BindingFlags.Instance);
+            GQBaseLSEPage lse = tree.BaseLSEPage;
+            CmdHost.User(() =>
+            {
+                System.Drawing.Point p = tree.PointToScreen(new System.Drawing.Point(80 * 2 + 5, tree.HeaderButtonsHeight + 70));
+                drag.SetValue(tree, tree.DisplayNode[1]);
+                Assert.True(tree.DropDataHere(new DragEventArgs(null, 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move), tree, 1));
+                tree.BaseLSEPage = null;
+                try
+                {
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(tree, new object[] { new KeyEventArgs(Keys.Down) });
+                }
+                finally { tree.BaseLSEPage = lse; }
+            });
+            Assert.True(tree.HeaderButtonsHeight > 5);
+            Assert.Equal(1, tree.DisplayNode[1].Row);
+            Assert.Equal(3, tree.DisplayNode[1].Column);
+        }
+
         // J008A-22: a timer and a file watcher registered on the main interpreter environment set the
         // interpreter's event flags; the kernel finds them by flag number and disposes them.
         [Fact]
