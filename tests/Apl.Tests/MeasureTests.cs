@@ -112,6 +112,19 @@ namespace Apl.Tests
             Assert.InRange(polar.Points[2].X, 60f, 80f);
         }
 
+        // J008A-16: the visual measuring page brought to the front before the kernel handed it an element
+        // shows no light and calculates nothing.
+        [Fact]
+        public void MeasPageShownBeforeAnyElement()
+        {
+            GMW mw = AplWnd.Get();
+            GQVisuMeasPage vp = new GQVisuMeasPage(null);
+            mw.AddToContainer("VisuMeasNoEle", vp, ContainerIndex.RightWIdx);
+            vp.MakeTopPage();
+            Assert.False(vp.ReCalculate());
+            vp.HidePage();
+        }
+
 
         // J008A-17: the visual evaluation page lists the evaluations of the page it shows by their symbol names.
         [Fact]
