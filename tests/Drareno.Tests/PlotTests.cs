@@ -63,6 +63,26 @@ namespace Drareno.Tests
         }
     
 
+        class ClickDev : DevControl
+        {
+            public void Click(int x, int y)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
+        }
+
+        // J006-1: a click on the deviation plot after points came in since its last paint selects nothing and does not throw.
+        [Fact]
+        public void ClickOnDeviationsAddedSinceLastPaintDoesNotThrow()
+        {
+            var dev = new ClickDev { Size = new Size(300, 300) };
+            for (int i = 0; i < 5; i++)
+                dev.Deviations.Add(new Deviation(i, 0.01f));
+            dev.Click(150, 150);
+            Assert.False(dev.Deviations.IsSelected(0));
+        }
+
         class DragPolar : PolarPlotControl
         {
             public void Drag(int x0, int y0, int x1, int y1)
