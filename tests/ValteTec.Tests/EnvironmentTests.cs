@@ -57,6 +57,24 @@ namespace ValteTec.Tests
             finally { Remove(name); }
         }
 
+        // J007-2: for a third-party server, choosing the machine class as the last input enables OK.
+        [Fact]
+        public void ThirdPartyOkEnabledWhenClassChosenLast()
+        {
+            using (StartForm form = Open())
+            {
+                Find(form, "tbxNewEnvName").Text = "TPEnv";
+                ((RadioButton)Find(form, "rbtOnline")).Checked = true;
+                ((RadioButton)Find(form, "rbtThirdPartyServer")).Checked = true;
+                ((CheckBox)Find(form, "chbStartServer")).Checked = false;
+                Find(form, "tbxTPMachineSerial").Text = "4711";
+                Find(form, "cbxIppServerAdr").Text = "127.0.0.1 1294";
+                ((ComboBox)Find(form, "cbxTPMachineClass")).SelectedIndex = 0;
+
+                Assert.True(Find(form, "btnPnlNewOK").Enabled);
+            }
+        }
+
         // J007-1: choosing a listed environment (double-click) gives its name and writes LastUsed.
         [Fact]
         public void ChoosingAnEnvironmentWritesLastUsed()
