@@ -21,16 +21,22 @@ namespace RalreRix.Tests
             public override bool FocusInOnPage() { return true; }
         }
 
+        static WristPage StoredToolPage(MemDBsMgr db, WristInfo wi)
+        {
+            db.Strings["XML:TC"] = "<Root><ToolCollection QdsName='XML:TC'><Tool QuindosName='PRB_PP(30045)' WristA='30' WristB='45'/></ToolCollection></Root>";
+            WristPage p = new WristPage(db);
+            wi.MinAAngle = 0; wi.MaxAAngle = 90; wi.StepAAngle = 15;
+            wi.MinBAngle = 0; wi.MaxBAngle = 90; wi.StepBAngle = 15;
+            p.SetWristInfo(wi);
+            return p;
+        }
+
         [Fact]
         public void AngleSelectorPlacesTheStoredToolsAndSavesThemBack()
         {
             MemDBsMgr db = new MemDBsMgr();
-            db.Strings["XML:TC"] = "<Root><ToolCollection QdsName='XML:TC'><Tool QuindosName='PRB_PP(30045)' WristA='30' WristB='45'/></ToolCollection></Root>";
-            WristPage p = new WristPage(db);
             WristInfo wi = new WristInfo();
-            wi.MinAAngle = 0; wi.MaxAAngle = 90; wi.StepAAngle = 15;
-            wi.MinBAngle = 0; wi.MaxBAngle = 90; wi.StepBAngle = 15;
-            p.SetWristInfo(wi);
+            WristPage p = StoredToolPage(db, wi);
             p.SetToolCollection("XML:TC");
             DataGridView grid = (DataGridView)Priv.Get(p, "dataGridView1");
             Assert.Equal(7, grid.Rows.Count);
@@ -47,12 +53,8 @@ namespace RalreRix.Tests
         public void AngleSelectorTakesASecondWristInfo()
         {
             MemDBsMgr db = new MemDBsMgr();
-            db.Strings["XML:TC"] = "<Root><ToolCollection QdsName='XML:TC'><Tool QuindosName='PRB_PP(30045)' WristA='30' WristB='45'/></ToolCollection></Root>";
-            WristPage p = new WristPage(db);
             WristInfo wi = new WristInfo();
-            wi.MinAAngle = 0; wi.MaxAAngle = 90; wi.StepAAngle = 15;
-            wi.MinBAngle = 0; wi.MaxBAngle = 90; wi.StepBAngle = 15;
-            p.SetWristInfo(wi);
+            WristPage p = StoredToolPage(db, wi);
             wi.StepAAngle = 30;
             p.SetWristInfo(wi);
             p.SetToolCollection("XML:TC");

@@ -34,6 +34,7 @@ namespace CyveRio.DsgControls
           new System.IO.StringReader(s))
       {
         doc = new XmlDocument();
+        // No resolver, so external DTDs and entities are not fetched while loading.
         doc.XmlResolver = null;
         doc.Load(sReader);
       }
@@ -80,23 +81,7 @@ namespace CyveRio.DsgControls
     // language from the manager; otherwise from lngFile if it exists, with "de" as active
     // language.
     if (DatabaseManager != null)
-    {
-      string s = DatabaseManager.LoadSysStringFromDBs("XML:SvgControls$Lng");
-      if (s != null && s.Length > 0)
-      {
-        XmlDocument doc;
-        using (System.IO.StringReader sReader =
-            new System.IO.StringReader(s))
-        {
-          doc = new XmlDocument();
-          // No resolver, so external DTDs and entities are not fetched while loading.
-          doc.XmlResolver = null;
-          doc.Load(sReader);
-        }
-        LngXml = doc;
-      }
-      ActiveLng = DatabaseManager.ActiveLanIdS;
-    }
+      LoadFromDatabaseManager();
     else
     {
       if (System.IO.File.Exists(lngFile))
