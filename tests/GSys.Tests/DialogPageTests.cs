@@ -25,6 +25,18 @@ namespace GSys.Tests
         private readonly UiFixture _f;
         public DialogPageTests(UiFixture f) { _f = f; }
 
+        // On the window thread: shows the dialog XML as a page and binds its first control to rec.
+        internal static IBindable BindFirst(DemoMW mw, string xml, string name, DemoRecord rec, out GDialogPage page)
+        {
+            page = new GDialogPage(xml);
+            mw.AddToContainer(name, page, ContainerIndex.MainWIdx);
+            page.DsgData.AttachBindInfo(page.XmlDsgDoc.PageRoot);
+            IBindable b = page.DsgData[1].BaseCtrl as IBindable;
+            b.DscObj = rec;
+            b.UseBindInfo(b.BindInfo.SetDscAndPosition());
+            return b;
+        }
+
         // J004-8: a dialog XML renders into bound controls on the page; their values load from
         // and save to the bound data object.
         [Fact]
@@ -38,16 +50,7 @@ namespace GSys.Tests
             rec.Fields[dsc] = "Gear";
             GDialogPage page = null;
             TextBox box = null;
-            mw.Invoke(new MethodInvoker(() =>
-            {
-                page = new GDialogPage(xml);
-                mw.AddToContainer("Part", page, ContainerIndex.MainWIdx);
-                page.DsgData.AttachBindInfo(page.XmlDsgDoc.PageRoot);
-                IBindable b = page.DsgData[1].BaseCtrl as IBindable;
-                b.DscObj = rec;
-                b.UseBindInfo(b.BindInfo.SetDscAndPosition());
-                box = (TextBox)b;
-            }));
+            mw.Invoke(new MethodInvoker(() => box = (TextBox)BindFirst(mw, xml, "Part", rec, out page)));
             Assert.Equal("Part", page.TabLabel);
             Assert.Same(page, box.Parent);
             Assert.Equal("Gear", mw.Invoke(new System.Func<string>(() => box.Text)));

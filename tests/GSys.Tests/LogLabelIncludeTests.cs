@@ -45,12 +45,7 @@ namespace GSys.Tests
             Control box = null;
             mw.Invoke(new MethodInvoker(() =>
             {
-                GDialogPage page = new GDialogPage(xml);
-                mw.AddToContainer("LabelPart", page, ContainerIndex.MainWIdx);
-                page.DsgData.AttachBindInfo(page.XmlDsgDoc.PageRoot);
-                IBindable b = page.DsgData[1].BaseCtrl as IBindable;
-                b.DscObj = rec;
-                b.UseBindInfo(b.BindInfo.SetDscAndPosition());
+                IBindable b = DialogPageTests.BindFirst(mw, xml, "LabelPart", rec, out GDialogPage page);
                 box = (Control)b;
                 b.SaveBoundData();
             }));
