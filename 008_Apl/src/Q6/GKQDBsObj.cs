@@ -206,7 +206,7 @@ namespace Q6
 			case 34:
 				GString s = GString.FromClipBoard();
 				// An empty clipboard leaves the cell unchanged and still counts as handled.
-				if (s == null)
+				if (s == null || (ActiveObj != null && ActiveObj.IsReadOnly))
 					break;
 				_ActiveCellDirty = true;
 				// Pasting replaces the whole cell text rather than inserting at the cursor, so the
