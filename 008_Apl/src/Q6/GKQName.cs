@@ -51,8 +51,23 @@ namespace Q6
 			return _Name;
 		}
 
+		~GKQName()
+		{
+			FreeName();
+		}
+
+		private unsafe void FreeName()
+		{
+			if (_Name != null)
+			{
+				KQNameObj.Static_Delete(_Name);
+				_Name = null;
+			}
+		}
+
 		public void __dtor()
 		{
+			FreeName();
 			// prevent finalization code for this object from executing a second time.
 			System.GC.SuppressFinalize(this);
 		}
