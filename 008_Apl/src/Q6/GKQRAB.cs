@@ -81,7 +81,7 @@ namespace Q6
         public void __dtor()
         {
             System.GC.SuppressFinalize(this);
-            Finalize();
+            typeof(GKQRAB).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
         }
 
     }
