@@ -37,7 +37,7 @@ namespace Apl {
 					} else if (idx < view) {
 						continue; //current loop
 					} else {
-						break; //loop over
+						return false; //no remove
 					}
 					_DBsViews.Remove(DBsView);
 					break; //loop over
