@@ -38,8 +38,9 @@ namespace Apl
             if (SaveConfigInDB(name))
             {
                 Module1.aqxk(_CurrentConfigName, name, 1);
+                return true;
             }
-            return true;
+            return false;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool SaveConfigInDB()

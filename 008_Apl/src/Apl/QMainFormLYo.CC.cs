@@ -39,15 +39,16 @@ namespace Apl
             // Dirty stays true after SaveAs, whatever the save result.
             _Dirty = true;
 
-            // The remembered name changes only when the database save succeeds; a null name passes
-            // null in place of a name.
+            // The remembered name changes only when the database save succeeds; otherwise false is
+            // returned. A null name passes null in place of a name.
             if (SaveConfigInDB(name))
             {
                 KName* cfnme = name != null ? &(name->Name) : null;
                 Module1.aqwv(&(_cnfnam->Name), cfnme);
                 Module1.aqyi(_cnfnam, (KIQNamBlk*)name);
+                return true;
             }
-            return true;
+            return false;
         }
         public unsafe bool SaveConfigInDB()    { return SaveConfigInDB(_cnfnam); }
 

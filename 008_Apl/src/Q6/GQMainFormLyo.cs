@@ -33,10 +33,11 @@ public unsafe bool SaveAs(KQName *name)
 // Marks the layout dirty before saving, whether or not the database save succeeds.
 _Dirty = true;
 
-// The stored config name is replaced by the new one only when the save succeeds; the method still
-// returns true either way.
-if (SaveConfigInDB(name))
- Module.rka(_cnfnam, name);
+// The stored config name is replaced by the new one only when the save succeeds; the method
+// returns false otherwise.
+if (!SaveConfigInDB(name))
+ return false;
+Module.rka(_cnfnam, name);
 
 return true;
 }

@@ -16,7 +16,7 @@ namespace Q6
         }
 
         /// <summary>
-        /// Returns true even if the save fails; _cnfnam is updated to the new name only when
+        /// Returns false if the save fails; _cnfnam is updated to the new name only when
         /// SaveConfigInDB succeeds.
         /// </summary>
         unsafe public bool SaveAs(KQName* name)
@@ -25,9 +25,10 @@ namespace Q6
             if (SaveConfigInDB(name))
             {
                 Module.rka(_cnfnam, name);
+                return true;
             }
 
-            return true;
+            return false;
         }
 
         unsafe public bool SaveConfigInDB()
