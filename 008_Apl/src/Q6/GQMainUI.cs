@@ -406,6 +406,8 @@ namespace Q6
 
         public unsafe KName * Name	{get {return _Name;}}
 
+        public override unsafe string ToString() {return new string((sbyte *)KString.Str((KString *)_Name));}
+
         public virtual unsafe int CompareTo(object obj)
             {GKName gn = obj as GKName;
             if (gn == null)
