@@ -94,10 +94,10 @@ namespace Svg
 							// [ 0 1 dy ]
 							// [ 0 0 1  ]
 
-							// hack for circle - rotation is not supported, so the transformation stops here
+							// hack for circle - rotation is not supported, so this element is skipped
 							if	(ele.GetType() == (typeof(SvgCircleElement)) &&
 								(transTyp == TransTyp.Rotate)
-								) return;
+								) continue;
 							
 							Matrix transMatrix = new Matrix();
 							float transDX = 0;
