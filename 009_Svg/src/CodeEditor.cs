@@ -203,10 +203,10 @@ namespace Svg
 			
 			if(b)
 			{
-				// Assumes at least 3 characters follow "<" and that ">" is at index 2 or more; a
-				// shorter tag makes Substring throw.
-				string tL = Text.Substring(lp.Position + l + 1, 3);
-				string tR = Text.Substring(lp.Position + r -2, 2);
+				// Reads up to 3 characters after "<" and up to 2 before ">"; fewer are read near
+				// the start or end of the text.
+				string tL = Text.Substring(lp.Position + l + 1, Math.Min(3, Text.Length - (lp.Position + l + 1)));
+				string tR = Text.Substring(Math.Max(lp.Position + r -2, 0), Math.Min(2, lp.Position + r));
 
 				// Add "!--" to the left of a tag
 				if(tL != "!--")
@@ -234,8 +234,8 @@ namespace Svg
 			else
 				// Remove Comment-Tags again
 			{
-				string tL = Text.Substring(lp.Position + l + 1, 3);
-				string tR = Text.Substring(lp.Position + r -2, 2);
+				string tL = Text.Substring(lp.Position + l + 1, Math.Min(3, Text.Length - (lp.Position + l + 1)));
+				string tR = Text.Substring(Math.Max(lp.Position + r -2, 0), Math.Min(2, lp.Position + r));
 
 				// Remove "!--" from the left of a tag
 				if(tL == "!--")
