@@ -21,7 +21,7 @@ namespace Svg
 
 
 		/// <summary>
-		/// Returns null when the dialog is cancelled, which replaces the value it was given.
+		/// Returns the original value when the dialog is cancelled.
 		/// </summary>
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
@@ -41,7 +41,7 @@ namespace Svg
 
 			DialogResult res = dlg.ShowDialog();
 
-			string result = res ==DialogResult.OK ? dlg.FileName : null;;
+			object result = res ==DialogResult.OK ? dlg.FileName : value;;
 
 			return result;
 		}
