@@ -90,7 +90,7 @@ namespace Svg
 				if (_context.Instance != null)
 				{
 					// The value is written to the edited instance and also to every component in
-					// the container.
+					// the container that has the edited property.
 					desc.SetValue(_context.Instance, _tracker.Value);
 				}
 
@@ -99,7 +99,8 @@ namespace Svg
 				{
 					foreach (object o in _context.Container.Components)
 					{
-						desc.SetValue(o, _tracker.Value);
+						if (desc.ComponentType.IsInstanceOfType(o))
+							desc.SetValue(o, _tracker.Value);
 					}
 				}
 			}

@@ -432,8 +432,8 @@ public class OcSliderEditor : System.Drawing.Design.UITypeEditor
 		{
 			PropertyDescriptor pd = _context.PropertyDescriptor;
 			if (_context.Instance != null) { pd.SetValue(_context.Instance, _tracker.Value); }
-			// The value is also written to every component in the container, so all selected
-			// objects follow the slider.
+			// The value is also written to every component in the container that has the edited
+			// property, so all selected objects follow the slider.
 			if ((_context.Container != null) && (_context.Container.Components != null))
 			{
 				IEnumerator e = _context.Container.Components.GetEnumerator();
@@ -441,7 +441,8 @@ public class OcSliderEditor : System.Drawing.Design.UITypeEditor
 				{
 					do
 					{
-						pd.SetValue(e.Current, _tracker.Value);
+						if (pd.ComponentType.IsInstanceOfType(e.Current))
+							pd.SetValue(e.Current, _tracker.Value);
 					}
 					while (e.MoveNext());
 				}
