@@ -77,7 +77,7 @@ namespace Svg
 			}
 		}
 
-		[DefaultValue(16f)]
+		[DefaultValue(0f)]
 			[Category("Svg Image")]
 			[DescriptionAttribute("width of the svg image")]
 			[Bindable(true)]
@@ -104,7 +104,7 @@ namespace Svg
 			}
 		}
 
-		[DefaultValue(16f)]
+		[DefaultValue(0f)]
 			[Category("Svg Image")]
 			[DescriptionAttribute("height of the svg image")]
 			[Bindable(true)]
