@@ -92,10 +92,11 @@ namespace Svg {
 				
 				float x = SvgValue.GetFloat(props.GetValue("width")) / 2;
 				float y = SvgValue.GetFloat(props.GetValue("height")) / 2;
-				// Appends the rotation to the current matrix, pivoting about half of the width and
+				// Turns the current matrix to the given angle, pivoting about half of the width and
 				// height values.
+				float current = RotationAngle;
 				transMatrix.Translate(x,y);
-				transMatrix.Rotate(-value);
+				transMatrix.Rotate(current - value);
 				transMatrix.Translate(-x,-y);
 				CreateRegion();
 				}
