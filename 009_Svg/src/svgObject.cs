@@ -283,9 +283,10 @@ namespace Svg
 			set
 			{
 				float left=value.X,top=value.Y,width=value.Width,height=value.Height;
-				// Throws NullReferenceException when the node has no viewBox attribute, such as a
-				// file with only width and height.
+				// A node with no viewBox attribute, such as a file with only width and height,
+				// gets one added.
 				XmlNode x  = _svgNode.Attributes.GetNamedItem("viewBox");
+				if(x==null) x = _svgNode.Attributes.Append(_svgNode.OwnerDocument.CreateAttribute("viewBox"));
 				x.Value = left.ToString() + " " + top.ToString() + " " + width.ToString() + " " + height.ToString();	
 			}
 		}
