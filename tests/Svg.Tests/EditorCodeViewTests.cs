@@ -80,5 +80,20 @@ namespace Svg.Tests
 				Assert.Equal("rect circle line", shapes[0].Name + " " + shapes[1].Name + " " + shapes[2].Name);
 			}
 		}
+
+		// J009-5: Comment and Uncomment on the caret's line, here a short tag at the end of the text.
+		[Fact]
+		public void CommentButtonsTakeAShortTagAtTheEnd()
+		{
+			using (CodeEditor c = new CodeEditor())
+			{
+				c.Text = "<svg>\n<a>";
+				c.Select(c.Text.Length, 0);
+				c.CommentSelection(false);
+				Assert.Equal("<svg>\n<a>", c.Text);
+				c.CommentSelection(true);
+				Assert.Equal("<svg>\n<!--a-->", c.Text);
+			}
+		}
 	}
 }

@@ -75,6 +75,36 @@ namespace Svg.Tests
 			Assert.True(pl.Region.IsVisible(108, 102));
 		}
 
+		// J009-5: rotating a selection that holds a circle turns the other shapes by each drag step
+		// once.
+		[Fact]
+		public void RotatingASelectionWithACircleTurnsTheOtherShapesOnce()
+		{
+			MyShapes a = new MyShapes();
+			SvgRectElement r = new SvgRectElement(new Rectangle(0, 0, 10, 10));
+			a.Add(new MyShape(r) { IsSelected = true });
+			a.Add(new MyShape(new SvgCircleElement(5, 5, 2)) { IsSelected = true });
+			a.StartTransform(new PointF(20, 0), TransTyp.Rotate);
+			a.Transform(new PointF(20, 20), 1);
+			a.Transform(new PointF(20, 40), 1);
+			Assert.Equal(296.6, r.RotationAngle, 1);
+		}
+
+		// J009-7: the view box and the rotation typed into the property grid replace the old ones,
+		// also on a drawing that has only a width and a height.
+		[Fact]
+		public void ViewBoxAndRotationFromThePropertyGridReplaceTheOldOnes()
+		{
+			SvgObject o = new SvgObject();
+			o.Parse(new StringReader("<svg width='40' height='30'><rect width='5' height='5'/></svg>"));
+			o.SvgViewBox = new Rectangle(0, 0, 80, 60);
+			Assert.Equal(new Rectangle(0, 0, 80, 60), o.SvgViewBox);
+			SvgElement r = (SvgElement)o.BaseShapes[0].SVG;
+			r.RotationAngle = 30;
+			r.RotationAngle = 30;
+			Assert.Equal(30, r.RotationAngle, 1);
+		}
+
 		class Context : ITypeDescriptorContext, IServiceProvider, IWindowsFormsEditorService
 		{
 			public object Obj; public PropertyDescriptor Prop;
