@@ -1,10 +1,10 @@
-// Stand-in for the native kernel functions of 008's Module1 for the command buffers and statements (J008A-5):
+// Stand-in for the native kernel functions of 008's Module1 for the command buffers and statements:
 // a statement block as GKQStatement reads it (descriptor part at +4, base part at +12, type at +16, symbol at
 // +20, text at +276); a statement is NAME or NAME(arg,...), a line that is blank or starts with '!' is a
 // comment, an argument with '=' makes it a statement with keywords; field 1 is the name, field n+1 the n-th
 // argument, found from the text each time. DB string buffers keep their lines in memory. Interpreter event
-// flags (J008A-22) are kept per interpreter state until its wait takes them. The addresses of the lines a buffer holds
-// (first, last, this) lie in its block, set by the kernel. Of the interpreter hand-over (J008A-22): a copied
+// flags are kept per interpreter state until its wait takes them. The addresses of the lines a buffer holds
+// (first, last, this) lie in its block, set by the kernel. Of the interpreter hand-over: a copied
 // record block, the command-line range each interpreter hands over, and the command lines queued for an auxiliary
 // interpreter; with no interpreter here, running them writes each line to the info text.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Kernel stand-in's part for the DB trees, the wildcard search and the DB objects (J008A-11..13): each unit's
+// Kernel stand-in's part for the DB trees, the wildcard search and the DB objects: each unit's
 // objects are kept in memory by data type and name, listed in name order; a DB object record holds its qualified
 // name at +4 (as GKQDBDscObj reads it) and is loaded when that name is held (with the field values saved with it),
 // saved by holding it with the record's field values.

@@ -1,4 +1,4 @@
-// Kernel stand-in's part for the XML dialogs (J008A-14): the interpreter keeps the dialog instructions handed to
+// Kernel stand-in's part for the XML dialogs: the interpreter keeps the dialog instructions handed to
 // it, in order; it has no statement language to run them with.
 using System.Collections.Generic;
 

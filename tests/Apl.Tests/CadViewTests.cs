@@ -32,7 +32,7 @@ namespace Apl.Tests
             => typeof(GQBaseViewBox).GetMethod("PerformMouseMove", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(vb, new object[] { new MouseEventArgs(b, 0, x, y, 0) });
 
-        // J008A-21, J008G-1: a view opened with a file shows that document of the session; resize,
+        // A view opened with a file shows that document of the session; resize,
         // Shift-drags (rotate, pan, zoom) and the wheel reach the view, whose record holds them.
         [Fact]
         public void ViewWithFile_ShowsDocument_RecordsSizeAndMouse()
@@ -61,7 +61,7 @@ namespace Apl.Tests
             Assert.True(r.FitAlls > 0 && r.Redraws > 0);
         }
 
-        // J008G-2: the layout (legend) view opens on a view and clears its background to white.
+        // The layout (legend) view opens on a view and clears its background to white.
         [Fact]
         public void LegendView_OpensOnView_WhiteBackground()
         {
@@ -73,7 +73,7 @@ namespace Apl.Tests
             Assert.Equal(new[] { 1.0, 1.0, 1.0 }, Module1.CadView(lv.View).Background);
         }
 
-        // J008G-3: the document tree lists the session's documents and follows adds and removes.
+        // The document tree lists the session's documents and follows adds and removes.
         [Fact]
         public void DocTree_FollowsSessionAddsAndRemoves()
         {
@@ -87,7 +87,7 @@ namespace Apl.Tests
             Assert.DoesNotContain(tree.Nodes.Cast<TreeNode>(), n => n.Text == "TreeSessDoc: tree.step");
         }
 
-        // J008G-1, J008G-3: a group added in the view shows in the group tree below the document's
+        // A group added in the view shows in the group tree below the document's
         // root, whose node is captioned as the document.
         [Fact]
         public void GroupTree_ShowsAddedGroupBelowDocumentRoot()

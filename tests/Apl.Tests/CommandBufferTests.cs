@@ -35,7 +35,7 @@ namespace Apl.Tests
             return ok;
         }
 
-        // J008A-5: the buffer's timer hands the active statement to the dialog page and the statement
+        // The buffer's timer hands the active statement to the dialog page and the statement
         // mask, after a typed statement and after Up/Down; a comment line has no mask.
         [Fact]
         public void StmMaskFollowsTypedStatementAndUpDown()
@@ -67,7 +67,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-5: replace all changes every hit, a second one in the same line too.
+        // Replace all changes every hit, a second one in the same line too.
         [Fact]
         public void ReplaceAllChangesEveryHit()
         {
@@ -88,7 +88,7 @@ namespace Apl.Tests
             finally { CmdHost.MW.DeletePage(page.PageId); }
         }
 
-        // J008A-5: a page for a procedure buffer shows the buffer's lines; lines appended there keep
+        // A page for a procedure buffer shows the buffer's lines; lines appended there keep
         // addresses of their own, so the kernel holds every line written back.
         [Fact]
         public unsafe void ProcedureBufferKeepsAndShowsEachLine()
@@ -122,7 +122,7 @@ namespace Apl.Tests
             finally { CmdHost.MW.DeletePage(page.PageId); }
         }
 
-        // J004-6: a new buffer starts at position 0, so Backspace deletes the character before the caret.
+        // A new buffer starts at position 0, so Backspace deletes the character before the caret.
         [Fact]
         public void NewCmdBufStartsAtPositionZero()
         {
@@ -144,7 +144,7 @@ namespace Apl.Tests
             Assert.Equal("A", line);
         }
 
-        // J008A-22: the kernel hands a command range to the interpreter, moves its current line, and
+        // The kernel hands a command range to the interpreter, moves its current line, and
         // queues a command for the auxiliary interpreter, whose thread takes and runs the queue.
         [Fact]
         public unsafe void InterpreterHandOverReachesKernelState()

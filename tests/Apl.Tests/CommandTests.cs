@@ -96,7 +96,7 @@ namespace Apl.Tests
     [Collection("Cmd")]
     public class CommandTests
     {
-        // J008A-5: the interpreter waits in the main command buffer; a line typed there and ended with
+        // The interpreter waits in the main command buffer; a line typed there and ended with
         // Enter comes back to the kernel as the key and as the immediate command.
         [Fact]
         public unsafe void TypedLineIsHandedToInterpreter()
@@ -115,7 +115,7 @@ namespace Apl.Tests
             Assert.Equal("MEAS(P1,P2)", new string((sbyte*)k.c_Text, 0, (int)k.c_CurSize));
         }
 
-        // J008A-5: quitting hands the waiting interpreter the quit key.
+        // Quitting hands the waiting interpreter the quit key.
         [Fact]
         public void QuitIpHandsQuitKeyToInterpreter()
         {
@@ -124,7 +124,7 @@ namespace Apl.Tests
             Assert.Equal((int)IpKeyCode.IpQuit, key);
         }
 
-        // J008A-5: the statement mask takes the buffer's active line when it is a statement, none for
+        // The statement mask takes the buffer's active line when it is a statement, none for
         // a comment line.
         [Fact]
         public void StmMaskFollowsActiveStatement()
@@ -147,7 +147,7 @@ namespace Apl.Tests
             Assert.False(cmt);
         }
 
-        // J008A-5: replace-all in the command buffer finds the text in its lines and replaces it.
+        // Replace-all in the command buffer finds the text in its lines and replaces it.
         [Fact]
         public void ReplaceAllChangesBufferLines()
         {
@@ -163,7 +163,7 @@ namespace Apl.Tests
             Assert.Equal("MEAS(P2)", line);
         }
 
-        // J008A-6: the command tree takes the waiting command buffer as its target; a button loaded
+        // The command tree takes the waiting command buffer as its target; a button loaded
         // from XML runs its action there, and the exit action lets the interpreter go on.
         [Fact]
         public void CmdTreeButtonExitsCommandBuffer()
@@ -184,7 +184,7 @@ namespace Apl.Tests
             Assert.Equal(1, tree.ButtonCount);
         }
 
-        // J008A-6: the button editor built from XML takes a button dropped on a free cell: a plain
+        // The button editor built from XML takes a button dropped on a free cell: a plain
         // drop of its own button moves it there, a drop from the command tree adds a copy; a drop on
         // a taken cell is refused.
         [Fact]
@@ -219,7 +219,7 @@ namespace Apl.Tests
             Assert.Equal(2, ed.DisplayNode[2].Row);
         }
 
-        // J008A-6: the command tree has a header above its buttons; its own button dropped low in the
+        // The command tree has a header above its buttons; its own button dropped low in the
         // first row lands in that row, and a key pressed before a buffer waits there is ignored.
         [Fact]
         public void CmdTreeDropBelowHeaderAndKeyWithoutBuffer()
@@ -246,7 +246,7 @@ namespace Apl.Tests
             Assert.Equal(3, tree.DisplayNode[1].Column);
         }
 
-        // J008A-22: a timer and a file watcher registered on the main interpreter environment set the
+        // A timer and a file watcher registered on the main interpreter environment set the
         // interpreter's event flags; the kernel finds them by flag number and disposes them.
         [Fact]
         public unsafe void TimerAndWatcherSetEventFlags()
@@ -271,7 +271,7 @@ namespace Apl.Tests
             finally { Directory.Delete(dir, true); }
         }
 
-        // J008A-22: a user interrupt is taken only while the system enables it; an abort is an interrupt
+        // A user interrupt is taken only while the system enables it; an abort is an interrupt
         // too; clearing the interrupt clears both and the system's flag.
         [Fact]
         public unsafe void UsrInterruptFollowsSystemEnable()

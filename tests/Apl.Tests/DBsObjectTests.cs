@@ -13,7 +13,7 @@ namespace Apl.Tests
     {
         static string[] Texts(TreeNodeCollection c) => c.Cast<TreeNode>().Select(n => n.Text).ToArray();
 
-        // J008A-11: after the kernel adds or deletes objects, its verify call brings the unit's DB tree
+        // After the kernel adds or deletes objects, its verify call brings the unit's DB tree
         // in line: new types and names show, a deleted name and an emptied type leave.
         [Fact]
         public void DBsTreeFollowsKernelAfterVerify()
@@ -60,7 +60,7 @@ namespace Apl.Tests
             Assert.True(o.Save());
         }
 
-        // J008A-13: the attribute page of an xpas (or hierarchy) object lists the attributes of its type
+        // The attribute page of an xpas (or hierarchy) object lists the attributes of its type
         // with the values saved with the object.
         [Theory, InlineData(TypeId.QDaTy.xpas), InlineData(TypeId.QDaTy.kuiQVHrc)]
         public unsafe void AttrPageShowsSavedFields(TypeId.QDaTy t)
@@ -73,7 +73,7 @@ namespace Apl.Tests
                 p.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
         }
 
-        // J008A-13: the object editor lays out the loaded object's fields one per line with their values
+        // The object editor lays out the loaded object's fields one per line with their values
         // (drawn on the page); a value typed into a field's cell is saved back with the object.
         [Theory, InlineData(TypeId.QDaTy.xpas), InlineData(TypeId.QDaTy.kuiQVHrc)]
         public unsafe void EditObjPageShowsFieldsAndSavesEdit(TypeId.QDaTy t)
@@ -104,7 +104,7 @@ namespace Apl.Tests
             Assert.Equal(5, o.GetIVal(Dsc('N')));
         }
 
-        // J008A-11: the object browser lays out the browsed object by its type's dialog page: each field
+        // The object browser lays out the browsed object by its type's dialog page: each field
         // shows its value, and an edited value is saved back with the object.
         [Fact]
         public unsafe void ObjBrowserShowsAndSavesBrowsedObject()
@@ -134,7 +134,7 @@ namespace Apl.Tests
             public void Rename(int i, string s) { OnAfterLabelEdit(new LabelEditEventArgs(i, s)); }
         }
 
-        // J008A-19: a cancelled rename (no label) keeps the tool's name in the collection.
+        // A cancelled rename (no label) keeps the tool's name in the collection.
         [Fact]
         public void CancelledToolRenameKeepsName()
         {

@@ -31,7 +31,7 @@ namespace Apl.Tests
             return null;
         }
 
-        // J008A-11: a DB tree of a unit lists the types and names the kernel holds, and a double
+        // A DB tree of a unit lists the types and names the kernel holds, and a double
         // click on a name reaches the dispatcher's subscribers with that name's node.
         [Fact]
         public void DBsViewListsHeldNamesAndReportsDoubleClick()
@@ -69,7 +69,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-11: refreshing a type node keeps the names still held, adds new ones and drops the
+        // Refreshing a type node keeps the names still held, adds new ones and drops the
         // deleted ones; the root drops a type once the unit holds no object of it.
         [Fact]
         public void UpdateDataFollowsHeldNames()
@@ -112,7 +112,7 @@ namespace Apl.Tests
             return null;
         }
 
-        // J008A-11: the object browser page shows the object the kernel asks it to browse.
+        // The object browser page shows the object the kernel asks it to browse.
         [Fact]
         public unsafe void ObjBrowserShowsBrowsedObject()
         {
@@ -130,7 +130,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-13: the object editor, told by the dispatcher that the DB object changed, loads the
+        // The object editor, told by the dispatcher that the DB object changed, loads the
         // object of the tree's name and shows it.
         [Fact]
         public void EditObjPageLoadsChangedObject()
@@ -150,7 +150,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-13: before another object is loaded the editor saves its current one; a name the
+        // Before another object is loaded the editor saves its current one; a name the
         // unit no longer holds loads nothing and the current object stays.
         [Fact]
         public void EditObjPageSavesBeforeLoadAndKeepsObjectOnFailedLoad()
@@ -176,7 +176,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-14: a button of an XML dialog page that says what to execute exports the values of
+        // A button of an XML dialog page that says what to execute exports the values of
         // the page's export-named controls and hands the instruction to the interpreter.
         [Fact]
         public void DialogButtonExportsValuesAndRunsInstruction()
@@ -199,7 +199,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-14: a page's own instructions run only when one of its controls exported a value.
+        // A page's own instructions run only when one of its controls exported a value.
         [Fact]
         public void ProcInstRunsOnlyWithExportedValues()
         {
@@ -224,7 +224,7 @@ namespace Apl.Tests
             return p;
         }
 
-        // J008A-12: a confirmed search in the search box lists, per unit, the types and names that
+        // A confirmed search in the search box lists, per unit, the types and names that
         // match the wildcard pattern.
         [Fact]
         public void SearchViewListsWildcardMatches()
@@ -250,7 +250,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-12: a "type:name()" pattern matches type and name; without match case the letters'
+        // A "type:name()" pattern matches type and name; without match case the letters'
         // case does not count, with it a pattern in the other case finds nothing.
         [Fact]
         public void SearchMatchesTypeAndCaseAsAsked()
@@ -306,7 +306,7 @@ namespace Apl.Tests
             public void HandlePropertyPageClose() { Closed++; }
         }
 
-        // J008A-14: closing a property page tells its host dialog, and the page counts as closed.
+        // Closing a property page tells its host dialog, and the page counts as closed.
         [Fact]
         public void PropertyPageCloseTellsHost()
         {

@@ -49,7 +49,7 @@ namespace Apl.Tests
             return got;
         }
 
-        // J008A-23, J008A-10: two unsolicited device messages in a row, raised on a device-side thread
+        // Two unsolicited device messages in a row, raised on a device-side thread
         // and handled by the main command buffer, both reach the main window's error log with their
         // text, without the device thread waiting on the window; with the layouts the logs name (as
         // the kernel applies them) they and an info line show as drawn rows.
@@ -116,7 +116,7 @@ namespace Apl.Tests
 
     public class RelDBsStateTests
     {
-        // J008A-24: a connection to a server that cannot be reached reads as an error, and the
+        // A connection to a server that cannot be reached reads as an error, and the
         // program's driver then reports "not connected" in the interpreter state as an error of the
         // data base; the state's own reset clears it.
         [Fact]
@@ -163,7 +163,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-27: a line wrapped across a page end goes on at the top of the next page, a page
+        // A line wrapped across a page end goes on at the top of the next page, a page
         // that ends with a line asks for another while lines are left, and a page that ends with the
         // last row of the text ends the document.
         [Fact]

@@ -71,7 +71,7 @@ namespace Apl.Tests
             };
         }
 
-        // J008A-3: asked for the current password, a wrong one is refused (the dialog comes back)
+        // Asked for the current password, a wrong one is refused (the dialog comes back)
         // and the right one is accepted.
         [Fact]
         public void WrongPasswordRefusedRightAccepted()
@@ -123,7 +123,7 @@ namespace Apl.Tests
 
         const TypeId.QDaTy Txt = TypeId.QDaTy.QDaTy_String;
 
-        // J008A-7: the kernel's yes/no question is true only for Yes; its text request hands back
+        // The kernel's yes/no question is true only for Yes; its text request hands back
         // the typed text, and a number request takes only a number.
         [Fact]
         public unsafe void KernelRequestsGetUsersAnswer()
@@ -185,7 +185,7 @@ namespace Apl.Tests
             "<Button DsgName=\"Send\"><Text>Send</Text><BindTo Name=\"SendMail\"><ToExecute>REPORT/MAIL</ToExecute></BindTo></Button>" +
             "</Dialog></Root>";
 
-        // J008A-4: a button of the bug-report page named after an action ends the page: the
+        // A button of the bug-report page named after an action ends the page: the
         // waiting caller gets that action and the command to execute.
         [Fact]
         public unsafe void ButtonEndsPageWithActionAndCommand()
@@ -210,7 +210,7 @@ namespace Apl.Tests
 
     public class StatusStripTests
     {
-        // J008A-8: the main window's status strip carries the coordinate-system and tool
+        // The main window's status strip carries the coordinate-system and tool
         // selectors under their panel names; enabling them switches both, the CSY switch only its box.
         [Fact]
         public void StripSelectorsFollowEnableSwitches()
@@ -288,7 +288,7 @@ namespace Apl.Tests
                 "<DialogW Visible=\"" + (dialog ? "Yes" : "No") + "\"/></Form>";
         }
 
-        // J008A-9: a standard layout saved from the window comes back when it is restored; a named
+        // A standard layout saved from the window comes back when it is restored; a named
         // configuration copied to a standard layout restores the same way.
         [Fact]
         public unsafe void SavedLayoutComesBack()
@@ -345,7 +345,7 @@ namespace Apl.Tests
             return e;
         }
 
-        // J008A-10: a kernel error report becomes an error-log entry naming the report and its
+        // A kernel error report becomes an error-log entry naming the report and its
         // facility; the error log view, typed as the main UI sets it up, saves it as a text line.
         [Fact]
         public unsafe void KernelErrorReachesErrorLogText()

@@ -78,7 +78,7 @@ namespace Apl.Tests
 
         static readonly Func<Color, bool> Green = c => c.G > c.R + 60 && c.G > c.B + 60, Gold = c => c.R > 200 && c.G > 150 && c.B < 100;
 
-        // J008A-16: with two points of a round element the data box light asks for more (yellow); with six
+        // With two points of a round element the data box light asks for more (yellow); with six
         // the actual circle is calculated (green) and the polar, deviation and histogram plots hold the six
         // points at their angles, the one off the circle deviating most.
         [Fact]
@@ -112,7 +112,7 @@ namespace Apl.Tests
             Assert.InRange(polar.Points[2].X, 60f, 80f);
         }
 
-        // J008A-16: the visual measuring page brought to the front before the kernel handed it an element
+        // The visual measuring page brought to the front before the kernel handed it an element
         // shows no light and calculates nothing.
         [Fact]
         public void MeasPageShownBeforeAnyElement()
@@ -126,7 +126,7 @@ namespace Apl.Tests
         }
 
 
-        // J008A-17: the visual evaluation page lists the evaluations of the page it shows by their symbol names.
+        // The visual evaluation page lists the evaluations of the page it shows by their symbol names.
         [Fact]
         public void EvalPageListsEvaluationsByName()
         {
@@ -144,7 +144,7 @@ namespace Apl.Tests
             p.PrepareToExitPage();
         }
 
-        // J008A-15..17: the measuring and evaluation pages made from the page XML the start passes have their
+        // The measuring and evaluation pages made from the page XML the start passes have their
         // columns, and a value typed into a cell shows in it.
         [Fact]
         public void StartPagesHaveTheirColumns()
@@ -164,7 +164,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-18: the band's segments come from the kernel's points and go back to them unchanged; the
+        // The band's segments come from the kernel's points and go back to them unchanged; the
         // display draws them, the selected one in red.
         [Fact]
         public void TolBandDrawsSegmentsAfterPointExchange()

@@ -64,7 +64,7 @@ namespace Apl.Tests
 
     public class FeatureTreeTests
     {
-        // J008A-19: the tool collection view lists the tools of its page XML; a renamed tool is kept
+        // The tool collection view lists the tools of its page XML; a renamed tool is kept
         // in the collection text the kernel reads back; the feature tree page enables its tolerance actions.
         [Fact]
         public void ToolCollectionKeepsRenamedTool()
@@ -85,7 +85,7 @@ namespace Apl.Tests
 
     public class PicTextBoxTests
     {
-        // J008A-20: a DB object chosen in a tree shows its type and name in a picture-text box that
+        // A DB object chosen in a tree shows its type and name in a picture-text box that
         // stands in a container; clearing the box empties the text.
         [Fact]
         public unsafe void ChosenObjectShowsInBoxInContainer()
@@ -116,7 +116,7 @@ namespace Apl.Tests
 
     public class DMEIdleTests
     {
-        // J008A-23: the device idle thread runs as an STA thread "DMEIdle" until it is stopped, and a
+        // The device idle thread runs as an STA thread "DMEIdle" until it is stopped, and a
         // device message raised on it reaches the pages' subscribers.
         [Fact]
         public unsafe void IdleThreadRunsUntilStopped()
@@ -136,7 +136,7 @@ namespace Apl.Tests
             Assert.True(t.Join(2000));
         }
 
-        // J008A-23: the device service clears the engine's errors only when it has something to redo;
+        // The device service clears the engine's errors only when it has something to redo;
         // without a device a motion request fails.
         [Fact]
         public unsafe void ServiceClearsRedoAndRefusesMotion()
@@ -157,7 +157,7 @@ namespace Apl.Tests
             "<Select/>" +
             "</SqlCommands></Root>";
 
-        // J008A-24: the program's relational DB is a driver kept by GQ6Static; its commands come from
+        // The program's relational DB is a driver kept by GQ6Static; its commands come from
         // the sections of the SQL XML, and a missing section or statement is reported in the error
         // code (the string array emptied) before any server is asked; closing drops the driver.
         [Fact]
@@ -184,7 +184,7 @@ namespace Apl.Tests
             Assert.False(GQ6Static.RDBConnected);
         }
 
-        // J008A-24: a server that cannot be reached leaves the driver not connected.
+        // A server that cannot be reached leaves the driver not connected.
         [Fact]
         public void UnreachableServerIsNotConnected()
         {
@@ -198,7 +198,7 @@ namespace Apl.Tests
 
     public class StatisticsTests
     {
-        // J008A-25: the catalogue from the DB gives the id of the entry whose k4 matches, in the first
+        // The catalogue from the DB gives the id of the entry whose k4 matches, in the first
         // group that carries the key; the prescript named by the kernel lists its KFields and its
         // identifying fields.
         [Fact]
@@ -246,7 +246,7 @@ namespace Apl.Tests
 
     public class PrintTests
     {
-        // J008A-27: the kernel gets the default printer's name; a DB text prints line by line, a line
+        // The kernel gets the default printer's name; a DB text prints line by line, a line
         // longer than the wrap width takes more rows, and a full page asks for another one.
         [Fact]
         public unsafe void DefaultPrinterNameAndTextPages()

@@ -52,7 +52,7 @@ namespace Apl.Tests
         }
 
 
-        // J008A-4: the kernel's bug-report page comes with its action buttons from the shipped page data.
+        // The kernel's bug-report page comes with its action buttons from the shipped page data.
         [Fact]
         public void BugReportPageShowsItsButtons()
         {
@@ -64,7 +64,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-7, J008A-8: clicks on the status strip's stop and interrupt labels reach the kernel; a
+        // Clicks on the status strip's stop and interrupt labels reach the kernel; a
         // click on its wait label ends the kernel's any-key wait.
         [Fact]
         public unsafe void StripLabelsReachKernel()
@@ -97,7 +97,7 @@ namespace Apl.Tests
             }
         }
 
-        // J004-4: a menu of the layout XML keeps all its items.
+        // A menu of the layout XML keeps all its items.
         [Fact]
         public void LayoutMenuKeepsEveryItem()
         {
@@ -112,7 +112,7 @@ namespace Apl.Tests
             }
         }
 
-        // J008A-9: the saved main-window state restores the containers shown when it was saved.
+        // The saved main-window state restores the containers shown when it was saved.
         [Fact]
         public void SavedMainStateRestoresContainers()
         {
@@ -147,7 +147,7 @@ namespace Apl.Tests
             return done;
         }
 
-        // J008A-2, J008A-3, J008M-6: a password set through the start page's button is stored; with
+        // A password set through the start page's button is stored; with
         // the protection switched on, the page shows it while it is up and the gate refuses; the
         // protection goes off only with the right password, then the gate lets the user in.
         [Fact]

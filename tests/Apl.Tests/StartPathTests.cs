@@ -6,7 +6,7 @@ namespace Apl.Tests
 {
     public class StartPathTests
     {
-        // J008A-1: the static start creates the program's system object and DB manager for GSys.
+        // The static start creates the program's system object and DB manager for GSys.
         [Fact]
         public void InitInstPublishesSystemAndDBsManager()
         {
@@ -16,7 +16,7 @@ namespace Apl.Tests
             Assert.Same(GQ6Static.UIs, GSysDllStatic.Static.Guis);
         }
 
-        // J008A-2: the entry gate refuses a locked global password without the licence flag
+        // The entry gate refuses a locked global password without the licence flag
         // while protection is on, and lets an unlocked, unlicensed program in.
         [Fact]
         public unsafe void EnterPageFollowsSecurityState()
@@ -46,7 +46,7 @@ namespace Apl.Tests
 
     public class DBsEventTests
     {
-        // J008A-11: a DB object change raised on the dispatcher reaches its subscribers unchanged.
+        // A DB object change raised on the dispatcher reaches its subscribers unchanged.
         [Fact]
         public void DBsObjChangedReachesSubscriber()
         {
@@ -62,7 +62,7 @@ namespace Apl.Tests
 
     public class TolBandTests
     {
-        // J008A-18: a segment value typed into the list is parsed invariantly; text that is no
+        // A segment value typed into the list is parsed invariantly; text that is no
         // number leaves the segment as it was.
         [Fact]
         public void SetNthValueParsesPosition()
@@ -77,7 +77,7 @@ namespace Apl.Tests
 
     public class MasterSlaveTests
     {
-        // J008A-26: an operation marked done ends the wait, a pending or unknown one does not.
+        // An operation marked done ends the wait, a pending or unknown one does not.
         [Fact]
         public void WaitForOperDoneFollowsDoneMark()
         {

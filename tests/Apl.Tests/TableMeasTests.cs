@@ -82,7 +82,7 @@ namespace Apl.Tests
             return k;
         }
 
-        // J008A-15: the evaluation table gets one row per symbol name (a second add is refused), a value
+        // The evaluation table gets one row per symbol name (a second add is refused), a value
         // typed into the active row's cell is written to that row's record and shown in the cell, and
         // removing a name drops its row.
         [Fact]
@@ -105,7 +105,7 @@ namespace Apl.Tests
             Assert.Same(p.FindEva(e2), p.get_EvaAtn(1));
         }
 
-        // J008A-15: only marked rows are deleted (with none marked, nothing), and Load is offered only
+        // Only marked rows are deleted (with none marked, nothing), and Load is offered only
         // while a row is active.
         [Fact]
         public void EvaTableDeletesMarkedRowsOnly()
@@ -127,7 +127,7 @@ namespace Apl.Tests
             Assert.Equal(ActionCode.AcCodeEnb, p[ActionId.AcIdLoad]);
         }
 
-        // J008A-16: the measuring page built as the main window builds it: once it waits for the user its
+        // The measuring page built as the main window builds it: once it waits for the user its
         // visual measuring page shows the page's points, and a row picked in another view (select-line
         // event for these points) becomes the table's active line; the page's own event is ignored.
         [Fact]
@@ -152,7 +152,7 @@ namespace Apl.Tests
             p.BeforeDeletePage();
         }
 
-        // J008A-16: without a measured element neither projection is offered; leaving the page drops its
+        // Without a measured element neither projection is offered; leaving the page drops its
         // points and the active line.
         [Fact]
         public void NPtPageWithoutElementOffersNoProjection()
@@ -170,7 +170,7 @@ namespace Apl.Tests
             p.BeforeDeletePage();
         }
 
-        // J008A-17: the evaluation page built as the main window builds it, with its visual evaluation page
+        // The evaluation page built as the main window builds it, with its visual evaluation page
         // on the same results element: entering it sets the evaluation phase, readies the element and
         // brings the visual page into its container; leaving it empties the table and takes the visual page out.
         [Fact]
@@ -193,7 +193,7 @@ namespace Apl.Tests
             Assert.Null(mw.FindTabPage("VisuEval".GetHashCode()));
         }
 
-        // J008A-21: a view box added through the main window is found by its name and becomes the
+        // A view box added through the main window is found by its name and becomes the
         // active model; a document handed to the new view is shown in it.
         [Fact]
         public void AddViewBoxIsFoundByName()
@@ -208,7 +208,7 @@ namespace Apl.Tests
             Assert.Same(vb2, mw.CadViewService.get_CadViewBox("AplView2"));
         }
 
-        // J008A-21: the NPt pages use the chosen view while it is in the window, otherwise the measuring
+        // The NPt pages use the chosen view while it is in the window, otherwise the measuring
         // NPt view box.
         [Fact]
         public void NPtViewToUseFallsBackToMeasuringViewBox()

@@ -12,7 +12,7 @@ namespace Drareno.Tests
             public void Key(Keys k) { OnKeyDown(new KeyEventArgs(k)); }
         }
 
-        // J006-2: the caret of an owner-drawn editor follows its control: positions stay inside it,
+        // The caret of an owner-drawn editor follows its control: positions stay inside it,
         // moves are announced, and Insert toggles insert/overwrite mode.
         [Fact]
         public void CaretFollowsItsControl()

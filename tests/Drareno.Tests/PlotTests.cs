@@ -21,7 +21,7 @@ namespace Drareno.Tests
             }
         }
 
-        // J006-1: the measurement plots of the quad view draw their points, unselected in one colour and selected in another.
+        // The measurement plots of the quad view draw their points, unselected in one colour and selected in another.
         [Fact]
         public void QuadViewPlotsDrawTheirPointsAndSelection()
         {
@@ -72,7 +72,7 @@ namespace Drareno.Tests
             }
         }
 
-        // J006-1: a click on the deviation plot after points came in since its last paint selects nothing and does not throw.
+        // A click on the deviation plot after points came in since its last paint selects nothing and does not throw.
         [Fact]
         public void ClickOnDeviationsAddedSinceLastPaintDoesNotThrow()
         {
@@ -93,7 +93,7 @@ namespace Drareno.Tests
             }
         }
 
-        // J006-1: dragging a frame over a plot zooms into it, so points outside the frame leave the view.
+        // Dragging a frame over a plot zooms into it, so points outside the frame leave the view.
         [Fact]
         public void DraggingAFrameZoomsIn()
         {

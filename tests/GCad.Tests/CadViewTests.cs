@@ -11,7 +11,7 @@ public unsafe class CadViewTests
     static CadViewTests() { KernelStart.SetInstDir(); GQ6Static.InitInst("Apl"); }
 
 
-    // J008G-6: the session's XML lists each document with its name and file.
+    // The session's XML lists each document with its name and file.
     [Fact]
     public void SessionXml_ListsDocumentsWithNameAndFile()
     {
@@ -23,7 +23,7 @@ public unsafe class CadViewTests
         Assert.Equal("xml.step", d.GetAttribute("File"));
     }
 
-    // J008G-9: a section line is built and shown in the viewer with the line pool.
+    // A section line is built and shown in the viewer with the line pool.
     [Fact]
     public void SectionLine_IsBuiltAndShown()
     {

@@ -21,7 +21,7 @@ public unsafe class GCadJobTests
         return k;
     }
 
-    // J008G-6: the CAD session keeps documents by name and tracks the selected one.
+    // The CAD session keeps documents by name and tracks the selected one.
     [Fact]
     public void Session_AddsFindsSelectsAndRemovesDocuments()
     {
@@ -33,7 +33,7 @@ public unsafe class GCadJobTests
         Assert.False(s.Contains(K("SessDoc")));
     }
 
-    // J008G-1: a group edit in group mode puts the new group, named and typed, below the selected one.
+    // A group edit in group mode puts the new group, named and typed, below the selected one.
     [Fact]
     public void Viewer_AddGroup_GoesBelowSelectedGroup()
     {
@@ -49,7 +49,7 @@ public unsafe class GCadJobTests
         Assert.Equal((int)KBaseGeoEle.GeoTyp.Cyl, g->GeoType);
     }
 
-    // J008G-3: expanding a group node lists its sub-groups.
+    // Expanding a group node lists its sub-groups.
     [Fact]
     public void GroupTree_ExpandNode_ListsSubGroups()
     {
@@ -67,7 +67,7 @@ public unsafe class GCadJobTests
         Assert.Single(node.Nodes.Cast<TreeNode>());
     }
 
-    // J008G-4: the CAD dialog page offers Close and answers Load/Save disabled; no view empties it.
+    // The CAD dialog page offers Close and answers Load/Save disabled; no view empties it.
     [Fact]
     public void DialogPage_CloseEnabled_SaveDisabled_NoViewEmpties()
     {
@@ -78,7 +78,7 @@ public unsafe class GCadJobTests
         Assert.Equal(0, page.DialogObjCount);
     }
 
-    // J008G-5: an end angle below the start lies one turn further on.
+    // An end angle below the start lies one turn further on.
     [Fact]
     public void CirclePoints_EndAngleBelowStart_WrapsOneTurn()
     {
@@ -89,7 +89,7 @@ public unsafe class GCadJobTests
         Assert.Equal(420.0, data.AngleE);
     }
 
-    // J008G-7: the event hub passes a visualise-element event to its listeners.
+    // The event hub passes a visualise-element event to its listeners.
     [Fact]
     public void EventHub_RaisesVisualizeEle()
     {
@@ -101,7 +101,7 @@ public unsafe class GCadJobTests
         Assert.Same(ea, got);
     }
 
-    // J008G-8: a new text is entered for every language and stored with the table.
+    // A new text is entered for every language and stored with the table.
     [Fact]
     public void Localizer_NewTextIsStoredWithTable()
     {
@@ -110,7 +110,7 @@ public unsafe class GCadJobTests
         Assert.Contains("Key=\"GCadTestText\"", doc.OuterXml);
     }
 
-    // J008G-9: points in the temporary pool; a point's number text changes only when it differs.
+    // Points in the temporary pool; a point's number text changes only when it differs.
     [Fact]
     public void PointPool_AddsPoint_TextChangesOnce()
     {
@@ -122,7 +122,7 @@ public unsafe class GCadJobTests
         Assert.False(p.SetText(3));
     }
 
-    // J008G-2: a click on a legend box selects it and a drag moves it.
+    // A click on a legend box selects it and a drag moves it.
     [Fact]
     public void Overlay_ClickSelectsLegend_DragMovesIt()
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GSys.Tests
 {
-    // J004-9 / J002-3, J002-5: the main window's page factories open the designer on a design, the
+    // The main window's page factories open the designer on a design, the
     // page saves what was changed.
     [Collection("UI")]
     public class DesignerPageTests : IDisposable

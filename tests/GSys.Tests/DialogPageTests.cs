@@ -37,7 +37,7 @@ namespace GSys.Tests
             return b;
         }
 
-        // J004-8: a dialog XML renders into bound controls on the page; their values load from
+        // A dialog XML renders into bound controls on the page; their values load from
         // and save to the bound data object.
         [Fact]
         public void DialogXmlRendersBoundControls()

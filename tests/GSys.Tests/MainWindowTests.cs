@@ -14,7 +14,7 @@ namespace GSys.Tests
 
         private static T OnUi<T>(Control c, System.Func<T> f) { return (T)c.Invoke(f); }
 
-        // J004-1/2/3: the window thread runs the main window; the layout XML shows the standard
+        // The window thread runs the main window; the layout XML shows the standard
         // four views (mask 30) in a normal, visible window; the start pages sit in container 4.
         [Fact]
         public void WindowShowsLayoutAndContainers()
@@ -26,7 +26,7 @@ namespace GSys.Tests
             Assert.Same(_f.UI.InfoLog, _f.UI[_f.UI.InfoLogId]);
         }
 
-        // J004-5: a log page takes entries from any thread and saves them as text lines.
+        // A log page takes entries from any thread and saves them as text lines.
         [Fact]
         public unsafe void LogPageSavesEntriesAsText()
         {
@@ -42,7 +42,7 @@ namespace GSys.Tests
             Assert.Contains("first entry", lines[lines.Length - 2]);
         }
 
-        // J004-5: an IO trace page, found by its log id, takes lines from any thread with their side.
+        // An IO trace page, found by its log id, takes lines from any thread with their side.
         [Fact]
         public void TracePageTakesLinesFromAnyThread()
         {

@@ -20,7 +20,7 @@ namespace GSys.Tests
 
         private T OnUi<T>(System.Func<T> f) { return (T)_f.UI.MW.Invoke(f); }
 
-        // J004-4: the main menu is built from the layout XML; an item's action comes from its
+        // The main menu is built from the layout XML; an item's action comes from its
         // Action attribute.
         [Fact]
         public void MainMenuFromLayoutXml()
@@ -32,7 +32,7 @@ namespace GSys.Tests
             Assert.Equal((int)ActionId.AcIdSaveToFileAs, save.ActionId);
         }
 
-        // J004-6/J004-11: a rich text page in a container, searched through the main window's
+        // A rich text page in a container, searched through the main window's
         // find box: the box takes the selected text and finds its next occurrence.
         [Fact]
         public void TextPageSearchedThroughFindBox()
@@ -52,7 +52,7 @@ namespace GSys.Tests
             Assert.Equal(9, at);
         }
 
-        // J004-7: a tree page shows the data nodes of its root (here the folders of a directory).
+        // A tree page shows the data nodes of its root (here the folders of a directory).
         [Fact]
         public void TreePageShowsDataNodes()
         {
@@ -72,7 +72,7 @@ namespace GSys.Tests
             Assert.Same(tree.Nodes[1], OnUi(() => tree.FirstMarkedNode()));
         }
 
-        // J004-10: the command box runs its text on Return and keeps it in its history.
+        // The command box runs its text on Return and keeps it in its history.
         [Fact]
         public void ExecBoxRunsCommandOnReturn()
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GSys.Tests
 {
-    // J002-8, J002-9, J004-9: the main window's wrist-angle and lines pages open their selector on the
+    // The main window's wrist-angle and lines pages open their selector on the
     // named object and save back what was chosen.
     [Collection("UI")]
     public class SelectorPageTests : IDisposable

@@ -9,7 +9,7 @@ namespace GSys.Tests
     {
         public ServicesTests(UiFixture f) { }
 
-        // J004-12: the global services hand out fonts, colours and number formats by name.
+        // The global services hand out fonts, colours and number formats by name.
         [Fact]
         public void GlobalServicesResolveNames()
         {
@@ -25,7 +25,7 @@ namespace GSys.Tests
             Assert.Equal("   -1.50", fmt.FormatR8(-1.5));
         }
 
-        // J004-13: strings, XML attributes and byte arrays (zip and the password hash).
+        // Strings, XML attributes and byte arrays (zip and the password hash).
         [Fact]
         public void StringsXmlAndByteArrays()
         {
@@ -43,7 +43,7 @@ namespace GSys.Tests
             Assert.Equal(64, new GSysByteArray().ToHashedHexString("pwd").Length);
         }
 
-        // J004-14: a fifo hands items from one thread to another in order.
+        // A fifo hands items from one thread to another in order.
         [Fact]
         public void FifoPassesItemsBetweenThreads()
         {

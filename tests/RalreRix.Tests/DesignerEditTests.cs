@@ -25,7 +25,7 @@ namespace RalreRix.Tests
         const string Dlg = "<Root><Dialog QdsName=\"DLP:E\" DsgName=\"D\"><Size><Width>400</Width><Height>300</Height></Size>"
             + "<TextBox DsgName=\"N\"><Location><X>20</X><Y>30</Y></Location></TextBox></Dialog></Root>";
 
-        // J002-3: a copied control comes back on Paste; a cut one is pasted back.
+        // A copied control comes back on Paste; a cut one is pasted back.
         [Fact]
         public void CopiedAndCutControlsPasteBack()
         {
@@ -49,7 +49,7 @@ namespace RalreRix.Tests
             }
         }
     
-        // J002-3: code view and back reloads the dialog from the code text, with the edit made there,
+        // Code view and back reloads the dialog from the code text, with the edit made there,
         // also while the page is not shown (its tab behind another in the main window's container).
         [Fact]
         public void CodeViewAndBackReloadsTheDialogFromTheCode()
@@ -74,7 +74,7 @@ namespace RalreRix.Tests
             }
         }
     
-        // J002-4: a table header's columns show in its code view and are saved.
+        // A table header's columns show in its code view and are saved.
         [Fact]
         public void TableHeaderColumnsSurviveLoadAndSave()
         {

@@ -78,7 +78,7 @@ namespace RalreRix.Tests
             page.ToolbarButtonClicked(null, new ToolBarButtonClickEventArgs(new ToolBarButton { Tag = tag }), page);
         }
 
-        // J002-4: an item list page; its XML edited in the code view comes back into the editor and is saved.
+        // An item list page; its XML edited in the code view comes back into the editor and is saved.
         [Fact]
         public void ItemListPageTakesItsCodeViewEditsAndSavesThem()
         {
@@ -100,7 +100,7 @@ namespace RalreRix.Tests
             }
         }
 
-        // J002-6: the designer's "BindTo" verb edits a control's binding; the DLP names the global binding.
+        // The designer's "BindTo" verb edits a control's binding; the DLP names the global binding.
         [Fact]
         public void BindToVerbSetsAGlobalBindingThatIsSaved()
         {
@@ -137,7 +137,7 @@ namespace RalreRix.Tests
             }
         }
 
-        // J002-7: the loader reads a DLP into designed controls and writes the same properties back.
+        // The loader reads a DLP into designed controls and writes the same properties back.
         [Fact]
         public void DlpPropertiesSurviveLoadAndSave()
         {
@@ -156,7 +156,7 @@ namespace RalreRix.Tests
             }
         }
     
-        // J002-4: a QKey page reads its key back from the grid (Mono's grid needs the current row within its rows).
+        // A QKey page reads its key back from the grid (Mono's grid needs the current row within its rows).
         [Fact]
         public void QKeyPageSavesTheKeyFromItsGrid()
         {

@@ -42,14 +42,14 @@ namespace RensaTec.Tests
 
         static void Click(Form f, string name) { ((Button)f.Controls.Find(name, true)[0]).PerformClick(); }
 
-        // J001-3: the registrator found in the program folder provides the service.
+        // The registrator found in the program folder provides the service.
         [Fact]
         public void AlignableServiceIsRegistered()
         {
             Assert.Same(RensaTecs.Instance, ServiceUtil.GetAlignableService());
         }
 
-        // J001-1: the move-and-align dialog shows the given values and returns those entered.
+        // The move-and-align dialog shows the given values and returns those entered.
         [Fact]
         public void MoveAndAlignDialogReturnsEnteredValues()
         {
@@ -76,7 +76,7 @@ namespace RensaTec.Tests
             Assert.Equal(new CKD3(0, 1, 0).ToString(), svc.ToolMoveAndAlignDialogGetValue("SA"));
         }
 
-        // J001-2: the tool-align dialog takes the machine's directions (Actual) and returns them.
+        // The tool-align dialog takes the machine's directions (Actual) and returns them.
         [Fact]
         public void ToolAlignDialogTakesActualDirections()
         {

@@ -38,7 +38,7 @@ namespace Start.Tests
             }));
         }
 
-        // J008A-1, J008A-2, J008A-8: the program's Main (on its STA thread) shows the environment
+        // The program's Main (on its STA thread) shows the environment
         // chooser, then the start opens the main window with its pages and the start page, which checks
         // the machine state while it is up; its Enter button lets the user in with the focus on the
         // command buffer, a line entered there shows in it and reaches the kernel stand-in (which shows

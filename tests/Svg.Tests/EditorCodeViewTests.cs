@@ -39,7 +39,7 @@ namespace Svg.Tests
 
 		internal const string TwoShapes = "<svg viewBox='0 0 400 300'><circle cx='50' cy='50' r='20' fill='red'/><line x1='0' y1='0' x2='10' y2='10'/></svg>";
 
-		// J009-5: the code button shows the drawing's text, and pressed again shows the drawing.
+		// The code button shows the drawing's text, and pressed again shows the drawing.
 		[Fact]
 		public void CodeButtonShowsTheDrawingsText()
 		{
@@ -63,7 +63,7 @@ namespace Svg.Tests
 			}
 		}
 
-		// J009-5: To Back moves the just drawn (and so selected) shape behind the others.
+		// To Back moves the just drawn (and so selected) shape behind the others.
 		[Fact]
 		public void ToBackMovesTheDrawnShapeBehindTheOthers()
 		{
@@ -81,7 +81,7 @@ namespace Svg.Tests
 			}
 		}
 
-		// J009-5: Comment and Uncomment on the caret's line, here a short tag at the end of the text.
+		// Comment and Uncomment on the caret's line, here a short tag at the end of the text.
 		[Fact]
 		public void CommentButtonsTakeAShortTagAtTheEnd()
 		{

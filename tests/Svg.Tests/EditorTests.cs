@@ -29,7 +29,7 @@ namespace Svg.Tests
 			return null;
 		}
 
-		// J009-5: open a file, draw a rectangle with the rectangle tool, get the drawing back.
+		// Open a file, draw a rectangle with the rectangle tool, get the drawing back.
 		[Fact]
 		public void EditorOpensAddsAShapeAndWritesBack()
 		{

@@ -25,7 +25,7 @@ namespace Svg.Tests
 			protected override Rectangle CheckBounds(Rectangle r) { r.Width = Math.Min(r.Width, 3200); return r; }
 		}
 
-		// J009-4: a designer subclass gets its own shapes and bounds, and the drawing round-trips.
+		// A designer subclass gets its own shapes and bounds, and the drawing round-trips.
 		[Fact]
 		public void DesignerModelParsesIntoItsOwnShapesAndWritesBack()
 		{
@@ -75,7 +75,7 @@ namespace Svg.Tests
 			Assert.True(pl.Region.IsVisible(108, 102));
 		}
 
-		// J009-5: rotating a selection that holds a circle turns the other shapes by each drag step
+		// Rotating a selection that holds a circle turns the other shapes by each drag step
 		// once.
 		[Fact]
 		public void RotatingASelectionWithACircleTurnsTheOtherShapesOnce()
@@ -90,7 +90,7 @@ namespace Svg.Tests
 			Assert.Equal(296.6, r.RotationAngle, 1);
 		}
 
-		// J009-7: the view box and the rotation typed into the property grid replace the old ones,
+		// The view box and the rotation typed into the property grid replace the old ones,
 		// also on a drawing that has only a width and a height.
 		[Fact]
 		public void ViewBoxAndRotationFromThePropertyGridReplaceTheOldOnes()
@@ -124,7 +124,7 @@ namespace Svg.Tests
 			}
 		}
 
-		// J009-7: the property grid's editors: the slider sets the opacity while it moves; the
+		// The property grid's editors: the slider sets the opacity while it moves; the
 		// file properties take the file-name editors.
 		[Fact]
 		public void PropertyGridEditors()

@@ -27,7 +27,7 @@ namespace Svg.Tests
 
 	public class RenderTests
 	{
-		// J009-3: rects, one with a transform list, and a closed path of a cubic and a quadratic
+		// Rects, one with a transform list, and a closed path of a cubic and a quadratic
 		// curve moved down by 5.
 		[Fact]
 		public void SvgToImgDrawsShapesAtTheirPixels()
@@ -61,7 +61,7 @@ namespace Svg.Tests
 			public string ActiveLanIdS { get { return "en"; } }
 		}
 
-		// J009-1 with an image from the database ("Img:" reference) placed by its x and y.
+		// An image from the database ("Img:" reference) placed by its x and y.
 		[Fact]
 		public void ImageElementDrawsTheDatabaseImage()
 		{
@@ -81,7 +81,7 @@ namespace Svg.Tests
 			}
 		}
 
-		// J009-1: the panel fits the view box into its size and centres it.
+		// The panel fits the view box into its size and centres it.
 		[Fact]
 		public void SvgPanelShowsTheDrawingFitted()
 		{
@@ -99,7 +99,7 @@ namespace Svg.Tests
 			}
 		}
 
-		// J009-2: the button draws its SVG source as its image.
+		// The button draws its SVG source as its image.
 		[Fact]
 		public void SvgButtonDrawsItsSource()
 		{
@@ -115,7 +115,7 @@ namespace Svg.Tests
 			}
 		}
 
-		// J009-6: icon text becomes SVG: a red line of width 2 and a blue filled polyline.
+		// Icon text becomes SVG: a red line of width 2 and a blue filled polyline.
 		[Fact]
 		public void IcnTextBecomesSvg()
 		{

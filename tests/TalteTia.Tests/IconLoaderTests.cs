@@ -11,7 +11,7 @@ namespace TalteTia.Tests
             public override unsafe void LogFatalError(int cid, int fep, byte* s) { }
         }
 
-        // J005-1: GSys's start loads TalteTia.dll from its own folder and finds an icon through it.
+        // GSys's start loads TalteTia.dll from its own folder and finds an icon through it.
         [Fact]
         public void GSysFindsIconThroughThePlugIn()
         {

@@ -30,7 +30,7 @@ namespace ValteTec.Tests
             Registry.CurrentUser.DeleteSubKeyTree(RegPath + "\\" + name, false);
         }
 
-        // J007-2: a new virtual-machine environment is written and selected in the list.
+        // A new virtual-machine environment is written and selected in the list.
         [Fact]
         public void AdvancedCreatesVirtualMachineEnvironment()
         {
@@ -57,7 +57,7 @@ namespace ValteTec.Tests
             finally { Remove(name); }
         }
 
-        // J007-2: for a third-party server, choosing the machine class as the last input enables OK.
+        // For a third-party server, choosing the machine class as the last input enables OK.
         [Fact]
         public void ThirdPartyOkEnabledWhenClassChosenLast()
         {
@@ -75,7 +75,7 @@ namespace ValteTec.Tests
             }
         }
 
-        // J007-1: choosing a listed environment (double-click) gives its name and writes LastUsed.
+        // Choosing a listed environment (double-click) gives its name and writes LastUsed.
         [Fact]
         public void ChoosingAnEnvironmentWritesLastUsed()
         {
@@ -98,7 +98,7 @@ namespace ValteTec.Tests
             finally { Remove(name); }
         }
 
-        // J007-3: Delete removes the environment from HKCU and HKLM and from the list.
+        // Delete removes the environment from HKCU and HKLM and from the list.
         [Fact]
         public void AdvancedDeletesEnvironment()
         {
