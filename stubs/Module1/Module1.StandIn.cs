@@ -106,7 +106,7 @@ internal unsafe partial class Module1
     /// <summary>Bit n of a status or configuration word.</summary>
     internal static bool GetBit(long v, int n) => n < 64 && ((v >> n) & 1) != 0;
 
-    // The obfuscated getters are Module1.23's getters in declaration order.
+    // The obfuscated getters are the getters of Module1.AppGetters.cs in declaration order.
     internal static Apl.GUIs badp() => GetUIs();
     internal static Apl.GQMainIpXE badr() => GetMainIpXE();
     internal static GSys.GSysStatusStrip badv() => GetMainStatusStrip();
