@@ -48,10 +48,10 @@ namespace Drareno.PlotControls
 		// Methods
 		private void ResetScale()
 		{
-			Drareno.PlotControls.Data.Point2d pt;
-			Drareno.PlotControls.Data.Point2d pt2;
-			_list.GetMinMax(out pt, out pt2);
-			this.SetScale(pt.X , pt2.X);
+			Drareno.PlotControls.Data.Point2d ptMin;
+			Drareno.PlotControls.Data.Point2d ptMax;
+			_list.GetMinMax(out ptMin, out ptMax);
+			this.SetScale(ptMin.X , ptMax.X);
 			// SetScale clears the flag, so it must be set again after the call.
 			this._autoScale = true;
 		}
@@ -92,15 +92,15 @@ namespace Drareno.PlotControls
 		{
 			if (! this._autoScale)
 			{
-				Drareno.PlotControls.Data.Point2d pt2;
-				Drareno.PlotControls.Data.Point2d pt3;
-				this._list.GetMinMax(out pt2, out pt3);
-				float num = 0.5f * (this._maxx - this._minx);
-				float minX = Math.Max((float)(this._minx - num), (float)pt2.X);
+				Drareno.PlotControls.Data.Point2d ptMin;
+				Drareno.PlotControls.Data.Point2d ptMax;
+				this._list.GetMinMax(out ptMin, out ptMax);
+				float halfWidth = 0.5f * (this._maxx - this._minx);
+				float minX = Math.Max((float)(this._minx - halfWidth), (float)ptMin.X);
 				// Whatever the left clamp cut off is added to the right side, so the width is kept
 				// where the data allows: 40..60 with data 35..100 gives 35..75.
-				num += minX - (this._minx - num);
-				float maxX = Math.Min((float)(this._maxx + num), (float)pt3.X);
+				halfWidth += minX - (this._minx - halfWidth);
+				float maxX = Math.Min((float)(this._maxx + halfWidth), (float)ptMax.X);
 				this.SetScale(minX, maxX);
 				this.Invalidate();
 			}
@@ -120,16 +120,16 @@ namespace Drareno.PlotControls
 		{
 			if (! this._autoScale)
 			{
-				Drareno.PlotControls.Data.Point2d pt2;
-				Drareno.PlotControls.Data.Point2d pt3;
-				this._list.GetMinMax(out pt2, out pt3);
-				float num = 0.5f * (this._maxx - this._minx);
-				float minX = Math.Max((float)(this._minx - num), (float)pt2.X);
+				Drareno.PlotControls.Data.Point2d ptMin;
+				Drareno.PlotControls.Data.Point2d ptMax;
+				this._list.GetMinMax(out ptMin, out ptMax);
+				float halfWidth = 0.5f * (this._maxx - this._minx);
+				float minX = Math.Max((float)(this._minx - halfWidth), (float)ptMin.X);
 				// Keeps the old width after moving left by half of it, clamped to the data: 40..60
 				// becomes 30..50, or 35..55 if the data starts at 35.
-				float maxX = Math.Min((float)((minX + (0.5f * (this._maxx - this._minx))) + (0.5f * (this._maxx - this._minx))), (float)pt3.X);
+				float maxX = Math.Min((float)((minX + (0.5f * (this._maxx - this._minx))) + (0.5f * (this._maxx - this._minx))), (float)ptMax.X);
 				// A zero-width range has nothing to shift, so the scale stays as it is.
-				if (num > 0f)
+				if (halfWidth > 0f)
 				{
 					this.SetScale(minX, maxX);
 					this.Invalidate();
@@ -141,14 +141,14 @@ namespace Drareno.PlotControls
 		{
 			if (! this._autoScale)
 			{
-				Drareno.PlotControls.Data.Point2d pt2;
-				Drareno.PlotControls.Data.Point2d pt3;
-				this._list.GetMinMax(out pt2, out pt3);
-				float num = 0.5f * (this._maxx - this._minx);
-				float maxX = Math.Min((float)(this._maxx + num), (float)pt3.X);
+				Drareno.PlotControls.Data.Point2d ptMin;
+				Drareno.PlotControls.Data.Point2d ptMax;
+				this._list.GetMinMax(out ptMin, out ptMax);
+				float halfWidth = 0.5f * (this._maxx - this._minx);
+				float maxX = Math.Min((float)(this._maxx + halfWidth), (float)ptMax.X);
 				// Mirror of DoShiftLeft: 40..60 becomes 50..70, clamped to the data's maximum X.
-				float minX = Math.Max((float)((maxX - (0.5f * (this._maxx - this._minx))) - (0.5f * (this._maxx - this._minx))), (float)pt2.X);
-				if (num > 0f)
+				float minX = Math.Max((float)((maxX - (0.5f * (this._maxx - this._minx))) - (0.5f * (this._maxx - this._minx))), (float)ptMin.X);
+				if (halfWidth > 0f)
 				{
 					this.SetScale(minX, maxX);
 					this.Invalidate();
@@ -211,13 +211,13 @@ namespace Drareno.PlotControls
 				Rectangle rect = this.RectangleToClient(_rect);
 				float minH = this.LeftMargin;
 				float maxH = this.RightMargin;
-				Drareno.PlotControls.Data.Point2d pt3;
-				Drareno.PlotControls.Data.Point2d pt4;
-				this._list.GetMinMax(out pt3, out pt4);
+				Drareno.PlotControls.Data.Point2d ptMin;
+				Drareno.PlotControls.Data.Point2d ptMax;
+				this._list.GetMinMax(out ptMin, out ptMax);
 				if (this._autoScale)
 				{
-					this._minx = (float)pt3.X;
-					this._maxx = (float)pt4.X;
+					this._minx = (float)ptMin.X;
+					this._maxx = (float)ptMax.X;
 				}
 				float lenh = maxH - minH;
 				float lenx = this._maxx - this._minx;
@@ -226,11 +226,11 @@ namespace Drareno.PlotControls
 				float qx = lenh / lenx;
 				float xl = this._minx + ((rect.X - minH) / qx);
 				float xr = this._minx + (((rect.X + rect.Width) - minH) / qx);
-				xl = Math.Max(xl, (float)pt3.X);
-				xr = Math.Min(xr, (float)pt4.X);
+				xl = Math.Max(xl, (float)ptMin.X);
+				xr = Math.Min(xr, (float)ptMax.X);
 				// Zooms only when the new width exceeds the average point spacing; with data
 				// 0..100 and 50 points the selection must be wider than 2.
-				if (xr - xl > (float)((pt4.X - pt3.X) / ((float)this._list.Count)))
+				if (xr - xl > (float)((ptMax.X - ptMin.X) / ((float)this._list.Count)))
 				{
 					this.SetScale(xl, xr);
 					this.Invalidate();
@@ -243,13 +243,13 @@ namespace Drareno.PlotControls
 			Graphics g = e.Graphics;
 			try
 			{
-				Drareno.PlotControls.Data.Point2d pt2;
-				Drareno.PlotControls.Data.Point2d pt3;
-				this._list.GetMinMax(out pt2, out pt3);
+				Drareno.PlotControls.Data.Point2d ptMin;
+				Drareno.PlotControls.Data.Point2d ptMax;
+				this._list.GetMinMax(out ptMin, out ptMax);
 				if (this._autoScale)
 				{
-					this._minx = (float)pt2.X;
-					this._maxx = (float)pt3.X;
+					this._minx = (float)ptMin.X;
+					this._maxx = (float)ptMax.X;
 				}
 				float minH = this.LeftMargin;
 				float maxH = this.RightMargin;
@@ -259,8 +259,8 @@ namespace Drareno.PlotControls
 				float lenV = maxV - minV;
 				// The y range always includes zero (at least ±0.001), so leny is never zero and
 				// the y = 0 line, xzero, lies inside the plot.
-				float maxy = Math.Max((float)pt3.Y, 0.001f);
-				float miny = Math.Min((float)pt2.Y, -0.001f);
+				float maxy = Math.Max((float)ptMax.Y, 0.001f);
+				float miny = Math.Min((float)ptMin.Y, -0.001f);
 				float lenx = this._maxx - this._minx;
 				float leny = maxy - miny;
 				float qx = lenH / lenx;
