@@ -263,7 +263,7 @@ namespace ValteTec
             this.btnSelectIppExecutable.TabIndex = 34;
             this.btnSelectIppExecutable.Text = "---";
             this.btnSelectIppExecutable.UseVisualStyleBackColor = true;
-            this.btnSelectIppExecutable.Click += new System.EventHandler(this.btnSelectIPPServerExecutable_Click);
+            this.btnSelectIppExecutable.Click += new System.EventHandler(this.btnSelectIppExecutable_Click);
             // 
             // tbxIppExecutable
             // 
@@ -272,7 +272,7 @@ namespace ValteTec
             this.tbxIppExecutable.Name = "tbxIppExecutable";
             this.tbxIppExecutable.Size = new System.Drawing.Size(293, 20);
             this.tbxIppExecutable.TabIndex = 0;
-            this.tbxIppExecutable.TextChanged += new System.EventHandler(this.tbxTPExecutable_TextChanged);
+            this.tbxIppExecutable.TextChanged += new System.EventHandler(this.tbxIppExecutable_TextChanged);
             // 
             // lblTPExecutable
             // 
@@ -557,7 +557,7 @@ namespace ValteTec
             this.cbxTPMachineClass.Name = "cbxTPMachineClass";
             this.cbxTPMachineClass.Size = new System.Drawing.Size(84, 21);
             this.cbxTPMachineClass.TabIndex = 0;
-            this.cbxTPMachineClass.SelectedIndexChanged += new System.EventHandler(this.tbxTPMachineName_TextChanged);
+            this.cbxTPMachineClass.SelectedIndexChanged += new System.EventHandler(this.cbxTPMachineClass_SelectedIndexChanged);
             // 
             // lblTPMachineSerial
             // 
@@ -778,7 +778,7 @@ namespace ValteTec
             this.btnPnlNewCancel.Size = new System.Drawing.Size(96, 24);
             this.btnPnlNewCancel.TabIndex = 26;
             this.btnPnlNewCancel.Text = "Cancel";
-            this.btnPnlNewCancel.Click += new System.EventHandler(this.btmPnlNewCancel_Click);
+            this.btnPnlNewCancel.Click += new System.EventHandler(this.btnPnlNewCancel_Click);
             // 
             // btnPnlNewOK
             // 
@@ -790,7 +790,7 @@ namespace ValteTec
             this.btnPnlNewOK.Size = new System.Drawing.Size(96, 24);
             this.btnPnlNewOK.TabIndex = 25;
             this.btnPnlNewOK.Text = "OK";
-            this.btnPnlNewOK.Click += new System.EventHandler(this.btmPnlNewOK_Click);
+            this.btnPnlNewOK.Click += new System.EventHandler(this.btnPnlNewOK_Click);
             // 
             // tpEdit
             // 
@@ -872,7 +872,7 @@ namespace ValteTec
             this.btnDelete.Size = new System.Drawing.Size(80, 20);
             this.btnDelete.TabIndex = 24;
             this.btnDelete.Text = "Delete";
-            this.btnDelete.Click += new System.EventHandler(this.btmDeleteEnv_Click);
+            this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
             // 
             // Advanced
             // 
@@ -972,7 +972,7 @@ namespace ValteTec
         /// <summary>
         /// Btn new canceled 
         /// </summary>
-        private void btmPnlNewCancel_Click(object sender, System.EventArgs e)
+        private void btnPnlNewCancel_Click(object sender, System.EventArgs e)
         {
             this.Visible = false;
         }
@@ -985,7 +985,7 @@ namespace ValteTec
         /// <summary>
         /// new environment
         /// </summary>
-        private void btmPnlNewOK_Click(object sender, System.EventArgs e)
+        private void btnPnlNewOK_Click(object sender, System.EventArgs e)
         {
             string name = this.tbxNewEnvName.Text.Trim();
             // Any branch that does not assign the name leaves this value, and it still goes to
@@ -1187,7 +1187,7 @@ namespace ValteTec
         /// <summary>
         /// select IPP server exe
         /// </summary>
-        private void btnSelectIPPServerExecutable_Click(object sender, System.EventArgs e)
+        private void btnSelectIppExecutable_Click(object sender, System.EventArgs e)
         {
             // No filter is set, so any file can be chosen. Cancel leaves the current path
             // unchanged.
@@ -1240,7 +1240,7 @@ namespace ValteTec
         /// <summary>
         /// delete environment
         /// </summary>
-        private void btmDeleteEnv_Click(object sender, System.EventArgs e)
+        private void btnDelete_Click(object sender, System.EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
             string name = this.cbxEnvToDelete.Text.Trim();
@@ -1289,12 +1289,12 @@ namespace ValteTec
             CheckInputsForOK();
         }
 
-        private void tbxTPExecutable_TextChanged(object sender, System.EventArgs e)
+        private void tbxIppExecutable_TextChanged(object sender, System.EventArgs e)
         {
             CheckInputsForOK();
         }
 
-        private void tbxTPMachineName_TextChanged(object sender, System.EventArgs e)
+        private void cbxTPMachineClass_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             CheckInputsForOK();
         }

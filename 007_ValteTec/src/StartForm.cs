@@ -213,7 +213,7 @@ namespace ValteTec
 		}
 
 		//---- OK clicked ---//
-		private void btmOK_Click(object sender, System.EventArgs e)
+		private void btnOK_Click(object sender, System.EventArgs e)
 		{
 			if (lvEnv.SelectedItems.Count > 0)
 			{
@@ -272,7 +272,7 @@ namespace ValteTec
 			selectedEnvName = lvEnv.SelectedItems[0].Text;
 			this.DialogResult = DialogResult.OK;
 			// The OK path clears an enforced environment in HKCU, writes LastUsed and closes.
-			btmOK_Click(sender, e);
+			btnOK_Click(sender, e);
 		}
 
 		//click on Action Button is selection of Advanced setting
@@ -476,7 +476,7 @@ namespace ValteTec
 			this.btnOK.Size = new System.Drawing.Size(96, 24);
 			this.btnOK.TabIndex = 14;
 			this.btnOK.Text = "OK";
-			this.btnOK.Click += new System.EventHandler(this.btmOK_Click);
+			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
 			// 
 			// btmCancel
 			// 
