@@ -96,11 +96,11 @@ namespace Drareno.PlotControls
 				Drareno.PlotControls.Data.Point2d ptMax;
 				this._list.GetMinMax(out ptMin, out ptMax);
 				float halfWidth = 0.5f * (this._maxx - this._minx);
-				float minX = Math.Max((float)(this._minx - halfWidth), (float)ptMin.X);
+				float minX = Math.Max((float)(this._minx - halfWidth), ptMin.X);
 				// Whatever the left clamp cut off is added to the right side, so the width is kept
 				// where the data allows: 40..60 with data 35..100 gives 35..75.
 				halfWidth += minX - (this._minx - halfWidth);
-				float maxX = Math.Min((float)(this._maxx + halfWidth), (float)ptMax.X);
+				float maxX = Math.Min((float)(this._maxx + halfWidth), ptMax.X);
 				this.SetScale(minX, maxX);
 				this.Invalidate();
 			}
@@ -124,10 +124,10 @@ namespace Drareno.PlotControls
 				Drareno.PlotControls.Data.Point2d ptMax;
 				this._list.GetMinMax(out ptMin, out ptMax);
 				float halfWidth = 0.5f * (this._maxx - this._minx);
-				float minX = Math.Max((float)(this._minx - halfWidth), (float)ptMin.X);
+				float minX = Math.Max((float)(this._minx - halfWidth), ptMin.X);
 				// Keeps the old width after moving left by half of it, clamped to the data: 40..60
 				// becomes 30..50, or 35..55 if the data starts at 35.
-				float maxX = Math.Min((float)((minX + (0.5f * (this._maxx - this._minx))) + (0.5f * (this._maxx - this._minx))), (float)ptMax.X);
+				float maxX = Math.Min((float)((minX + (0.5f * (this._maxx - this._minx))) + (0.5f * (this._maxx - this._minx))), ptMax.X);
 				// A zero-width range has nothing to shift, so the scale stays as it is.
 				if (halfWidth > 0f)
 				{
@@ -145,9 +145,9 @@ namespace Drareno.PlotControls
 				Drareno.PlotControls.Data.Point2d ptMax;
 				this._list.GetMinMax(out ptMin, out ptMax);
 				float halfWidth = 0.5f * (this._maxx - this._minx);
-				float maxX = Math.Min((float)(this._maxx + halfWidth), (float)ptMax.X);
+				float maxX = Math.Min((float)(this._maxx + halfWidth), ptMax.X);
 				// Mirror of DoShiftLeft: 40..60 becomes 50..70, clamped to the data's maximum X.
-				float minX = Math.Max((float)((maxX - (0.5f * (this._maxx - this._minx))) - (0.5f * (this._maxx - this._minx))), (float)ptMin.X);
+				float minX = Math.Max((float)((maxX - (0.5f * (this._maxx - this._minx))) - (0.5f * (this._maxx - this._minx))), ptMin.X);
 				if (halfWidth > 0f)
 				{
 					this.SetScale(minX, maxX);
@@ -216,8 +216,8 @@ namespace Drareno.PlotControls
 				this._list.GetMinMax(out ptMin, out ptMax);
 				if (this._autoScale)
 				{
-					this._minx = (float)ptMin.X;
-					this._maxx = (float)ptMax.X;
+					this._minx = ptMin.X;
+					this._maxx = ptMax.X;
 				}
 				float lenh = maxH - minH;
 				float lenx = this._maxx - this._minx;
@@ -226,8 +226,8 @@ namespace Drareno.PlotControls
 				float qx = lenh / lenx;
 				float xl = this._minx + ((rect.X - minH) / qx);
 				float xr = this._minx + (((rect.X + rect.Width) - minH) / qx);
-				xl = Math.Max(xl, (float)ptMin.X);
-				xr = Math.Min(xr, (float)ptMax.X);
+				xl = Math.Max(xl, ptMin.X);
+				xr = Math.Min(xr, ptMax.X);
 				// Zooms only when the new width exceeds the average point spacing; with data
 				// 0..100 and 50 points the selection must be wider than 2.
 				if (xr - xl > (float)((ptMax.X - ptMin.X) / ((float)this._list.Count)))
@@ -248,8 +248,8 @@ namespace Drareno.PlotControls
 				this._list.GetMinMax(out ptMin, out ptMax);
 				if (this._autoScale)
 				{
-					this._minx = (float)ptMin.X;
-					this._maxx = (float)ptMax.X;
+					this._minx = ptMin.X;
+					this._maxx = ptMax.X;
 				}
 				float minH = this.LeftMargin;
 				float maxH = this.RightMargin;
@@ -259,8 +259,8 @@ namespace Drareno.PlotControls
 				float lenV = maxV - minV;
 				// The y range always includes zero (at least ±0.001), so leny is never zero and
 				// the y = 0 line, xzero, lies inside the plot.
-				float maxy = Math.Max((float)ptMax.Y, 0.001f);
-				float miny = Math.Min((float)ptMin.Y, -0.001f);
+				float maxy = Math.Max(ptMax.Y, 0.001f);
+				float miny = Math.Min(ptMin.Y, -0.001f);
 				float lenx = this._maxx - this._minx;
 				float leny = maxy - miny;
 				float qx = lenH / lenx;
@@ -283,8 +283,8 @@ namespace Drareno.PlotControls
 							bool first = true;
 							foreach (Drareno.PlotControls.Data.Point2d pnt in this._list )
 							{
-								float xx = minH + ((((float) pnt.X) - this._minx) * qx);
-								float yy = maxV - ((((float) pnt.Y) - miny) * qy);
+								float xx = minH + ((pnt.X - this._minx) * qx);
+								float yy = maxV - ((pnt.Y - miny) * qy);
 								if (first)
 								{
 									location = new PointF(xx, yy);
@@ -355,8 +355,8 @@ namespace Drareno.PlotControls
 										bool first = true;
 										foreach (Drareno.PlotControls.Data.Point2d pnt in this._list )
 										{
-											float xx = minH + ((((float) pnt.X) - this._minx) * qx);
-											float yy = maxV - ((((float) pnt.Y) - miny) * qy);
+											float xx = minH + ((pnt.X - this._minx) * qx);
+											float yy = maxV - ((pnt.Y - miny) * qy);
 											if (first)
 												first = false;
 											else
@@ -371,8 +371,8 @@ namespace Drareno.PlotControls
 								}
 								foreach (Drareno.PlotControls.Data.Point2d pnt in this._list )
 								{
-									float xx = minH + ((((float) pnt.X) - this._minx) * qx);
-									float yy = maxV - ((((float) pnt.Y) - miny) * qy);
+									float xx = minH + ((pnt.X - this._minx) * qx);
+									float yy = maxV - ((pnt.Y - miny) * qy);
 									// Rebuilt on every paint, so hit tests use the positions
 									// currently on screen.
 									this._areas.Add(new PointF(xx, yy));

@@ -570,8 +570,8 @@ namespace Drareno.PlotControls
                     // opaque pens.
                     if (DrawHull)
                     {
-                        sp0 = new Pen(Color.FromArgb(Math.Min(_select.A, (int)alpha), _select.R, _select.G, _select.B));
-                        up0 = new Pen(Color.FromArgb(Math.Min(_unselect.A, (int)alpha), _unselect.R, _unselect.G, _unselect.B));
+                        sp0 = new Pen(Color.FromArgb(Math.Min(_select.A, alpha), _select.R, _select.G, _select.B));
+                        up0 = new Pen(Color.FromArgb(Math.Min(_unselect.A, alpha), _unselect.R, _unselect.G, _unselect.B));
                     }
 
                     DrawPoints(g, zAxis, sp0, up0);
