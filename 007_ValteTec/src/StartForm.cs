@@ -218,7 +218,7 @@ namespace ValteTec
 			if (lvEnv.SelectedItems.Count > 0)
 			{
 				selectedEnvName = lvEnv.SelectedItems[0].Text;
-				QDSEnvironment env = environments.GetEnvByName((string)selectedEnvName);
+				QDSEnvironment env = environments.GetEnvByName(selectedEnvName);
 				if (env.IsEnforced)
 				{
 					env.ClearInHKCU();
