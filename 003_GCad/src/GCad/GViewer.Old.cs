@@ -497,7 +497,7 @@ int viwSelMode;
 	} else if (axs != null) {
 		Redisplay((OCAS.KOCAISShape*)axs.Shape);
 	}
-	reset_SelectionMode(viwSelMode);
+	RestoreSelectionMode(viwSelMode);
 
 }
 
@@ -511,7 +511,7 @@ int viwSelMode;
 	if (axs != null) {
 		Erase((OCAS.KOCAISShape*)axs.Shape);
 	}
-	reset_SelectionMode(viwSelMode);
+	RestoreSelectionMode(viwSelMode);
 }
 
 public GCadEle FindEle(IVisuEle ele) {
@@ -555,7 +555,7 @@ int viwSelMode;
 		DisplayShape((OCAS.KOCAISShape*)shp);
 		SetModeEvaShp((OCAS.KOCAISShape*)shp);
 	}		
-	reset_SelectionMode(viwSelMode);
+	RestoreSelectionMode(viwSelMode);
 }
 
 public void ClearEvaShape() {
@@ -582,7 +582,7 @@ int viwSelMode;
 	if (axs != null) {
 		Erase((OCAS.KOCAISShape*)axs.Shape);
 	}
-	reset_SelectionMode(viwSelMode);
+	RestoreSelectionMode(viwSelMode);
 }
 
 public void SetPath() {

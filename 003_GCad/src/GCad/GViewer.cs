@@ -115,7 +115,7 @@ public unsafe GPrsGroupedShape SelectedDoc {
 /// Restores a mode saved before CloseAllContexts without routing through the SelectionMode setter,
 /// which would reopen the context again.
 /// </summary>
-private void reset_SelectionMode(int md) {
+private void RestoreSelectionMode(int md) {
 	OpenLocalContext();
 	if (IsShapeEnum(md) == true) {
 		_selMode = md;
@@ -268,7 +268,7 @@ public unsafe void VisuDisplayPtAry(GCadPntAry pts) {
 		}
 		// Marks the display change as consumed after erase and redisplay.
 		pts.IsDone();
-		reset_SelectionMode(viwSelMode);
+		RestoreSelectionMode(viwSelMode);
 	}
 }
 
