@@ -16,7 +16,7 @@ namespace GCad {
     protected void Init() {
       // Starts with no sink and with center-point mode off.
       _sinkType = sinkType.noSink;
-      _cp       = false;
+      _centerPointMode = false;
     }
 
     private sinkType _sinkType;
@@ -27,7 +27,7 @@ namespace GCad {
 
 private KStringStringMap* _varTable;
 
-    private bool _cp; // Zustand
+    private bool _centerPointMode; // Zustand
 
     public static MatStruct[] _materials;
 
@@ -698,14 +698,14 @@ private KStringStringMap* _varTable;
     }
 
     private void OnQpvCenterPoints(object sender, EventArgs e) {
-      // _cp records which of the two actions is active, so each call switches between centre-point
-      // selection and points on wire. Init resets it to false.
-      if (_cp) {
+      // _centerPointMode records which of the two actions is active, so each call switches between
+      // centre-point selection and points on wire. Init resets it to false.
+      if (_centerPointMode) {
         _vwr.SetActionPntsOnWire();
-        _cp = false;
+        _centerPointMode = false;
       } else {
         _vwr.SetActionSelectCenterPoint();
-        _cp = true;
+        _centerPointMode = true;
       }
     }
 
