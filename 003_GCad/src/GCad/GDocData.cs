@@ -252,18 +252,18 @@ namespace GCad
 		/// </summary>
 		protected override void InsertNodes(GDocData doc, System.Windows.Forms.TreeNode root)
 		{
-			ArrayList array = new ArrayList();
+			ArrayList children = new ArrayList();
 
 			for(int j = 0;j < root.Nodes.Count;j++)
 			{
-				array.Add(root.Nodes[j]);
+				children.Add(root.Nodes[j]);
 			}
 
 			root.Nodes.Clear();
 
-			for(int i = 0;i < array.Count;i++)
+			for(int i = 0;i < children.Count;i++)
 			{
-				doc.Nodes.Add(array[i] as System.Windows.Forms.TreeNode);
+				doc.Nodes.Add(children[i] as System.Windows.Forms.TreeNode);
 			}
 
 
