@@ -866,8 +866,7 @@ namespace GCad
 				this.hBox.Text = FormatDouble(this._view.Viewer.SecData.PHeight);
 				this.wBox.Text = FormatDouble(this._view.Viewer.SecData.PWidth);
 				this.rBox.Text = FormatDouble(this._view.Viewer.SecData.CRadius);
-				uint num = this._view.Viewer.SecData.PNumStep;
-				this.cutBox.Text = num.ToString();				
+				this.cutBox.Text = this._view.Viewer.SecData.PNumStep.ToString();
 				this.stepBox.Text = FormatDouble(this._view.Viewer.SecData.PMovStep);
 				this.angleBox.Text = FormatDouble(this._view.Viewer.SecData.PRotStep);
 				// PModeStep is 1-based and the combo index is 0-based. UpdateTransform applies the
