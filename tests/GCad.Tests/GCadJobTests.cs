@@ -8,7 +8,7 @@ using GSys;
 using OCAS;
 using Xunit;
 
-// One test for each GCad job, through the GCad classes as Apl's GCadViewService uses them.
+// Tests of the GCad classes, used as Apl's GCadViewService uses them.
 public unsafe class GCadJobTests
 {
     // The program's static system (environment, DB manager) that the GCad classes reach through Module1.
