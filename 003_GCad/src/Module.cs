@@ -202,7 +202,7 @@ uint min;
 uint count;
 uint bres;
 uint bres0;
-uint num;
+uint i;
 
 raw=(byte *)vec;
 min=(uint)(*(int *)(raw + 8));
@@ -223,9 +223,9 @@ if (max < count)
 count=max;
 }
 ptr = (int *)jcq(max * 4);
-for (num = 0; num < count; num++)
+for (i = 0; i < count; i++)
 {
-*(int *)((byte *)ptr + num * 4) = *(int *)((byte *)oldMem0 + num * 4);
+*(int *)((byte *)ptr + i * 4) = *(int *)((byte *)oldMem0 + i * 4);
 }
 }
 izc((void *)oldMem0);
@@ -250,9 +250,9 @@ bres=bres0;
 max=bres;
 ptr = (int *)jcq(max * 4);
 count=(uint)(*(int *)(raw + 4));
-for (num = 0; num < count; num++)
+for (i = 0; i < count; i++)
 {
-*(int *)((byte *)ptr + num * 4) = *(int *)((byte *)oldMem0 + num * 4);
+*(int *)((byte *)ptr + i * 4) = *(int *)((byte *)oldMem0 + i * 4);
 }
 izc((void *)oldMem0);
 }
@@ -765,14 +765,14 @@ return(obj);
 public static unsafe KT33 * gwu(KT33 * obj)
 {
 byte * raw;
-byte * num1;
+byte * trans;
 uint i0;
 
 raw=(byte *)obj;
-num1=raw + 80;
+trans=raw + 80;
 for (i0 = 0; i0 < 3; i0++)
 {
-*(double *)(num1 + 4 + i0 * 8) = -(*(double *)(num1 + 4 + i0 * 8));
+*(double *)(trans + 4 + i0 * 8) = -(*(double *)(trans + 4 + i0 * 8));
 }
 if (*(byte *)(raw + 76) == 0)
 {
