@@ -402,19 +402,19 @@ namespace Drareno.PlotControls
 								// Tick step: about five steps over the larger half of the y range,
 								// with the mantissa rounded up to 1, 2.5, 5 or 10; a largest |y|
 								// of 37 gives 7.4, rounded up to a step of 10.
-								double len1 = Math.Max(Math.Abs(maxy), Math.Abs(miny)) / 5.0;
-								double exp1 = Math.Log10(len1);
-								double ip = Math.Floor(exp1);
-								double mnoj = Math.Pow(10.0, exp1 - ip);
-								if (mnoj <= 1)
-									mnoj = 1.0;
-								else if (mnoj <= 2.5)
-									mnoj = 2.5;
-								else if (mnoj <= 5)
-									mnoj = 5.0;
+								double roughStep = Math.Max(Math.Abs(maxy), Math.Abs(miny)) / 5.0;
+								double log = Math.Log10(roughStep);
+								double power = Math.Floor(log);
+								double mantissa = Math.Pow(10.0, log - power);
+								if (mantissa <= 1)
+									mantissa = 1.0;
+								else if (mantissa <= 2.5)
+									mantissa = 2.5;
+								else if (mantissa <= 5)
+									mantissa = 5.0;
 								else
-									mnoj = 10.0;
-								double len = mnoj * Math.Pow(10.0, ip);
+									mantissa = 10.0;
+								double len = mantissa * Math.Pow(10.0, power);
 								double ymin = Math.Ceiling(miny / len) * len;
 								double ymax = Math.Floor(maxy / len) * len;
 								Pen pen = new Pen(_axis);
@@ -446,19 +446,19 @@ namespace Drareno.PlotControls
 								}
 								// Same rule with about ten steps over the visible x range: 0..100
 								// gives a step of 10.
-								len1 = (this._maxx - this._minx) / 10.0;
-								exp1 = Math.Log10(len1);
-								ip = Math.Floor(exp1);
-								mnoj = Math.Pow(10.0, exp1 - ip);
-								if (mnoj <= 1)
-									mnoj = 1.0;
-								else if (mnoj <= 2.5)
-									mnoj = 2.5;
-								else if (mnoj <= 5)
-									mnoj = 5.0;
+								roughStep = (this._maxx - this._minx) / 10.0;
+								log = Math.Log10(roughStep);
+								power = Math.Floor(log);
+								mantissa = Math.Pow(10.0, log - power);
+								if (mantissa <= 1)
+									mantissa = 1.0;
+								else if (mantissa <= 2.5)
+									mantissa = 2.5;
+								else if (mantissa <= 5)
+									mantissa = 5.0;
 								else
-									mnoj = 10.0;
-								len = mnoj * Math.Pow(10.0, ip);
+									mantissa = 10.0;
+								len = mantissa * Math.Pow(10.0, power);
 								double xmin = Math.Ceiling(this._minx / len) * len;
 								double xmax = Math.Floor(this._maxx / len) * len;
 								string text = "Σ = " + this._list.Count.ToString();
