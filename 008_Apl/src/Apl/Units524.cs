@@ -166,44 +166,44 @@ namespace Apl
         /// </summary>
         public int Tics(float m1, float m2)
         {
-            float num3;
-            float num = this._Raster;
-            int num2 = -1;
-            if (num > 0f)
+            float first;
+            float raster = this._Raster;
+            int count = -1;
+            if (raster > 0f)
             {
                 if (this._Pen != null)
                 {
-                    num3 = this.FirstM(m1, m2);
-                    float num1 = this.LastM(m1, m2);
+                    first = this.FirstM(m1, m2);
+                    float last = this.LastM(m1, m2);
                     if (m2 > m1)
                     {
-                        if ((num3 >= m1) && (num3 <= m2))
+                        if ((first >= m1) && (first <= m2))
                         {
-                            float num5 = Convert.ToSingle(Math.Abs((double)(num3 - num1)));
-                            num2 = Module1.inint((double)num5 / (double)this._Raster) + 1;
+                            float span = Convert.ToSingle(Math.Abs((double)(first - last)));
+                            count = Module1.inint((double)span / (double)this._Raster) + 1;
                         }
                     }
-                    else if ((num3 <= m1) && (num3 >= m2))
+                    else if ((first <= m1) && (first >= m2))
                     {
-                        float num6 = Convert.ToSingle(Math.Abs((double)(num3 - num1)));
-                        num2 = Module1.inint((double)num6 / (double)this._Raster) + 1;
+                        float span = Convert.ToSingle(Math.Abs((double)(first - last)));
+                        count = Module1.inint((double)span / (double)this._Raster) + 1;
                     }
                 }
             }
-            return num2;
+            return count;
         }
 
         public void AutoRaster(float dm)
         {
-            int num4 = this._AutoRaster;
-            if (num4 > 0)
+            int intervals = this._AutoRaster;
+            if (intervals > 0)
             {
                 // Splits the measured span into the requested number of intervals, then snaps the
                 // result upward through OnGrid12255. Example: dm -7 with _AutoRaster 4 gives 1.75
                 // before snapping. If _AutoRaster is zero or negative, the raster set by SetRaster
                 // stays unchanged.
-                double num = Math.Abs((float)((double)((float)dm))) / ((double)((float)num4));
-                this._Raster = Convert.ToSingle(Module1.OnGrid12255(num, R8GridCtrl.Up));
+                double step = Math.Abs((float)((double)((float)dm))) / ((double)((float)intervals));
+                this._Raster = Convert.ToSingle(Module1.OnGrid12255(step, R8GridCtrl.Up));
             }
         }
 
@@ -215,20 +215,20 @@ namespace Apl
 
         public void SetLabel(int nkm, bool rtz, float ofs, float phi)
         {
-            int num2;
-            int num3;
+            int nachKomma;
+            int decimals;
             // Negative decimal counts are clamped to 0, so the -1 set by the constructor only
             // remains until SetLabel is first called.
             if (nkm > 0)
             {
-                num3 = nkm;
+                decimals = nkm;
             }
             else
             {
-                num3 = 0;
+                decimals = 0;
             }
-            num2 = num3;
-            this._NachKomma = num2;
+            nachKomma = decimals;
+            this._NachKomma = nachKomma;
             this._RemTraZ = rtz;
             this._LabelOfs = ofs;
             this._LabelDir = phi;
@@ -321,16 +321,16 @@ namespace Apl
         /// </summary>
         public bool IsInMScale(float m)
         {
-            bool flag;
+            bool inScale;
             if (!(this._Rev < 0f))
             {
-                flag = (m >= this._m1) && (m <= this._m2);
+                inScale = (m >= this._m1) && (m <= this._m2);
             }
             else
             {
-                flag = (m >= this._m2) && (m <= this._m1);
+                inScale = (m >= this._m2) && (m <= this._m1);
             }
-            return flag;
+            return inScale;
         }
 
         public float PMid()
@@ -525,26 +525,26 @@ namespace Apl
 
         public bool SetP(float p1, float p2)
         {
-            byte num;
-            int num2;
+            byte ok;
+            int wide;
             // A screen range no wider than Module1.aadx is rejected. The old p1/p2 are then kept,
             // but ScaleOk turns false.
             if (Math.Abs((float)((double)((float)(p1 - p2)))) > Module1.aadx)
             {
-                num2 = 1;
+                wide = 1;
             }
             else
             {
-                num2 = 0;
+                wide = 0;
             }
-            num = Convert.ToByte(num2);
-            this._PScaleOk = num != 0;
-            if (num != 0)
+            ok = Convert.ToByte(wide);
+            this._PScaleOk = ok != 0;
+            if (ok != 0)
             {
                 this._p1 = p1;
                 this._p2 = p2;
             }
-            return num != 0;
+            return ok != 0;
         }
 
         /// <summary>
@@ -555,18 +555,18 @@ namespace Apl
         /// </summary>
         public void SetRev(int er, int mr)
         {
-            int num;
+            int allowRev;
             if (er == 0)
             {
-                num = 0;
+                allowRev = 0;
             }
             else
             {
-                num = 1;
+                allowRev = 1;
             }
-            byte num2 = Convert.ToByte(num);
-            this._AllowRev = num2 != 0;
-            if (num2 != 0)
+            byte allow = Convert.ToByte(allowRev);
+            this._AllowRev = allow != 0;
+            if (allow != 0)
             {
                 if (mr == 1)
                 {
@@ -574,17 +574,17 @@ namespace Apl
                     // existing _Rev.
                     if (this._m1 > this._m2)
                     {
-                        float num3 = this._m1;
+                        float swap = this._m1;
                         this._m1 = this._m2;
-                        this._m2 = num3;
+                        this._m2 = swap;
                         this._Rev = 1f;
                     }
                 }
                 else if (((mr == 2) && (this._m1 < this._m2)))
                 {
-                    float num4 = this._m1;
+                    float swap = this._m1;
                     this._m1 = this._m2;
-                    this._m2 = num4;
+                    this._m2 = swap;
                     this._Rev = -1f;
                 }
             }
@@ -592,9 +592,9 @@ namespace Apl
             {
                 if (this._m1 > this._m2)
                 {
-                    float num5 = this._m1;
+                    float swap = this._m1;
                     this._m1 = this._m2;
-                    this._m2 = num5;
+                    this._m2 = swap;
                 }
                 this._Rev = 1f;
             }
@@ -602,25 +602,25 @@ namespace Apl
 
         public bool SetM(float m1, float m2)
         {
-            byte num;
-            int num2;
-            float num4;
-            float num6;
-            float m3;
+            byte ok;
+            int wide;
+            float lower;
+            float upper;
+            float rev;
             // Ranges no wider than Module1.aadx mark the scale as not ok and leave m1/m2
             // unchanged. That keeps P and M away from a zero divisor once ScaleOk is checked.
-            float num5 = Math.Abs((float)((double)((float)(m1 - m2))));
-            if (num5 > Module1.aadx)
+            float span = Math.Abs((float)((double)((float)(m1 - m2))));
+            if (span > Module1.aadx)
             {
-                num2 = 1;
+                wide = 1;
             }
             else
             {
-                num2 = 0;
+                wide = 0;
             }
-            num = Convert.ToByte(num2);
-            this._MScaleOk = num != 0;
-            if (num != 0)
+            ok = Convert.ToByte(wide);
+            this._MScaleOk = ok != 0;
+            if (ok != 0)
             {
                 // With reversal allowed, the given order is kept and _Rev records the direction
                 // (-1 when m2 < m1). Otherwise the range is stored in ascending order.
@@ -630,38 +630,38 @@ namespace Apl
                     this._m2 = m2;
                     if (m2 > m1)
                     {
-                        m3 = 1f;
+                        rev = 1f;
                     }
                     else
                     {
-                        m3 = -1f;
+                        rev = -1f;
                     }
-                    this._Rev = m3;
+                    this._Rev = rev;
                 }
                 else
                 {
                     this._Rev = 1f;
                     if (m1 < m2)
                     {
-                        num4 = m1;
+                        lower = m1;
                     }
                     else
                     {
-                        num4 = m2;
+                        lower = m2;
                     }
-                    this._m1 = num4;
+                    this._m1 = lower;
                     if (m1 > m2)
                     {
-                        num6 = m1;
+                        upper = m1;
                     }
                     else
                     {
-                        num6 = m2;
+                        upper = m2;
                     }
-                    this._m2 = num6;
+                    this._m2 = upper;
                 }
             }
-            return num != 0;
+            return ok != 0;
         }
 
         public GSPTic Order(int ord)
@@ -752,12 +752,12 @@ namespace Apl
     {
         public void DrawAxis(Graphics gc, float ypa)
         {
-            float num = _p2;
+            float p2 = _p2;
             Pen pen = this._Pen;
             if (pen != null)
             {
-                float num1 = _p1;
-                gc.DrawLine(pen, num1, ypa, num, ypa);
+                float p1 = _p1;
+                gc.DrawLine(pen, p1, ypa, p2, ypa);
             }
         }
     }
@@ -766,12 +766,12 @@ namespace Apl
     {
         public void DrawAxis(Graphics gc, float xpa)
         {
-            float num = _p2;
+            float p2 = _p2;
             Pen pen = this._Pen;
             if (pen != null)
             {
-                float num1 = _p1;
-                gc.DrawLine(pen, xpa, num1, xpa, num);
+                float p1 = _p1;
+                gc.DrawLine(pen, xpa, p1, xpa, p2);
             }
         }
     }
@@ -982,30 +982,30 @@ namespace Apl
             // other axis's P.
             if (this._XAxis.ScaleOk() && this._YAxis.ScaleOk())
             {
-                float num11 = this._YAxis.P(this._YOfXAxis);
-                float num12 = this._XAxis.P(this._XOfYAxis);
+                float yOfXAxisP = this._YAxis.P(this._YOfXAxis);
+                float xOfYAxisP = this._XAxis.P(this._XOfYAxis);
                 GSPPlotYAxis axis = this._YAxis;
-                float num = axis.P1();
-                float num1 = axis.P2();
+                float p1 = axis.P1();
+                float p2 = axis.P2();
                 // Grid and tick lines span the other axis's whole screen range. Ticks are drawn
                 // before the axis lines so that the axes end up on top.
-                this._XAxis.DrawAndLabelTics(gc, num11, this._XOfYAxis, num, num1);
+                this._XAxis.DrawAndLabelTics(gc, yOfXAxisP, this._XOfYAxis, p1, p2);
                 GSPPlotXAxis axis2 = this._XAxis;
-                num = axis2.P1();
-                num1 = axis2.P2();
-                this._YAxis.DrawAndLabelTics(gc, num12, this._YOfXAxis, num, num1);
-                this._XAxis.DrawAxis(gc, num11);
-                this._YAxis.DrawAxis(gc, num12);
+                p1 = axis2.P1();
+                p2 = axis2.P2();
+                this._YAxis.DrawAndLabelTics(gc, xOfYAxisP, this._YOfXAxis, p1, p2);
+                this._XAxis.DrawAxis(gc, yOfXAxisP);
+                this._YAxis.DrawAxis(gc, xOfYAxisP);
             }
         }
 
         public void DrawLine(Graphics gc, Pen pen, double x1, double y1, double x2, double y2)
         {
-            float num2 = this._XAxis.P(x1);
-            float num3 = this._YAxis.P(y1);
-            float num = this._XAxis.P(x2);
-            float num1 = this._YAxis.P(y2);
-            gc.DrawLine(pen, num2, num3, num, num1);
+            float px1 = this._XAxis.P(x1);
+            float py1 = this._YAxis.P(y1);
+            float px2 = this._XAxis.P(x2);
+            float py2 = this._YAxis.P(y2);
+            gc.DrawLine(pen, px1, py1, px2, py2);
         }
 
         /// <summary>
@@ -1015,45 +1015,45 @@ namespace Apl
         /// </summary>
         public unsafe void DrawParabelArc(Graphics gc, Pen pen, double* a, double v, double delta, uint n, bool swapxy)
         {
-            double num2;
-            uint num;
-            double num1;
+            double x;
+            uint i;
+            double y;
             if (swapxy)
             {
-                num1 = v;
-                num2 = ((a[1] * v) + a[0]) + ((v * a[2]) * v);
-                num = 1;
+                y = v;
+                x = ((a[1] * v) + a[0]) + ((v * a[2]) * v);
+                i = 1;
                 if (1 <= n)
                 {
                     do
                     {
-                        double num3 = ((num * delta) + v);
-                        double num4 = ((a[1] * num3) + a[0]) + ((num3 * a[2]) * num3);
-                        this.DrawLine(gc, pen, num2, num1, num4, num3);
-                        num2 = num4;
-                        num1 = num3;
-                        num = (num & uint.MaxValue) + 1;
+                        double y2 = ((i * delta) + v);
+                        double x2 = ((a[1] * y2) + a[0]) + ((y2 * a[2]) * y2);
+                        this.DrawLine(gc, pen, x, y, x2, y2);
+                        x = x2;
+                        y = y2;
+                        i = (i & uint.MaxValue) + 1;
                     }
-                    while (num <= n);
+                    while (i <= n);
                 }
             }
             else
             {
-                num2 = v;
-                num1 = ((a[1] * v) + a[0]) + ((v * a[2]) * v);
-                num = 1;
+                x = v;
+                y = ((a[1] * v) + a[0]) + ((v * a[2]) * v);
+                i = 1;
                 if (1 <= n)
                 {
                     do
                     {
-                        double num5 = ((num * delta) + v);
-                        double num6 = ((a[1] * num5) + a[0]) + ((num5 * a[2]) * num5);
-                        this.DrawLine(gc, pen, num2, num1, num5, num6);
-                        num2 = num5;
-                        num1 = num6;
-                        num = (num & uint.MaxValue) + 1;
+                        double x2 = ((i * delta) + v);
+                        double y2 = ((a[1] * x2) + a[0]) + ((x2 * a[2]) * x2);
+                        this.DrawLine(gc, pen, x, y, x2, y2);
+                        x = x2;
+                        y = y2;
+                        i = (i & uint.MaxValue) + 1;
                     }
-                    while (num <= n);
+                    while (i <= n);
                 }
             }
         }
@@ -1065,17 +1065,17 @@ namespace Apl
             // the other axis's crossing point, so an X position is stored in _YOfXAxis.
             if ((pos >= 0f) && (pos <= 1f))
             {
-                float num = this[axc].GetM1();
-                float num2 = this[axc].GetM2();
-                float num1 = Convert.ToSingle(((double)Math.Abs((float)((double)((float)(num2 - num)))))*((double)pos));
-                float num3 = this[axc].IsRev() ? Convert.ToSingle(num2 - num1) : Convert.ToSingle(num1 + num);
+                float m1 = this[axc].GetM1();
+                float m2 = this[axc].GetM2();
+                float offset = Convert.ToSingle(((double)Math.Abs((float)((double)((float)(m2 - m1)))))*((double)pos));
+                float crossing = this[axc].IsRev() ? Convert.ToSingle(m2 - offset) : Convert.ToSingle(offset + m1);
                 if (axc != GSPBasePlot.Ax.Yax)
                 {
-                    this._YOfXAxis = num3;
+                    this._YOfXAxis = crossing;
                 }
                 else
                 {
-                    this._XOfYAxis = num3;
+                    this._XOfYAxis = crossing;
                 }
             }
         }
@@ -1253,14 +1253,14 @@ namespace Apl
         {
             // Only the focused page re-broadcasts its object, with its own PId so that its own
             // handler skips it.
-            bool flag = base.ExecUpdateDialog(s, ea);
-            if (flag && this.IsTheFocusPage)
+            bool updated = base.ExecUpdateDialog(s, ea);
+            if (updated && this.IsTheFocusPage)
             {
                 GQTblObj activeTblObj = this.ActiveTblObj as GQTblObj;
                 this.HandleDscObjChanged(activeTblObj);
                 this.raise_DscObjChanged(this, new DscObjChangedEventArgs(base.PId, activeTblObj, 0));
             }
-            return flag;
+            return updated;
         }
 
         protected override void OnClick(EventArgs ea)
