@@ -306,8 +306,8 @@ namespace Apl
 
         public string UnZipFromAscii()
         {
-            char[] array = base.UnZipthisToChar();
-            return new string(array, 0, array.Length);
+            char[] chars = base.UnZipthisToChar();
+            return new string(chars, 0, chars.Length);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -315,12 +315,12 @@ namespace Apl
         {
             // The binary encoding is applied only after zipping succeeded; on failure ks is
             // returned as ToZippedKBytes left it.
-            bool num = ToZippedKBytes(s, ks);
-            if (num)
+            bool zipped = ToZippedKBytes(s, ks);
+            if (zipped)
             {
                 Module1.bhef(ks);
             }
-            return num;
+            return zipped;
         }
 
         public unsafe static string BinDencodeAndUnzip(KString* zs)
@@ -349,14 +349,14 @@ namespace Apl
             _Bytes = null;
             // The second 32-bit slot of the KString holds the byte count; a count of zero leaves
             // _Bytes null rather than an empty array.
-            uint num = (uint)(*((int*)s + 1));
-            if (num > 0)
+            uint count = (uint)(*((int*)s + 1));
+            if (count > 0)
             {
-                _Bytes = new byte[num];
+                _Bytes = new byte[count];
                 // The data pointer sits in the fifth 32-bit slot, as in the GString constructor,
                 // so this layout only holds for a 32-bit process.
                 IntPtr source = new IntPtr(*((int*)s + 4));
-                Marshal.Copy(source, _Bytes, 0, (int)num);
+                Marshal.Copy(source, _Bytes, 0, (int)count);
             }
         }
     }
@@ -462,20 +462,20 @@ namespace Apl
 
         public unsafe uint AddSelectedNames(KQDBQue* que)
         {
-            uint num = 0u;
+            uint added = 0u;
             uint dataCount = DataCount;
             // Walks children 1..DataCount; an empty root skips the loop and returns 0. The
             // post-increment comparison also ends correctly when DataCount is uint.MaxValue.
-            uint num2 = 1u;
-            if (num2 <= dataCount)
+            uint i = 1u;
+            if (i <= dataCount)
             {
                 do
                 {
-                    num += this[num2].AddSelectedNames(que);
+                    added += this[i].AddSelectedNames(que);
                 }
-                while (num2++ != dataCount);
+                while (i++ != dataCount);
             }
-            return num;
+            return added;
         }
 
         public override int CompareTo(object obj)
@@ -488,7 +488,7 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         private unsafe bool InData(string dts, BitArray flags, uint dll, uint* n)
         {
-            bool flag = false;
+            bool found = false;
             if (dll > 0)
             {
                 *n = 0u;
@@ -499,21 +499,21 @@ namespace Apl
                     if (!flags.Get((int)(*n - 1)))
                     {
                         GQDBsTypeNameDataNode gQDBsTypeNameDataNode = this[*n];
-                        flag = dts.CompareTo(gQDBsTypeNameDataNode.Text) == 0;
-                        if (!flag)
+                        found = dts.CompareTo(gQDBsTypeNameDataNode.Text) == 0;
+                        if (!found)
                         {
                             continue;
                         }
                         flags.Set((int)(*n - 1), true);
                     }
-                    if (flag)
+                    if (found)
                     {
                         break;
                     }
                 }
                 while (*n < dll);
             }
-            return flag;
+            return found;
         }
 
         private void InitInst(string text)
@@ -622,51 +622,51 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public bool InData(GKName gname, BitArray flags, uint ll)
         {
-            uint num = 0u;
+            uint i = 0u;
             bool result = false;
             if (ll > 0)
             {
                 do
                 {
-                    num++;
-                    if (!flags.Get((int)(num - 1)))
+                    i++;
+                    if (!flags.Get((int)(i - 1)))
                     {
-                        result = this[num].SameName(gname);
+                        result = this[i].SameName(gname);
                         if (!result)
                         {
                             continue;
                         }
-                        flags.Set((int)(num - 1), value: true);
+                        flags.Set((int)(i - 1), value: true);
                     }
                     if (result)
                     {
                         break;
                     }
                 }
-                while (num < ll);
+                while (i < ll);
             }
             return result;
         }
 
         public unsafe uint AddSelectedNames(KQDBQue* que)
         {
-            uint num = 0u;
+            uint added = 0u;
             uint dataCount = DataCount;
-            uint num2 = 1u;
-            if (num2 <= dataCount)
+            uint i = 1u;
+            if (i <= dataCount)
             {
                 do
                 {
                     // Counts only the names that were actually added to the queue, not every child
                     // visited.
-                    if (this[num2].AddSelectedName(que))
+                    if (this[i].AddSelectedName(que))
                     {
-                        num++;
+                        added++;
                     }
                 }
-                while (num2++ != dataCount);
+                while (i++ != dataCount);
             }
-            return num;
+            return added;
         }
 
         public override unsafe int CompareTo(object obj)
