@@ -140,55 +140,55 @@ namespace GCad
     //! function to update idx in the obj
     public void UpdateNbr() {
       // Running number for numbered points. CLPs in PntDir mode get 0 and do not advance it.
-      int num = 0;
+      int runningNbr = 0;
       checked {
         if (this.Count > 0) {
           // Equals Count; the loop visits indices 0 to Count-1.
           uint uCount = (uint)(unchecked(this.Count - 1) + 1);
-          uint num3 = (uint)0;
-          while ((int)num3 <= unchecked((int)uCount - 1)) {
-            GCadPnt cadPnt = get_CadPnt(num3);
+          uint i = (uint)0;
+          while ((int)i <= unchecked((int)uCount - 1)) {
+            GCadPnt cadPnt = get_CadPnt(i);
             int nbr = cadPnt.nbr;
             if (cadPnt.visuMode == Apl.VisuMode.PntDir) {
-              bool flag = false;
+              bool changed = false;
               // Example: the sequence P, CLP, P is numbered 1, 0, 2.
               if (!cadPnt.IsCLP()) {
-                num = num + 1;
-                if (nbr != num) {
-                  cadPnt.nbr = num;
-                  flag = true;
+                runningNbr = runningNbr + 1;
+                if (nbr != runningNbr) {
+                  cadPnt.nbr = runningNbr;
+                  changed = true;
                 }
               }
               else if (nbr != 0) {
                 cadPnt.nbr = 0;
-                flag = true;
+                changed = true;
               }
               // With numbering shown, the text is the list position plus one, so a CLP at position
               // 2 still shows 2 even though its nbr is 0.
               if (this._PntNbr) {
-                if (cadPnt.SetText((int)num3 + 1)) {
-                  flag = true;
+                if (cadPnt.SetText((int)i + 1)) {
+                  changed = true;
                 }
               }
               else if (cadPnt.SetText(0)) {
-                flag = true;
+                changed = true;
               }
               // Native data is rewritten only if the number or the text changed.
-              if (flag) {
-                UpdateCadPnt(num3, cadPnt);
+              if (changed) {
+                UpdateCadPnt(i, cadPnt);
               }
             }
             else {
               // Points in other visual modes always take the next number and rebuild their number
               // object when it changes.
-              num = num + 1;
-              if (nbr != num) {
-                cadPnt.nbr = num;
+              runningNbr = runningNbr + 1;
+              if (nbr != runningNbr) {
+                cadPnt.nbr = runningNbr;
                 cadPnt.CreateObjNbr();
-                UpdateCadPnt(num3, cadPnt);
+                UpdateCadPnt(i, cadPnt);
               }
             }
-            num3 = (uint)unchecked((int)num3 + 1);
+            i = (uint)unchecked((int)i + 1);
           }
         }
       }
@@ -237,18 +237,18 @@ namespace GCad
     //! reset all aux. pnts in list
     public unsafe uint ResetAllAPt() {
       int count = Count;
-      uint num = 0U;
+      uint resetCount = 0U;
       checked {
         for (int i = 0; i < count; i++) {
           GCadPnt cadPnt = get_CadPnt((uint)i);
           // Aux points are all points whose visual mode is not PntDir.
           if (cadPnt.visuMode != Apl.VisuMode.PntDir) {
             cadPnt.ResetPnt(true);
-            num += 1U;
+            resetCount += 1U;
           }
         }
         // Returns how many points were reset.
-        return num;
+        return resetCount;
       }
     }
 
@@ -256,7 +256,7 @@ namespace GCad
     public uint ResetAllCLp() {
       checked {
         int count = Count;
-        uint num = 0U;
+        uint resetCount = 0U;
         for (int i = 0; i < count; i++) {
           GCadPnt cadPnt = get_CadPnt((uint)i);
           // Points without a VisuPnt are skipped because their point type cannot be read.
@@ -264,11 +264,11 @@ namespace GCad
             NPtType prevType = cadPnt.VisuPnt.GetPtType();
             if (prevType == NPtType.CLXY) {
               cadPnt.ResetPnt(true);
-              num += 1U;
+              resetCount += 1U;
             }
           }
         }
-        return num;
+        return resetCount;
       }
     }
 
@@ -329,9 +329,9 @@ namespace GCad
         }
         // The second value is a tenth of the length; for example len 50 gives 5. It is written
         // only when positive.
-        double num2 = len / 10.0;
-        if (num2 > 0.0) {
-          *(double*)((byte*)pnts + 280) = num2;
+        double tenth = len / 10.0;
+        if (tenth > 0.0) {
+          *(double*)((byte*)pnts + 280) = tenth;
         }
       }
     }
@@ -376,9 +376,9 @@ namespace GCad
       // matches.
       int result = -1;
       if (this.Count > 0) {
-        for (int num = 0; num < this.Count; num++) {
-          if (get_CadPnt((uint)num).HasSameKey(qPnt)) {
-            result = num;
+        for (int i = 0; i < this.Count; i++) {
+          if (get_CadPnt((uint)i).HasSameKey(qPnt)) {
+            result = i;
             break;
           }
         }
@@ -393,19 +393,19 @@ namespace GCad
       checked {
         int uCount = (int)(uint)Count;
         if (uCount > 0) {
-          uint num = (uint)0;
-          while ((int)num <= unchecked(uCount - 1)) {
-            cadPnt = get_CadPnt(num);
+          uint i = (uint)0;
+          while ((int)i <= unchecked(uCount - 1)) {
+            cadPnt = get_CadPnt(i);
             // Regular points exclude CLP, SDA and CDA. first and last are written only when one
             // exists and are left untouched otherwise.
             if (!cadPnt.IsCLP() && !cadPnt.IsSDA() && !cadPnt.IsCDA()) {
               if (!result) {
                 result = true;
-                *first = (int)num;
+                *first = (int)i;
               }
-              *last = (int)num;
+              *last = (int)i;
             }
-            num = (uint)unchecked((int)num + 1);
+            i = (uint)unchecked((int)i + 1);
           }
         }
         return result;
@@ -419,9 +419,9 @@ namespace GCad
       checked {
         int uCount = (int)(uint)Count;
         if (uCount > 0) {
-          uint num = (uint)0;
+          uint i = (uint)0;
           while (!result) {
-            cadPnt = get_CadPnt(num);
+            cadPnt = get_CadPnt(i);
             // Takes the first point of type XYZ, MRK or SING. d1 stays unchanged when that point
             // has no VisuPnt.
             if (cadPnt.GetPtType() == NPtType.XYZ || cadPnt.GetPtType() == NPtType.MRK || cadPnt.GetPtType() == NPtType.SING) {
@@ -431,9 +431,9 @@ namespace GCad
                 cadPnt.VisuPnt.GetUVW(d1);
               }
             }
-            num = (uint)unchecked((int)num + 1);
+            i = (uint)unchecked((int)i + 1);
             // Stops at the end of the list when no point matches; the result is then false.
-            if ((int)num >= uCount) {
+            if ((int)i >= uCount) {
               break;
             }
           }
@@ -458,21 +458,21 @@ namespace GCad
       MakeQdsPoints();
       uint uCount = (uint)cp.Count;
       // Reserves the final size once, before the appends, instead of growing on each one.
-      uint num3 = (uint)Count + uCount;
+      uint newCount = (uint)Count + uCount;
       KOCAISQdsPnts* _my_Point = _obj;
       if (!OcasNative.IsNull((KOCAISObj*)_my_Point)) {
         NCollection_AuxArray_1CadQds3DPnt* ptr = (NCollection_AuxArray_1CadQds3DPnt*)(*(byte**)((byte*)_my_Point + 4) + 384);
-        if (num3 > (uint)(*(int*)((byte*)ptr + 8))) {
-          OcasNative.ResizePntArray(ptr, num3);
+        if (newCount > (uint)(*(int*)((byte*)ptr + 8))) {
+          OcasNative.ResizePntArray(ptr, newCount);
         }
       }
-      uint num4 = 0U;
-      while (num4 < uCount) {
-        GCadPnt cadPnt = cp.get_CadPnt(num4);
+      uint i = 0U;
+      while (i < uCount) {
+        GCadPnt cadPnt = cp.get_CadPnt(i);
         cadPnt.VerifyDspDirNorm();
         Add(cadPnt);
         OcasNative.AppendPnt(_obj, cadPnt.dspPnt, cadPnt.dspDir, cadPnt.dspDev, cadPnt.dspText, cadPnt.dspText2, (int)cadPnt.visuMode, cadPnt.dspPType, (int)cadPnt.dspMode, (uint)cadPnt.nbr);
-        num4 += 1U;
+        i += 1U;
       }
       SetDirty();
     }
@@ -489,14 +489,14 @@ namespace GCad
         if (_obj == null) {
           MakeQdsPoints();
           if (0U < count) {
-            uint num = 0U;
+            uint idx = 0U;
             do {
-              GCadPnt cadPnt = get_CadPnt(num);
+              GCadPnt cadPnt = get_CadPnt(idx);
               cadPnt.VerifyDspDirNorm();
               OcasNative.AppendPnt(_obj, cadPnt.dspPnt, cadPnt.dspDir, cadPnt.dspDev, cadPnt.dspText, cadPnt.dspText2, (int)cadPnt.visuMode, cadPnt.dspPType, (int)cadPnt.dspMode, (uint)cadPnt.nbr);
-              num += 1U;
+              idx += 1U;
             }
-            while (num < count);
+            while (idx < count);
           }
         }
         else {
@@ -515,15 +515,15 @@ namespace GCad
         // An index at or beyond Count appends. The native insert gets the same i in both cases.
         if (i < count) {
           Insert((int)i, cp);
-          uint num = i + 1U;
-          if (num <= count) {
-            uint num2 = num;
+          uint next = i + 1U;
+          if (next <= count) {
+            uint idx = next;
             do {
               // The loop only reads entries and changes nothing.
-              get_CadPnt(num2);
-              num2 += 1U;
+              get_CadPnt(idx);
+              idx += 1U;
             }
-            while (num2 <= count);
+            while (idx <= count);
           }
         }
         else {
@@ -541,23 +541,23 @@ namespace GCad
     public unsafe void RemoveReseted() {
       if (_obj != null && Count > 0) {
         checked {
-          uint num = (uint)Count;
-          uint num2 = 0U;
+          uint count = (uint)Count;
+          uint i = 0U;
           while (true) {
-            GCadPnt cadPnt = get_CadPnt(num2);
+            GCadPnt cadPnt = get_CadPnt(i);
             // Managed and native entries are removed at the same index, so both stay aligned. The
             // index only advances when nothing was removed.
             if (cadPnt.isReseted())
             {
               this.Remove(cadPnt);
-              OcasNative.RemovePnt(_obj, num2);
-              num--;
+              OcasNative.RemovePnt(_obj, i);
+              count--;
             }
             else
             {
-              num2 += 1U;
+              i += 1U;
             }
-            if (num2 >= num) {
+            if (i >= count) {
               break;
             }
           }
@@ -576,44 +576,44 @@ namespace GCad
     //! invert the direction of the marked pnts, or of all pnts if none is marked
     public unsafe void InvertDirOfPnts() {
       checked {
-        uint num = (uint)Count;
-        bool flag = true;
+        uint count = (uint)Count;
+        bool all = true;
         // When any point is marked or is a line, only marked points are inverted; otherwise all
         // points are.
         if (GetNbrOfMarkedPnts() > 0U) {
-          flag = false;
+          all = false;
         }
         // When a new object is built here, all points are appended, inverted or not, so that
         // indices match the list.
         if (_obj == null) {
           MakeQdsPoints();
-          if (0U < num) {
-            uint num3 = 0U;
+          if (0U < count) {
+            uint i = 0U;
             do {
-              GCadPnt cadPnt = get_CadPnt(num3);
+              GCadPnt cadPnt = get_CadPnt(i);
               cadPnt.VerifyDspDirNorm();
-              if (flag || cadPnt.Marked) {
+              if (all || cadPnt.Marked) {
                 cadPnt.InvertDir();
               }
               OcasNative.AppendPnt(_obj, cadPnt.dspPnt, cadPnt.dspDir, cadPnt.dspDev, cadPnt.dspText, cadPnt.dspText2, (int)cadPnt.visuMode, cadPnt.dspPType, (int)cadPnt.dspMode, (uint)cadPnt.nbr);
-              num3 += 1U;
+              i += 1U;
             }
-            while (num3 < num);
+            while (i < count);
           }
         }
         else {
-          if (0U < num) {
-            uint num5 = 0U;
+          if (0U < count) {
+            uint i = 0U;
             do {
-              GCadPnt cadPnt = get_CadPnt(num5);
+              GCadPnt cadPnt = get_CadPnt(i);
               cadPnt.VerifyDspDirNorm();
-              if (flag || cadPnt.Marked) {
+              if (all || cadPnt.Marked) {
                 cadPnt.InvertDir();
-                OcasNative.SetPntValue(_obj, num5, cadPnt.dspPnt, cadPnt.dspDir, cadPnt.dspDev, cadPnt.dspText, cadPnt.dspText2, (int)cadPnt.visuMode, cadPnt.dspPType, (int)cadPnt.dspMode, (uint)cadPnt.nbr);
+                OcasNative.SetPntValue(_obj, i, cadPnt.dspPnt, cadPnt.dspDir, cadPnt.dspDev, cadPnt.dspText, cadPnt.dspText2, (int)cadPnt.visuMode, cadPnt.dspPType, (int)cadPnt.dspMode, (uint)cadPnt.nbr);
               }
-              num5 += 1U;
+              i += 1U;
             }
-            while (num5 < num);
+            while (i < count);
           }
         }
       }
@@ -621,24 +621,24 @@ namespace GCad
 
     //! count the marked pnts and lines
     public uint GetNbrOfMarkedPnts() {
-      uint num = 0U;
+      uint marked = 0U;
       checked {
-        uint num2 = (uint)Count;
-        if (0U < num2) {
-          uint num4 = 0U;
+        uint count = (uint)Count;
+        if (0U < count) {
+          uint i = 0U;
           do {
-            GCadPnt cadPnt = get_CadPnt(num4);
+            GCadPnt cadPnt = get_CadPnt(i);
             // Lines count as marked, so their presence alone limits InvertDirOfPnts to marked
             // points.
             if (cadPnt.Marked || cadPnt.isLine) {
-              num += 1U;
+              marked += 1U;
             }
-            num4 += 1U;
+            i += 1U;
           }
-          while (num4 < num2);
+          while (i < count);
         }
       }
-      return num;
+      return marked;
     }
 
     unsafe bool ObjOk {
