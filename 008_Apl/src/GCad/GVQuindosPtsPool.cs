@@ -237,54 +237,54 @@ namespace GCad
 			{
 				uint cadEleLine = this.CadEleLine;
 				uint countCadElePoints = this.CountCadElePoints;
-				uint num = (uint)this._QdsPntAry.Count;
+				uint oldCount = (uint)this._QdsPntAry.Count;
 				this._QdsPntAry.ResetAll();
 				if (countCadElePoints > 0u)
 				{
-					uint num2 = 1u;
-					if (countCadElePoints >= num2)
+					uint line = 1u;
+					if (countCadElePoints >= line)
 					{
 						do
 						{
-							GQActNomPoint pntAtn = this._CadEle.VisuEle.get_PointAtn(num2);
+							GQActNomPoint pntAtn = this._CadEle.VisuEle.get_PointAtn(line);
 							// Display state for the point: 2 is the active line, 1 is marked, 0 is
 							// plain. It is compared against the entry's stored line and mark
 							// flags.
-							bool flag = num2 == cadEleLine;
-							uint num3;
-							if (flag)
+							bool active = line == cadEleLine;
+							uint state;
+							if (active)
 							{
-								num3 = 2u;
+								state = 2u;
 							}
 							else
 							{
 								bool marked = pntAtn.Marked;
-								num3 = (marked ? 1u : 0u);
+								state = (marked ? 1u : 0u);
 							}
-							int num4 = this._QdsPntAry.FindPntIdx(pntAtn, num2);
-							bool flag2;
-							if (num4 >= 0)
+							int idx = this._QdsPntAry.FindPntIdx(pntAtn, line);
+							bool rebuild;
+							if (idx >= 0)
 							{
-								GCadPnt cadPnt = this._QdsPntAry.get_CadPnt((uint)num4);
+								GCadPnt cadPnt = this._QdsPntAry.get_CadPnt((uint)idx);
 								this.TestDev(cadPnt);
 								cadPnt.ResetPnt(false);
 								// A state change forces a rebuild even when the point data itself
 								// is unchanged.
-								flag2 = this._CadEle.UpdatePointAtn(num2, cadPnt);
+								rebuild = this._CadEle.UpdatePointAtn(line, cadPnt);
 								bool flag3 = cadPnt.isDirty;
 								if (flag3)
 								{
-									flag2 = true;
+									rebuild = true;
 								}
 								else
 								{
 									bool flag4 = cadPnt.isLine;
 									if (flag4)
 									{
-										bool flag5 = num3 < 2u;
+										bool flag5 = state < 2u;
 										if (flag5)
 										{
-											flag2 = true;
+											rebuild = true;
 										}
 									}
 									else
@@ -292,58 +292,58 @@ namespace GCad
 										bool marked2 = cadPnt.Marked;
 										if (marked2)
 										{
-											bool flag6 = num3 != 1u;
+											bool flag6 = state != 1u;
 											if (flag6)
 											{
-												flag2 = true;
+												rebuild = true;
 											}
 										}
 										else
 										{
-											bool flag7 = num3 > 0u;
+											bool flag7 = state > 0u;
 											if (flag7)
 											{
-												flag2 = true;
+												rebuild = true;
 											}
 										}
 									}
 								}
 								// visuChanged comes first so it always runs, even when a rebuild
 								// is already due.
-								bool flag8 = cadPnt.visuChanged(Adata) || flag2;
+								bool flag8 = cadPnt.visuChanged(Adata) || rebuild;
 								if (flag8)
 								{
-									cadPnt.CreateObjData(flag, pntAtn.Marked);
-									this._QdsPntAry.UpdateCadPnt((uint)num4, cadPnt);
+									cadPnt.CreateObjData(active, pntAtn.Marked);
+									this._QdsPntAry.UpdateCadPnt((uint)idx, cadPnt);
 								}
 							}
 							else
 							{
-								GVisuPoint newVisuPoint = this._CadEle.get_NewVisuPoint(num2);
+								GVisuPoint newVisuPoint = this._CadEle.get_NewVisuPoint(line);
 								GCadPnt gCadPnt = new GCadPnt(pntAtn, newVisuPoint);
 								this.TestDev(gCadPnt);
 								gCadPnt.ResetPnt(false);
 								gCadPnt.visuChanged(Adata);
-								gCadPnt.CreateObjData(flag, pntAtn.Marked);
+								gCadPnt.CreateObjData(active, pntAtn.Marked);
 								GCadPntAry qdsPntAry = this._QdsPntAry;
 								// A point beyond the current array end is appended. Otherwise it
-								// is inserted at its 0-based slot, num2 - 1.
-								bool flag9 = num2 > (uint)qdsPntAry.Count;
+								// is inserted at its 0-based slot, line - 1.
+								bool flag9 = line > (uint)qdsPntAry.Count;
 								if (flag9)
 								{
 									this._QdsPntAry.AddCadPnt(gCadPnt);
 								}
 								else
 								{
-									this._QdsPntAry.InsertCadPnt(num2 - 1u, gCadPnt);
+									this._QdsPntAry.InsertCadPnt(line - 1u, gCadPnt);
 								}
 							}
-							num2 += 1u;
+							line += 1u;
 						}
-						while (num2 <= countCadElePoints);
+						while (line <= countCadElePoints);
 					}
 					// Leftovers can exist whenever the array held entries before this update.
-					bool flag10 = num > 0u;
+					bool flag10 = oldCount > 0u;
 					if (flag10)
 					{
 						this._QdsPntAry.RemoveReseted();
@@ -352,7 +352,7 @@ namespace GCad
 				else
 				{
 					// An element without points leaves an empty array.
-					bool flag11 = num > 0u;
+					bool flag11 = oldCount > 0u;
 					if (flag11)
 					{
 						this._QdsPntAry.ResetAll();
@@ -385,15 +385,15 @@ namespace GCad
 			if (flag)
 			{
 				GQActNomPoint pntAtn = this._CadEle.VisuEle.get_PointAtn(cadEleLine);
-				int num = this._QdsPntAry.FindPntIdx(pntAtn, cadEleLine);
-				bool flag2 = num >= 0;
+				int idx = this._QdsPntAry.FindPntIdx(pntAtn, cadEleLine);
+				bool flag2 = idx >= 0;
 				if (flag2)
 				{
 					GVisuPoint newVisuPoint = this._CadEle.VisuEle.get_NewVisuPoint(cadEleLine);
 					GCadPnt gCadPnt = new GCadPnt(pntAtn, newVisuPoint);
 					gCadPnt.visuChanged(data);
 					gCadPnt.CreateObjData(true, pntAtn.Marked);
-					this._QdsPntAry.UpdateCadPnt((uint)num, gCadPnt);
+					this._QdsPntAry.UpdateCadPnt((uint)idx, gCadPnt);
 					this._QdsPntAry.UpdateNbr();
 				}
 			}
@@ -406,22 +406,22 @@ namespace GCad
 		public void UpdatePntsLoc()
 		{
 			uint countCadElePoints = this.CountCadElePoints;
-			uint num = 0u;
+			uint i = 0u;
 			if (0u < countCadElePoints)
 			{
 				do
 				{
-					GCadPnt cadPnt = this._QdsPntAry.get_CadPnt(num);
+					GCadPnt cadPnt = this._QdsPntAry.get_CadPnt(i);
 					bool flag = cadPnt.visuMode != VisuMode.PntDir;
 					if (flag)
 					{
 						cadPnt.SetLoc(1.0);
 						cadPnt.SetNrm();
-						this._QdsPntAry.UpdateCadPnt(num, cadPnt);
+						this._QdsPntAry.UpdateCadPnt(i, cadPnt);
 					}
-					num += 1u;
+					i += 1u;
 				}
-				while (num < countCadElePoints);
+				while (i < countCadElePoints);
 			}
 		}
 
@@ -454,18 +454,18 @@ namespace GCad
 				bool flag2 = countCadElePoints > 0u;
 				if (flag2)
 				{
-					uint num = 0u;
+					uint i = 0u;
 					if (0u < countCadElePoints)
 					{
 						do
 						{
-							GCadPnt cadPnt = this._QdsPntAry.get_CadPnt(num);
+							GCadPnt cadPnt = this._QdsPntAry.get_CadPnt(i);
 							// Dirty entries are rebuilt on the next UpdatePnts.
 							cadPnt.isDirty = true;
 							cadPnt.Marked = mrk;
-							num += 1u;
+							i += 1u;
 						}
-						while (num < countCadElePoints);
+						while (i < countCadElePoints);
 					}
 				}
 			}
