@@ -271,18 +271,15 @@ namespace GCad
 								// A state change forces a rebuild even when the point data itself
 								// is unchanged.
 								rebuild = this._CadEle.UpdatePointAtn(line, cadPnt);
-								bool flag3 = cadPnt.isDirty;
-								if (flag3)
+								if (cadPnt.isDirty)
 								{
 									rebuild = true;
 								}
 								else
 								{
-									bool flag4 = cadPnt.isLine;
-									if (flag4)
+									if (cadPnt.isLine)
 									{
-										bool flag5 = state < 2u;
-										if (flag5)
+										if (state < 2u)
 										{
 											rebuild = true;
 										}
@@ -292,16 +289,14 @@ namespace GCad
 										bool marked2 = cadPnt.Marked;
 										if (marked2)
 										{
-											bool flag6 = state != 1u;
-											if (flag6)
+											if (state != 1u)
 											{
 												rebuild = true;
 											}
 										}
 										else
 										{
-											bool flag7 = state > 0u;
-											if (flag7)
+											if (state > 0u)
 											{
 												rebuild = true;
 											}
@@ -310,8 +305,7 @@ namespace GCad
 								}
 								// visuChanged comes first so it always runs, even when a rebuild
 								// is already due.
-								bool flag8 = cadPnt.visuChanged(Adata) || rebuild;
-								if (flag8)
+								if (cadPnt.visuChanged(Adata) || rebuild)
 								{
 									cadPnt.CreateObjData(active, pntAtn.Marked);
 									this._QdsPntAry.UpdateCadPnt((uint)idx, cadPnt);
@@ -328,8 +322,7 @@ namespace GCad
 								GCadPntAry qdsPntAry = this._QdsPntAry;
 								// A point beyond the current array end is appended. Otherwise it
 								// is inserted at its 0-based slot, line - 1.
-								bool flag9 = line > (uint)qdsPntAry.Count;
-								if (flag9)
+								if (line > (uint)qdsPntAry.Count)
 								{
 									this._QdsPntAry.AddCadPnt(gCadPnt);
 								}
@@ -343,8 +336,7 @@ namespace GCad
 						while (line <= countCadElePoints);
 					}
 					// Leftovers can exist whenever the array held entries before this update.
-					bool flag10 = oldCount > 0u;
-					if (flag10)
+					if (oldCount > 0u)
 					{
 						this._QdsPntAry.RemoveReseted();
 					}
@@ -352,8 +344,7 @@ namespace GCad
 				else
 				{
 					// An element without points leaves an empty array.
-					bool flag11 = oldCount > 0u;
-					if (flag11)
+					if (oldCount > 0u)
 					{
 						this._QdsPntAry.ResetAll();
 						this._QdsPntAry.RemoveReseted();
@@ -365,8 +356,7 @@ namespace GCad
 				this._QdsPntAry.UpdateConnect(Adata.cnctSpik);
 				this._QdsPntAry.UpdatePath(Ndata.measSeqOn);
 				// The refresh request is cleared only after all array updates have been applied.
-				bool flag12 = Adata.IsToRefresh();
-				if (flag12)
+				if (Adata.IsToRefresh())
 				{
 					Adata.RefreshDone();
 				}
@@ -381,13 +371,11 @@ namespace GCad
 		{
 			uint cadEleLine = this.CadEleLine;
 			uint countCadElePoints = this.CountCadElePoints;
-			bool flag = cadEleLine > 0u && cadEleLine <= countCadElePoints;
-			if (flag)
+			if (cadEleLine > 0u && cadEleLine <= countCadElePoints)
 			{
 				GQActNomPoint pntAtn = this._CadEle.VisuEle.get_PointAtn(cadEleLine);
 				int idx = this._QdsPntAry.FindPntIdx(pntAtn, cadEleLine);
-				bool flag2 = idx >= 0;
-				if (flag2)
+				if (idx >= 0)
 				{
 					GVisuPoint newVisuPoint = this._CadEle.VisuEle.get_NewVisuPoint(cadEleLine);
 					GCadPnt gCadPnt = new GCadPnt(pntAtn, newVisuPoint);
@@ -412,8 +400,7 @@ namespace GCad
 				do
 				{
 					GCadPnt cadPnt = this._QdsPntAry.get_CadPnt(i);
-					bool flag = cadPnt.visuMode != VisuMode.PntDir;
-					if (flag)
+					if (cadPnt.visuMode != VisuMode.PntDir)
 					{
 						cadPnt.SetLoc(1.0);
 						cadPnt.SetNrm();
@@ -447,12 +434,10 @@ namespace GCad
 
 		public void SetMarked(bool mrk)
 		{
-			bool flag = this._CadEle != null;
-			if (flag)
+			if (this._CadEle != null)
 			{
 				uint countCadElePoints = this.CountCadElePoints;
-				bool flag2 = countCadElePoints > 0u;
-				if (flag2)
+				if (countCadElePoints > 0u)
 				{
 					uint i = 0u;
 					if (0u < countCadElePoints)
@@ -493,15 +478,13 @@ namespace GCad
 		public unsafe KOCAISConstructShape* UpdateGeoShape()
 		{
 			KOCAISConstructShape* result = null;
-			bool flag = this._GeoShape == null;
-			if (flag)
+			if (this._GeoShape == null)
 			{
 				this._GeoShape = new GPrsAisShape();
 			}
 			K3DEle* ele = this.VisuEle.Ele;
 			GCadPntAry qdsPntAry = this._QdsPntAry;
-			bool flag2 = this._GeoShape.MakeGeoShape(ele, qdsPntAry) && this._GeoShape.IsValid();
-			if (flag2)
+			if (this._GeoShape.MakeGeoShape(ele, qdsPntAry) && this._GeoShape.IsValid())
 			{
 				result = this._GeoShape.Shape;
 			}
@@ -518,19 +501,15 @@ namespace GCad
 		/// </summary>
 		public void TestDev(GCadPnt p)
 		{
-			bool flag = !this._ActivDevWorker;
-			if (flag)
+			if (!this._ActivDevWorker)
 			{
-				bool flag2 = p.VisuPnt != null;
-				if (flag2)
+				if (p.VisuPnt != null)
 				{
-					bool flag3 = p.VisuPnt.visuMode == VisuMode.DevFromAct;
-					if (flag3)
+					if (p.VisuPnt.visuMode == VisuMode.DevFromAct)
 					{
 						this._ActivDevWorker = true;
 					}
-					bool flag4 = p.VisuPnt.visuMode == VisuMode.DevFromNom;
-					if (flag4)
+					if (p.VisuPnt.visuMode == VisuMode.DevFromNom)
 					{
 						this._ActivDevWorker = true;
 					}

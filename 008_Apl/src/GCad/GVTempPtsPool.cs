@@ -126,14 +126,12 @@ namespace GCad
 		public unsafe KOCAISConstructShape* UpdateGeoShape(K3DEle* geo)
 		{
 			KOCAISConstructShape* result = null;
-			bool flag = this._GeoShape == null;
-			if (flag)
+			if (this._GeoShape == null)
 			{
 				this._GeoShape = new GPrsAisShape();
 			}
 			GCadPntAry tmpPnts = this._tmpPnts;
-			bool flag2 = this._GeoShape.MakeGeoShape(geo, tmpPnts) && this._GeoShape.IsValid();
-			if (flag2)
+			if (this._GeoShape.MakeGeoShape(geo, tmpPnts) && this._GeoShape.IsValid())
 			{
 				result = this._GeoShape.Shape;
 			}
