@@ -79,14 +79,14 @@ namespace Apl
         public bool SetOperDone(string go, [MarshalAs(UnmanagedType.U1)] bool set,
                                 [MarshalAs(UnmanagedType.U1)] bool cre)
         {
-            bool flag3;
+            bool result;
             // Without cre, an unknown name returns false and no signal is touched. Set marks the
             // operation done and Reset marks it pending.
-            int num = cre ? CreateOrOpenOperation(go) : OpenOperation(go);
-            int num2 = num < 0 ? 0 : 1;
-            if (Convert.ToBoolean(num2))
+            int idx = cre ? CreateOrOpenOperation(go) : OpenOperation(go);
+            int opened = idx < 0 ? 0 : 1;
+            if (Convert.ToBoolean(opened))
             {
-                EventWaitHandle handle = WaitHandleAt(num);
+                EventWaitHandle handle = WaitHandleAt(idx);
                 if (set)
                 {
                     handle.Set();
@@ -96,17 +96,17 @@ namespace Apl
                     handle.Reset();
                 }
             }
-            bool flag = Convert.ToBoolean(num2);
-            bool flag2 = flag;
+            bool ok = Convert.ToBoolean(opened);
+            bool flag2 = ok;
             if (flag2)
             {
-                flag3 = true;
+                result = true;
             }
             else
             {
-                flag3 = false;
+                result = false;
             }
-            return flag3;
+            return result;
         }
 
         [return : MarshalAs(UnmanagedType.U1)]
@@ -120,8 +120,8 @@ namespace Apl
         {
             // Opens an existing system-wide event first, so master and slave share one signal
             // under the same name.
-            int num = base.IndexOfKey(go);
-            if (num < 0)
+            int idx = base.IndexOfKey(go);
+            if (idx < 0)
             {
                 EventWaitHandle value = this.TryOpenOperation(go);
                 if (value == null)
@@ -133,9 +133,9 @@ namespace Apl
                 base.Add(go, value);
                 // The index is read again after Add because the sorted list shifts the indices of
                 // later keys.
-                num = base.IndexOfKey(go);
+                idx = base.IndexOfKey(go);
             }
-            return num;
+            return idx;
         }
 
         public unsafe int CreateOrOpenOperation(KName* n)
@@ -149,17 +149,17 @@ namespace Apl
         /// </summary>
         public int OpenOperation(string go)
         {
-            int num = base.IndexOfKey(go);
-            if (num < 0)
+            int idx = base.IndexOfKey(go);
+            if (idx < 0)
             {
                 EventWaitHandle value = this.TryOpenOperation(go);
                 if (value != null)
                 {
                     base.Add(go, value);
-                    num = base.IndexOfKey(go);
+                    idx = base.IndexOfKey(go);
                 }
             }
-            return num;
+            return idx;
         }
 
         [return : MarshalAs(UnmanagedType.U1)]

@@ -47,14 +47,14 @@ namespace Apl
                 K3DEle* k3DEle = ele;
                 if (ele != null)
                 {
-                    uint num = (uint)k3DEle->qtracsy;
+                    uint tracsy = (uint)k3DEle->qtracsy;
                     result = null;
-                    if (num != 0)
+                    if (tracsy != 0)
                     {
                         // The result points into the block whose address is stored in qtracsy, so
                         // it is valid only while that block lives. It is null when there is no
                         // element or qtracsy is zero.
-                        result = (KT33*)(num + 328u);
+                        result = (KT33*)(tracsy + 328u);
                     }
                 }
                 return result;
@@ -326,10 +326,10 @@ namespace Apl
             // This does nothing when there is no element or qtracsy is zero.
             if (ele != null)
             {
-                uint num = (uint)ele->qtracsy;
-                if (num != 0)
+                uint tracsy = (uint)ele->qtracsy;
+                if (tracsy != 0)
                 {
-                    Module1.bhfz(num, tra);
+                    Module1.bhfz(tracsy, tra);
                 }
             }
         }
@@ -495,7 +495,7 @@ namespace Apl
 
         public void UpdCellInSelectedObjects(int dsc, double val)
         {
-            uint num = 1u;
+            uint i = 1u;
             // The loop walks items 1 to Count inclusive and re-reads Count on every pass. An empty
             // buffer is skipped. Every item must be a GQActNomPoint, because any other type yields
             // null here.
@@ -503,32 +503,32 @@ namespace Apl
             {
                 do
                 {
-                    GQTblObj gQTblObj = _Points.get_DataItemAtn(num) as GQActNomPoint;
+                    GQTblObj gQTblObj = _Points.get_DataItemAtn(i) as GQActNomPoint;
                     if (gQTblObj.Marked)
                     {
                         gQTblObj.ValueToFld(dsc, val);
                     }
-                    num = num + 1u;
+                    i = i + 1u;
                 }
-                while (num <= _Points.Count);
+                while (i <= _Points.Count);
             }
         }
 
         public unsafe void UpdCellInSelectedObjects(int dsc, AllUnits un, KStr* s)
         {
-            uint num = 1u;
+            uint i = 1u;
             if (1u <= _Points.Count)
             {
                 do
                 {
-                    GQTblObj gQTblObj = _Points.get_DataItemAtn(num) as GQActNomPoint;
+                    GQTblObj gQTblObj = _Points.get_DataItemAtn(i) as GQActNomPoint;
                     if (gQTblObj.Marked)
                     {
                         gQTblObj.KStringToFld(dsc, un, s);
                     }
-                    num = num + 1u;
+                    i = i + 1u;
                 }
-                while (num <= _Points.Count);
+                while (i <= _Points.Count);
             }
         }
 
