@@ -97,8 +97,7 @@ namespace Apl
                 }
             }
             bool ok = Convert.ToBoolean(opened);
-            bool flag2 = ok;
-            if (flag2)
+            if (ok)
             {
                 result = true;
             }
