@@ -162,17 +162,17 @@ namespace GCad
 		/// </summary>
 		public unsafe void UpdateColorTable() {
 			Module1.bhmd(ColorTbl, 3u, 0.0);
-			double num = default(double);
-			num = _ActiveoTol;
-			Module1.bhmd(ColorTbl, 5u, num);
+			double limit = default(double);
+			limit = _ActiveoTol;
+			Module1.bhmd(ColorTbl, 5u, limit);
 			double outL = default(double);
 			outL = _ActiveuTol;
 			Module1.bhmd(ColorTbl, 1u, outL);
 			// Example: warn 80 and oTol 0.05 give a warning limit of 80 * 0.05 / 100 = 0.04.
-			num = (double)_ActiveWarn * _ActiveoTol / 100.0;
-			Module1.bhmd(ColorTbl, 4u, num);
-			num = (double)_ActiveWarn * _ActiveuTol / 100.0;
-			Module1.bhmd(ColorTbl, 2u, num);
+			limit = (double)_ActiveWarn * _ActiveoTol / 100.0;
+			Module1.bhmd(ColorTbl, 4u, limit);
+			limit = (double)_ActiveWarn * _ActiveuTol / 100.0;
+			Module1.bhmd(ColorTbl, 2u, limit);
 			// These two calls run only after all five limits are set, so they see a complete set
 			// of values.
 			Module1.bhmb(ColorTbl);

@@ -243,11 +243,11 @@ namespace GCad
 				return _partTransp;
 			}
 			set {
-				double num = (value > 0.0) ? ((value < 100.0) ? value : 100.0) : 0.0;
+				double clamped = (value > 0.0) ? ((value < 100.0) ? value : 100.0) : 0.0;
 				// Key 24868 is also used for oTol in the evaluation class; each key applies to its
 				// own record type.
-				SetRVal(24868, num);
-				_partTransp = num;
+				SetRVal(24868, clamped);
+				_partTransp = clamped;
 			}
 		}
 
@@ -256,9 +256,9 @@ namespace GCad
 				return _groupTransp;
 			}
 			set {
-				double num = (value > 0.0) ? ((value < 100.0) ? value : 100.0) : 0.0;
-				SetRVal(25124, num);
-				_groupTransp = num;
+				double clamped = (value > 0.0) ? ((value < 100.0) ? value : 100.0) : 0.0;
+				SetRVal(25124, clamped);
+				_groupTransp = clamped;
 			}
 		}
 
@@ -267,9 +267,9 @@ namespace GCad
 				return _remainTransp;
 			}
 			set {
-				double num = (value > 0.0) ? ((value < 100.0) ? value : 100.0) : 0.0;
-				SetRVal(25380, num);
-				_remainTransp = num;
+				double clamped = (value > 0.0) ? ((value < 100.0) ? value : 100.0) : 0.0;
+				SetRVal(25380, clamped);
+				_remainTransp = clamped;
 			}
 		}
 
@@ -279,9 +279,9 @@ namespace GCad
 			}
 			set {
 				// The scale is clamped to 0.1 to 10; for example, 0.02 is stored as 0.1.
-				double num = (value > 0.1) ? ((value < 10.0) ? value : 10.0) : 0.1;
-				SetRVal(25892, num);
-				_imageScale = num;
+				double clamped = (value > 0.1) ? ((value < 10.0) ? value : 10.0) : 0.1;
+				SetRVal(25892, clamped);
+				_imageScale = clamped;
 			}
 		}
 

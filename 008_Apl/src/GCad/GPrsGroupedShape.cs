@@ -55,11 +55,11 @@ namespace GCad
     //! function to add definition of collection of shapes, which will be displayed
     public virtual unsafe KOCGroup* AddGroup(KOCGroup* grp)
     {
-      KOCAISGroupedShape* num = _myShape;
+      KOCAISGroupedShape* shape = _myShape;
       // After every change to the group tree, the root and then the groups of the cached display
       // shape are refreshed, so the display follows the data.
-      KOCGroup* result = OcasNative.AddGroup(*(void**)((byte*)num + 20), grp);
-      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)num + 4);
+      KOCGroup* result = OcasNative.AddGroup(*(void**)((byte*)shape + 20), grp);
+      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)shape + 4);
       OcasNative.UpdateRoot(cachedShape);
       OcasNative.UpdateGroups(cachedShape);
       return result;
@@ -68,9 +68,9 @@ namespace GCad
     //! function to merge a definition of collection of shapes, which will be displayed
     public virtual unsafe KOCGroup* MergeGroup(KOCGroup* grp)
     {
-      KOCAISGroupedShape* num = _myShape;
-      KOCGroup* result = OcasNative.MergeGroup(*(void**)((byte*)num + 20), grp);
-      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)num + 4);
+      KOCAISGroupedShape* shape = _myShape;
+      KOCGroup* result = OcasNative.MergeGroup(*(void**)((byte*)shape + 20), grp);
+      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)shape + 4);
       OcasNative.UpdateRoot(cachedShape);
       OcasNative.UpdateGroups(cachedShape);
       return result;
@@ -79,9 +79,9 @@ namespace GCad
     //! function to remove child group
     public virtual unsafe void RemoveGroup(KOCGroup* grp)
     {
-      KOCAISGroupedShape* num = _myShape;
-      OcasNative.RemoveGroup(*(void**)((byte*)num + 20), grp);
-      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)num + 4);
+      KOCAISGroupedShape* shape = _myShape;
+      OcasNative.RemoveGroup(*(void**)((byte*)shape + 20), grp);
+      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)shape + 4);
       OcasNative.UpdateRoot(cachedShape);
       OcasNative.UpdateGroups(cachedShape);
     }
@@ -115,9 +115,9 @@ namespace GCad
     //! function to remove child group
     public unsafe void DestroyGroup(KOCGroup* grp)
     {
-      KOCAISGroupedShape* num = _myShape;
-      OcasNative.DestroyGroup(*(void**)((byte*)num + 20), grp);
-      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)num + 4);
+      KOCAISGroupedShape* shape = _myShape;
+      OcasNative.DestroyGroup(*(void**)((byte*)shape + 20), grp);
+      AIS_GroupedShape* cachedShape = *(AIS_GroupedShape**)((byte*)shape + 4);
       OcasNative.UpdateRoot(cachedShape);
       OcasNative.UpdateGroups(cachedShape);
     }

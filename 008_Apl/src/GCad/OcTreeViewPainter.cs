@@ -45,7 +45,7 @@ namespace GCad
       // double-buffering.
       public void Resize()
       {
-          Bitmap num1;
+          Bitmap bitmap;
       // Get the size of the view.
       Size _size = _treeView.MSize;
       // Reallocates only when the size changed; a zero width or height leaves the current bitmap
@@ -57,18 +57,18 @@ namespace GCad
       if((_size.Width != 0) && (_size.Height != 0))
       {
           // The graphics is disposed before the bitmap it was created from.
-          Graphics num2 = _graphics;
-      if (num2 != null)
-      num2.Dispose();
+          Graphics graphics = _graphics;
+      if (graphics != null)
+      graphics.Dispose();
       _graphics = null;
-          Bitmap num3 = _bitmap;
-      if (num3 != null)
-      num3.Dispose();
+          Bitmap oldBitmap = _bitmap;
+      if (oldBitmap != null)
+      oldBitmap.Dispose();
       _bitmap = null;
-      num1 = new Bitmap(_size.Width, _size.Height);
-      _bitmap = num1;
+      bitmap = new Bitmap(_size.Width, _size.Height);
+      _bitmap = bitmap;
       // We create a graphics object from the new bitmap.
-      _graphics = Graphics.FromImage((Image)num1);
+      _graphics = Graphics.FromImage((Image)bitmap);
       }
       }
       }
