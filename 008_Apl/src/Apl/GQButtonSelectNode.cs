@@ -146,19 +146,15 @@ public class GQButtonSelectNode : System.IDisposable
     public void UpdDefaultRowCol(GXmlElement x, [MarshalAs(UnmanagedType.U1)] bool swap)
     {
         GXmlElement xele;
-        int num5 = x.GetI4Attr("Row", 0);
-        _Button.Row = num5;
+        _Button.Row = x.GetI4Attr("Row", 0);
         // The row is read back from the button so the clamp below applies to the value the button
         // actually holds.
         int row = _Button.Row;
         // Row is at least 1: a missing "Row" attribute reads as 0 and becomes 1, while 3 stays 3.
-        int num4 = ((row > 1) ? row : 1);
-        _Button.Row = num4;
-        int num6 = x.GetI4Attr("Column", 0);
-        _Button.Column = num6;
+        _Button.Row = ((row > 1) ? row : 1);
+        _Button.Column = x.GetI4Attr("Column", 0);
         int column = _Button.Column;
-        int num3 = ((column > 1) ? column : 1);
-        _Button.Column = num3;
+        _Button.Column = ((column > 1) ? column : 1);
         // Swapping happens after clamping, so both values are already at least 1; Row 2, Column 5
         // becomes Row 5, Column 2.
         if (swap)
