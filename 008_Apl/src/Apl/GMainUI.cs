@@ -192,13 +192,13 @@ public partial class GMainUI : GUI
 	{
 		// A true result is confirmed by a second check after 400 ms, so a state that has only
 		// briefly drained is not reported as finished.
-		bool num = MainLSE.NoMoreToExecute();
-		if (num)
+		bool done = MainLSE.NoMoreToExecute();
+		if (done)
 		{
 			Module1.Sleep(400u);
-			num = MainLSE.NoMoreToExecute();
+			done = MainLSE.NoMoreToExecute();
 		}
-		return num;
+		return done;
 	}
 
 	public int KeyCmd()
@@ -368,8 +368,8 @@ public partial class GMainUI : GUI
 		GCad.GPrsGroupedShape groupedShape = NPtMeasPageGroupedShape();
 		// The label is copied only when a shape is selected; the return value tells the caller
 		// whether the label was filled.
-		bool num = groupedShape != null;
-		if (num)
+		bool hasShape = groupedShape != null;
+		if (hasShape)
 		{
 			KOCXDEDoc* doc = groupedShape.Doc;
 			checked
@@ -378,7 +378,7 @@ public partial class GMainUI : GUI
 				Module1.aqqt(label, (KString*)(unchecked((nint)doc) + 8L));
 			}
 		}
-		return num;
+		return hasShape;
 	}
 
 	protected override GSysMainWindow CreateMainWindow()
