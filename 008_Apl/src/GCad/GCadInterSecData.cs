@@ -279,7 +279,7 @@ namespace GCad
 		public uint NextStep([MarshalAs(UnmanagedType.U1)] bool fwd)
 		{
 			double a;
-			uint flag = 0;
+			uint stepKind = 0;
 
 			// Modes 1 to 3 move the centre along X, Y or Z; in mode 1 a face shifts its distance
 			// instead. Modes 4 to 6 rotate, 7 and 8 resize, and 9 moves a plane along its normal.
@@ -290,19 +290,19 @@ namespace GCad
 						if (PTransStep != 0) {
 							if (IsPlaOrCyl())	PX = (PTransStep) * (a) + PX;
 							else if (IsFaceType())	FDist = (PTransStep) * (a) + FDist;
-							flag = 1;
+							stepKind = 1;
 						}
 						break;
 					case 2:
 						if (PTransStep != 0) {
 							if (IsPlaOrCyl()) PY = (PTransStep) * (a) + PY;						
-							flag = 1;
+							stepKind = 1;
 						}
 						break;
 					case 3:
 						if (PTransStep != 0) {
 							if (IsPlaOrCyl()) PZ = (PTransStep) * (a) + PZ;				
-							flag = 1;
+							stepKind = 1;
 						}
 						break;
 					case 4:
@@ -312,7 +312,7 @@ namespace GCad
 							if (IsPlaOrCyl()) StepRotSec(fwd);			
 							// Returns 1 after a move and 2 after a rotation. The resize modes 7
 							// and 8 return 0 even when they change a size.
-							flag = 2;
+							stepKind = 2;
 						}
 						break;
 					case 7:
@@ -337,13 +337,13 @@ namespace GCad
 								PY = PJ*(a)*((PTransStep))+PY;
 								PZ = PK*(a)*((PTransStep))+PZ;
 							}
-							flag = 1;
+							stepKind = 1;
 						}
 						break;
 				}
 			}
 
-			return flag;
+			return stepKind;
 		}	// NextStep
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool ZoomMode()
