@@ -304,8 +304,8 @@ namespace Apl
         /// </summary>
         public bool WaitForOperDone(string go, int timout)
         {
-            int num = OpenOperation(go);
-            return num >= 0 && WaitHandleAt(num).WaitOne(timout < 0 ? System.Threading.Timeout.Infinite : timout);
+            int idx = OpenOperation(go);
+            return idx >= 0 && WaitHandleAt(idx).WaitOne(timout < 0 ? System.Threading.Timeout.Infinite : timout);
         }
     }
 }

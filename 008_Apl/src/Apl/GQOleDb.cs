@@ -159,8 +159,8 @@ namespace Apl
 			// Children are addressed 1-based, so the loop runs from 1 to Childs inclusive; for
 			// example, 3 children give i = 1, 2, 3.
 			uint i = 1;
-			uint num = (uint)sqlc.Childs;
-			for (; i <= num; i++)
+			uint count = (uint)sqlc.Childs;
+			for (; i <= count; i++)
 			{
 				sqxe = sqlc.get_XmlEleAt(i);
 				if (sqxe != null)

@@ -100,21 +100,21 @@ namespace Apl
 
 		public unsafe void GetEleName(KQName* elenam)
 		{
-			KQDBEle* ptr = this._Ele;
+			KQDBEle* ele = this._Ele;
 			// The KQDBDvc block starts 716 bytes into the element, and its name 12 bytes into that
 			// block. With no element set, both pointers stay null and are still passed on.
-			KQDBDvc* ptr2 = (ptr != null) ? (KQDBDvc*)((byte*)ptr + 716) : null;
-			KName* ptr3;
-			if (ptr2 != null)
+			KQDBDvc* dvc = (ele != null) ? (KQDBDvc*)((byte*)ele + 716) : null;
+			KName* dvcName;
+			if (dvc != null)
 			{
-				ptr3 = (KName*)((byte*)ptr2 + 12);
+				dvcName = (KName*)((byte*)dvc + 12);
 			}
 			else
 			{
-				ptr3 = (KName*)null;
+				dvcName = (KName*)null;
 			}
-			Module1.aqwv((KName*)((byte*)elenam + 12), ptr3);
-			Module1.aqyi(elenam, (KIQNamBlk*)ptr2);
+			Module1.aqwv((KName*)((byte*)elenam + 12), dvcName);
+			Module1.aqyi(elenam, (KIQNamBlk*)dvc);
 		}
 
 		public void ClearEvas()

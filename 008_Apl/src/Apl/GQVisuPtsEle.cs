@@ -560,22 +560,22 @@ namespace Apl
             _DBs = null;
             // The raw 100-byte block is freed in the finally if aqxk throws, so a failed
             // initialisation leaks nothing. If the allocation returns null, _EleName stays null.
-            KQName* ptr = (KQName*)Module1.@new(100u);
-            bool flag = false;
-            KQName* ptr2;
+            KQName* mem = (KQName*)Module1.@new(100u);
+            bool ok = false;
+            KQName* eleName;
             try
             {
-                ptr2 = (ptr != null) ? Module1.aqxk(ptr, 1) : null;
-                flag = true;
+                eleName = (mem != null) ? Module1.aqxk(mem, 1) : null;
+                ok = true;
             }
             finally
             {
-                if (!flag)
+                if (!ok)
                 {
-                    Module1.delete(ptr);
+                    Module1.delete(mem);
                 }
             }
-            _EleName = ptr2;
+            _EleName = eleName;
             _CsyName = null;
             _Ele = null;
             _PtsProjMode = PtsProjModes.PtsProjOff;
