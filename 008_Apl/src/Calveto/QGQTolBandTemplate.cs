@@ -314,10 +314,10 @@ namespace Calveto {
 				}
 			}
 
-			int num = (int)LinkSegments();
+			int segCount = (int)LinkSegments();
 
 			// Painting starts at index 1.
-			for (int i = 1; i < num;  i++) {
+			for (int i = 1; i < segCount;  i++) {
 
 				GQTolBandSeg seg = this[(uint)i];
 
