@@ -50,9 +50,9 @@ namespace GCad
 				return _ActivePrbrad * 0.5;
 			}
 			set {
-				double num = value * 2.0;
-				_ActivePrbrad = num;
-				SetRVal(25380, num);
+				double diameter = value * 2.0;
+				_ActivePrbrad = diameter;
+				SetRVal(25380, diameter);
 			}
 		}
 
