@@ -9,6 +9,7 @@ using GSys;
 using Microsoft.VisualBasic;
 using CyveRio;
 using OCAS;
+using static GCad.Cad.DbConstants;
 
 namespace GCad
 {
@@ -161,18 +162,18 @@ namespace GCad
 		/// and 4 and 2 are warning limits taken as a percentage of them.
 		/// </summary>
 		public unsafe void UpdateColorTable() {
-			Module1.bhmd(ColorTbl, 3u, 0.0);
+			Module1.bhmd(ColorTbl, (uint)ColorMap.ERR, 0.0);
 			double limit = default(double);
 			limit = _ActiveoTol;
-			Module1.bhmd(ColorTbl, 5u, limit);
+			Module1.bhmd(ColorTbl, (uint)ColorMap.OTol, limit);
 			double outL = default(double);
 			outL = _ActiveuTol;
-			Module1.bhmd(ColorTbl, 1u, outL);
+			Module1.bhmd(ColorTbl, (uint)ColorMap.UTol, outL);
 			// Example: warn 80 and oTol 0.05 give a warning limit of 80 * 0.05 / 100 = 0.04.
 			limit = (double)_ActiveWarn * _ActiveoTol / 100.0;
-			Module1.bhmd(ColorTbl, 4u, limit);
+			Module1.bhmd(ColorTbl, (uint)ColorMap.OWarn, limit);
 			limit = (double)_ActiveWarn * _ActiveuTol / 100.0;
-			Module1.bhmd(ColorTbl, 2u, limit);
+			Module1.bhmd(ColorTbl, (uint)ColorMap.UWarn, limit);
 			// These two calls run only after all five limits are set, so they see a complete set
 			// of values.
 			Module1.bhmb(ColorTbl);
