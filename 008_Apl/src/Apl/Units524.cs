@@ -202,7 +202,7 @@ namespace Apl
                 // result upward through OnGrid12255. Example: dm -7 with _AutoRaster 4 gives 1.75
                 // before snapping. If _AutoRaster is zero or negative, the raster set by SetRaster
                 // stays unchanged.
-                double step = Math.Abs((float)((double)((float)dm))) / ((double)((float)intervals));
+                double step = Math.Abs(dm) / ((double)((float)intervals));
                 this._Raster = Convert.ToSingle(Module1.OnGrid12255(step, R8GridCtrl.Up));
             }
         }
@@ -529,7 +529,7 @@ namespace Apl
             int wide;
             // A screen range no wider than Module1.aadx is rejected. The old p1/p2 are then kept,
             // but ScaleOk turns false.
-            if (Math.Abs((float)((double)((float)(p1 - p2)))) > Module1.aadx)
+            if (Math.Abs((float)(p1 - p2)) > Module1.aadx)
             {
                 wide = 1;
             }
@@ -609,7 +609,7 @@ namespace Apl
             float rev;
             // Ranges no wider than Module1.aadx mark the scale as not ok and leave m1/m2
             // unchanged. That keeps P and M away from a zero divisor once ScaleOk is checked.
-            float span = Math.Abs((float)((double)((float)(m1 - m2))));
+            float span = Math.Abs((float)(m1 - m2));
             if (span > Module1.aadx)
             {
                 wide = 1;
@@ -1067,7 +1067,7 @@ namespace Apl
             {
                 float m1 = this[axc].GetM1();
                 float m2 = this[axc].GetM2();
-                float offset = Convert.ToSingle(((double)Math.Abs((float)((double)((float)(m2 - m1)))))*((double)pos));
+                float offset = Convert.ToSingle(((double)Math.Abs((float)(m2 - m1)))*((double)pos));
                 float crossing = this[axc].IsRev() ? Convert.ToSingle(m2 - offset) : Convert.ToSingle(offset + m1);
                 if (axc != GSPBasePlot.Ax.Yax)
                 {
