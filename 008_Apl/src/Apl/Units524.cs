@@ -215,7 +215,6 @@ namespace Apl
 
         public void SetLabel(int nkm, bool rtz, float ofs, float phi)
         {
-            int nachKomma;
             int decimals;
             // Negative decimal counts are clamped to 0, so the -1 set by the constructor only
             // remains until SetLabel is first called.
@@ -227,8 +226,7 @@ namespace Apl
             {
                 decimals = 0;
             }
-            nachKomma = decimals;
-            this._NachKomma = nachKomma;
+            this._NachKomma = decimals;
             this._RemTraZ = rtz;
             this._LabelOfs = ofs;
             this._LabelDir = phi;
