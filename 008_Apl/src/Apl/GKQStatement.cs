@@ -587,15 +587,13 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool Parse()
       {
-          bool dummy = Module1.atov(this._Statement, 0);
-         return dummy;
+          return Module1.atov(this._Statement, 0);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool ParseCXC(uint n)
       {
-          bool dummy = Module1.bgts(this._Statement,n);
-         return dummy;
+          return Module1.bgts(this._Statement,n);
       }
       #endregion
 
@@ -752,8 +750,7 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool GetSymName(DBs.KQName* sna)
       {
-          bool dummy = Module1.atmm(StmBase, sna);
-          return dummy;
+          return Module1.atmm(StmBase, sna);
       }
 
       public unsafe int AddArgKwd(uint n)
@@ -797,22 +794,19 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool FindNext(KString* s,uint* bgn,uint* end, uint ofs,[MarshalAs(UnmanagedType.U1)]  bool mca)
       {
-          bool dummy = Module1.bgug(StmDsc, s, bgn, end, ofs, mca);
-          return dummy;
+          return Module1.bgug(StmDsc, s, bgn, end, ofs, mca);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public override unsafe bool GetMaskName(KString* m, int* i)
       {
-          bool dummy = Module1.atpj(_Statement, m, i);
-          return dummy;
+          return Module1.atpj(_Statement, m, i);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public override unsafe bool GetDialogPageName(DBs.KQName* n)
       {
-          bool dummy = Module1.atpl(_Statement, n);
-          return dummy;
+          return Module1.atpl(_Statement, n);
       }
 
       public override string GetAttrListXml()
@@ -873,23 +867,20 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool SetKSVal(int dsc,KString* s)
       {
-          bool dummy = Module1.bgtx(this._Statement, dsc, s);
-         return dummy;
+          return Module1.bgtx(this._Statement, dsc, s);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool GetKSVal(int dsc, KString* s)
       {
           int fld = Module1.bguc(this._Statement, dsc);
-          bool dummy = Module1.atnb(StmDsc, (uint)fld, s);
-          return dummy;
+          return Module1.atnb(StmDsc, (uint)fld, s);
       }
 
       public unsafe uint GetFldSLen(int dsc)
       {
           int fld = Module1.bguc(this._Statement, dsc);
-          uint len = (uint)(Module1.bgtk(StmBase, (uint)fld));
-         return len;
+          return (uint)(Module1.bgtk(StmBase, (uint)fld));
       }
       #region =====  Zeichenkettfelder  =====
       public override unsafe int GetNthSDsc(uint n)
