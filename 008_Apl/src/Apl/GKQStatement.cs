@@ -564,15 +564,15 @@ namespace Apl
       public unsafe uint AddKeyWords()
       {
 
-         bool dummy = Module1.bgtu( this._Statement);
+         bool ok = Module1.bgtu( this._Statement);
          // The native bool result is passed on as 1 or 0.
-         return (uint)(dummy ? 1 : 0);
+         return (uint)(ok ? 1 : 0);
       }
 
       public unsafe uint RmvKeyWords()
       {
-          bool dummy = Module1.bgtv(this._Statement);
-         return (uint)(dummy ? 1 : 0);
+          bool ok = Module1.bgtv(this._Statement);
+         return (uint)(ok ? 1 : 0);
       }
 
       public unsafe uint ToggleKwds()
