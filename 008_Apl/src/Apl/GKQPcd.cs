@@ -56,8 +56,7 @@ namespace Apl
 		/// </summary>
 		public override bool StringOk( int dsc, string s )
 		{
-			bool ret = true;
-			return ret;
+			return true;
 
 		}
 

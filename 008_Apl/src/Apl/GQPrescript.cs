@@ -410,8 +410,7 @@ namespace Apl
 		{
 			get 
 			{
-				IntPtr hw = (IntPtr)_WndHandle;
-				return hw;
+				return (IntPtr)_WndHandle;
 			}
 		}
 

@@ -32,8 +32,7 @@ namespace Apl
 
         public override bool SetNthValue(GQTolBandSeg.TypCol n, string s)
         {
-            bool ok = base.SetNthValue(n, s);
-            return ok;
+            return base.SetNthValue(n, s);
         }
     }
 
