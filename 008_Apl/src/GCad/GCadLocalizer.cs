@@ -90,8 +90,7 @@ public partial class GCadLocalizer
 	public static System.Boolean ContainedInDB(GSys.GSysString name)
 	{
 		GSys.GSysString gsysStr = DrarenoSyssrv.GetSysSrv().LoadGSysStr(name);
-		System.Boolean result = ((object)gsysStr != null && gsysStr.Length >= 1);
-		return result;
+		return ((object)gsysStr != null && gsysStr.Length >= 1);
 	}
 
 	/// <summary>
@@ -287,8 +286,7 @@ public class GSessionIterator
 				if (_index > _session.Count)
 					break;
 			}
-		System.Boolean result = ((IntPtr)_next != IntPtr.Zero);
-		return result;
+		return ((IntPtr)_next != IntPtr.Zero);
 	}
 
 	public GSessionIterator(GSession s)
