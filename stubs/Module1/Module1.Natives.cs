@@ -1,4 +1,4 @@
-// Stand-in for the native kernel functions that 008 calls through Module1 and that no job reaches: declared as the
+// Stand-in for the native kernel functions that 008 calls through Module1 and that no run of the program reaches: declared as the
 // code calls them (parameters from the arguments, result from the use), bound to the absent kernel library.
 using System.Runtime.InteropServices; using DBs; using OCAS; using IppDME;
 internal unsafe partial class Module1

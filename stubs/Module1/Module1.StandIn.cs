@@ -1,4 +1,4 @@
-// Stand-in for the native kernel functions of 008's Module1 that the start and the jobs reach: the kernel heap,
+// Stand-in for the native kernel functions of 008's Module1 that the start and the program's pages reach: the kernel heap,
 // the singletons, strings and names and the obfuscated getters (forwarders to Module1's own
 // readable getters). Plain working bodies on the kernel layouts (see stubs/Native/KernelHeap.cs).
 using System;

@@ -1,4 +1,4 @@
-/* Stand-in for the Win32 calls (kernel32, user32, gdi32) that GSys's Module1 makes on its job paths.
+/* Stand-in for the Win32 calls (kernel32, user32, gdi32) that GSys's Module1 makes on the paths the program runs.
    Not Windows: ExitProcess ends the process (the command box's F4), Sleep waits, and the image
    calls load nothing, so GSys falls back to its own placeholder images. */
 #include <stdlib.h>
