@@ -386,7 +386,7 @@ namespace Svg
 			// Has to be done in reverse order, otherwise removing shifts the indices of the following shapes
 			for(int i = this.Count - 1; i >= 0; i--)
 			{
-				BaseShape b = (BaseShape)this[i];
+				BaseShape b = this[i];
 				if(b.IsSelected)
 				{
 					this.RemoveAt(i);
@@ -415,7 +415,7 @@ namespace Svg
 			// Has to be done in reverse order, otherwise removing shifts the indices of the following shapes
 			for(int i = (this.Count)-1; i>=0; i--)
 			{
-				BaseShape b = (BaseShape)this[i];
+				BaseShape b = this[i];
 				if(b.IsSelected)
 				{
 					// Inserting at 0 while walking backwards restores the original order.
@@ -437,7 +437,7 @@ namespace Svg
 			// Has to be done in reverse order, otherwise removing shifts the indices of the following shapes
 			for(int i = this.Count -1; i>=0; i--)
 			{
-				BaseShape b = (BaseShape)this[i];
+				BaseShape b = this[i];
 				if(b.IsSelected)
 				{
 					li.Insert(0, b);

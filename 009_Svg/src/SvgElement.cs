@@ -110,7 +110,7 @@ namespace Svg {
 				}
 			set {
 				
-				System.Drawing.Point p = (System.Drawing.Point)value;
+				System.Drawing.Point p = value;
 				float[] f = transMatrix.Elements;
 				// Keeps rotation and scale and replaces only the offset.
 				transMatrix = new System.Drawing.Drawing2D.Matrix(f[0],f[1],f[2],f[3],p.X,p.Y);

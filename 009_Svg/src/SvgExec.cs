@@ -296,7 +296,7 @@ namespace Svg
 					val.FormatMe(defsNode);
 				}
 
-				xn.AppendChild((XmlNode)defsNode);
+				xn.AppendChild(defsNode);
 			}
 			return xn;
 		}

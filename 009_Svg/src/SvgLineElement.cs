@@ -160,7 +160,7 @@ namespace Svg
 			// stored coordinates.
 			set
 			{
-				Point val = (Point) value;
+				Point val = value;
 				props.Set("x1", val.X.ToString(CultureInfo.InvariantCulture));
 				props.Set("y1", val.Y.ToString(CultureInfo.InvariantCulture));
 				CreateRegion();
@@ -182,7 +182,7 @@ namespace Svg
 			}
 			set
 			{
-				Point val = (Point) value;
+				Point val = value;
 				props.Set("x2",  val.X.ToString(CultureInfo.InvariantCulture));
 				props.Set("y2", val.Y.ToString(CultureInfo.InvariantCulture));
 				CreateRegion();

@@ -167,9 +167,9 @@ namespace Svg
 
 			// Numbers are taken in pairs. An odd last number is dropped, and coordinates are cut
 			// to whole numbers by the int cast.
-			Point[] pointsA=new Point[(int)a.Length/2];
+			Point[] pointsA=new Point[a.Length/2];
 			int j=0;
-			for (int i = 0; i < ((int)a.Length/2*2); i=i+2)
+			for (int i = 0; i < (a.Length/2*2); i=i+2)
 			{
 				float x=SvgValue.GetFloat(a[i]);
 				float y=SvgValue.GetFloat(a[i+1]);

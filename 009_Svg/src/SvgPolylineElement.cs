@@ -181,7 +181,7 @@ namespace Svg
 			
 			// Each further pair adds a segment from the previous point. The figure is never
 			// closed, and a dangling odd number is ignored.
-			for (int i = 2; i < ((int)a.Length/2*2); i=i+2)
+			for (int i = 2; i < (a.Length/2*2); i=i+2)
 			{
 				//adding points and lines to path
 				x=SvgValue.GetFloat(a[i]);

@@ -125,7 +125,7 @@ namespace Svg
 			}
 			set
 			{
-				Size val = (Size) value;
+				Size val = value;
 				// Width and height are written with the current culture here, unlike the invariant
 				// culture used elsewhere.
 				props.Set("width", val.Width.ToString());

@@ -129,7 +129,7 @@ namespace Svg
 			}
 			set
 			{
-				Point val = (Point) value;
+				Point val = value;
 				
 				props.Set("x", val.X.ToString(CultureInfo.InvariantCulture));
 				props.Set("y", val.Y.ToString(CultureInfo.InvariantCulture));
@@ -152,7 +152,7 @@ namespace Svg
 			{
 				// The font is written back as family and size only, so style such as bold is not
 				// stored in the properties.
-				F = (Font)value;
+				F = value;
 				props.Set("font-family", F.FontFamily.Name);
 				props.Set("font-size", F.Size.ToString(CultureInfo.InvariantCulture));
 				CreateRegion();

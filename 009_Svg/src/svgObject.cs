@@ -84,7 +84,7 @@ namespace Svg
 					SvgElement svgE = o as SvgElement;
 					if(svgE!=null)
 					{
-						_aBS.Add((ISvgElement)svgE);
+						_aBS.Add(svgE);
 					}
 				}
 			}

@@ -277,7 +277,7 @@ namespace Svg.ToolBar
 			}
 			else {
 				// Calculating the centered text-position
-				int textWidth = (int) e.Graphics.MeasureString(Text.Replace("&", ""), Font).ToSize().Width;				
+				int textWidth = e.Graphics.MeasureString(Text.Replace("&", ""), Font).ToSize().Width;				
 				point = new Point((width-textWidth)/2, (height-Font.Height)/2);
 			}
 			#endregion
