@@ -400,7 +400,7 @@ namespace RalreRix
       {
          if (!_disposing)
          {
-            IServiceProvider serviceProvider = this.host as System.IServiceProvider;
+            IServiceProvider serviceProvider = this.host;
             ISelectionService selectionService = (ISelectionService)serviceProvider.GetService(typeof(ISelectionService));
             // Assumes this page sits two levels below a ViewDesign; any other parent chain throws
             // here.
@@ -419,7 +419,7 @@ namespace RalreRix
       { 
          if (!_disposing)
          {
-            IServiceProvider serviceProvider = this.host as System.IServiceProvider;
+            IServiceProvider serviceProvider = this.host;
             ISelectionService selectionService = (ISelectionService)serviceProvider.GetService(typeof(ISelectionService));
             System.Collections.ICollection selectedCollection = null;
             if (selectionService != null)

@@ -1245,7 +1245,7 @@ namespace RalreRix
 			#region Get the node
 			TreeNode dragNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
 			Point pt = tvwMain.PointToClient(new Point(e.X, e.Y));
-			dstTreeNode = (TreeNode)tvwMain.GetNodeAt(pt);
+			dstTreeNode = tvwMain.GetNodeAt(pt);
 			if (dstTreeNode == null)
 			{
 				e.Effect = DragDropEffects.None;
@@ -1365,7 +1365,7 @@ namespace RalreRix
 			if (e.Data.GetDataPresent(typeof(TreeNode)))
 			{
 				Point pt = tvwMain.PointToClient(new Point(e.X, e.Y));
-				TreeNode tnTarget = (TreeNode)tvwMain.GetNodeAt(pt);
+				TreeNode tnTarget = tvwMain.GetNodeAt(pt);
                 TreeNode tnSource = (TreeNode)e.Data.GetData(typeof(TreeNode));
 				if (_insState != InsertState.None)
 				{
@@ -1386,7 +1386,7 @@ namespace RalreRix
 								// TreeNode.Clone copies the Tag reference, so NewXmlNode is still
 								// the source's own XML node. The deep copy made here is what gets
 								// inserted, and the source node is what the Move branch removes.
-								XmlNode CloneXmlNode = (XmlNode)NewXmlNode.Clone();
+								XmlNode CloneXmlNode = NewXmlNode.Clone();
 
 								// Get the destination xmlnode
 								XmlNode TargetXmlNode = tnTarget.Parent != null ? (XmlNode)tnTarget.Parent.Tag : null;

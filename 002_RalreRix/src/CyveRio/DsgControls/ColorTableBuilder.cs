@@ -722,7 +722,7 @@ namespace CyveRio.DsgControls
                         {
                             ValueColors vNext = valList.GetByIndex(i + 1) as ValueColors;
 
-                            Color cw = (Color)vNext.LowerColor;
+                            Color cw = vNext.LowerColor;
                             float nextValue = (float)vNext.Value;
 
                             //compute the interval bar
@@ -878,7 +878,7 @@ namespace CyveRio.DsgControls
                 // height centres the column on x.
                 g.DrawString(sa, font, brs,
                     x1 - ss.Height / 2,
-                    y2 - (int)rotAngle,
+                    y2 - rotAngle,
                     sf1);
             }
             else

@@ -306,7 +306,7 @@ namespace CyveRio.DsgControls
         XmlNode xt0 = xObj.SelectSingleNode("ToolTip");
         if (xt0 != null)
         {
-           XmlElement xTxt = (XmlElement)xt0[activeLng];
+           XmlElement xTxt = xt0[activeLng];
            if (xTxt != null)
            {
              string sTxt = xTxt.InnerText.Trim();
@@ -337,7 +337,7 @@ namespace CyveRio.DsgControls
      XmlNode xt = xObj.SelectSingleNode("Text");
      if (xt != null)
      {
-        XmlElement xTxt = (XmlElement) xt[activeLng];
+        XmlElement xTxt = xt[activeLng];
         if (xTxt != null)
         {
            string sTxt = xTxt.InnerText.Trim();

@@ -477,7 +477,7 @@ namespace RalreRix.QControls
 		/// </summary>
 		public void ParseTableHeader (XmlNode xn)
 		{
-			x = xn.SelectSingleNode("TableHeader") as XmlNode;
+			x = xn.SelectSingleNode("TableHeader");
 			if (x != null)
 				headerList = new TableHeaderList(x);
 		}
@@ -540,7 +540,7 @@ namespace RalreRix.QControls
 		{
 			try
 			{
-				x = xn.SelectSingleNode("ItemList") as XmlNode;
+				x = xn.SelectSingleNode("ItemList");
 				if (x != null)
 				{
 					itemList = new ItemList();
@@ -554,7 +554,7 @@ namespace RalreRix.QControls
 		{
 			try
 			{
-				x = xn.SelectSingleNode("PopupList") as XmlNode;
+				x = xn.SelectSingleNode("PopupList");
 				if (x != null)
 				{
 					popupList = new PopupList();
@@ -598,7 +598,7 @@ namespace RalreRix.QControls
 		{
 			try
 			{
-				XmlNode xnSel = xn.SelectSingleNode("OnChecked") as XmlNode;
+				XmlNode xnSel = xn.SelectSingleNode("OnChecked");
 				if (xnSel != null)
 				{
 					if (xnSel.HasChildNodes && xnSel.FirstChild.GetType() == typeof(XmlElement))
@@ -634,7 +634,7 @@ namespace RalreRix.QControls
 		{
 			try
 			{
-				XmlNode xnSel = xn.SelectSingleNode("OnUnchecked") as XmlNode;
+				XmlNode xnSel = xn.SelectSingleNode("OnUnchecked");
 				if (xnSel != null)
 				{
 					if (xnSel.HasChildNodes && xnSel.FirstChild.GetType() == typeof(XmlElement))
@@ -661,7 +661,7 @@ namespace RalreRix.QControls
 		{
 			try
 			{
-				x = xn.SelectSingleNode("PictList") as XmlNode;
+				x = xn.SelectSingleNode("PictList");
 				if (x != null)
 				{
 					pictList = new PictList();
@@ -675,7 +675,7 @@ namespace RalreRix.QControls
 		{
 			try
 			{
-				x = xn.SelectSingleNode("XmlObjList") as XmlNode;
+				x = xn.SelectSingleNode("XmlObjList");
 				if (x != null)
 				{
 					xmlObjList = new XmlObjList();
@@ -705,10 +705,10 @@ namespace RalreRix.QControls
 			toExecute.Clear();
 			try
 			{
-				XmlNode xnSel = xn.SelectSingleNode("ToExecute") as XmlNode;
+				XmlNode xnSel = xn.SelectSingleNode("ToExecute");
 				if (xnSel != null && xnSel.Attributes != null)
 				{
-					XmlNode xnGTo = xnSel.Attributes.GetNamedItem("GoToPgNbr") as XmlNode;
+					XmlNode xnGTo = xnSel.Attributes.GetNamedItem("GoToPgNbr");
 					if (xnGTo != null)   
 						gotoPgNbr = xnGTo.Value;
 					

@@ -23,7 +23,7 @@ namespace RalreRix.QControls.PropertyFormatter
 			try{
 				XmlNode bsNode = xn.SelectSingleNode("BorderStyle");
 				if (bsNode != null){
-					string bs = (string)bsNode.InnerXml;
+					string bs = bsNode.InnerXml;
 					property.SetValue(c,(BorderStyle)Enum.Parse(typeof(BorderStyle),bs,true));
 				}
 			}

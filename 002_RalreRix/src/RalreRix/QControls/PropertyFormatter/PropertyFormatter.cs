@@ -90,9 +90,9 @@ namespace RalreRix.QControls.PropertyFormatter
 			Size s = (Size)property.GetValue(c);
 			// The element is named by the constructor argument, which must match the name Parse
 			// looks for.
-			XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement(xmlNodeName);
-			XmlElement width = (XmlElement) x1.OwnerDocument.CreateElement("Width");
-			XmlElement height = (XmlElement) x1.OwnerDocument.CreateElement("Height");
+			XmlElement element = x1.OwnerDocument.CreateElement(xmlNodeName);
+			XmlElement width = x1.OwnerDocument.CreateElement("Width");
+			XmlElement height = x1.OwnerDocument.CreateElement("Height");
 
 			x1.AppendChild(element);
 			element.AppendChild(width);
@@ -183,7 +183,7 @@ namespace RalreRix.QControls.PropertyFormatter
 				{
 					if (!asAttr)
 					{
-						XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement(xmlNodeName);
+						XmlElement element = x1.OwnerDocument.CreateElement(xmlNodeName);
 						x1.AppendChild(element);
 							
 						element.InnerText = o.ToString();
@@ -229,7 +229,7 @@ namespace RalreRix.QControls.PropertyFormatter
 				string s = uri.AbsoluteUri;
 				if (s!=null&&s.Length>0)
 				{
-					XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement("Url");
+					XmlElement element = x1.OwnerDocument.CreateElement("Url");
 					x1.AppendChild(element);
 							
 					element.InnerText = s;
@@ -270,7 +270,7 @@ namespace RalreRix.QControls.PropertyFormatter
 				// keeps the value.
 				if (b==true)
 				{
-					XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement("ShowUpDown");
+					XmlElement element = x1.OwnerDocument.CreateElement("ShowUpDown");
 					x1.AppendChild(element);
 							
 					element.InnerText = b.ToString();
@@ -313,7 +313,7 @@ namespace RalreRix.QControls.PropertyFormatter
 					// at its current value for them.
 					if (s!=null&&s.Trim().Length>0)
 					{
-						XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement("InitialFileName");
+						XmlElement element = x1.OwnerDocument.CreateElement("InitialFileName");
 						x1.AppendChild(element);
 							
 						element.InnerText = s;
@@ -358,7 +358,7 @@ namespace RalreRix.QControls.PropertyFormatter
 					// As with the file name, a blank keyword writes no element.
 					if (s!=null&&s.Trim().Length>0)
 					{
-						XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement("HelpKwd");
+						XmlElement element = x1.OwnerDocument.CreateElement("HelpKwd");
 						x1.AppendChild(element);
 							
 						element.InnerText = s;
@@ -392,7 +392,7 @@ namespace RalreRix.QControls.PropertyFormatter
 		{
 			System.Windows.Forms.FlatStyle s = (System.Windows.Forms.FlatStyle)property.GetValue(c);
 			
-			XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement("FlatStyle");
+			XmlElement element = x1.OwnerDocument.CreateElement("FlatStyle");
 			x1.AppendChild(element);
 				
 			element.InnerText = s.ToString();
@@ -426,7 +426,7 @@ namespace RalreRix.QControls.PropertyFormatter
 			if (o==null) o="False";
 			if (o!=null)
 			{
-				XmlElement element = (XmlElement) x1.OwnerDocument.CreateElement("AutoSize");
+				XmlElement element = x1.OwnerDocument.CreateElement("AutoSize");
 				x1.AppendChild(element);
 							
 				element.InnerText = o.ToString();

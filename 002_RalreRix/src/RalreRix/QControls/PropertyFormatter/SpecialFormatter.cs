@@ -59,12 +59,12 @@ namespace RalreRix.QControls.PropertyFormatter
 				// its current value.
 				if (strSc != null && strSc.Count > 0)
 				{
-					XmlElement node = (XmlElement)x1.OwnerDocument.CreateElement(xmlNodeName);
+					XmlElement node = x1.OwnerDocument.CreateElement(xmlNodeName);
 					x1.AppendChild(node);
 					
 					foreach (string str in strSc)
 					{
-						XmlElement n = (XmlElement)node.OwnerDocument.CreateElement("Item");
+						XmlElement n = node.OwnerDocument.CreateElement("Item");
 						node.AppendChild(n);
 						n.InnerText = str;
 					}
@@ -102,7 +102,7 @@ namespace RalreRix.QControls.PropertyFormatter
 		public void Format(XmlElement x1, PropertyDescriptor property, object c)
 		{
 			object va = property.GetValue(c);
-			XmlElement node = (XmlElement)x1.OwnerDocument.CreateElement(xmlNodeName);
+			XmlElement node = x1.OwnerDocument.CreateElement(xmlNodeName);
 			x1.AppendChild(node);
 			node.InnerText = va.ToString();
 		}
@@ -180,11 +180,11 @@ namespace RalreRix.QControls.PropertyFormatter
 				StringCollection strSc = (StringCollection)property.GetValue(c);
 				if (strSc != null && strSc.Count > 0)
 				{
-					XmlElement node = (XmlElement)x1.OwnerDocument.CreateElement("ProcInst");
+					XmlElement node = x1.OwnerDocument.CreateElement("ProcInst");
 					x1.AppendChild(node);
 					foreach (string str in strSc)
 					{
-						XmlElement n = (XmlElement)node.OwnerDocument.CreateElement("Command");
+						XmlElement n = node.OwnerDocument.CreateElement("Command");
 						node.AppendChild(n);
 						n.InnerText = str;
 					}
@@ -203,7 +203,7 @@ namespace RalreRix.QControls.PropertyFormatter
 			{
 				XmlNode dtpFormatNode = xn.SelectSingleNode("Format");
 				// A missing Format node throws and the property keeps its value.
-				string dtpFormat = (string)dtpFormatNode.InnerXml;
+				string dtpFormat = dtpFormatNode.InnerXml;
 				property.SetValue(c, (System.Windows.Forms.DateTimePickerFormat)Enum.Parse(typeof(System.Windows.Forms.DateTimePickerFormat), dtpFormat, true));
 			}
 			catch{}
@@ -211,7 +211,7 @@ namespace RalreRix.QControls.PropertyFormatter
 		public void Format(XmlElement x1, PropertyDescriptor property, object c)
 		{
 			System.Windows.Forms.DateTimePickerFormat val = (System.Windows.Forms.DateTimePickerFormat)property.GetValue(c);
-			XmlElement node = (XmlElement)x1.OwnerDocument.CreateElement("Format");
+			XmlElement node = x1.OwnerDocument.CreateElement("Format");
 			x1.AppendChild(node);
 			node.InnerText = val.ToString();
 		}
@@ -242,7 +242,7 @@ namespace RalreRix.QControls.PropertyFormatter
 			// Only true is written; false is implied by the absence of the node on read.
 			if (AllowNumExprValue)
 			{
-				XmlElement node = (XmlElement)x1.OwnerDocument.CreateElement("AllowNumExpr");
+				XmlElement node = x1.OwnerDocument.CreateElement("AllowNumExpr");
 				node.InnerText = AllowNumExprValue.ToString();
 				x1.AppendChild(node);
 			}

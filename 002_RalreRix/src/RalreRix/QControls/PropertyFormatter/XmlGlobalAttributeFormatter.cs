@@ -45,7 +45,7 @@ namespace RalreRix.QControls.PropertyFormatter
 						if(pT == typeof(System.Int32))
 						{
 									
-							int  v =(int)Convert.ToInt32(vT);
+							int  v =Convert.ToInt32(vT);
 							property.SetValue(c,v );
 						}
 						if(pT == typeof(System.Double))
@@ -71,7 +71,7 @@ namespace RalreRix.QControls.PropertyFormatter
 
 		public void Format(XmlElement x1, PropertyDescriptor property, object c)
 		{
-			object o =(object)property.GetValue(c);
+			object o =property.GetValue(c);
 			if(o != null)
 			{
 				try

@@ -51,7 +51,7 @@ namespace RalreRix.QControls.PropertyFormatter
 				XmlElement nd =(XmlElement) xn.SelectSingleNode(xmlNodeName);
 				if(nd == null)
 				{
-					nd = (XmlElement)xn.OwnerDocument.CreateElement(xmlNodeName);
+					nd = xn.OwnerDocument.CreateElement(xmlNodeName);
 				}
 				
 				o.Format (nd);
