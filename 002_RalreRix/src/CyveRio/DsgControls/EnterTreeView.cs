@@ -28,7 +28,7 @@ namespace CyveRio.DsgControls {
                 if (!stopEnter) { OnEnterPressed(null); }
                 else stopEnter = false;
                 // The base class then sees Keys.Execute instead of Enter.
-                m.WParam = (System.IntPtr)(char)Keys.Execute;
+                m.WParam = (System.IntPtr)Keys.Execute;
             }
 
             else if (lp == 1835009) { }
