@@ -48,7 +48,7 @@ namespace CyveRio.DsgControls {
 						OnEnterPressed(null);
 					stopEnter=false;
 					// WParam is rewritten before the base class sees the message.
-					m.WParam = (IntPtr)0x2b;
+					m.WParam = (IntPtr)Keys.Execute;
 					break;
 				case 0x1c0001: // del
 					break;

@@ -26,7 +26,7 @@ namespace CyveRio.DsgControls
                         stopEnter = false;
                     // The message is not consumed: it continues to base processing with WParam
                     // replaced.
-                    m.WParam = (System.IntPtr)43;
+                    m.WParam = (System.IntPtr)Keys.Execute;
                     break;
                 case 0x1480001:
                     OnCuupPressed(null);

@@ -17,7 +17,7 @@ namespace CyveRio.DsgControls {
        if(!stopEnter) OnEnterPressed(null);
        else stopEnter=false;
        // WParam is rewritten before the grid's base handling sees the message.
-       m.WParam = (IntPtr)0x2b;
+       m.WParam = (IntPtr)Keys.Execute;
       break;
       case 0x1c0001: // del
       break;

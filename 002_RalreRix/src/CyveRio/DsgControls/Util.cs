@@ -110,10 +110,10 @@ namespace CyveRio.DsgControls
       int scan;
       switch (unchecked((int)m.WParam.ToInt64()))
       {
-          case 0x0D: scan = (((lp >> 16) & 0xFF) == 104) ? 0x11C : 0x1C; break;
-          case 0x26: scan = 0x148; break;
-          case 0x28: scan = 0x150; break;
-          case 0x09: scan = 0x0F; break;
+          case (int)Keys.Return: scan = (((lp >> 16) & 0xFF) == 104) ? 0x11C : 0x1C; break;
+          case (int)Keys.Up: scan = 0x148; break;
+          case (int)Keys.Down: scan = 0x150; break;
+          case (int)Keys.Tab: scan = 0x0F; break;
           default: return lp;
       }
       // A released key keeps the previous-state and transition bits (0xC0000000).
@@ -127,7 +127,7 @@ namespace CyveRio.DsgControls
       // untouched.
       int nVkey = m.WParam.ToInt32();
       // nVkey=0x0D (virtual Keycode=Enter) is handled separately
-      if (nVkey == 0x0D)
+      if (nVkey == (int)Keys.Return)
       {
           int n = KeyLParam(m);
           // Bit 24 of lParam is the extended-key flag, set for the Enter key on the numeric keypad
@@ -138,7 +138,7 @@ namespace CyveRio.DsgControls
               // Key-down of keypad Enter is rewritten to virtual key 0x2B; main Enter passes
               // unchanged.
               if (bExtended) 
-                  m.WParam = new IntPtr(0x2B);
+                  m.WParam = new IntPtr((int)Keys.Execute);
           }
           else if (m.Msg == 258/*WM_CHAR*/)
           {
