@@ -847,7 +847,7 @@ namespace CyveRio.DsgControls {
 		/// </summary>
 		protected override void WndProc(ref Message message) {
 			switch (message.Msg) {
-				case 15: // 0x000F WM_PAINT
+				case Win32.WM_PAINT:
 					// The buffer is created in OnResize; a paint can arrive before any resize, so
 					// OnResize is called here to make sure _internalGraphics exists before GetHdc
 					// below.
