@@ -326,8 +326,7 @@ namespace Svg
 					y = (panelHeight - height) / 2;
 				}
 			}
-			RectangleF rect = new RectangleF(x, y, width, height);
-			return rect;
+			return new RectangleF(x, y, width, height);
 		}
 
 		/// <summary>

@@ -43,9 +43,7 @@ namespace Svg
 
 			DialogResult res = dlg.ShowDialog();
 
-			object result = res ==DialogResult.OK ? dlg.FileName : value;;
-
-			return result;
+			return res ==DialogResult.OK ? dlg.FileName : value;
 		}
 	}
 }

@@ -30,8 +30,7 @@ namespace Svg
             get
             {
                 // Coordinates are read as integers, so fractional values lose their fraction here.
-                Point p1 = new Point(this.GetIntValue("x1"), this.GetIntValue("y1"));
-                return p1;
+                return new Point(this.GetIntValue("x1"), this.GetIntValue("y1"));
             }
             set
             {
@@ -49,8 +48,7 @@ namespace Svg
         {
             get
             {
-                Point p2 = new Point(this.GetIntValue("x2"), this.GetIntValue("y2"));
-                return p2;
+                return new Point(this.GetIntValue("x2"), this.GetIntValue("y2"));
             }
             set
             {
