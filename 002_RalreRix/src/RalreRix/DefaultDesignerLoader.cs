@@ -229,8 +229,7 @@ namespace RalreRix
 				// Flushes first so the returned nodes reflect the current surface; on any failure
 				// a message is shown and null is returned.
 				Flush();
-				XmlNodeList lst = xmlQds.DocumentElement.ChildNodes;
-				return lst;
+				return xmlQds.DocumentElement.ChildNodes;
 			}
 			catch(Exception exc)
 			{

@@ -30,8 +30,7 @@ namespace RalreRix {
 		
 
 		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context) {
-			StandardValuesCollection svc = new StandardValuesCollection(_values);
-			return svc;
+			return new StandardValuesCollection(_values);
 		}
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType){

@@ -60,8 +60,7 @@ namespace CyveRio.DsgControls
 		}
 		public String ToString()
 		{
-			string res = FocusColor.ToString() + "," + NoFocusColor.ToString() + "," + DisabledColor.ToString();
-			return res;
+			return FocusColor.ToString() + "," + NoFocusColor.ToString() + "," + DisabledColor.ToString();
 		}  
 		
 		private Color _focusColor;

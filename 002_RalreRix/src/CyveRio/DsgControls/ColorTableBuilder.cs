@@ -109,15 +109,13 @@ namespace CyveRio.DsgControls
 
         public XmlDocument GetColorTable()
         {
-            XmlDocument xd = Format();
-            return xd;
+            return Format();
         }
 
         public XmlNode GetColorTableNode()
         {
             // Returns the whole document, Root wrapper included, just like GetColorTable.
-            XmlDocument xd = Format();
-            return xd;
+            return Format();
         }
 
         public void SetColorTable(XmlDocument xd)

@@ -1130,8 +1130,7 @@ namespace CyveRio.DsgControls
             {
                 // Color.Empty in backColorActive means no highlight, so the active row keeps the
                 // normal BackColor.
-                Color ret = (this.IsActive == true && backColorActive != Color.Empty) ? backColorActive : this.BackColor;
-                return ret;
+                return (this.IsActive == true && backColorActive != Color.Empty) ? backColorActive : this.BackColor;
             }
         }
 

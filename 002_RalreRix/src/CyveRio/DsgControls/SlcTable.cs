@@ -100,8 +100,7 @@ namespace CyveRio.DsgControls
         {
             get
             {
-                string result = _clickedText + ((char)255) + (_row - 1) + ((char)255) + _clickedCol;
-                return result;
+                return _clickedText + ((char)255) + (_row - 1) + ((char)255) + _clickedCol;
             }
         }
 

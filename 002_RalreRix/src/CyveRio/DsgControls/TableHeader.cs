@@ -47,8 +47,7 @@ public class TableHeader : System.IComparable
     if(obj is TableHeader)
     {
       TableHeader th2=(TableHeader) obj;
-      int x=this.pos.CompareTo(th2.Pos);
-      return x;
+      return this.pos.CompareTo(th2.Pos);
     }
     return -1;
   }

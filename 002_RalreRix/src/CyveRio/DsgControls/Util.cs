@@ -174,8 +174,7 @@ namespace CyveRio.DsgControls
 
   public static string GetBoolYN(bool b)
   {
-      string s = (b) ? "Y" : "N";
-      return s;
+      return (b) ? "Y" : "N";
   }
 
   /// <summary>
@@ -390,8 +389,7 @@ namespace CyveRio.DsgControls
         if (key != null && key == str) 
         {
            XmlElement xEl = xn[activeLng];
-           string s = (xEl != null) ? xEl.InnerXml : str;
-           return s;
+           return (xEl != null) ? xEl.InnerXml : str;
         }
        }
       }

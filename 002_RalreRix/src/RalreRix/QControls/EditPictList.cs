@@ -123,8 +123,7 @@ namespace RalreRix.QControls
 
 		public bool CheckInputs()
 		{
-            bool val = true;
-            return val;
+            return true;
 		}
 
 		private DataTable CreatePicturesTable()
