@@ -15,16 +15,16 @@ namespace Svg.IcnToSvg
 		private static Regex rePathCmd = new Regex(@"(?=[A-Za-z])");
 		private static Regex coordSplit = new Regex(@"(\s*,\s*)|(\s+)|((?<=[0-9])(?=-))", RegexOptions.ExplicitCapture);
 
-		private static Regex regex1 = new Regex("(\\$ICN.*\\))");
+		private static Regex reHeader = new Regex("(\\$ICN.*\\))");
 		private static Regex nbr = new Regex("[0-9]+");
 		private static Regex rWdt = new Regex("WDT=[0-9]+");
 		private static Regex rHgt = new Regex("HGT=[0-9]+");
 		private static Regex rNam = new Regex(":.*?,");
 		private static Regex rNam1 = new Regex("NAM=.*?,");
-		private static Regex regex2 = new Regex("(\\$END)");
-		private static Regex regex3 = new Regex("([\\e\\r\\n\\&])");
-		private static Regex regex4 = new Regex("(?=[DFS]_[A-Z][A-Z])");
-		private static Regex regex5 = new Regex("([DFS]_[A-Z][A-Z])");
+		private static Regex reEnd = new Regex("(\\$END)");
+		private static Regex reLineBreaks = new Regex("([\\e\\r\\n\\&])");
+		private static Regex reBeforeTag = new Regex("(?=[DFS]_[A-Z][A-Z])");
+		private static Regex reTag = new Regex("([DFS]_[A-Z][A-Z])");
 
 		public IcnToSvg()
 		{
@@ -83,26 +83,26 @@ namespace Svg.IcnToSvg
 				seqText = "\n";
 				// The header runs from "$ICN" to the last ')' on that line, and is removed from
 				// the input before commands are split.
-				dbg = regex1.Match(icn).ToString() + "\n";
+				dbg = reHeader.Match(icn).ToString() + "\n";
 				seqText += dbg;
-				icn = regex1.Replace(icn, "");
+				icn = reHeader.Replace(icn, "");
 
 				string qdsName = "Cnv$Svg";
 
 				// The name is the text between the first ':' and the next ','. For example ":ABC,"
 				// gives "ABC". Otherwise it comes from "NAM=XY," giving "XY", and otherwise
 				// "Cnv$Svg" is kept.
-				string tempWxHQdsName = rNam.Match(dbg).ToString();
-				if (tempWxHQdsName.Length > 2)
+				string nameMatch = rNam.Match(dbg).ToString();
+				if (nameMatch.Length > 2)
 				{
-					qdsName = tempWxHQdsName.Substring(1, tempWxHQdsName.Length - 2);
+					qdsName = nameMatch.Substring(1, nameMatch.Length - 2);
 				}
 				else
 				{
-					tempWxHQdsName = rNam1.Match(dbg).ToString();
-					if (tempWxHQdsName.Length > 5)
+					nameMatch = rNam1.Match(dbg).ToString();
+					if (nameMatch.Length > 5)
 					{
-						qdsName = tempWxHQdsName.Substring(4, tempWxHQdsName.Length - 5);
+						qdsName = nameMatch.Substring(4, nameMatch.Length - 5);
 					}
 				}
 
@@ -125,13 +125,13 @@ namespace Svg.IcnToSvg
 				root.SetAttribute("QdsName", svgName);
 
 				// remove end delimiter-section
-				dbg = "END = " + regex2.Match(icn).ToString() + "\n";
+				dbg = "END = " + reEnd.Match(icn).ToString() + "\n";
 				seqText += dbg;
-				icn = regex2.Replace(icn, "");
+				icn = reEnd.Replace(icn, "");
 				// Strips escape, CR, LF and '&' characters so that commands can span lines.
-				icn = regex3.Replace(icn, "");
+				icn = reLineBreaks.Replace(icn, "");
 				// Zero-width split before each D_/F_/S_ tag, so every segment keeps its own tag.
-				string[] qsL = regex4.Split(icn);
+				string[] qsL = reBeforeTag.Split(icn);
 				int _qsLcounter = 0;
 				foreach (string s1 in qsL)
 				{
@@ -163,7 +163,7 @@ namespace Svg.IcnToSvg
 						// The capture group keeps the tag, so tokens are [text before tag, tag,
 						// arguments]. A non-empty segment without a leading tag makes tokens[1]
 						// throw, and the whole conversion returns null.
-						string[] tokens = regex5.Split(l);
+						string[] tokens = reTag.Split(l);
 
 						string tag = tokens[1];
 
