@@ -14,7 +14,7 @@ namespace RalreRix
 	{
 		private static readonly Attribute[] propertyAttributes = new Attribute[] { DesignOnlyAttribute.No };
 		public delegate void DirtyChangeHandler(bool dirty);
-		private DirtyChangeHandler       fn;
+		private DirtyChangeHandler       dirtyChanged;
 		private bool                  dirty;
 		private IDesignerLoaderHost designerLoaderHost;
 		/// <summary>
@@ -26,11 +26,11 @@ namespace RalreRix
 			// subscriptions are not lost.
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add {
-				fn += value;
+				dirtyChanged += value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove {
-				fn -= value;
+				dirtyChanged -= value;
 			}
 		}
 		
@@ -38,8 +38,8 @@ namespace RalreRix
 		{
 			
 			// Checks for null so raising with no subscribers is a no-op.
-			if (fn != null) {
-				fn(d);
+			if (dirtyChanged != null) {
+				dirtyChanged(d);
 			}
 		}
 

@@ -13,11 +13,11 @@ namespace CyveRio.DsgControls
 		private XmlDocument _colorTbl;
 		private int _width = 300;
 		private int _height = 50;
-		private double _lwt;
-		private double _lww;
-		private double _upw;
-		private double _upt;
-		private double _mdv;
+		private double _lowerTol;
+		private double _lowerWrn;
+		private double _upperWrn;
+		private double _upperTol;
+		private double _middleVal;
 		private bool _drawBorder;
 		private int _drawValueMode;
 		private bool _drawTextVertical;
@@ -71,28 +71,28 @@ namespace CyveRio.DsgControls
         /// </summary>
         public double LowerTol
         {
-            get { return _lwt; }
-            set { _lwt = value; }
+            get { return _lowerTol; }
+            set { _lowerTol = value; }
         }
         public double LowerWrn
         {
-            get { return _lww; }
-            set { _lww = value; }
+            get { return _lowerWrn; }
+            set { _lowerWrn = value; }
         }
         public double UpperTol
         {
-            get { return _upt; }
-            set { _upt = value; }
+            get { return _upperTol; }
+            set { _upperTol = value; }
         }
         public double UpperWrn
         {
-            get { return _upw; }
-            set { _upw = value; }
+            get { return _upperWrn; }
+            set { _upperWrn = value; }
         }
         public double MiddleVal
         {
-            get { return _mdv; }
-            set { _mdv = value; }
+            get { return _middleVal; }
+            set { _middleVal = value; }
         }
         /// <summary>
         /// Plain integer mode flag, passed through without range checks.

@@ -53,12 +53,12 @@ namespace CyveRio.DsgControls
         {
             get
             {
-                TextLineType __type = TextLineType.Invalid;
+                TextLineType type = TextLineType.Invalid;
                 if ((Tag != null) && (Tag.Length == 2))
                 {
-                    __type = ((Tag[0] == '^') || (Tag[0] == '$')) ? TextLineType.Static : TextLineType.Variable;
+                    type = ((Tag[0] == '^') || (Tag[0] == '$')) ? TextLineType.Static : TextLineType.Variable;
                 }
-                return __type;
+                return type;
             }
         }
 

@@ -27,7 +27,7 @@ namespace CyveRio.DsgControls
         private int _tableCols = 6;
         private int _rows = 4;
         private int _cols = 6;
-        private int _dis = 30;
+        private int _distance = 30;
         private float _lineHeightFac = 1.5f;
         private string _clickedText = "";
         private XmlNode _xnTableItems;
@@ -172,13 +172,13 @@ namespace CyveRio.DsgControls
         {
             get
             {
-                return _dis;
+                return _distance;
             }
             // Distance is the total gap between grid cells, half on each side, so it takes effect
             // at once.
             set
             {
-                _dis = value;
+                _distance = value;
                 ArrangeItems();
                 Invalidate();
             }
@@ -517,10 +517,10 @@ namespace CyveRio.DsgControls
                             if (stip != null)
                             {
                                 // TableRow and TableCol are 1-based.
-                                int y = (stip.TableRow - 1) * rh + _dis/2 + this.Padding.Top;
-                                int x = (stip.TableCol - 1) * cw + _dis/2 + this.Padding.Left;
+                                int y = (stip.TableRow - 1) * rh + _distance/2 + this.Padding.Top;
+                                int x = (stip.TableCol - 1) * cw + _distance/2 + this.Padding.Left;
                                 stip.Location = new Point(x, y);
-                                stip.Size = new Size(cw - _dis, rh - _dis);
+                                stip.Size = new Size(cw - _distance, rh - _distance);
                                 stip.Visible = true;
                                 // Tab order follows the order in Controls, not grid position.
                                 stip.TabIndex = tabIndex++;
