@@ -21,7 +21,7 @@ namespace Svg
 		/// <summary>
 		/// font for drawing the text
 		/// </summary>
-		private Font F;
+		private Font font;
 		private string text;
 		
 		/// <summary>
@@ -56,16 +56,16 @@ namespace Svg
 			text = props.GetValue("text");
 			
 			SvgFont svgf = new SvgFont(props);
-			F = svgf.Font;
+			font = svgf.Font;
 			// SVG places the baseline at y; the text is drawn from the top of its line, one
 			// ascent higher.
-			y -= F.Size * F.FontFamily.GetCellAscent(F.Style) / F.FontFamily.GetEmHeight(F.Style);
+			y -= font.Size * font.FontFamily.GetCellAscent(font.Style) / font.FontFamily.GetEmHeight(font.Style);
 			
 			// A small scratch bitmap only supplies a Graphics to measure the text. Its size does
 			// not limit the measurement.
 			Bitmap btemp = new Bitmap(10,10);
 			Graphics gt = System.Drawing.Graphics.FromImage(btemp);
-			SizeF siz = gt.MeasureString(text, F);
+			SizeF siz = gt.MeasureString(text, font);
 			// The clickable area is the measured text box at (x,y), with sizes cut to whole
 			// pixels.
 			Rectangle rect = new Rectangle((int)x, (int)y, (int)siz.Width, (int)siz.Height);
@@ -146,15 +146,15 @@ namespace Svg
 		{
 			get
 			{
-				return F;
+				return font;
 			}
 			set
 			{
 				// The font is written back as family and size only, so style such as bold is not
 				// stored in the properties.
-				F = value;
-				props.Set("font-family", F.FontFamily.Name);
-				props.Set("font-size", F.Size.ToString(CultureInfo.InvariantCulture));
+				font = value;
+				props.Set("font-family", font.FontFamily.Name);
+				props.Set("font-size", font.Size.ToString(CultureInfo.InvariantCulture));
 				CreateRegion();
 			}
 		}
@@ -189,7 +189,7 @@ namespace Svg
 			// Text is drawn once per brush. Pens are not used, so text has no outline stroke.
 			foreach(Brush b in props.Brushes)
 			{
-				g.DrawString(text, F, b, x, y);
+				g.DrawString(text, font, b, x, y);
 			}
 				
 		}
