@@ -86,8 +86,8 @@ namespace CyveRio.Common
 		{
 			string tempDragItem=null;
 
-			Type objStackType = dataObject.GetType();
-			if (objStackType == typeof(DataObject))
+			Type dataObjectType = dataObject.GetType();
+			if (dataObjectType == typeof(DataObject))
 			{
 				object objTemp = dataObject.GetData(DataFormats.Text);
 				if (objTemp != null)
@@ -127,8 +127,8 @@ namespace CyveRio.Common
 		private static string NthItemToDrop(IDataObject dataObject, int nbr)
 		{
 			string tempDragItem=null;
-			Type objStackType = dataObject.GetType();
-			if (objStackType == typeof(DataObject))
+			Type dataObjectType = dataObject.GetType();
+			if (dataObjectType == typeof(DataObject))
 			{
 				object objTemp = dataObject.GetData(DataFormats.Text);
 				if (objTemp != null)
