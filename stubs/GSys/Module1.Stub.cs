@@ -25,15 +25,15 @@ internal partial class Module1
     internal static unsafe void LogFatalError(DrareNoClassId cid, int fep, int s) { LogFatalError(cid, fep, (byte*)s); }
 
     /// <summary>Rounds to the nearest integer, halves away from zero.</summary>
-    internal static int inint(double v) { return (int)Math.Round(v, MidpointRounding.AwayFromZero); }
+    internal static int RoundToInt(double v) { return (int)Math.Round(v, MidpointRounding.AwayFromZero); }
 
     /// <summary>Nearest multiple of step (v itself when step is 0).</summary>
     internal static double Multiple(double v, double step) { return step == 0.0 ? v : Math.Round(v / step, MidpointRounding.AwayFromZero) * step; }
-    internal static int Multiple(int v, int step) { return step == 0 ? v : inint((double)v / step) * step; }
+    internal static int Multiple(int v, int step) { return step == 0 ? v : RoundToInt((double)v / step) * step; }
 
     /// <summary>Size of the primary screen.</summary>
-    internal static int zmv() { return System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width; }
-    internal static int zmw() { return System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height; }
+    internal static int PrimaryScreenWidth() { return System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width; }
+    internal static int PrimaryScreenHeight() { return System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height; }
 
     /// <summary>Native error report of the old file class (no caller path).</summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

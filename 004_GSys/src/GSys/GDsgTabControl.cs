@@ -71,7 +71,7 @@ namespace GSys {
       // Clamps the rounded index to the page range, e.g. v = 7 with 3 pages selects index 2 and v
       // = -1 selects 0. With no pages nt is -1 and SelectTab gets -1.
       int nt = TabPages.Count - 1;
-      int i0 = Module1.inint(v);
+      int i0 = Module1.RoundToInt(v);
       int i = i0 <= 0 ? 0 : i0;
       li = i < nt ? i : nt;
 

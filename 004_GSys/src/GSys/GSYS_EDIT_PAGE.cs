@@ -776,9 +776,9 @@ base.OnKeyPress(ea);
 		dm = k;
 	}
 	dm -= 2.0F;
-	dsm = Module1.inint(dm);
-	rdmd.X = Module1.inint((ArSelectBgn - dm) * 0.5) - 2;
-	rdmd.Y = Module1.inint((LineHeight - dm) * 0.5 + rcy);
+	dsm = Module1.RoundToInt(dm);
+	rdmd.X = Module1.RoundToInt((ArSelectBgn - dm) * 0.5) - 2;
+	rdmd.Y = Module1.RoundToInt((LineHeight - dm) * 0.5 + rcy);
 	rdmd.Width = dsm;
 	rdmd.Height = dsm;
 	if (bp) {
@@ -886,18 +886,18 @@ base.OnKeyPress(ea);
 		// Places the caret a tenth of a character width right of the column edge; e.g. CharWidth
 		// 8, EditAreaLeft 25, column 3 gives 25 + 24 + 0.8, rounded to 50.
 		dx1 = CharWidth * 0.1 + dx2;
-		return Module1.inint(dx1);
+		return Module1.RoundToInt(dx1);
 	}
 	protected int CharPosX(int cpo)
 	{
-		return Module1.inint(CharWidth * (float)cpo) + EditAreaLeft;
+		return Module1.RoundToInt(CharWidth * (float)cpo) + EditAreaLeft;
 	}
 	protected int GetCsrY(int vl)
 	{
 		double dy;
 		double th = LineHeight * (double)(float)(vl - 1);
 			dy = EditAreaTop + th;
-		return Module1.inint(dy);
+		return Module1.RoundToInt(dy);
 	}
 	/// <summary>
 	/// Editor lines and visible lines are 1-based; with FirstVisibleLine 10, editor line 10 is
@@ -933,14 +933,14 @@ base.OnKeyPress(ea);
 		} else {
 			dq = 0.0;
 		}
-		return Module1.inint(dq);
+		return Module1.RoundToInt(dq);
 	}
 	int GetCsrVColumn(int x)
 	{
 		double dq;
 		double xh = (float)(x - EditAreaLeft);
 		dq = xh / CharWidth;
-		return Module1.inint(dq);
+		return Module1.RoundToInt(dq);
 	}
 	int AlnCsrXPos(int x)
 	{

@@ -164,12 +164,12 @@ namespace GSys
         }
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs ea)
         {
-            // The grid area is scaled from the two Module values: width by 0x4b0/0x640 (1200/1600
+            // The grid area is scaled from the primary screen size: width by 0x4b0/0x640 (1200/1600
             // = 3/4) and height by 0x384/0x4b0 (900/1200 = 3/4). For example 1600 x 1200 gives
             // 1200 x 900. Multiplying first keeps integer division from losing precision, until
             // the product overflows int.
-            int wdt = Module1.zmv() * 0x4b0 / 0x640;
-            int hgt = Module1.zmw() * 0x384 / 0x4b0;
+            int wdt = Module1.PrimaryScreenWidth() * 0x4b0 / 0x640;
+            int hgt = Module1.PrimaryScreenHeight() * 0x384 / 0x4b0;
             System.Drawing.Rectangle rct = new System.Drawing.Rectangle(0, 0, wdt, hgt);
             System.Drawing.Color clr = BackColor;
             System.Windows.Forms.ControlPaint.DrawGrid(ea.Graphics, rct, _Grid, clr);

@@ -75,10 +75,10 @@ namespace GSys
                     h = h_*margin;
 
                     _PictureBox.Dock = DockStyle.None;
-                    _PictureBox.Width = Module1.inint(w);
-                    _PictureBox.Height = Module1.inint(h);
-                    _PictureBox.Left = Module1.inint((w0 - w)*0.5);
-                    _PictureBox.Top = Module1.inint((h0 - h)*0.5);
+                    _PictureBox.Width = Module1.RoundToInt(w);
+                    _PictureBox.Height = Module1.RoundToInt(h);
+                    _PictureBox.Left = Module1.RoundToInt((w0 - w)*0.5);
+                    _PictureBox.Top = Module1.RoundToInt((h0 - h)*0.5);
                 }
             }
         }

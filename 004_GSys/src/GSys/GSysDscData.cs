@@ -84,14 +84,14 @@ public abstract class GSysDscData {
 	
 	/// <summary>
 	/// Only int and real fields take a double; an int field gets the value passed through
-	/// Module1.inint, and any other type returns false.
+	/// Module1.RoundToInt, and any other type returns false.
 	/// </summary>
 	public bool ValueToFld(int dsc, double val) {
 		bool ok;
 		switch (i4FldType(dsc))
 		{
 			case 6: // 6 _IntT:
-				ok = SetIVal(dsc, Module1.inint(val)); break;
+				ok = SetIVal(dsc, Module1.RoundToInt(val)); break;
 			case 7: // 7 _RealT:
 				ok = SetRVal(dsc, val); break;
 			default: ok = false; break;

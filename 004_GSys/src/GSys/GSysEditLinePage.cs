@@ -98,7 +98,7 @@ namespace GSys
             // Without a host tab page there is nothing to scroll, and the call does nothing.
             if ((this.HostTabPage != null))
             {
-                xsp = Module1.inint((this.CharWidth * ((float)(cp))));
+                xsp = Module1.RoundToInt((this.CharWidth * ((float)(cp))));
                 this.HostTabPage.XScrollPos = xsp;
             }
         }

@@ -20,7 +20,7 @@ namespace GSys
         /// <summary>Right edge of cell n in pixels from the header's left edge.</summary>
         public int CellRight(int cell)
         {
-            return Module1.inint(_TblHeader.get_BoxX((uint)cell) + _TblHeader.get_BoxW((uint)cell) - _TblHeader.get_BoxX(1));
+            return Module1.RoundToInt(_TblHeader.get_BoxX((uint)cell) + _TblHeader.get_BoxW((uint)cell) - _TblHeader.get_BoxX(1));
         }
 
         /// <summary>Visible cell holding character position cpo, or 0 when none does.</summary>

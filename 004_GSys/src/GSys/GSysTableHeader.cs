@@ -111,7 +111,7 @@ namespace GSys
         }
         /// <summary>
         /// Column width in characters. For example, bounds 10 and 80 with a character width of 7
-        /// give 70 / 7 = 10, converted by Module1.inint.
+        /// give 70 / 7 = 10, converted by Module1.RoundToInt.
         /// </summary>
         [System.Runtime.CompilerServices.IndexerName("BoxCW")]
         public int this[uint n]
@@ -119,7 +119,7 @@ namespace GSys
             get
             {
                 float width = (float)((double)_ColumnBounds[(int)n] - (double)_ColumnBounds[(int)n - 1]);
-                return Module1.inint((double)width / (double)_CharBox.Width);
+                return Module1.RoundToInt((double)width / (double)_CharBox.Width);
             }
         }
         public float HdrWidth
@@ -133,7 +133,7 @@ namespace GSys
         {
             get
             {
-                return (uint)Module1.inint((double)_HdrWidth / (double)_CharBox.Width);
+                return (uint)Module1.RoundToInt((double)_HdrWidth / (double)_CharBox.Width);
             }
         }
         public bool Dirty
@@ -358,7 +358,7 @@ namespace GSys
         public uint ColumnCharPos(int n)
         {
             float charWidth = this.CharWidth;
-            return (uint)Module1.inint(((double)_ColumnBounds[n - 1] - (double)_ColumnBounds[0]) / charWidth);
+            return (uint)Module1.RoundToInt(((double)_ColumnBounds[n - 1] - (double)_ColumnBounds[0]) / charWidth);
         }
         public int DscFromX(int x)
         {
@@ -468,7 +468,7 @@ namespace GSys
         {
             uint result = chapos;
             float charWidth = this.CharWidth;
-            int num = Module1.inint((double)(float)chapos * (double)charWidth + (double)_ColumnBounds[0]);
+            int num = Module1.RoundToInt((double)(float)chapos * (double)charWidth + (double)_ColumnBounds[0]);
             int num2 = IsInColumn (num);
             if (num2 <= 0)
             {
@@ -483,7 +483,7 @@ namespace GSys
                     num4 = _ColumnBounds[(int)num3];
                 }
                 float num5 = (float)((double)num4 - (double)_ColumnBounds[0]);
-                result = (uint)Module1.inint((double)num5 / (double)_CharBox.Width);
+                result = (uint)Module1.RoundToInt((double)num5 / (double)_CharBox.Width);
             }
             return result;
         }

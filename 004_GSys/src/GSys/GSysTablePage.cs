@@ -53,7 +53,7 @@ namespace GSys
         {
             get
             {
-                return Module1.inint(_TblHeader.Height);
+                return Module1.RoundToInt(_TblHeader.Height);
             }
 
 

@@ -61,8 +61,8 @@ namespace GSys
                 System.Drawing.SizeF rs = g.MeasureString(Text, Font);
                 // Size follows the measured text plus two pixels for the fixed border, since
                 // AutoSize is off.
-                Width = Module1.inint(rs.Width) + 2;
-                Height = Module1.inint(rs.Height) + 2;
+                Width = Module1.RoundToInt(rs.Width) + 2;
+                Height = Module1.RoundToInt(rs.Height) + 2;
                 int pht = (Parent.Height);
                 // When the tip would run past the parent's bottom edge it is lifted to end two
                 // pixels above it, but never above the parent's top.

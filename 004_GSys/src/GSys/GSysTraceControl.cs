@@ -130,7 +130,7 @@ namespace GSys
 
         if (_HScB.Visible)
           {
-          Result = Module1.inint (_HScB.Value);
+          Result = Module1.RoundToInt (_HScB.Value);
           } else
           {
           Result = 1;
