@@ -40,13 +40,13 @@ internal partial class Module1
     internal static extern void xbe(int code, int ep, int p);
 
     // Tolerances: point and rectangle coordinates, bounds, font sizes.
-    internal static double cnf = 1e-4;
-    internal static double cqn = 1e-4;
-    internal static double bxl = 1e-10;
-    internal static double ajh = 1e-3;
+    internal static double PointTolerance = 1e-4;
+    internal static double RectTolerance = 1e-4;
+    internal static double BoundsTolerance = 1e-10;
+    internal static double FontSizeTolerance = 1e-3;
 
     // Number formats: decimal places shown by default, working and largest precision.
-    internal static double vhh = 4.0;
+    internal static double UnitDecimalPlaces = 4.0;
     internal static uint DefaultDecimalPlaces = 4;
     internal static uint Precision = 6;
     internal static uint MaxPrecision = 6;

@@ -497,7 +497,7 @@ namespace GSys {
             _FoundIndex = -1; _oldText = ""; _oldStart = 0; _oldLength = 0;
             _type = GSysString.GInputPatternType.None; _AllowLeave = true;
             Module1.GblUnits();
-            _DecimalPlaces = (int) Module1.vhh;
+            _DecimalPlaces = (int) Module1.UnitDecimalPlaces;
             _MultiExtended = true; _ShowValueMbr = false;
             _AppendItems = false; _NamedItemList = null;
             _stopTextChanged = false;

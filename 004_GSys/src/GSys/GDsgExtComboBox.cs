@@ -560,8 +560,8 @@ namespace GSys {
       this._type = GSysString.GInputPatternType.None;
       this._AllowLeave = true;
       Module1.GblUnits();
-      // GblUnits is called first, as it provides the value read from vhh for the decimal places.
-      this._DecimalPlaces = (int)Module1.vhh;
+      // GblUnits is called first, as it provides UnitDecimalPlaces.
+      this._DecimalPlaces = (int)Module1.UnitDecimalPlaces;
       this._MultiExtended = true;
       this._ShowValueMbr = false;
       this._AppendItems = false;

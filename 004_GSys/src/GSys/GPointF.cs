@@ -26,20 +26,20 @@ namespace GSys
         }
 
         /// <summary>
-        /// Coordinates within cnf of each other count as equal, so near points compare as 0.
+        /// Coordinates within PointTolerance of each other count as equal, so near points compare as 0.
         /// </summary>
         public override int CompareTo(object obj)
         {
             GPointF p;
             int iget = 0;
             p = obj as GPointF;
-            if ( System.Math.Abs(X - p.X) > Module1.cnf  ||  
-                System.Math.Abs(Y - p.Y) > Module1.cnf )
+            if ( System.Math.Abs(X - p.X) > Module1.PointTolerance  ||  
+                System.Math.Abs(Y - p.Y) > Module1.PointTolerance )
             {
-               if ( X - p.X > Module1.cnf )  iget = 1;
-               else if ( X - p.X < -Module1.cnf )  iget = -1;
-               else if ( Y - p.Y > Module1.cnf )  iget = 1;
-               else if ( Y - p.Y < -Module1.cnf )  iget = -1;
+               if ( X - p.X > Module1.PointTolerance )  iget = 1;
+               else if ( X - p.X < -Module1.PointTolerance )  iget = -1;
+               else if ( Y - p.Y > Module1.PointTolerance )  iget = 1;
+               else if ( Y - p.Y < -Module1.PointTolerance )  iget = -1;
             }
             return iget;
         }

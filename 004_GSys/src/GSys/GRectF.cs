@@ -76,7 +76,7 @@ namespace GSys
         }
 
         /// <summary>
-        /// Orders by origin only, X then Y, within tolerance cqn; size and Phi are ignored, so
+        /// Orders by origin only, X then Y, within RectTolerance; size and Phi are ignored, so
         /// rectangles with the same origin compare as 0.
         /// </summary>
         public override int CompareTo(object obj)
@@ -84,13 +84,13 @@ namespace GSys
             GRectF r;
             int iget = 0;
             r = obj as GRectF;
-            if ( Math.Abs(this.X - r.X) > Module1.cqn  ||  
-                Math.Abs(this.Y - r.Y) > Module1.cqn )
+            if ( Math.Abs(this.X - r.X) > Module1.RectTolerance  ||  
+                Math.Abs(this.Y - r.Y) > Module1.RectTolerance )
             {
-               if ( this.X - r.X > Module1.cqn )  iget = 1;
-               else if ( this.X - r.X < -Module1.cqn )  iget = -1;
-               else if ( this.Y - r.Y > Module1.cqn )  iget = 1;
-               else if ( this.Y - r.Y < -Module1.cqn )  iget = -1;
+               if ( this.X - r.X > Module1.RectTolerance )  iget = 1;
+               else if ( this.X - r.X < -Module1.RectTolerance )  iget = -1;
+               else if ( this.Y - r.Y > Module1.RectTolerance )  iget = 1;
+               else if ( this.Y - r.Y < -Module1.RectTolerance )  iget = -1;
             }
             return iget;
         }

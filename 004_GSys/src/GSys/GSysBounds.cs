@@ -46,20 +46,20 @@ namespace GSys
             {
                 double v;
                 _MultipleOf = value;
-                // Rounds minimum, maximum and actual to the step; results within bxl of zero are
+                // Rounds minimum, maximum and actual to the step; results within BoundsTolerance of zero are
                 // set to exactly 0.0.
                 if (value)
                 {
                     v = Module1.Multiple(_Minimum, _Increment);
-                    if (Math.Abs(v) <= Module1.bxl)
+                    if (Math.Abs(v) <= Module1.BoundsTolerance)
                         v = 0.0;
                     _Minimum = v;
                     v = Module1.Multiple(_Maximum, _Increment);
-                    if (Math.Abs(v) <= Module1.bxl)
+                    if (Math.Abs(v) <= Module1.BoundsTolerance)
                         v = 0.0;
                     _Maximum = v;
                     v = Module1.Multiple(_Actual, _Increment);
-                    if (Math.Abs(v) <= Module1.bxl)
+                    if (Math.Abs(v) <= Module1.BoundsTolerance)
                         v = 0.0;
                     _Actual = v;
                 }
@@ -71,9 +71,9 @@ namespace GSys
             set 
             {
                 double vabs = Math.Abs(value);
-                // The step is kept positive and no smaller than bxl, so a zero step cannot stall
+                // The step is kept positive and no smaller than BoundsTolerance, so a zero step cannot stall
                 // Inc or Dec.
-                _Increment = ( Module1.bxl > vabs ) ? Module1.bxl : vabs;
+                _Increment = ( Module1.BoundsTolerance > vabs ) ? Module1.BoundsTolerance : vabs;
             }
         }
         public double Default

@@ -856,7 +856,7 @@ namespace GSys
 			  String.Compare(_FontName.Value,fi._FontName.Value);
 			
 			if((ret == 0)&&
-			(Math.Abs(_FontSize - fi._FontSize) > Module1.ajh))
+			(Math.Abs(_FontSize - fi._FontSize) > Module1.FontSizeTolerance))
 			{
 				
 				if (_FontSize > fi._FontSize)
