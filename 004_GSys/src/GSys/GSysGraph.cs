@@ -203,13 +203,13 @@ namespace GSys
 		{
 			
 			#region buildswitch
-			var qwigswitch = new GSysString("BackwardDiagonal       Cross                  DarkDownwardDiagonal   DarkHorizontal         DarkUpwardDiagonal     DarkVertical           DashedDownwardDiagonal DashedHorizontal       DashedUpwardDiagonal   DashedVertical         DiagonalBrick          DiagonalCross          Divot                  DottedDiamond          DottedGrid             ForwardDiagonal        Horizonta              HorizontalBrick        LargeCheckerBoard      LargeConfetti          LargeGrid              LightDownwardDiagonal  LightHorizontal        LightUpwardDiagonal    LightVertical          Max                    Min                    NarrowHorizontal       NarrowVertical         OutlinedDiamond        Percent05              Percent10              Percent20              Percent25              Percent30              Percent40              Percent50              Percent60              Percent70              Percent75              Percent80              Percent90              Plaid                  Shingle                SmallCheckerBoard      SmallConfetti          SmallGrid              SolidDiamond           Sphere                 Trellis                Vertical               Wave                   Weave                  WideDownwardDiagonal   WideUpwardDiagonal     ZigZag                 ");
+			var hatchStyleNames = new GSysString("BackwardDiagonal       Cross                  DarkDownwardDiagonal   DarkHorizontal         DarkUpwardDiagonal     DarkVertical           DashedDownwardDiagonal DashedHorizontal       DashedUpwardDiagonal   DashedVertical         DiagonalBrick          DiagonalCross          Divot                  DottedDiamond          DottedGrid             ForwardDiagonal        Horizonta              HorizontalBrick        LargeCheckerBoard      LargeConfetti          LargeGrid              LightDownwardDiagonal  LightHorizontal        LightUpwardDiagonal    LightVertical          Max                    Min                    NarrowHorizontal       NarrowVertical         OutlinedDiamond        Percent05              Percent10              Percent20              Percent25              Percent30              Percent40              Percent50              Percent60              Percent70              Percent75              Percent80              Percent90              Plaid                  Shingle                SmallCheckerBoard      SmallConfetti          SmallGrid              SolidDiamond           Sphere                 Trellis                Vertical               Wave                   Weave                  WideDownwardDiagonal   WideUpwardDiagonal     ZigZag                 ");
 			#endregion buildswitch 
 
 			System.Drawing.Drawing2D.HatchStyle  hs;
 			System.Drawing.Color   col;
 			
-			switch(qwigswitch.Index(hstyle,0,1) - 1)
+			switch(hatchStyleNames.Index(hstyle,0,1) - 1)
 			{
 			
 			case 0 :
