@@ -163,9 +163,9 @@ namespace GSys
         /// </summary>
         public int GetBoxEnd(uint n)
         {
-            uint num = (uint)_VisiColHeaders.Count;
-            uint arg_18_0 = (n < num) ? n : num;
-            return (int)_ColumnBounds[(int)arg_18_0 - 1];
+            uint visibleCount = (uint)_VisiColHeaders.Count;
+            uint column = (n < visibleCount) ? n : visibleCount;
+            return (int)_ColumnBounds[(int)column - 1];
         }
         /// <summary>
         /// Returns the 1-based visible index, or the negated 1-based hidden index, or 0 when no
@@ -174,30 +174,30 @@ namespace GSys
         public int FindColumn(int dsc)
         {
             int result = 0;
-            bool flag = false;
-            int num = _VisiColHeaders.Count;
-            int num2 = 0;
-            while (num2 < num && !flag)
+            bool found = false;
+            int visibleCount = _VisiColHeaders.Count;
+            int visibleIndex = 0;
+            while (visibleIndex < visibleCount && !found)
             {
-                num2++;
-                flag = (_VisiColHeaders[num2 - 1] as GSysTableColHdr).Dsc == dsc;
+                visibleIndex++;
+                found = (_VisiColHeaders[visibleIndex - 1] as GSysTableColHdr).Dsc == dsc;
             }
-            if (flag)
+            if (found)
             {
-                result = num2;
+                result = visibleIndex;
             }
             else
             {
-                int num3 = _HidnColHeaders.Count;
-                int num4 = 0;
-                while (num4 < num3 && !flag)
+                int hiddenCount = _HidnColHeaders.Count;
+                int hiddenIndex = 0;
+                while (hiddenIndex < hiddenCount && !found)
                 {
-                    num4++;
-                    flag = (_HidnColHeaders[num4 - 1] as GSysTableColHdr).Dsc == dsc;
+                    hiddenIndex++;
+                    found = (_HidnColHeaders[hiddenIndex - 1] as GSysTableColHdr).Dsc == dsc;
                 }
-                if (flag)
+                if (found)
                 {
-                    result = -num4;
+                    result = -hiddenIndex;
                 }
             }
             return result;
@@ -210,9 +210,9 @@ namespace GSys
         public bool ShowColumn(int dsc)
         {
             bool result = false;
-            int num = _HidnColHeaders.Count;
+            int hiddenCount = _HidnColHeaders.Count;
             int i = 0;
-            while (i < num && !result)
+            while (i < hiddenCount && !result)
             {
                 i++;
                 result = (_HidnColHeaders[i - 1] as GSysTableColHdr).Dsc == dsc;
@@ -221,10 +221,10 @@ namespace GSys
             {
                 GSysTableColHdr gSysTableColHdr = this.RemHidnColumn((uint)i);
                 int pos = gSysTableColHdr.Pos;
-                int num2 = _VisiColHeaders.Count;
+                int visibleCount = _VisiColHeaders.Count;
                 result = false;
                 int j = 0;
-                while (j < num2 && !result)
+                while (j < visibleCount && !result)
                 {
                     j++;
                     result = pos < (_VisiColHeaders[j - 1] as GSysTableColHdr).Pos;
@@ -250,9 +250,9 @@ namespace GSys
         public bool HideColumn(int dsc)
         {
             bool result = false;
-            int num = _VisiColHeaders.Count;
+            int visibleCount = _VisiColHeaders.Count;
             int i = 0;
-            while (i < num && !result)
+            while (i < visibleCount && !result)
             {
                 i++;
                 result = (_VisiColHeaders[i - 1] as GSysTableColHdr).Dsc == dsc;
@@ -273,23 +273,23 @@ namespace GSys
         /// </summary>
         public uint IsOnSep(int x)
         {
-            uint num = (uint)_VisiColHeaders.Count;
-            uint num2 = 0u;
-            bool flag = false;
+            uint visibleCount = (uint)_VisiColHeaders.Count;
+            uint column = 0u;
+            bool found = false;
             bool beyond = true;
-            while (!flag && beyond && num2 < num)
+            while (!found && beyond && column < visibleCount)
             {
-                num2 += 1u;
-                float num3 = _ColumnBounds[(int)num2];
-                float num4 = (float)x;
-                flag = ((num4 >= num3 - _CharBox.Width * 2.0) && (num4 <= _CharBox.Width * 2.0 + num3));
-                beyond = (num4 > num3);
+                column += 1u;
+                float edge = _ColumnBounds[(int)column];
+                float position = (float)x;
+                found = ((position >= edge - _CharBox.Width * 2.0) && (position <= _CharBox.Width * 2.0 + edge));
+                beyond = (position > edge);
             }
-            if (!flag)
+            if (!found)
             {
-                num2 = 0u;
+                column = 0u;
             }
-            return num2;
+            return column;
         }
         /// <summary>
         /// Returns 0 when x is at or left of the left edge, and the 1-based column whose right edge
@@ -298,30 +298,30 @@ namespace GSys
         /// </summary>
         public int IsInColumn(int x)
         {
-            int num = 0;
+            int column = 0;
             if (x > _ColumnBounds[0])
             {
-                bool flag = false;
-                int num2 = _VisiColHeaders.Count;
-                while (num < num2 && !flag)
+                bool found = false;
+                int visibleCount = _VisiColHeaders.Count;
+                while (column < visibleCount && !found)
                 {
-                    num += 1;
-                    flag = ((float)x < _ColumnBounds[num]);
+                    column += 1;
+                    found = ((float)x < _ColumnBounds[column]);
                 }
-                if (!flag)
+                if (!found)
                 {
-                    num = -num;
+                    column = -column;
                 }
             }
-            return num;
+            return column;
         }
         public GSysTableColHdr GetColHdr(int x)
         {
-            int num = this.IsInColumn(x);
+            int column = this.IsInColumn(x);
             GSysTableColHdr result = null;
-            if (num > 0)
+            if (column > 0)
             {
-                result = _VisiColHeaders[num - 1] as GSysTableColHdr;
+                result = _VisiColHeaders[column - 1] as GSysTableColHdr;
             }
             return result;
         }
@@ -339,17 +339,17 @@ namespace GSys
             }
             else
             {
-                uint num = (uint)_VisiColHeaders.Count;
-                result = (int)_ColumnBounds[(int)num - 1];
-                *xr = (int)_ColumnBounds[(int)num];
+                uint visibleCount = (uint)_VisiColHeaders.Count;
+                result = (int)_ColumnBounds[(int)visibleCount - 1];
+                *xr = (int)_ColumnBounds[(int)visibleCount];
             }
             return result;
         }
         public unsafe uint GetColAndBounds(int x, int* xl, int* xr)
         {
-            int num = this.IsInColumn(x);
-            *xl = this.GetColBounds(num, xr);
-            return (uint)num;
+            int column = this.IsInColumn(x);
+            *xl = this.GetColBounds(column, xr);
+            return (uint)column;
         }
         /// <summary>
         /// Character offset of column n's left edge from the header's left edge. For example,
@@ -407,37 +407,37 @@ namespace GSys
                 _VisiColHeaders.RemoveAt(0);
                 _HidnColHeaders.Add(first);
             }
-            uint num = (uint)_HidnColHeaders.Count;
+            uint hiddenCount = (uint)_HidnColHeaders.Count;
             bool isVisible = true;
-            if (num > 0u)
+            if (hiddenCount > 0u)
             {
                 // Each pass rescans from the start because ShowColumn removed an entry. The loop
                 // ends when a full scan finds no flagged header or the hidden list is empty.
                 while (isVisible)
                 {
                     GSysTableColHdr gSysTableColHdr;
-                    uint num2 = 0u;
+                    uint index = 0u;
                     do
                     {
-                        num2 += 1u;
-                        gSysTableColHdr = _HidnColHeaders[(int)num2 - 1] as GSysTableColHdr;
+                        index += 1u;
+                        gSysTableColHdr = _HidnColHeaders[(int)index - 1] as GSysTableColHdr;
                         isVisible = gSysTableColHdr.IsVisible;
                     }
-                    while (!isVisible && num2 < num);
+                    while (!isVisible && index < hiddenCount);
                     if (isVisible)
                     {
                         this.ShowColumn(gSysTableColHdr.Dsc);
                     }
-                    num = (uint)_HidnColHeaders.Count;
-                    if (num == 0u)
+                    hiddenCount = (uint)_HidnColHeaders.Count;
+                    if (hiddenCount == 0u)
                     {
                         break;
                     }
                 }
             }
-            float num3 = this.UpdColumnBounds();
-            _HdrWidth = num3;
-            return num3;
+            float width = this.UpdColumnBounds();
+            _HdrWidth = width;
+            return width;
         }
         /// <summary>
         /// Each caption box is inset by 1 pixel on each side, leaving a 2-pixel gap at every edge.
@@ -446,15 +446,15 @@ namespace GSys
         public void Paint(Graphics gc)
         {
             RectangleF rectangleF = new RectangleF(0f, 0f, 0f, _Height);
-            uint num = (uint)_VisiColHeaders.Count;
-            for (uint num2 = 1u; num2 <= num; num2 += 1u)
+            uint visibleCount = (uint)_VisiColHeaders.Count;
+            for (uint column = 1u; column <= visibleCount; column += 1u)
             {
-                GSysTableColHdr gSysTableColHdr = _VisiColHeaders[(int)num2 - 1] as GSysTableColHdr;
+                GSysTableColHdr gSysTableColHdr = _VisiColHeaders[(int)column - 1] as GSysTableColHdr;
                 // Horizontal alignment is per column, while vertical centering was set once in
                 // InitInst.
                 _SF.Alignment = gSysTableColHdr._CaptionAlign;
-                rectangleF.X = _ColumnBounds[(int)num2 - 1] + 1f;
-                rectangleF.Width = (float)((double)_ColumnBounds[(int)num2] - (double)_ColumnBounds[(int)num2 - 1]) - 2f;
+                rectangleF.X = _ColumnBounds[(int)column - 1] + 1f;
+                rectangleF.Width = (float)((double)_ColumnBounds[(int)column] - (double)_ColumnBounds[(int)column - 1]) - 2f;
                 gc.FillRectangle(Brushes.Gray, rectangleF);
                 gc.DrawString(gSysTableColHdr._Caption, _HdrFont, Brushes.Black, rectangleF, _SF);
             }
@@ -468,22 +468,22 @@ namespace GSys
         {
             uint result = chapos;
             float charWidth = this.CharWidth;
-            int num = Module1.RoundToInt((double)(float)chapos * (double)charWidth + (double)_ColumnBounds[0]);
-            int num2 = IsInColumn (num);
-            if (num2 <= 0)
+            int pixel = Module1.RoundToInt((double)(float)chapos * (double)charWidth + (double)_ColumnBounds[0]);
+            int column = IsInColumn (pixel);
+            if (column <= 0)
             {
-                uint num3 = (uint)Math.Abs(num2);
-                float num4;
-                if (curt && num3 < (uint)_VisiColHeaders.Count)
+                uint edgeIndex = (uint)Math.Abs(column);
+                float edge;
+                if (curt && edgeIndex < (uint)_VisiColHeaders.Count)
                 {
-                    num4 = _ColumnBounds[(int)num3 + 1];
+                    edge = _ColumnBounds[(int)edgeIndex + 1];
                 }
                 else
                 {
-                    num4 = _ColumnBounds[(int)num3];
+                    edge = _ColumnBounds[(int)edgeIndex];
                 }
-                float num5 = (float)((double)num4 - (double)_ColumnBounds[0]);
-                result = (uint)Module1.RoundToInt((double)num5 / (double)_CharBox.Width);
+                float offset = (float)((double)edge - (double)_ColumnBounds[0]);
+                result = (uint)Module1.RoundToInt((double)offset / (double)_CharBox.Width);
             }
             return result;
         }
@@ -512,41 +512,41 @@ namespace GSys
         }
         protected virtual void ExecStateFromXmlDoc(GXmlElement inxml)
         {
-            int num;
+            int childCount;
             // A null element counts as zero children, so only the bounds are recomputed and Dirty
             // is cleared.
             if (inxml == null)
             {
-                num = 0;
+                childCount = 0;
             }
             else
             {
-                num = inxml.Childs;
+                childCount = inxml.Childs;
             }
-            uint num2 = 1u;
-            if (num2 <= (uint)num)
+            uint childIndex = 1u;
+            if (childIndex <= (uint)childCount)
             {
                 do
                 {
                     GXmlElement gXmlElement = null;
-                    XmlElement xmlElement = inxml.NthXmlEle(num2);
+                    XmlElement xmlElement = inxml.NthXmlEle(childIndex);
                     if (xmlElement != null)
                     {
                         gXmlElement = new GXmlElement(xmlElement);
                     }
-                    IdProp num3 = (IdProp)GetXmlProp(gXmlElement);
-                    switch (num3)
+                    IdProp prop = (IdProp)GetXmlProp(gXmlElement);
+                    switch (prop)
                     {
                         case IdProp.TableColHdr:
                             {
                                 GSysTableColHdr gSysTableColHdr;
 
-                                int num4 = gXmlElement.GetSAttr("Dsc").IntDsc();
-                                int num5 = FindColumn(num4);
+                                int dsc = gXmlElement.GetSAttr("Dsc").IntDsc();
+                                int column = FindColumn(dsc);
                                 // An unknown Dsc creates a header in the hidden list. With Pos 0
                                 // it gets the visible count times 20, for example 60 with three
                                 // visible columns.
-                                if (num5 == 0)
+                                if (column == 0)
                                 {
                                     gSysTableColHdr = new GSysTableColHdr(gXmlElement);
                                     if (gSysTableColHdr.Pos == 0)
@@ -557,8 +557,8 @@ namespace GSys
                                 }
                                 else
                                 {
-                                    uint n = (uint)Math.Abs(num5);
-                                    if (num5 > 0)
+                                    uint n = (uint)Math.Abs(column);
+                                    if (column > 0)
                                     {
                                         gSysTableColHdr = GetVisiColumn(n);
                                     }
@@ -573,11 +573,11 @@ namespace GSys
                                 // entries arise.
                                 if (gSysTableColHdr.IsVisible)
                                 {
-                                    ShowColumn(num4);
+                                    ShowColumn(dsc);
                                 }
                                 else
                                 {
-                                    HideColumn(num4);
+                                    HideColumn(dsc);
                                 }
                                 break;
                             }
@@ -590,9 +590,9 @@ namespace GSys
                         default:
                             break;
                     }
-                    num2 += 1u;
+                    childIndex += 1u;
                 }
-                while (num2 <= (uint)num);
+                while (childIndex <= (uint)childCount);
             }
             UpdColumnBounds();
             // Loaded state counts as unchanged.
@@ -604,35 +604,35 @@ namespace GSys
         /// </summary>
         protected virtual void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
         {
-            int num;
+            int childCount;
             if (inxml == null)
             {
-                num = 0;
+                childCount = 0;
             }
             else
             {
-                num = inxml.Childs;
+                childCount = inxml.Childs;
             }
-            uint num2 = 1u;
-            if (num2 <= (uint)num)
+            uint childIndex = 1u;
+            if (childIndex <= (uint)childCount)
             {
                 do
                 {
                     GXmlElement gXmlElement = null;
-                    XmlElement xmlElement = inxml.NthXmlEle(num2);
+                    XmlElement xmlElement = inxml.NthXmlEle(childIndex);
                     if (xmlElement != null)
                     {
                         gXmlElement = new GXmlElement(xmlElement);
                     }
                     if ((IdProp)GetXmlProp(gXmlElement) == IdProp.TableColHdr)
                     {
-                        int num3 = gXmlElement.GetSAttr("Dsc").IntDsc();
-                        int num4 = FindColumn(num3);
-                        if (num4 != 0)
+                        int dsc = gXmlElement.GetSAttr("Dsc").IntDsc();
+                        int column = FindColumn(dsc);
+                        if (column != 0)
                         {
-                            uint n = (uint)Math.Abs(num4);
+                            uint n = (uint)Math.Abs(column);
                             GSysTableColHdr gSysTableColHdr;
-                            if (num4 > 0)
+                            if (column > 0)
                             {
                                 gSysTableColHdr = GetVisiColumn(n);
                             }
@@ -643,9 +643,9 @@ namespace GSys
                             gSysTableColHdr.StateToXmlDoc(gXmlElement, fmt);
                         }
                     }
-                    num2 += 1u;
+                    childIndex += 1u;
                 }
-                while (num2 <= (uint)num);
+                while (childIndex <= (uint)childCount);
             }
         }
         /// <summary>
@@ -653,16 +653,16 @@ namespace GSys
         /// </summary>
         protected GSysTableColHdr RemVisiColumn(uint n)
         {
-            uint num = n - 1u;
-            GSysTableColHdr gSysTableColHdr = _VisiColHeaders[(int)num] as GSysTableColHdr;
-            _VisiColHeaders.RemoveAt((int)num);
+            uint index = n - 1u;
+            GSysTableColHdr gSysTableColHdr = _VisiColHeaders[(int)index] as GSysTableColHdr;
+            _VisiColHeaders.RemoveAt((int)index);
             return gSysTableColHdr;
         }
         protected GSysTableColHdr RemHidnColumn(uint n)
         {
-            uint num = n - 1u;
-            GSysTableColHdr gSysTableColHdr = _HidnColHeaders[(int)num] as GSysTableColHdr;
-            _HidnColHeaders.RemoveAt((int)num);
+            uint index = n - 1u;
+            GSysTableColHdr gSysTableColHdr = _HidnColHeaders[(int)index] as GSysTableColHdr;
+            _HidnColHeaders.RemoveAt((int)index);
             return gSysTableColHdr;
         }
         private void InitInst()
