@@ -30,16 +30,16 @@ namespace GSys
 
 		public void SetOk()
 		{
-			int num;
+			int inError;
 			if (_MostSevereError != 0)
 			{
-				num = 1;
+				inError = 1;
 			}
 			else
 			{
-				num = 0;
+				inError = 0;
 			}
-			if ((byte)num != 0)
+			if ((byte)inError != 0)
 			{
 				_EStack.Clear();
 				_MostSevereError = (ErrSevCode)0;
@@ -49,31 +49,31 @@ namespace GSys
 		[return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public bool Ok()
 		{
-			int num;
+			int inError;
 			if (_MostSevereError != 0)
 			{
-				num = 1;
+				inError = 1;
 			}
 			else
 			{
-				num = 0;
+				inError = 0;
 			}
-			return (byte)((num == 0) ? 1 : 0) != 0;
+			return (byte)((inError == 0) ? 1 : 0) != 0;
 		}
 
 		[return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public bool NotOk()
 		{
-			int num;
+			int inError;
 			if (_MostSevereError != 0)
 			{
-				num = 1;
+				inError = 1;
 			}
 			else
 			{
-				num = 0;
+				inError = 0;
 			}
-			return (byte)num != 0;
+			return (byte)inError != 0;
 		}
 
 		public uint NumOfErrors()
@@ -91,11 +91,11 @@ namespace GSys
 
 		public GErro GetLast()
 		{
-			uint num = (uint)_EStack.Count;
+			uint errorCount = (uint)_EStack.Count;
 			GErro result = null;
-			if (num > 0)
+			if (errorCount > 0)
 			{
-				result = _EStack[(int)num - 1] as GErro;
+				result = _EStack[(int)errorCount - 1] as GErro;
 			}
 			return result;
 		}
@@ -160,21 +160,21 @@ namespace GSys
 		public int GetErrorCode()
 		{
 			int result = 0;
-			int num;
+			int inError;
 			if (_MostSevereError != 0)
 			{
-				num = 1;
+				inError = 1;
 			}
 			else
 			{
-				num = 0;
+				inError = 0;
 			}
-			if ((byte)num != 0)
+			if ((byte)inError != 0)
 			{
-				uint num2 = (uint)_EStack.Count;
+				uint errorCount = (uint)_EStack.Count;
 				// PushError can raise the severity with a zero-code error, so this may return 0
 				// while NotOk.
-				result = (_EStack[(int)num2 - 1] as GErro).GetErrorCode();
+				result = (_EStack[(int)errorCount - 1] as GErro).GetErrorCode();
 			}
 			return result;
 		}
@@ -183,88 +183,88 @@ namespace GSys
 		public bool TransferErr(GState child)
 		{
 			ErrSevCode mostSevereError = child._MostSevereError;
-			int num;
+			int inError;
 			if (mostSevereError != 0)
 			{
-				num = 1;
+				inError = 1;
 			}
 			else
 			{
-				num = 0;
+				inError = 0;
 			}
-			bool flag = (byte)((num == 0) ? 1 : 0) != 0;
-			if (!flag)
+			bool childOk = (byte)((inError == 0) ? 1 : 0) != 0;
+			if (!childOk)
 			{
 				ErrSevCode mostSevereError2 = mostSevereError;
 				if (mostSevereError2 > _MostSevereError)
 				{
 					_MostSevereError = mostSevereError2;
 				}
-				uint num2 = (uint)child._EStack.Count;
-				uint num3 = 0u;
-				if (num2 > 0)
+				uint errorCount = (uint)child._EStack.Count;
+				uint index = 0u;
+				if (errorCount > 0)
 				{
 					do
 					{
 						// Each child error is copied, so later changes to the child's entries do
 						// not reach the parent.
-						_EStack.Add(new GErro(child._EStack[(int)num3] as GErro));
-						num3++;
+						_EStack.Add(new GErro(child._EStack[(int)index] as GErro));
+						index++;
 					}
-					while (num3 < num2);
+					while (index < errorCount);
 				}
 			}
-			return flag;
+			return childOk;
 		}
 
 		[return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public bool TransferClearErr(GState child)
 		{
 			ErrSevCode mostSevereError = child._MostSevereError;
-			int num;
+			int inError;
 			if (mostSevereError != 0)
 			{
-				num = 1;
+				inError = 1;
 			}
 			else
 			{
-				num = 0;
+				inError = 0;
 			}
-			bool flag = (byte)((num == 0) ? 1 : 0) != 0;
-			if (!flag)
+			bool childOk = (byte)((inError == 0) ? 1 : 0) != 0;
+			if (!childOk)
 			{
 				ErrSevCode mostSevereError2 = mostSevereError;
 				if (mostSevereError2 > _MostSevereError)
 				{
 					_MostSevereError = mostSevereError2;
 				}
-				uint num2 = (uint)child._EStack.Count;
-				uint num3 = 0u;
-				if (num2 > 0)
+				uint errorCount = (uint)child._EStack.Count;
+				uint index = 0u;
+				if (errorCount > 0)
 				{
 					do
 					{
-						_EStack.Add(new GErro(child._EStack[(int)num3] as GErro));
-						num3++;
+						_EStack.Add(new GErro(child._EStack[(int)index] as GErro));
+						index++;
 					}
-					while (num3 < num2);
+					while (index < errorCount);
 				}
-				int num4;
+				int childInError;
 				if (child._MostSevereError != 0)
 				{
-					num4 = 1;
+					childInError = 1;
 				}
 				else
 				{
-					num4 = 0;
+					childInError = 0;
 				}
-				if ((byte)num4 != 0)
+				if ((byte)childInError != 0)
 				{
 					child._EStack.Clear();
 					child._MostSevereError = (ErrSevCode)0;
 				}
 			}
-			return flag;
+			return childOk;
 		}
 
 		/// <summary>
@@ -306,16 +306,16 @@ namespace GSys
 		[return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		private bool InError()
 		{
-			int num;
+			int inError;
 			if (_MostSevereError != 0)
 			{
-				num = 1;
+				inError = 1;
 			}
 			else
 			{
-				num = 0;
+				inError = 0;
 			}
-			return (byte)num != 0;
+			return (byte)inError != 0;
 		}
 
 		[return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
