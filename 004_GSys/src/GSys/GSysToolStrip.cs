@@ -94,16 +94,16 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 	{
 		// If construction throws part-way, the finally block disposes the half-built control
 		// instead of leaving its handle and image list attached.
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			InitInst(null);
 			_ParentMenu = parent;
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				Dispose(true);
 			}
@@ -119,19 +119,19 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 		uint count = (uint)Items.Count;
 		if (count > 0)
 		{
-			uint num = 0u;
+			uint position = 0u;
 			GSysToolStripButton gSysToolStripButton;
 			while (true)
 			{
-				// The counter is one-based and incremented before use, so index num - 1 runs from
+				// The counter is one-based and incremented before use, so index position - 1 runs from
 				// 0 to count - 1.
-				num++;
-				gSysToolStripButton = (Items[(int)(num - 1)] as GSysToolStripButton);
+				position++;
+				gSysToolStripButton = (Items[(int)(position - 1)] as GSysToolStripButton);
 				if (gSysToolStripButton != null && GSysString.AreEqual(b, gSysToolStripButton.DsgName))
 				{
 					return gSysToolStripButton;
 				}
-				if (num >= count)
+				if (position >= count)
 				{
 					break;
 				}
@@ -219,45 +219,45 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 		// it.
 		_BaseControl.StateFromXmlDoc(inxml);
 		// A null element yields zero attributes and zero children, so neither loop runs.
-		int num = inxml?.Attrs ?? 0;
-		uint num2 = 1u;
-		if (1u <= (uint)num)
+		int attrCount = inxml?.Attrs ?? 0;
+		uint attrIndex = 1u;
+		if (1u <= (uint)attrCount)
 		{
 			while (true)
 			{
 				// A result of zero matches the first IdAttr entry, AIdDsgName, the only attribute
 				// this class handles.
-				if (_Props.GetXmlAttr(num2, inxml) == 0)
+				if (_Props.GetXmlAttr(attrIndex, inxml) == 0)
 				{
 					GSysString sAttr = inxml.GetSAttr("DsgName");
 					DsgName = sAttr;
 				}
-				if (num2 >= (uint)num)
+				if (attrIndex >= (uint)attrCount)
 				{
 					break;
 				}
-				num2++;
+				attrIndex++;
 			}
 		}
-		int num3 = inxml?.Childs ?? 0;
-		uint num4 = 1u;
-		if (1u <= (uint)num3)
+		int childCount = inxml?.Childs ?? 0;
+		uint childIndex = 1u;
+		if (1u <= (uint)childCount)
 		{
 			while (true)
 			{
 				// Children are numbered from 1; a missing child is passed on as null.
-				XmlElement node = inxml.NthXmlEle(num4);
+				XmlElement node = inxml.NthXmlEle(childIndex);
 				GXmlElement gXmlElement = null;
 				if (node != null)
 				{
 					gXmlElement = new GXmlElement(node);
 				}
 				_Props.GetXmlProp(gXmlElement);
-				if (num4 >= (uint)num3)
+				if (childIndex >= (uint)childCount)
 				{
 					break;
 				}
-				num4++;
+				childIndex++;
 			}
 		}
 	}
@@ -268,42 +268,42 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 	protected virtual void ExecStateToXmlDoc(GXmlElement inxml, NumberFormat fmt)
 	{
 		_BaseControl.StateToXmlDoc(inxml, fmt);
-		int num = inxml?.Attrs ?? 0;
-		uint num2 = 1u;
-		if (1u <= (uint)num)
+		int attrCount = inxml?.Attrs ?? 0;
+		uint attrIndex = 1u;
+		if (1u <= (uint)attrCount)
 		{
 			while (true)
 			{
-				if (_Props.GetXmlAttr(num2, inxml) == 0)
+				if (_Props.GetXmlAttr(attrIndex, inxml) == 0)
 				{
 					GSysString dsgName = DsgName;
 					inxml.MakeSetAttrVal("DsgName", dsgName.Value);
 				}
-				if (num2 >= (uint)num)
+				if (attrIndex >= (uint)attrCount)
 				{
 					break;
 				}
-				num2++;
+				attrIndex++;
 			}
 		}
-		int num3 = inxml?.Childs ?? 0;
-		uint num4 = 1u;
-		if (1u <= (uint)num3)
+		int childCount = inxml?.Childs ?? 0;
+		uint childIndex = 1u;
+		if (1u <= (uint)childCount)
 		{
 			while (true)
 			{
-				XmlElement node = inxml.NthXmlEle(num4);
+				XmlElement node = inxml.NthXmlEle(childIndex);
 				GXmlElement gXmlElement = null;
 				if (node != null)
 				{
 					gXmlElement = new GXmlElement(node);
 				}
 				_Props.GetXmlProp(gXmlElement);
-				if (num4 >= (uint)num3)
+				if (childIndex >= (uint)childCount)
 				{
 					break;
 				}
-				num4++;
+				childIndex++;
 			}
 		}
 	}
@@ -317,16 +317,16 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 		uint count = (uint)Items.Count;
 		if (count > 0)
 		{
-			uint num = 0u;
+			uint position = 0u;
 			while (true)
 			{
-				num++;
-				IIsNamed isNamed = Items[(int)(num - 1)] as IIsNamed;
+				position++;
+				IIsNamed isNamed = Items[(int)(position - 1)] as IIsNamed;
 				if (isNamed != null && GSysString.AreEqual(isNamed.DsgName, id))
 				{
-					return num;
+					return position;
 				}
-				if (num >= count)
+				if (position >= count)
 				{
 					break;
 				}
@@ -357,11 +357,11 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 	protected override void OnMouseEnter(EventArgs ea)
 	{
 		base.OnMouseEnter(ea);
-		object obj = _ParentMenu;
-		GSysMainMenu gSysMainMenu = obj as GSysMainMenu;
+		object parent = _ParentMenu;
+		GSysMainMenu gSysMainMenu = parent as GSysMainMenu;
 		if (gSysMainMenu == null)
 		{
-			if (obj is GSysContextMenu gSysContextMenu)
+			if (parent is GSysContextMenu gSysContextMenu)
 			{
 				gSysContextMenu.UpdateState();
 			}
