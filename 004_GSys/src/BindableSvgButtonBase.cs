@@ -74,12 +74,12 @@ public abstract class BindableSvgButtonBase : GBaseSVGButton, IBindable
         get
         {
             // 0 means no bind info; LoadString and SaveString treat 0 as not bound to a field.
-            int num = 0;
+            int dsc = 0;
             if ((object)BindInfo != null)
             {
-                num = BindInfo.Dsc;
+                dsc = BindInfo.Dsc;
             }
-            return num;
+            return dsc;
         }
     }
 
@@ -220,15 +220,15 @@ public abstract class BindableSvgButtonBase : GBaseSVGButton, IBindable
     /// </summary>
     public BindableSvgButtonBase()
     {
-        bool flag = false;
+        bool constructed = false;
         try
         {
             InitInst();
-            flag = true;
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
                 base.Dispose(true);
             }
@@ -325,16 +325,16 @@ public abstract class BindableSvgButtonBase : GBaseSVGButton, IBindable
     public unsafe bool CheckIsEnabled(GSysString s, bool* yes)
     {
         // IsEnabled wins if present; IsDisabled is used only when IsEnabled is absent or fails.
-        bool flag = CheckBoolNode("IsEnabled", s, yes);
-        if (!flag)
+        bool found = CheckBoolNode("IsEnabled", s, yes);
+        if (!found)
         {
-            flag = CheckBoolNode("IsDisabled", s, yes);
-            if (flag)
+            found = CheckBoolNode("IsDisabled", s, yes);
+            if (found)
             {
                 *(sbyte*)yes = ((*(bool*)yes) ? ((sbyte)0) : ((sbyte)1));
             }
         }
         // True when either node was evaluated; *yes then holds the enabled state.
-        return flag;
+        return found;
     }
 }

@@ -72,12 +72,12 @@ public abstract class BindableWebBrowserBase : GBaseWebBrowser, IBindable
         get
         {
             // 0 means no bind info; LoadString treats 0 as unbound.
-            int num = 0;
+            int dsc = 0;
             if ((object)BindInfo != null)
             {
-                num = BindInfo.Dsc;
+                dsc = BindInfo.Dsc;
             }
-            return num;
+            return dsc;
         }
     }
 
@@ -217,15 +217,15 @@ public abstract class BindableWebBrowserBase : GBaseWebBrowser, IBindable
     /// </summary>
     public BindableWebBrowserBase()
     {
-        bool flag = false;
+        bool constructed = false;
         try
         {
             InitInst();
-            flag = true;
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
                 base.Dispose(true);
             }
@@ -306,15 +306,15 @@ public abstract class BindableWebBrowserBase : GBaseWebBrowser, IBindable
     {
         // IsEnabled wins; IsDisabled is only consulted when IsEnabled is absent or fails, and its
         // result is inverted.
-        bool flag = CheckBoolNode("IsEnabled", s, yes);
-        if (!flag)
+        bool found = CheckBoolNode("IsEnabled", s, yes);
+        if (!found)
         {
-            flag = CheckBoolNode("IsDisabled", s, yes);
-            if (flag)
+            found = CheckBoolNode("IsDisabled", s, yes);
+            if (found)
             {
                 *(sbyte*)yes = ((*(bool*)yes) ? ((sbyte)0) : ((sbyte)1));
             }
         }
-        return flag;
+        return found;
     }
 }

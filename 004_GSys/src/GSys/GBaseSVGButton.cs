@@ -75,29 +75,29 @@ namespace GSys
 			// Shared control state is read first, then this button's own attributes and children.
 			GSysCtrl.StateFromXmlDoc(inxml);
 			// A null element gives a count of 0, so both loops are skipped.
-			int num = ((inxml != null) ? inxml.Attrs : 0);
-			uint num2 = 1U;
+			int attrCount = ((inxml != null) ? inxml.Attrs : 0);
+			uint attrIndex = 1U;
 			// Attribute and child indices are one-based and run up to and including the count.
-			if (1U <= (uint)num)
+			if (1U <= (uint)attrCount)
 			{
 				do
 				{
-					if (GBaseSVGButton._Props.GetXmlAttr(num2, inxml) == 0)
+					if (GBaseSVGButton._Props.GetXmlAttr(attrIndex, inxml) == 0)
 					{
 						// Falls back to AcIdExecute when the XML gives no usable action.
 						this.ActionId = GSysMenuItem.GetActionFromXml(inxml, ActionId.AcIdExecute);
 					}
-					num2 += 1U;
+					attrIndex += 1U;
 				}
-				while (num2 <= (uint)num);
+				while (attrIndex <= (uint)attrCount);
 			}
-			int num3 = ((inxml != null) ? inxml.Childs : 0);
-			uint num4 = 1U;
-			if (1U <= (uint)num3)
+			int childCount = ((inxml != null) ? inxml.Childs : 0);
+			uint childIndex = 1U;
+			if (1U <= (uint)childCount)
 			{
 				do
 				{
-					XmlElement xmlElement = inxml.NthXmlEle(num4);
+					XmlElement xmlElement = inxml.NthXmlEle(childIndex);
 					GXmlElement xmlWrapper = null;
 					if (xmlElement != null)
 					{
@@ -163,9 +163,9 @@ namespace GSys
 						break;
 					}
 					}
-					num4 += 1U;
+					childIndex += 1U;
 				}
-				while (num4 <= (uint)num3);
+				while (childIndex <= (uint)childCount);
 			}
 		}
 

@@ -12,13 +12,13 @@ namespace GSys
 			GSysCtrl.StateFromXmlDoc(inxml);
 			// A null element means no children are read; indices are one-based and include the
 			// count.
-			int num = ((inxml != null) ? inxml.Childs : 0);
-			uint num2 = 1U;
-			if (1U <= (uint)num)
+			int childCount = ((inxml != null) ? inxml.Childs : 0);
+			uint childIndex = 1U;
+			if (1U <= (uint)childCount)
 			{
 				do
 				{
-					System.Xml.XmlElement xmlElement = inxml.NthXmlEle(num2);
+					System.Xml.XmlElement xmlElement = inxml.NthXmlEle(childIndex);
 					GXmlElement xmlWrapper = null;
 					if (xmlElement != null)
 					{
@@ -43,9 +43,9 @@ namespace GSys
 						// The current border style is the default when the child gives none.
 						base.BorderStyle = GBorderStyle.Style(borderStyle, xmlWrapper);
 					}
-					num2 += 1U;
+					childIndex += 1U;
 				}
-				while (num2 <= (uint)num);
+				while (childIndex <= (uint)childCount);
 			}
 		}
 

@@ -8,17 +8,17 @@ namespace GSys
 	{
 		public GDsgSVGButton(GXmlElement xml)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				// Sets UpdImm before XML is applied, so loading can see it on.
 				this.InitInst();
 				this.ExecStateFromXmlDoc(xml);
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -27,15 +27,15 @@ namespace GSys
 
 		public GDsgSVGButton()
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this.InitInst();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}

@@ -7,17 +7,17 @@ namespace GSys
 	{
 		public GDsgWebBrowser(GXmlElement xml)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				// Only the base constructors run before this; no local InitInst, so UpdImm stays
 				// false.
 				this.ExecStateFromXmlDoc(xml);
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}

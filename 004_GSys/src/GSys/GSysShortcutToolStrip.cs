@@ -13,15 +13,15 @@ namespace GSys
 	{
 		public GSysShortcutToolStrip()
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				InitInst();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					Dispose(true);
 				}
