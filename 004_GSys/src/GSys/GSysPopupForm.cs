@@ -146,7 +146,7 @@ namespace GSys
 		protected override void OnActivated(EventArgs ea)
 		{
 			base.OnActivated(ea);
-			int num = Module1.GetScreenWidthWithMargin();
+			int screenWidth = Module1.GetScreenWidthWithMargin();
 			if (!this._DisableSizeCheck)
 			{
 				Size size = this._Size;
@@ -162,30 +162,30 @@ namespace GSys
 				size.Width = width;
 				this._Size = size;
 				// If half the screen is under 180, this cap wins over the minimum width.
-				int num2 = num / 2;
+				int maxWidth = screenWidth / 2;
 				size = this._Size;
 				int width2;
-				if (size.Width < num2)
+				if (size.Width < maxWidth)
 				{
 					width2 = this._Size.Width;
 				}
 				else
 				{
-					width2 = num2;
+					width2 = maxWidth;
 				}
 				size.Width = width2;
 				this._Size = size;
 			}
 
 			// X can go negative when the width is at least the screen width minus 40.
-			int num3 = num - 40;
-			if (this._Loc.X + this._Size.Width >= num3)
+			int rightLimit = screenWidth - 40;
+			if (this._Loc.X + this._Size.Width >= rightLimit)
 			{
-				this._Loc.X = num3 - this._Size.Width;
+				this._Loc.X = rightLimit - this._Size.Width;
 			}
 
-			int num5 = Module1.GetScreenHeightWithMargin();
-			int num6 = num5 - 40;
+			int screenHeight = Module1.GetScreenHeightWithMargin();
+			int bottomLimit = screenHeight - 40;
 			if (!this._DisableSizeCheck)
 			{
 				Size size = this._Size;
@@ -202,13 +202,13 @@ namespace GSys
 				this._Size = size;
 				size = this._Size;
 				int height2;
-				if (size.Height < num5)
+				if (size.Height < screenHeight)
 				{
 					height2 = this._Size.Height;
 				}
 				else
 				{
-					height2 = num5;
+					height2 = screenHeight;
 				}
 
 				size.Height = height2;
@@ -219,23 +219,23 @@ namespace GSys
 				// The row count is read from _TextListBox even when another control is shown. With
 				// no items the height is just the 2 px border.
 				int maxdropdown = this._maxdropdown;
-				int num8;
+				int rows;
 				if (this._TextListBox.Items.Count < maxdropdown)
 				{
-					num8 = this._TextListBox.Items.Count;
+					rows = this._TextListBox.Items.Count;
 				}
 				else
 				{
-					num8 = maxdropdown;
+					rows = maxdropdown;
 				}
 
 				// The +2 allows for the single-pixel border set in SetForDropDown.
-				this._Size.Height = this._TextListBox.ItemHeight * num8 + 2;
+				this._Size.Height = this._TextListBox.ItemHeight * rows + 2;
 			}
 
-			if (this._Loc.Y + this._Size.Height >= num6)
+			if (this._Loc.Y + this._Size.Height >= bottomLimit)
 			{
-				this._Loc.Y = num6 - this._Size.Height;
+				this._Loc.Y = bottomLimit - this._Size.Height;
 			}
 
 			Rectangle desktopBounds = new Rectangle(this._Loc, this._Size);
