@@ -106,8 +106,7 @@ namespace GDef {
 	/// The clone does not copy the time mark.
 	/// </summary>
 	public override GSysDscData Clone() {
-	    GInfoLogItem ori = new GInfoLogItem(_Name, _InfoText);
-	    return ori;
+	    return new GInfoLogItem(_Name, _InfoText);
 	}
 
     }

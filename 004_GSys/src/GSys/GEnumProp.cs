@@ -17,8 +17,7 @@ public class GEnumProp {
 	public virtual int Count {
 		get {
 			string[] p = _props;
-			int n = ((null == p) ? 0 : p.Length);
-			return n;
+			return ((null == p) ? 0 : p.Length);
 		}
 	}
 

@@ -41,8 +41,7 @@ namespace GSys
         public virtual bool ToolBarIsEmpty {
             get {
                 GSysToolBar toolBar = _ToolBar;
-                bool toRet = toolBar == null || toolBar.IsEmpty;
-                return toRet;
+                return toolBar == null || toolBar.IsEmpty;
             }
         }
 
@@ -53,8 +52,7 @@ namespace GSys
 
         public virtual bool TargetIsValid {
             get {
-                bool toRet = _Target != null;
-                return toRet;
+                return _Target != null;
             }
         }
 
@@ -121,8 +119,7 @@ namespace GSys
         public GSysToolStripMenuItem FindChild(int action) {
             System.Windows.Forms.ToolStripItemCollection items = this.Items;
 
-            GSysToolStripMenuItem toRet = FindChild(items, action);
-            return toRet;
+            return FindChild(items, action);
         }
 
         #region IXmlFormatted Members
@@ -174,8 +171,7 @@ namespace GSys
 
         protected uint FindChildIdx(GXmlElement xml) {
             GSysString id = xml.GetSAttr("DsgName");
-            uint toRet = this.FindChildIdx(id);
-            return toRet;
+            return this.FindChildIdx(id);
         }
 
         /// <summary>
@@ -207,8 +203,7 @@ namespace GSys
         /// Takes a 1-based position. Passing 0 gives index -1, which the Items indexer rejects.
         /// </summary>
         protected GSysToolStripMenuItem SysToolStripMenuItemAtn(uint n) {
-            GSysToolStripMenuItem toRet = this.SysToolStripMenuItemAt((int)n - 1);
-            return toRet;
+            return this.SysToolStripMenuItemAt((int)n - 1);
         }
 
         /// <summary>
@@ -217,8 +212,7 @@ namespace GSys
         /// </summary>
         protected GSysToolStripMenuItem FindSysToolStripMenuItem(GSysString dn) {
             uint n = this.FindChildIdx(dn);
-            GSysToolStripMenuItem toRet = n == 0 ? null : this.SysToolStripMenuItemAtn(n);
-            return toRet;
+            return n == 0 ? null : this.SysToolStripMenuItemAtn(n);
         }
 
         private void InitInst() {
@@ -229,13 +223,11 @@ namespace GSys
         }
 
         private GSysToolStripMenuItem SysToolStripMenuItemAt(int i) {
-            GSysToolStripMenuItem toRet = this.Items[i] as GSysToolStripMenuItem;
-            return toRet;
+            return this.Items[i] as GSysToolStripMenuItem;
         }
 
         private IIsNamed NamedToolStripMenuItemAtn(uint n) {
-            IIsNamed toRet = this.Items[(int)n - 1] as IIsNamed;
-            return toRet;
+            return this.Items[(int)n - 1] as IIsNamed;
         }
 
 

@@ -50,32 +50,28 @@ namespace GSys {
          get {
             // Bit 18 of Keys is the Alt modifier flag (Keys.Alt = 0x40000), so this tests Alt
             // alone, whatever other modifiers are held.
-            bool r = ((int)ModifierKeys & (1 << 18)) != 0;
-            return r;
+            return ((int)ModifierKeys & (1 << 18)) != 0;
          }
       }
       public static bool CtrlDown {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
             // Bit 17 is Keys.Control (0x20000); other held modifiers do not affect the result.
-            bool r = ((int)ModifierKeys & (1 << 17)) != 0;
-            return r;
+            return ((int)ModifierKeys & (1 << 17)) != 0;
          }
       }
       public static bool ShiftDown {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
             // Bit 16 is Keys.Shift (0x10000); other held modifiers do not affect the result.
-            bool r = ((int)ModifierKeys & (1 << 16)) != 0;
-            return r;
+            return ((int)ModifierKeys & (1 << 16)) != 0;
          }
       }
       public static bool NoModifiers {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
             // True only when no modifier at all is held, unlike the single-bit tests above.
-            bool r = (ModifierKeys == Keys.None);
-            return r;
+            return (ModifierKeys == Keys.None);
          }
       }
 
@@ -122,62 +118,53 @@ namespace GSys {
             // Only a parent that implements ITabPageRef counts as a host; any other parent leaves
             // the grid unembedded.
             ITabPageRef cntrl = this.Parent as ITabPageRef;
-            GSysTabPage r = (cntrl == null)? null: cntrl.TabPage;
-            return r;
+            return (cntrl == null)? null: cntrl.TabPage;
          }
       }
       public virtual bool IsEmbedded {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
-            bool r = (HostTabPage != null);
-            return r;
+            return (HostTabPage != null);
          }
       }
       public GSysFloatContainer Container {
          get {
-            GSysFloatContainer r = (IsEmbedded)? HostTabPage.Cntnr: null;
-            return r;
+            return (IsEmbedded)? HostTabPage.Cntnr: null;
          }
       }
       public virtual bool IsInContainer  {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
-            bool r = IsEmbedded && HostTabPage.IsInContainer;
-            return r;
+            return IsEmbedded && HostTabPage.IsInContainer;
          }
       }
       public virtual ContainerIndex ContainerIndex {
          get {
-            ContainerIndex r = (IsEmbedded)? HostTabPage.ContainerIndex: ContainerIndex.NotInIdx;
-            return r;
+            return (IsEmbedded)? HostTabPage.ContainerIndex: ContainerIndex.NotInIdx;
          }
       }
       public virtual bool IsSelectedPage {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
-            bool r = IsEmbedded && HostTabPage.IsSelectedPage;
-            return r;
+            return IsEmbedded && HostTabPage.IsSelectedPage;
          }
       }
       public virtual bool IsTopPage {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
-            bool r = IsEmbedded && HostTabPage.IsTopPage;
-            return r;
+            return IsEmbedded && HostTabPage.IsTopPage;
          }
       }
       public virtual bool IsHidden {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
-            bool r = IsEmbedded && HostTabPage.IsHidden;
-            return r;
+            return IsEmbedded && HostTabPage.IsHidden;
          }
       }
       public virtual bool WaitingForUser {
          [return: MarshalAs(UnmanagedType.U1)]
          get {
-            bool r = IsEmbedded && HostTabPage.WaitingForUser;
-            return r;
+            return IsEmbedded && HostTabPage.WaitingForUser;
          }
       }
       
@@ -203,15 +190,13 @@ namespace GSys {
          this.Invoke(new MethodInvoker(UpdDataTable));
       }
       public uint AddItemToBuf(GSysDscData rec) {
-         uint r = DView.AddItemToBuf(rec);
-         return r;
+         return DView.AddItemToBuf(rec);
       }
       public void CallSetState(GSysString inxmlstr) {
          _XmlFmtr.CallSetState(inxmlstr);
       }
       public GSysString CallFmtState(GSysString inxmlstr) {
-         GSysString r = _XmlFmtr.CallFmtState(inxmlstr);
-         return r;
+         return _XmlFmtr.CallFmtState(inxmlstr);
       }
       public void ToFront() {
          this.BringToFront();
@@ -240,16 +225,14 @@ namespace GSys {
          get {
             // Events report as enabled only while the grid is also still valid, whatever was last
             // assigned.
-            bool r = _EventsEnabled && _StillValid;
-            return r;
+            return _EventsEnabled && _StillValid;
          }
          [param: MarshalAs(UnmanagedType.U1)]
          set { _EventsEnabled = value; }
       }
       public virtual string P1Text {
          get {
-            string r = (IsEmbedded)? HostTabPage.P1Text: null;
-            return r;
+            return (IsEmbedded)? HostTabPage.P1Text: null;
          }
          set {
             if (IsEmbedded) {
@@ -259,8 +242,7 @@ namespace GSys {
       }
       public virtual string P10Text {
          get {
-            string r = (IsEmbedded)? HostTabPage.P10Text: null;
-            return r;
+            return (IsEmbedded)? HostTabPage.P10Text: null;
          }
          set {
             if (IsEmbedded) {
@@ -270,8 +252,7 @@ namespace GSys {
       }
       public virtual string P11Text {
          get {
-            string r = (IsEmbedded)? HostTabPage.P11Text: null;
-            return r;
+            return (IsEmbedded)? HostTabPage.P11Text: null;
          }
          set {
             if (IsEmbedded) {
@@ -386,18 +367,15 @@ namespace GSys {
       }
       [return: MarshalAs(UnmanagedType.U1)]
       protected bool IsInputChar(Keys key) {
-         bool r = true;
-         return r;
+         return true;
       }
       [return: MarshalAs(UnmanagedType.U1)]
       protected override bool IsInputKey(Keys key) {
-         bool r = true;
-         return r;
+         return true;
       }
       [return: MarshalAs(UnmanagedType.U1)]
       protected override bool ProcessDialogKey(Keys key) {
-         bool r = false;
-         return r;
+         return false;
       }
       
       /// <summary>
@@ -412,8 +390,7 @@ namespace GSys {
          return c;
       }
       protected uint ItemFocusPos() {
-         uint r = 1u;
-         return r;
+         return 1u;
       }
       protected uint SelectAllItems() {
          uint k, m = NumOfRows;
@@ -484,8 +461,7 @@ namespace GSys {
       }
 
       protected int IndexOfItemUnderMouse(int x, int y) {
-         int r = 0;
-         return r;
+         return 0;
       }
 
       protected void DoOnDragEnter(DragEventArgs ea, GSysDataGrid dg) {

@@ -135,8 +135,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 			{
 			int minw = 800;
 			int minh = 750;
-			Size size = new Size(minw, minh);
-			return size;
+			return new Size(minw, minh);
 			}
 		}
 
@@ -335,8 +334,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	public static bool AdjustToScreen(ref Rectangle toadj)
 		{
 		Rectangle screen = ScreenBounds;
-		bool adjusted = AdjustToBounds(ref toadj,screen);
-		return adjusted;
+		return AdjustToBounds(ref toadj,screen);
 		}
 
 	/// <summary>
@@ -346,13 +344,11 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 		{
 		Rectangle bounds = new Rectangle();
 		bounds.Size = size;
-		bool adjusted = AdjustToBounds(ref toadj,bounds);
-		return adjusted;
+		return AdjustToBounds(ref toadj,bounds);
 		}
 	public bool AdjustToDesktop(ref Rectangle toadj)
 		{
-		bool adjusted = AdjustToBounds(ref toadj,_DesktopBounds);
-		return adjusted;
+		return AdjustToBounds(ref toadj,_DesktopBounds);
 		}
 // ) isolated screen coordinates
 
@@ -428,8 +424,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	/// </summary>
 	public bool ViewExists(int n)					// index from 1
 		{
-		bool ok = (n > 0 && _View[n-1] != null);
-		return ok;
+		return (n > 0 && _View[n-1] != null);
 		}
 
 	public bool Visi(int n)
@@ -1286,8 +1281,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 
 	public bool ControlFound(int pid)	// true if control alreay exists
 		{
-		bool ok = (FindContainer(pid) != null);
-		return ok;
+		return (FindContainer(pid) != null);
 		}
 
 	/// <summary>
@@ -1947,8 +1941,7 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 	private object ExecShowCommonDialog(
 		CommonDialog dlg)
 		{
-		DialogResult dr = dlg.ShowDialog(this);
-		return dr;			// return the dialog result
+		return dlg.ShowDialog(this);			// return the dialog result
 		}
 
 	/// <summary>

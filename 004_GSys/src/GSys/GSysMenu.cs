@@ -231,8 +231,7 @@ return MenuItems[i] as GSysMenuItem;
 }
 private IIsNamed NamedMenuItemAtn(uint n)
 {
-IIsNamed m = MenuItems[(int)n-1] as IIsNamed;
-	return m;
+return MenuItems[(int)n-1] as IIsNamed;
 }
 private static void InitStatic()
 {

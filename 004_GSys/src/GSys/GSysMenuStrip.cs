@@ -49,8 +49,7 @@ namespace GSys
         public virtual bool ToolBarIsEmpty {
             get {
                 GSysToolBar toolBar = _ToolBar;
-                bool toRet = toolBar == null || toolBar.IsEmpty;
-                return toRet;
+                return toolBar == null || toolBar.IsEmpty;
             }
         }
 
@@ -61,8 +60,7 @@ namespace GSys
 
         public virtual bool TargetIsValid {
             get {
-                bool toRet = _Target != null;
-                return toRet;
+                return _Target != null;
             }
         }
 
@@ -154,8 +152,7 @@ namespace GSys
 
         protected uint FindChildIdx(GXmlElement xml) {
             GSysString id = xml.GetSAttr("DsgName");
-            uint toRet = this.FindChildIdx(id);
-            return toRet;
+            return this.FindChildIdx(id);
         }
 
         /// <summary>
@@ -184,14 +181,12 @@ namespace GSys
         /// Takes a 1-based position; 0 maps to index -1.
         /// </summary>
         protected GSysToolStripMenuItem SysToolStripMenuItemAtn(uint n) {
-            GSysToolStripMenuItem toRet = this.SysToolStripMenuItemAt((int)n - 1);
-            return toRet;
+            return this.SysToolStripMenuItemAt((int)n - 1);
         }
 
         protected GSysToolStripMenuItem FindSysToolStripMenuItem(GSysString id) {
             uint n = this.FindChildIdx(id);
-            GSysToolStripMenuItem toRet = n == 0 ? null : this.SysToolStripMenuItemAtn(n);
-            return toRet;
+            return n == 0 ? null : this.SysToolStripMenuItemAtn(n);
         }
 
         private void InitInst() {
@@ -201,13 +196,11 @@ namespace GSys
         }
 
         private GSysToolStripMenuItem SysToolStripMenuItemAt(int i) {
-            GSysToolStripMenuItem toRet = this.Items[i] as GSysToolStripMenuItem;
-            return toRet;
+            return this.Items[i] as GSysToolStripMenuItem;
         }
 
         private IIsNamed NamedToolStripMenuItemAtn(uint n) {
-            IIsNamed toRet = this.Items[(int)n - 1] as IIsNamed;
-            return toRet;
+            return this.Items[(int)n - 1] as IIsNamed;
         }
 
 

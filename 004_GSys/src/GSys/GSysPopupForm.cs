@@ -238,8 +238,7 @@ namespace GSys
 				this._Loc.Y = bottomLimit - this._Size.Height;
 			}
 
-			Rectangle desktopBounds = new Rectangle(this._Loc, this._Size);
-			base.DesktopBounds = desktopBounds;
+			base.DesktopBounds = new Rectangle(this._Loc, this._Size);
 		}
 
 		private void InitInst()

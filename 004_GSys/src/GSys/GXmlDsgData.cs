@@ -784,8 +784,7 @@ namespace GSys
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool ChildFound(GSysString dsgnam)
 		{
-            bool b = FindChildIdx(dsgnam) != 0;
-            return b;
+            return FindChildIdx(dsgnam) != 0;
            
 		}
 

@@ -14,16 +14,14 @@ public class GXmlEnumProps {
 	public virtual int AttrsCount {
 		get {
 			GEnumProp ep = _attrs;
-			int n = ((null == ep) ? 0 : ep.Count);
-			return n;
+			return ((null == ep) ? 0 : ep.Count);
 		}
 	}
 	
 	public virtual int PropsCount {
 		get {
 			GEnumProp ep = _props;
-			int n = ((null == ep) ? 0 : ep.Count);
-			return n;
+			return ((null == ep) ? 0 : ep.Count);
 		}
 	}
 
@@ -55,27 +53,23 @@ public class GXmlEnumProps {
 	public int GetAttr(GSysString s) {
 		string k = s.Value;
 		GEnumProp e = _attrs;
-		int p = ((null == e) ? -1 : e.GetPropA(k));
-		return p;
+		return ((null == e) ? -1 : e.GetPropA(k));
 	}
     	
 	public int GetAttr(string s) {
 		GEnumProp e = _attrs;
-		int p = ((null == e) ? -1 : e.GetPropA(s));
-		return p;
+		return ((null == e) ? -1 : e.GetPropA(s));
 	}
     	
 	public int GetPropA(GSysString s) {
 		string k = s.Value;
 		GEnumProp e = _props;
-		int p = ((null == e) ? -1 : e.GetPropA(k));
-		return p;
+		return ((null == e) ? -1 : e.GetPropA(k));
 	}
     	
 	public int GetPropA(string s) {
 		GEnumProp e = _props;
-		int p = ((null == e) ? -1 : e.GetPropA(s));
-		return p;
+		return ((null == e) ? -1 : e.GetPropA(s));
 	}
     	
 	/// <summary>
