@@ -9,17 +9,17 @@ internal partial class Module1
 {
 	internal static bool StringNotEmpty(GSysString s)
 	{
-		int num;
+		int notEmpty;
 		// A null string counts as empty.
 		if (s != null && s.Value.Length > 0)
 		{
-			num = 1;
+			notEmpty = 1;
 		}
 		else
 		{
-			num = 0;
+			notEmpty = 0;
 		}
-		return num != 0;
+		return notEmpty != 0;
 	}
 
 	internal static unsafe void LogFatalError(DrareNoClassId cid, int fep, byte* s)

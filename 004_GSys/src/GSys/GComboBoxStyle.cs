@@ -22,8 +22,8 @@ namespace GSys
             ComboBoxStyle result = ComboBoxStyle.Simple;
             GIdxString kwds = _kwds;
             GSysString ss = s;
-            int num = (int)kwds.Index(ss);
-            switch (num)
+            int keywordIndex = (int)kwds.Index(ss);
+            switch (keywordIndex)
             {
                 case 1:
                     result = ComboBoxStyle.DropDown;
@@ -32,7 +32,7 @@ namespace GSys
                     result = ComboBoxStyle.DropDownList;
                     break;
                 default:
-                    if (num == 3)
+                    if (keywordIndex == 3)
                     {
                         result = ComboBoxStyle.Simple;
                     }

@@ -35,8 +35,8 @@ namespace GSys
             FlatStyle result = FlatStyle.System;
             GIdxString kwds = _kwds;
             GSysString ss = s;
-            int num = (int)kwds.Index(ss);
-            switch (num)
+            int keywordIndex = (int)kwds.Index(ss);
+            switch (keywordIndex)
             {
                 case 1:
                     result = FlatStyle.Flat;

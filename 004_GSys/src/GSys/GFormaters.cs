@@ -46,15 +46,15 @@ namespace GSys
 
         public NumberFormat GetNumFormatOrDef(GSysString fmtnam)
         {
-            int num = IndexOfKey(fmtnam);
+            int index = IndexOfKey(fmtnam);
             NumberFormat result;
-            if (num < 0)
+            if (index < 0)
             {
                 result = _Default;
             }
             else
             {
-                result = GetNumFormatAt(num);
+                result = GetNumFormatAt(index);
             }
             return result;
         }
@@ -62,10 +62,10 @@ namespace GSys
         public NumberFormat GetNumFormatOrNil(GSysString fmtnam)
         {
             NumberFormat result = null;
-            int num = IndexOfKey(fmtnam);
-            if (num >= 0)
+            int index = IndexOfKey(fmtnam);
+            if (index >= 0)
             {
-                result = GetNumFormatAt(num);
+                result = GetNumFormatAt(index);
             }
             return result;
         }
@@ -79,9 +79,9 @@ namespace GSys
         {
             // Child indices start at 1. A null element gives a bound of zero, so the loop body
             // never runs.
-            for (uint num = 1u; num <= (inxml == null ? 0 : inxml.Childs); num += 1u)
+            for (uint childIndex = 1u; childIndex <= (inxml == null ? 0 : inxml.Childs); childIndex += 1u)
             {
-                System.Xml.XmlElement xmlElement = inxml.NthXmlEle(num);
+                System.Xml.XmlElement xmlElement = inxml.NthXmlEle(childIndex);
                 GXmlElement element = null;
                 if (xmlElement != null)
                 {

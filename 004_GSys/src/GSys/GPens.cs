@@ -21,10 +21,10 @@ namespace GSys
 
         public void SetPenAtt(GSysString pna, float wdt, GSysString dstyle, GSysString aln)
         {
-            int num = IndexOfKey(pna);
-            if (num >= 0)
+            int penIndex = IndexOfKey(pna);
+            if (penIndex >= 0)
             {
-                Pen penAt = GetPenAt(num);
+                Pen penAt = GetPenAt(penIndex);
                 penAt.Width = wdt;
                 penAt.DashStyle = GetDashStyle(dstyle);
                 penAt.Alignment = GetPenAln(aln);
@@ -44,8 +44,8 @@ namespace GSys
 
         public void AddPen(GSysString pna, GSysString brsh, float wdt)
         {
-            int num = IndexOfKey(pna);
-            if (num < 0)
+            int penIndex = IndexOfKey(pna);
+            if (penIndex < 0)
             {
                 SolidBrush solidBrush = Module1.GetBrushes().GetSolidBrush(brsh);
                 // The pen is created with the absolute width, but the NoPen check below uses the
@@ -53,11 +53,11 @@ namespace GSys
                 // drawing with a positive width.
                 Pen pen = new Pen(solidBrush, (float)Math.Abs((double)wdt));
                 AddNew(pna, pen);
-                num = IndexOfKey(pna);
+                penIndex = IndexOfKey(pna);
             }
             if (wdt < Module1.MinPenWidth)
             {
-                _NoPen = GetPenAt(num);
+                _NoPen = GetPenAt(penIndex);
             }
         }
 
@@ -68,10 +68,10 @@ namespace GSys
             // goes through the lookup.
             if (pna.Len() != 0u && !ReferenceEquals(_ActivePenName, pna))
             {
-                int num = IndexOfKey(pna);
-                if (num >= 0)
+                int penIndex = IndexOfKey(pna);
+                if (penIndex >= 0)
                 {
-                    result = GetPenAt(num);
+                    result = GetPenAt(penIndex);
                     _ActivePen = result;
                     _ActivePenName = new GSysString(pna);
                 }
@@ -181,14 +181,14 @@ namespace GSys
             }
             else
             {
-                int num = IndexOfKey(pna);
-                if (num < 0)
+                int penIndex = IndexOfKey(pna);
+                if (penIndex < 0)
                 {
                     Pen pen = new Pen(Module1.GetBrushes().GetSolidBrush(brsh), 0f);
                     AddNew(pna, pen);
-                    num = IndexOfKey(pna);
+                    penIndex = IndexOfKey(pna);
                 }
-                result = GetPenAt(num);
+                result = GetPenAt(penIndex);
                 _ActivePen = result;
                 _ActivePenName = new GSysString(pna);
             }
