@@ -236,8 +236,8 @@ namespace GSys
 		public void SetGSysPrecision(int p)
 		{
 			// Precision is capped at 32. For example, 40 is stored as 32.
-			int num = (p < 0x20) ? p : 0x20;
-			Module1.Precision = (uint)num;
+			int capped = (p < 0x20) ? p : 0x20;
+			Module1.Precision = (uint)capped;
 		}
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "3")]
@@ -277,12 +277,12 @@ namespace GSys
         /// </summary>
         public void AddFromXml(GXmlElement top)
 		{
-			uint num2;
+			uint childIndex;
 			uint childs = (uint)top.Childs;
-			for (num2 = 1; num2 <= childs; num2++)
+			for (childIndex = 1; childIndex <= childs; childIndex++)
 			{
 				GXmlElement element;
-				element = new GXmlElement(top.NthXmlEle(num2));
+				element = new GXmlElement(top.NthXmlEle(childIndex));
 				System.Xml.XmlElement xmlElement = element.XmlEle;
 				if (xmlElement != null)
 				{
@@ -314,10 +314,10 @@ namespace GSys
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public bool SignalKeyDown(KeyEventArgs ea)
 		{
-			uint num = (uint)ea.KeyCode;
+			uint keyCode = (uint)ea.KeyCode;
             // Beeps only for unhandled keys whose code is outside 32..126 and outside 187..226.
             // The return value tells whether it beeped.
-            bool f = !ea.Handled && (num < 32 || num > 126) && (num < 187 || num > 226);
+            bool f = !ea.Handled && (keyCode < 32 || keyCode > 126) && (keyCode < 187 || keyCode > 226);
             if (f)
             {
                 this.PlaySoundA(SoundId.SIdBeep);
@@ -334,13 +334,13 @@ namespace GSys
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
         private IdProp GetXmlKywdId(XmlElement x)
 		{
-			uint num = 0;
+			uint keywordIndex = 0;
 			if (x != null)
 			{
 				GSysString s = new GSysString(x.Name);
-				num = _Props.Index(s);
+				keywordIndex = _Props.Index(s);
             }
-            return (IdProp)num;
+            return (IdProp)keywordIndex;
 		}
 	}
 
