@@ -289,21 +289,21 @@ namespace GSys
 					GSysString str = new GSysString(xmlElement.Name);
 					IdProp index = (IdProp)_Props.Index(str);
 
-                    switch ((int)index)
+                    switch (index)
                     {
-                        case 1:
+                        case IdProp.IdFormaters:
                             this._NumFormats.AddFormats(element);
                             break;
 
-                        case 2:
+                        case IdProp.IdPicture:
                             this._PictureList.AddPictures(element.XmlEle);
                             break;
 
-                        case 3:
+                        case IdProp.IdIcons:
                             this._IconList.AddImages(element.XmlEle);
                             break;
 
-                        case 4:
+                        case IdProp.IdCursors:
                             this._Cursors.AddCursors(element.XmlEle);
                             break;
                     }
