@@ -167,7 +167,7 @@ namespace GSys
             else
             {
                 System.Drawing.RectangleF rc = new System.Drawing.RectangleF(this.EditAreaLeft, y, ((float)(this.Width)), this.LineHeight);
-                System.Int32 vl = ((int)(this.VisibleLines));
+                System.Int32 vl = this.VisibleLines;
                 System.Int32 fl = this.FirstVisibleLine;
                 System.Int32 t0;
                 if ((vl < ls))

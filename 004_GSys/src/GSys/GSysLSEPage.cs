@@ -219,7 +219,7 @@ namespace GSys
             int line = (int)ActiveLine;
             if (line != 0)
             {
-                PaintLine((int)line);
+                PaintLine(line);
             }
 
         } //Public Overrides Sub PaintActiveLine()
@@ -805,7 +805,7 @@ namespace GSys
             }
             else
             {
-                PaintLineMarker((int)line_LAST, (int)ActiveLine);
+                PaintLineMarker(line_LAST, (int)ActiveLine);
             }
             return scrolled;
 

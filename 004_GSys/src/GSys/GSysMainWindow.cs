@@ -2154,32 +2154,32 @@ public unsafe abstract partial class GSysMainWindow : XmlStringFormattedForm, IM
 			switch(id)
 				{
 				case (int)IdProp.PIdPPXplorer:
-					if(ViewExists((int)(1)))
-						View((int)(1)).StateToXmlDoc(xml,fmt);
+					if(ViewExists(1))
+						View(1).StateToXmlDoc(xml,fmt);
 					break;
 				case (int)IdProp.PIdMainW:
-					if(ViewExists((int)(2)))
-						View((int)(2)).StateToXmlDoc(xml,fmt);
+					if(ViewExists(2))
+						View(2).StateToXmlDoc(xml,fmt);
 					break;
 				case (int)IdProp.PIdDBXplorer:
-					if(ViewExists((int)(3)))
-						View((int)(3)).StateToXmlDoc(xml,fmt);
+					if(ViewExists(3))
+						View(3).StateToXmlDoc(xml,fmt);
 					break;
 				case (int)IdProp.PIdLeftW:
-					if(ViewExists((int)(4)))
-						View((int)(4)).StateToXmlDoc(xml,fmt);
+					if(ViewExists(4))
+						View(4).StateToXmlDoc(xml,fmt);
 					break;
 				case (int)IdProp.PIdRightW:
-					if(ViewExists((int)(5)))
-						View((int)(5)).StateToXmlDoc(xml,fmt);
+					if(ViewExists(5))
+						View(5).StateToXmlDoc(xml,fmt);
 					break;
 				case (int)IdProp.PIdPropsW:
-					if(ViewExists((int)(6)))
-						View((int)(6)).StateToXmlDoc(xml,fmt);
+					if(ViewExists(6))
+						View(6).StateToXmlDoc(xml,fmt);
 					break;
 				case (int)IdProp.PIdDialogW:
-					if(ViewExists((int)(7)))
-						View((int)(7)).StateToXmlDoc(xml,fmt);
+					if(ViewExists(7))
+						View(7).StateToXmlDoc(xml,fmt);
 					break;
 
 				// Writes the base control bounds, not _DesktopBounds.

@@ -348,7 +348,7 @@ namespace GSys
                 }
                 else
                 {
-                    relPos = CharPosRelToCell((int)cpo, (int)ActiveCell);
+                    relPos = CharPosRelToCell(cpo, (int)ActiveCell);
                     if (relPos < 0)
                     {
                         PrevCell();
@@ -549,7 +549,7 @@ namespace GSys
             }
             else
             {
-                PaintLineMarker((int)line_LAST, (int)ActiveLine);
+                PaintLineMarker(line_LAST, (int)ActiveLine);
             }
             return scrolled;
 

@@ -158,7 +158,7 @@ namespace GSys
     public void SetHScroll () {
       uint NrVisbl, FVis;
 
-      FVis = (uint)CharColumns;
+      FVis = CharColumns;
       NrVisbl = (uint) VisibleColumns;
       _HScB.SetRange (FVis, NrVisbl);
       }

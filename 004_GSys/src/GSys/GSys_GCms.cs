@@ -49,12 +49,12 @@ namespace GSys
 
 		public static int ScreenW
 		{
-			get { return (int)Module1.GetScreenWidthWithMargin(); }
+			get { return Module1.GetScreenWidthWithMargin(); }
 		}
 
 		public static int ScreenH
 		{
-			get { return (int)Module1.GetScreenHeightWithMargin(); }
+			get { return Module1.GetScreenHeightWithMargin(); }
 		}
 
 		public GuiHost Guis

@@ -388,7 +388,7 @@ namespace GSys
       for(i = 1; i <= n; ++i)
       {
         t = _TrList[(int)(i)];
-        gt = GetCtrlTrackerAt((int)(t));
+        gt = GetCtrlTrackerAt(t);
         gt.GSysCtrl.BaseCtrl.Left = l - gt.GSysCtrl.BaseCtrl.Width;
       }
       
@@ -494,7 +494,7 @@ namespace GSys
       for(i = 1; i <= n; ++i)
       {
         t = _TrList[(int)(i)];
-        GetCtrlTrackerAt((int)(t)).GSysCtrl.BaseCtrl.Width = l;
+        GetCtrlTrackerAt(t).GSysCtrl.BaseCtrl.Width = l;
       }
       
       return n;
@@ -519,7 +519,7 @@ namespace GSys
       for(i = 1; i <= n; ++i)
       {
         t = _TrList[(int)(i)];
-        GetCtrlTrackerAt((int)(t)).GSysCtrl.BaseCtrl.Width = l;
+        GetCtrlTrackerAt(t).GSysCtrl.BaseCtrl.Width = l;
       }
 
      return n;
@@ -544,7 +544,7 @@ namespace GSys
       for(i = 1; i <= n; ++i)
       {
         t = _TrList[(int)(i)];
-        GetCtrlTrackerAt((int)(t)).GSysCtrl.BaseCtrl.Height = l;
+        GetCtrlTrackerAt(t).GSysCtrl.BaseCtrl.Height = l;
       }
 
       return n;
@@ -569,7 +569,7 @@ namespace GSys
       for(i = 1; i <= n; ++i)
       {
         t = _TrList[(int)(i)];
-        GetCtrlTrackerAt((int)(t)).GSysCtrl.BaseCtrl.Height = l;
+        GetCtrlTrackerAt(t).GSysCtrl.BaseCtrl.Height = l;
       }
 
       return n;

@@ -68,7 +68,7 @@ namespace GSys
             if (xml.HasAttr("W"))
                 _RealWidth = (uint)Math.Max(xml.GetWAttr(0), 0);
             if (xml.HasAttr("P"))
-                _RealPrecision = xml.GetPAttr((int)_RealPrecision);
+                _RealPrecision = xml.GetPAttr(_RealPrecision);
         }
     }
 }
