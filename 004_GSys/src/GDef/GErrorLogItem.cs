@@ -29,8 +29,8 @@ namespace GDef
 			this._ErrorMessage = lv.GetDscString(0x4724);
 
 			// An empty ErrPosId gives 0x53, the code that SetIconName maps to "SError".
-			int num = this._ErrPosId.Length;
-			this._SevCodeChar = (num <= 0) ? 0x53 : ((int) this._ErrPosId[0]);
+			int length = this._ErrPosId.Length;
+			this._SevCodeChar = (length <= 0) ? 0x53 : ((int) this._ErrPosId[0]);
 		}
 
 		public GErrorLogItem(string pi, string ep, string em, string ms)
@@ -42,8 +42,8 @@ namespace GDef
 			this._ErrorMessage = ms;
 
             // The severity code is taken from ErrPosId first, so SetIconName picks the icon for it.
-            int num = this._ErrPosId.Length;
-			this._SevCodeChar = (num <= 0) ? 0x53 : ((int) this._ErrPosId[0]);
+            int length = this._ErrPosId.Length;
+			this._SevCodeChar = (length <= 0) ? 0x53 : ((int) this._ErrPosId[0]);
             this.SetIconName();
 		}
 
@@ -148,32 +148,32 @@ namespace GDef
 		/// </summary>
 		public override int GetNthSDsc(uint n)
 		{
-			int num = 0;
+			int dsc = 0;
 
 			switch (n - 1)
 			{
 				case 0:
-					num = 0x5424;
+					dsc = 0x5424;
 					break;
 
 				case 1:
-					num = 0x5024;
+					dsc = 0x5024;
 					break;
 
 				case 2:
-					num = 0x4524;
+					dsc = 0x4524;
 					break;
 
 				case 3:
-					num = 0x4A24;
+					dsc = 0x4A24;
 					break;
 
 				case 4:
-					num = 0x4724;
+					dsc = 0x4724;
 					break;
 			}
 
-			return num;
+			return dsc;
 		}
 
 		/// <summary>

@@ -104,16 +104,16 @@ namespace GSys
 		[return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		private bool IsSevere()
 		{
-			int num;
+			int severe;
 			if ((byte)((_errcod != 0) ? 1 : 0) != 0 && _sev >= ErrSevCode.Severe)
 			{
-				num = 1;
+				severe = 1;
 			}
 			else
 			{
-				num = 0;
+				severe = 0;
 			}
-			return (byte)num != 0;
+			return (byte)severe != 0;
 		}
 
 		private void Eql(GErro b)

@@ -331,13 +331,13 @@ namespace GSys
 			// Slots are filled with nulls so the indexer setter can assign by position. ArrayList
 			// capacity alone leaves Count at zero.
 			this._Panels = new ArrayList(21);
-			uint num = 21u;
+			uint remaining = 21u;
 			do
 			{
 				this._Panels.Add(null);
-				num -= 1u;
+				remaining -= 1u;
 			}
-			while (num > 0u);
+			while (remaining > 0u);
 			this._p1 = this.CreateLabel("p1");
 			this._p10 = this.CreateLabel("p10");
 			this._p11 = this.CreateLabel("p11");
@@ -428,10 +428,10 @@ namespace GSys
 			// Walks until EOL. Unknown hides a panel, and only Enb or EnbCheck enable it.
 			if (GSysFloatHeader._PanelNames[0] != PanelName.EOL)
 			{
-				int num2 = 0;
+				int panelIndex = 0;
 				do
 				{
-					PanelName pan = GSysFloatHeader._PanelNames[num2];
+					PanelName pan = GSysFloatHeader._PanelNames[panelIndex];
 					Image image;
 					ActionCode acCd;
 					if (client != null)
@@ -440,7 +440,7 @@ namespace GSys
 					}
 					else
 					{
-						acCd = GSysFloatHeader._PanelState[num2];
+						acCd = GSysFloatHeader._PanelState[panelIndex];
 					}
 
 					image = null;
@@ -480,24 +480,24 @@ namespace GSys
 
 					this[pan].Enabled = (acCd == ActionCode.AcCodeEnb || acCd == ActionCode.AcCodeEnbCheck);
 					this[pan].Visible = (acCd != ActionCode.AcCodeUnknown);
-					num2++;
+					panelIndex++;
 				}
-				while (GSysFloatHeader._PanelNames[num2] != PanelName.EOL);
+				while (GSysFloatHeader._PanelNames[panelIndex] != PanelName.EOL);
 			}
 
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
+			string p1Text = string.Empty;
+			string p10Text = string.Empty;
+			string p11Text = string.Empty;
 			if (client != null)
 			{
-				text = client.GetPanelText(PanelName.P1Text);
-				text2 = client.GetPanelText(PanelName.P10Text);
-				text3 = client.GetPanelText(PanelName.P11Text);
+				p1Text = client.GetPanelText(PanelName.P1Text);
+				p10Text = client.GetPanelText(PanelName.P10Text);
+				p11Text = client.GetPanelText(PanelName.P11Text);
 			}
 
-			this[PanelName.P1Text].Text = text;
-			this[PanelName.P10Text].Text = text2;
-			this[PanelName.P11Text].Text = text3;
+			this[PanelName.P1Text].Text = p1Text;
+			this[PanelName.P10Text].Text = p10Text;
+			this[PanelName.P11Text].Text = p11Text;
 		}
 
 		/// <summary>

@@ -250,7 +250,7 @@ namespace GSys
         public string FormatS(string s)
         {
             string result = null;
-            uint num;
+            uint length;
             // A zero width means no fixed width, so the string is returned unchanged.
             if (_StringWidth <= 0u)
             {
@@ -258,12 +258,12 @@ namespace GSys
             }
             else
             {
-                num = (uint)s.Length;
-                if (num == _StringWidth)
+                length = (uint)s.Length;
+                if (length == _StringWidth)
                 {
                     result = s;
                 }
-                else if (num < _StringWidth)
+                else if (length < _StringWidth)
                 {
                     result = s.PadRight((int)_StringWidth, ' ');
                 }
@@ -341,12 +341,12 @@ namespace GSys
         /// </summary>
         private uint GetW()
         {
-            uint num = _RealWidth;
-            if (num == 0u && _Parent != null)
+            uint width = _RealWidth;
+            if (width == 0u && _Parent != null)
             {
-                num = _Parent.GetW();
+                width = _Parent.GetW();
             }
-            return num;
+            return width;
         }
 
         /// <summary>
@@ -355,16 +355,16 @@ namespace GSys
         /// </summary>
         private unsafe int GetP()
         {
-            int num = _RealPrecision;
-            if (num == 0 && _Parent != null)
+            int precision = _RealPrecision;
+            if (precision == 0 && _Parent != null)
             {
-                num = _Parent.GetP();
+                precision = _Parent.GetP();
             }
             Module1.GblUnits();
             int result;
-            if (num < (int)Module1.MaxPrecision)
+            if (precision < (int)Module1.MaxPrecision)
             {
-                result = num;
+                result = precision;
             }
             else
             {
