@@ -63,9 +63,9 @@ internal partial class Module1
 		int value = 100;
 		if (ll != 0.0)
 		{
-			// The double version rounds through inint instead of truncating. For example, 2.5 of
+			// The double version rounds through RoundToInt instead of truncating. For example, 2.5 of
 			// 3.0 gives 83.33, which becomes 83.
-			int percent = inint(n * 100.0 / ll);
+			int percent = RoundToInt(n * 100.0 / ll);
 			if (percent < 100)
 				value = percent;
 		}

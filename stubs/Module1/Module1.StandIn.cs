@@ -85,7 +85,7 @@ internal unsafe partial class Module1
         *c = (byte)char.ToUpperInvariant((char)*c);
     }
     internal static uint GToKString(string s, KString* k) { KStrings.Set(k, s); return k->c_CurSize; }
-    internal static int inint(double x) => (int)Math.Round(x, MidpointRounding.AwayFromZero);
+    internal static int RoundToInt(double x) => (int)Math.Round(x, MidpointRounding.AwayFromZero);
     internal static void atuh(KP3D3* a, KP3D3* b, int f) => System.Buffer.MemoryCopy(b, a, sizeof(KP3D3), sizeof(KP3D3));
     internal static void attn(KP3D3* a) { }
 

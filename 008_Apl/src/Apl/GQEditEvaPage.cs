@@ -167,7 +167,7 @@ else
 	{
 	// Tolerance use drives the marker colour: above 100 red, above 70 orange, below -100 blue,
 	// otherwise white. Bad items are always black.
-	int tol = Module1.inint (eva.TolUtilColorCode());
+	int tol = Module1.RoundToInt (eva.TolUtilColorCode());
 	if (tol>100   ) 
 		{
 		b = System.Drawing.Brushes.Red;

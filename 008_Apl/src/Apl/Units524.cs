@@ -180,13 +180,13 @@ namespace Apl
                         if ((first >= m1) && (first <= m2))
                         {
                             float span = Convert.ToSingle(Math.Abs((double)(first - last)));
-                            count = Module1.inint((double)span / (double)this._Raster) + 1;
+                            count = Module1.RoundToInt((double)span / (double)this._Raster) + 1;
                         }
                     }
                     else if ((first <= m1) && (first >= m2))
                     {
                         float span = Convert.ToSingle(Math.Abs((double)(first - last)));
-                        count = Module1.inint((double)span / (double)this._Raster) + 1;
+                        count = Module1.RoundToInt((double)span / (double)this._Raster) + 1;
                     }
                 }
             }

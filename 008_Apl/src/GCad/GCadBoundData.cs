@@ -95,8 +95,8 @@ namespace GCad
 		}
 		public virtual int			BCylAxis
 		{
-			// Stored as a double and rounded back to an int by Module1.inint.
-			get { return Module1.inint(GetRVal(24868)); }
+			// Stored as a double and rounded back to an int by Module1.RoundToInt.
+			get { return Module1.RoundToInt(GetRVal(24868)); }
 			set { SetRVal(24868, (double)value); }
 		}
 		//	Methods
