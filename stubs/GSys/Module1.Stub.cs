@@ -1,7 +1,7 @@
 // Stand-in for the parts of GSys's internal Module1 that lived in native code (the C++ side of the
 // mixed-mode assembly): obfuscated constants and helpers, the globals named only by the dead
 // initialisers, and the separator/interval state structs of the native string parser. Values are
-// chosen, not recovered; functions that a job reaches have plain bodies.
+// chosen, not recovered; functions that the program reaches have plain bodies.
 using System;
 using System.Runtime.InteropServices;
 
