@@ -315,7 +315,7 @@ unsafe partial class Module1 {
   /// Returns false and selects nothing when the shape id is empty or no NODE database view exists.
   /// The char pointer at offset 16 is read as a 32-bit value, which ties this to a 32-bit process.
   /// </summary>
-  internal static Boolean bchw(KString* shpid) { Boolean b = bgrw(shpid, 32) != 0; if (b) { Apl.GQDBsView VW = badw().FindDBsView(DBs.DBsU.NODE); b = VW != null; if (b) { string Id;Id = new string((Char*)(*(Int32*)(((Byte*)(shpid)) + 16))); VW.SelectFromShapeId(Id, 1); } } return b; }
+  internal static Boolean bchw(KString* shpid) { Boolean b = bgrw(shpid, 32) != 0; if (b) { Apl.GQDBsView VW = GetDBsEvntDispatcher().FindDBsView(DBs.DBsU.NODE); b = VW != null; if (b) { string Id;Id = new string((Char*)(*(Int32*)(((Byte*)(shpid)) + 16))); VW.SelectFromShapeId(Id, 1); } } return b; }
   /// <summary>
   /// Index i is 1-based: i=1 yields the first 4-byte pointer slot of the array whose address is
   /// stored at offset 16, and i=0 points one slot before it. Pointers are assumed to be 4 bytes, so

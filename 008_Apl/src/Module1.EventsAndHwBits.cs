@@ -237,12 +237,12 @@ internal partial class Module1
 
 	internal static Apl.GQDBsEvntDispatcher DBsEvntDisp()
 	{
-		return badu().DBsEvntDispatcher;
+		return GetMainWnd().DBsEvntDispatcher;
 	}
 
 	internal static GCad.GCadEventDispatcher CadEvntDisp()
 	{
-		return badu().CadEvntDispatcher;
+		return GetMainWnd().CadEvntDispatcher;
 	}
 
 	internal static void InitSqrt2_02()

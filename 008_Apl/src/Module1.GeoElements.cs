@@ -364,7 +364,7 @@ internal partial class Module1
         *(int*)kc = 0;
         bool result;
         Apl.GQStartPage startPage;
-        Apl.GMW mainWindow = badu();
+        Apl.GMW mainWindow = GetMainWnd();
         int hasCommand;
         // The current phase is saved and switched to the dialog phase while the page is up. It is
         // restored after the branch, so every path leaves the window in the phase it had on entry.
@@ -372,8 +372,8 @@ internal partial class Module1
         mainWindow.IpPhaseCode = Apl.GMW.PhaseId.PhaseIdDialog;
         // The page is opened through one accessor and then fetched back through another. A null
         // result means none was created, and the whole wait and read-out is then skipped.
-        badt().ShowStartPage();
-        startPage = badu().StartPage;
+        GetMainUI().ShowStartPage();
+        startPage = GetMainWnd().StartPage;
         int pageShown;
         if ((object)startPage == null)
         {

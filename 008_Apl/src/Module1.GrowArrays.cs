@@ -119,7 +119,7 @@ internal partial class Module1 {
     /// The null argument is passed straight through to SaveModelSet.
     /// </summary>
     internal static void CadAutoSaveModelSet() {
-        baeu().SaveModelSet(null);
+        GetCadViewService().SaveModelSet(null);
     }
 
     internal static void awtp() {
@@ -347,12 +347,12 @@ internal partial class Module1 {
     /// with true.
     /// </summary>
     internal static int CadClearAll() {
-        baeu().ClearViewsAndDocs(false);
+        GetCadViewService().ClearViewsAndDocs(false);
         return 0;
     }
 
     internal static int CadShutdown() {
-        baeu().ClearViewsAndDocs(true);
+        GetCadViewService().ClearViewsAndDocs(true);
         return 0;
     }
 

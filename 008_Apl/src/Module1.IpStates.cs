@@ -318,7 +318,7 @@ internal unsafe partial class Module1
 
     internal static void DisplayElementName()
     {
-        badv().HidePanel(GSys.GSysStatusStrip.StatusPanelId.Selected);
+        GetMainStatusStrip().HidePanel(GSys.GSysStatusStrip.StatusPanelId.Selected);
     }
 
     internal static void azbs()
@@ -909,7 +909,7 @@ internal unsafe partial class Module1
         GSys.GXmlElement root;
         // The file name is fixed, so each export overwrites the previous file in the user XML
         // directory.
-        string path = baen().AplUserXmlDirString()+"RadSpeedAccelTable.xml";
+        string path = GetGEnv().AplUserXmlDirString()+"RadSpeedAccelTable.xml";
         root = GSys.GXmlElement.TopFromString(arst(xmlnam));
         int found;
         // When the XML string does not parse to a root element, the method returns false and

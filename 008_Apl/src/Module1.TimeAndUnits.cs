@@ -31,19 +31,19 @@ internal partial class Module1
 
 	internal static void ShowLastError([MarshalAsAttribute(UnmanagedType.U1)] Boolean y)
 	{
-		badu().ShowLastError = y;
+		GetMainWnd().ShowLastError = y;
 	}
 	internal static void HideTempMsgBox()
 	{
-		((GSysMainWindow)badu()).HideTempMsgBox();
+		((GSysMainWindow)GetMainWnd()).HideTempMsgBox();
 	}
 	internal static void UpdateWaitState(int v)
 	{
-		((GSysMainWindow)badu()).UpdateWaitState(v);
+		((GSysMainWindow)GetMainWnd()).UpdateWaitState(v);
 	}
 	internal static void UpdProgBarValue(int v)
 	{
-		((GSysMainWindow)badu()).UpdProgBarValue((v < 100) ? (v) : (100));
+		((GSysMainWindow)GetMainWnd()).UpdProgBarValue((v < 100) ? (v) : (100));
 	}
 	internal static void UpdProgBar(int n, int ll)
 	{
@@ -56,7 +56,7 @@ internal partial class Module1
 			if (percent < 100)
 				value = percent;
 		}
-		((GSysMainWindow)badu()).UpdProgBarValue(value);
+		((GSysMainWindow)GetMainWnd()).UpdProgBarValue(value);
 	}
 	internal static void UpdProgBar(double n, double ll)
 	{
@@ -69,98 +69,98 @@ internal partial class Module1
 			if (percent < 100)
 				value = percent;
 		}
-		((GSysMainWindow)badu()).UpdProgBarValue(value);
+		((GSysMainWindow)GetMainWnd()).UpdProgBarValue(value);
 	}
 	unsafe internal static uint SetLength(KArrayA* a, uint l)
 	{
 		// Len may not exceed Cap. An oversized length is logged as fatal, but Len is still set to
 		// it if that log returns.
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayB* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayC* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayD* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayE* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayF* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayG* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayH* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayI* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayJ* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayK* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayL* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
 	unsafe internal static uint SetLength(KArrayM* a, uint l)
 	{
 		if (l > (uint)a->Cap)
-			baea().LogFatalError(TraceLengthId, 2, null);
+			GetSysStatic().LogFatalError(TraceLengthId, 2, null);
 		a->Len = (int)l;
 		return l;
 	}
@@ -224,7 +224,7 @@ internal partial class Module1
 		if (QIp()->RunMode == 100)
 		{
 			DBsPageId(azwl(), u);
-			int pageId = badt().AddDBsXplorerPage(u);
+			int pageId = GetMainUI().AddDBsXplorerPage(u);
 			KQDataBase* db = axkw(azwl(), u);
 			// The new page id is stored only when the database entry exists. Otherwise the page
 			// stays open with no owner recorded.
@@ -238,8 +238,8 @@ internal partial class Module1
 		if (QIp()->RunMode == 100 && pid != 0)
 		{
 			// The database is unregistered before its page is deleted.
-			badw().RemoveDBs(pid);
-			((GSysUI)badt()).DeletePage(pid);
+			GetDBsEvntDispatcher().RemoveDBs(pid);
+			((GSysUI)GetMainUI()).DeletePage(pid);
 		}
 	}
 	unsafe internal static void GetEnvOSVersion(KString* s)
@@ -425,13 +425,13 @@ internal partial class Module1
 	unsafe internal static void SetGlobalLengthUnit(AllUnits ln)
     {
         GblUnits()->HL = ln;
-        baea().SetGSysLengthUnit(ln);
+        GetSysStatic().SetGSysLengthUnit(ln);
     }
     [SecuritySafeCritical]
 	unsafe internal static void SetGlobalAngleUnit(AllUnits an)
     {
         GblUnits()->AL = an;
-        baea().SetGSysAngleUnit(an);
+        GetSysStatic().SetGSysAngleUnit(an);
     }
     [SecuritySafeCritical]
 	unsafe internal static void SetGlobalPrecLimit(int p)
@@ -440,7 +440,7 @@ internal partial class Module1
         GblUnits();
         // Only the local copy is capped at 32. SetGSysPrecision receives the uncapped p.
         aqmh = (uint)(((p < 32) ? (p) : (32)));
-        baea().SetGSysPrecision(p);
+        GetSysStatic().SetGSysPrecision(p);
     }
     [SecuritySafeCritical]
 	unsafe internal static uint GetGlobalPrecLimit()
@@ -455,7 +455,7 @@ internal partial class Module1
         // The local units are set before the main window update, and p is stored without the 32
         // cap.
         a->HL = ln; a->AL = an; aqmh = (uint)p;
-        baea().UpdateGSysUnits(ln, an, p);
+        GetSysStatic().UpdateGSysUnits(ln, an, p);
     }
 	[MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
 	internal static void InitSqrt2C_24() => vpz = Math.Sqrt(2.0);
@@ -485,10 +485,10 @@ internal partial class Module1
         int id = DME()->leng;
         if (id != 0)
         {
-            GSysIOTraceLog plWp = badt().TraceLogs.CloseIOTraceLog(id);
+            GSysIOTraceLog plWp = GetMainUI().TraceLogs.CloseIOTraceLog(id);
             // The page is deleted only when CloseIOTraceLog returned a log for this id.
             if (plWp != null)
-                ((GSysUI)badt()).DeletePage(((GSysSWFControl)plWp).PId);
+                ((GSysUI)GetMainUI()).DeletePage(((GSysSWFControl)plWp).PId);
             DME()->leng = 0;
         }
     }

@@ -1304,7 +1304,7 @@ internal partial class Module1
 
 	internal static void SaveAllGUIs()
 	{
-		badt().SaveMainUIState();
+		GetMainUI().SaveMainUIState();
 	}
 
 	internal unsafe static void SwitchToIppServer()

@@ -17,29 +17,29 @@ internal partial class Module1
 
 	internal static int IpStartTrace()
 	{
-		badr().StartIpTrace();
+		GetMainIpXE().StartIpTrace();
 		return 1;
 	}
 
 	internal static void IpStopTrace()
 	{
-		badr().StopIpTrace();
+		GetMainIpXE().StopIpTrace();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IpWriteTrace(KString* iotext)
 	{
-		return badr().AddKTraceLine(iotext);
+		return GetMainIpXE().AddKTraceLine(iotext);
 	}
 
 	internal static void StartXClientMessageTimer()
 	{
-		badr().StartXClientMessageTimer();
+		GetMainIpXE().StartXClientMessageTimer();
 	}
 
 	internal static void StopXClientMessageTimer()
 	{
-		badr().StopXClientMessageTimer();
+		GetMainIpXE().StopXClientMessageTimer();
 	}
 
 	internal static void bcmv()

@@ -22,6 +22,6 @@ namespace GCad
         internal static DBs.KQName* cons(DBs.KQName* n, int flag) => Module1.ConstructKQName(n, flag);
         internal static int CurrentAcId() => 0;
         internal static int PageIdForKey(int acid, char key) => 0;
-        internal static Apl.GQDBsEvntDispatcher DBsViews() => Module1.badw();
+        internal static Apl.GQDBsEvntDispatcher DBsViews() => Module1.GetDBsEvntDispatcher();
     }
 }

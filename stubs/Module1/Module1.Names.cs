@@ -21,7 +21,7 @@ internal enum R8GridCtrl { Near = 0, Up = 1, Down = 2 }
 /// <summary>The application object the kernel caches: the system static.</summary>
 internal static class App
 {
-    internal static Apl.GQSysStatic CachedApp => Module1.baea();
+    internal static Apl.GQSysStatic CachedApp => Module1.GetSysStatic();
 }
 
 /// <summary>The kernel's global status words; all bits clear until the kernel reports a state.</summary>

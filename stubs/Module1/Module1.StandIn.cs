@@ -1,5 +1,5 @@
 // Stand-in for the native kernel functions of 008's Module1 that the start and the program's pages reach: the kernel heap,
-// the singletons, strings and names and the obfuscated getters (forwarders to Module1's own
+// the singletons, strings and names and two more names of getters (forwarders to Module1's own
 // readable getters). Plain working bodies on the kernel layouts (see stubs/Native/KernelHeap.cs).
 using System;
 using System.Runtime.InteropServices;
@@ -106,23 +106,7 @@ internal unsafe partial class Module1
     /// <summary>Bit n of a status or configuration word.</summary>
     internal static bool GetBit(long v, int n) => n < 64 && ((v >> n) & 1) != 0;
 
-    // The obfuscated getters are the getters of Module1.AppGetters.cs in declaration order.
-    internal static Apl.GUIs badp() => GetUIs();
-    internal static Apl.GQMainIpXE badr() => GetMainIpXE();
-    internal static GSys.GSysStatusStrip badv() => GetMainStatusStrip();
-    internal static Apl.GCadViewService baeu() => GetCadViewService();
-    internal static Apl.GMainUI badt() => GetMainUI();
-    internal static Apl.GMW badu() => GetMainWnd();
-    internal static Apl.GQDBsEvntDispatcher badw() => GetDBsEvntDispatcher();
-    internal static Apl.GQSysStatic baea() => GetSysStatic();
-    internal static GSys.GColors baeb() => GetClrs();
+    // Other names the code uses for two getters of Module1.AppGetters.cs.
     internal static GSys.GColors GetColorGetter() => GetClrs();
-    internal static GSys.GBrushes baec() => GetBrshs();
-    internal static GSys.GFonts baee() => GetFnts();
-    internal static GSys.GPens baef() => GetPns();
-    internal static GSys.GImageLists baeh() => GetImgL();
     internal static GSys.GIconsList GetIconStore() => GetIcons();
-    internal static GSys.GDBsMgr baem() => GetDBsMgr();
-    internal static GSys.GSysEnv baen() => GetGEnv();
-    internal static GCad.GCadEventDispatcher baet() => GetCadEvntDispatcher();
 }

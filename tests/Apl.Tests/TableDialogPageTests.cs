@@ -30,7 +30,7 @@ namespace Apl.Tests
             Assert.Null(mw.FindTabPage("TableObjDialog".GetHashCode()));
             GQTableObjDialogPage d = (GQTableObjDialogPage)typeof(GQTablePage).GetField("_TableObjDialogPage", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             d.MakeTopPage();
-            Module1.badw().OnDscObjChanged(p, new DscObjChangedEventArgs(p.PageId, p.ActiveObj, 0));
+            Module1.GetDBsEvntDispatcher().OnDscObjChanged(p, new DscObjChangedEventArgs(p.PageId, p.ActiveObj, 0));
             Assert.Same(p.ActiveObj, d.ActiveTblObj);
             p.BeforeDeletePage();
         }

@@ -145,9 +145,9 @@ namespace Apl.Tests
             GQVisuPtsEle ele = p.VisuMeasPage.VisuPtsEle;
             Assert.NotNull(ele);
             Assert.Equal(2u, ele.CountPoints);
-            Module1.baet().OnVisualizeEle(this, new VisualizeEleEventArgs(p.PageId, ele, 1, CCId.SelectLine));
+            Module1.GetCadEvntDispatcher().OnVisualizeEle(this, new VisualizeEleEventArgs(p.PageId, ele, 1, CCId.SelectLine));
             Assert.NotEqual(1u, p.ActiveLine);
-            Module1.baet().OnVisualizeEle(this, new VisualizeEleEventArgs(0, ele, 2, CCId.SelectLine));
+            Module1.GetCadEvntDispatcher().OnVisualizeEle(this, new VisualizeEleEventArgs(0, ele, 2, CCId.SelectLine));
             Assert.Equal(2u, p.ActiveLine);
             p.BeforeDeletePage();
         }

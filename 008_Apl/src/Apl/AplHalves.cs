@@ -353,7 +353,7 @@ namespace Apl
 		/// <summary>Escape on a property page puts the info box away.</summary>
 		private void HideInfoBox()
 		{
-			GQInfoBox ib = Module1.badu().MainInfoBox;
+			GQInfoBox ib = Module1.GetMainWnd().MainInfoBox;
 			if (ib != null)
 				ib.HidePage();
 		}

@@ -30,7 +30,7 @@ namespace Apl
 			if (_ObjBrowserPage == null)
 			{
 				_ObjBrowserPage = new GQObjBrowserPage();
-				Module1.badu().AddToContainer("ObjBrowser", _ObjBrowserPage, ContainerIndex.PropsWIdx);
+				Module1.GetMainWnd().AddToContainer("ObjBrowser", _ObjBrowserPage, ContainerIndex.PropsWIdx);
 			}
 		}
 	}

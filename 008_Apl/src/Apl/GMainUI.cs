@@ -245,7 +245,7 @@ public partial class GMainUI : GUI
 		// Reads the character pointer stored 16 bytes into the KString and copies it as a
 		// null-terminated ANSI string.
 		string text = new string((sbyte*)(checked((nint)(*(int*)unchecked((nint)s + 16L)))));
-		((GSysUI)Module1.badt()).ShowInStatusStrip(text);
+		((GSysUI)Module1.GetMainUI()).ShowInStatusStrip(text);
 	}
 
 	public void ShowLastError([MarshalAs(UnmanagedType.U1)] bool y)

@@ -35,7 +35,7 @@ namespace Apl
         /// </summary>
         protected override void OnDropDownClosed(EventArgs ea)
         {
-            GSysMainWindow MW = Module1.badu() as GSysMainWindow;
+            GSysMainWindow MW = Module1.GetMainWnd() as GSysMainWindow;
             MW.FocusTimerEnabled = true;
             base.OnDropDownClosed(ea);
         }

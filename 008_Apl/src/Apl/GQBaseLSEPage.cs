@@ -565,7 +565,7 @@ namespace Apl {
       protected override void ExecEnableUserInput() {
 	 this.MakeFocusPage();
 	 this.Suspend();
-	 GMW  nip  = Module1.badu();
+	 GMW  nip  = Module1.GetMainWnd();
 	 var cmt = nip.MainCmdTree;
 	 cmt.ZeroCurrentLine();
 	 cmt.BaseLSEPage = this;
@@ -775,7 +775,7 @@ namespace Apl {
 	 _TypeOfItems    = typeof(GKQStatement);
 	 _EnableFindSym  = true;
 	 _ToolTip        = new GSysToolTipLabel();
-	 Module1.badw().DBsObjDoubleClicked += new DBsObjDoubleClickedEventHandler(this.OnDBsObjDoubleClick);
+	 Module1.GetDBsEvntDispatcher().DBsObjDoubleClicked += new DBsObjDoubleClickedEventHandler(this.OnDBsObjDoubleClick);
 	 _UpdDelayed     = false;
 	 _TickCount      = 0;
 	 _UpdCount       = 0;
@@ -1164,7 +1164,7 @@ namespace Apl {
       }
 
       void RemoveDelegates() {
-	 Module1.badw().DBsObjDoubleClicked -= new DBsObjDoubleClickedEventHandler(this.OnDBsObjDoubleClick);
+	 Module1.GetDBsEvntDispatcher().DBsObjDoubleClicked -= new DBsObjDoubleClickedEventHandler(this.OnDBsObjDoubleClick);
       } // !RemoveDelegates
 
       /// <summary>

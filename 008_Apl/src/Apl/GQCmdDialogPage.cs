@@ -61,7 +61,7 @@ namespace Apl
             if (_StmMaskPage == null)
             {
                 _StmMaskPage = new GQStmMaskPage(null);
-                Module1.badu().AddToContainer("StmMask", _StmMaskPage, ContainerIndex.DialogWIdx);
+                Module1.GetMainWnd().AddToContainer("StmMask", _StmMaskPage, ContainerIndex.DialogWIdx);
                 _StmMaskPage.WaitForCreated();
             }
             return _StmMaskPage;

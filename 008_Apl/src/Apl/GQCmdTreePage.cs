@@ -93,7 +93,7 @@ namespace Apl
             _CurrentLine = 0;
             GQCmdExecutePage page = new GQCmdExecutePage(xml);
             _CmdExecutePage = page;
-            Module1.badu().AddToContainer("CmdExecute", page, ContainerIndex.DialogWIdx);
+            Module1.GetMainWnd().AddToContainer("CmdExecute", page, ContainerIndex.DialogWIdx);
             _CmdExecutePage.WaitForCreated();
             _CmdExecutePage.HidePage();
         }

@@ -198,9 +198,9 @@ namespace Apl
 				HostTabPage.Controls.Add(_ToolTip);
 			else
 				Controls.Add(_ToolTip);
-			TreeViewSelectChanged +=new GSys.TreeViewSelectChangedEventHandler(Module1.badw().OnTreeViewSelectChanged);
-			DBsObjDoubleClicked += new DBsObjDoubleClickedEventHandler(Module1.badw().OnDBsObjDoubleClicked);
-			StartIp += new StartIpEventHandler(Module1.badw().OnStartIp);
+			TreeViewSelectChanged +=new GSys.TreeViewSelectChangedEventHandler(Module1.GetDBsEvntDispatcher().OnTreeViewSelectChanged);
+			DBsObjDoubleClicked += new DBsObjDoubleClickedEventHandler(Module1.GetDBsEvntDispatcher().OnDBsObjDoubleClicked);
+			StartIp += new StartIpEventHandler(Module1.GetDBsEvntDispatcher().OnStartIp);
 		}
 		public void RemoveDelegates()
 		{
@@ -212,9 +212,9 @@ namespace Apl
 				else
 					Controls.Remove(_ToolTip);
 			}
-			TreeViewSelectChanged -= new GSys.TreeViewSelectChangedEventHandler(Module1.badw().OnTreeViewSelectChanged);
-			DBsObjDoubleClicked -= new DBsObjDoubleClickedEventHandler(Module1.badw().OnDBsObjDoubleClicked);
-			StartIp -= new StartIpEventHandler(Module1.badw().OnStartIp);
+			TreeViewSelectChanged -= new GSys.TreeViewSelectChangedEventHandler(Module1.GetDBsEvntDispatcher().OnTreeViewSelectChanged);
+			DBsObjDoubleClicked -= new DBsObjDoubleClickedEventHandler(Module1.GetDBsEvntDispatcher().OnDBsObjDoubleClicked);
+			StartIp -= new StartIpEventHandler(Module1.GetDBsEvntDispatcher().OnStartIp);
 		}
 
 		public unsafe bool FirstMarkedTypeAndName(DBs.TypeId.QDaTy* dty, KString* ks)

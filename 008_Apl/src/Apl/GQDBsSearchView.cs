@@ -32,7 +32,7 @@ namespace Apl
                 Point loc = MousePosition;
                 // get the Menu description
                 GSysString wilXmlStr = new GSysString("XML:QdsDataTypes");
-                GSysString wilStr = Module1.baem().LoadGSysStr(wilXmlStr);
+                GSysString wilStr = Module1.GetDBsMgr().LoadGSysStr(wilXmlStr);
 
                 // A missing or empty resource, a missing ItemList or an empty list all fall
                 // through to the normal mouse handling.
@@ -45,14 +45,14 @@ namespace Apl
                         GSysTextListBox sysList;
                         // The popup's list box is reused rather than created anew, so it is set
                         // back to single selection every time.
-                        sysList = ((GSysMainWindow)Module1.badu()).PopupForm.RecycleTextListBox();
+                        sysList = ((GSysMainWindow)Module1.GetMainWnd()).PopupForm.RecycleTextListBox();
 
                         sysList.SelectionMode = SelectionMode.One;
 
                         if (wilEls.FillPopupList(sysList) > 0)
                         {
                             // show it 
-                            if (((GSysMainWindow)Module1.badu()).PopupForm.ShowBoxAt(loc) == DialogResult.Yes)
+                            if (((GSysMainWindow)Module1.GetMainWnd()).PopupForm.ShowBoxAt(loc) == DialogResult.Yes)
                             {
                                 // check if the there is exactly one selected index
                                 bool found = sysList.SelectedItems.Count == 1;
@@ -291,7 +291,7 @@ namespace Apl
                 // activations.
                 _TextInitDone = true;
 
-                GXmlElement DBsSearchEle = Module1.baem().GetMessageBoxText("Msg:DBsSearch$Text");
+                GXmlElement DBsSearchEle = Module1.GetDBsMgr().GetMessageBoxText("Msg:DBsSearch$Text");
 
                 if (DBsSearchEle != null)
                 {

@@ -108,7 +108,7 @@ namespace Apl
 					case (char) ActionId.AcIdCrossRefList:
 						ea.Handled = true;
 						// This key opens the search page instead of acting on the tree.
-						Module1.badu().MainDBsSearch.ShowSearchPage();
+						Module1.GetMainWnd().MainDBsSearch.ShowSearchPage();
 						break;
 					case (char) ConstKC.KC_BackSpace:
 						// Backspace is swallowed here so the tree does nothing with it.

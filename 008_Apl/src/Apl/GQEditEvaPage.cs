@@ -64,7 +64,7 @@ base.BeforeDeletePage ();
 }
 protected override void ExecEnableUserInput()
 {
-Module1.badu().IpPhaseCode = GMW.PhaseId.PhaseIdEval;
+Module1.GetMainWnd().IpPhaseCode = GMW.PhaseId.PhaseIdEval;
 VisuEvaEleReady       = true;
 _TableObjDialogPage.HostTablePage =this;
 base.ExecEnableUserInput ();

@@ -20,7 +20,7 @@ namespace Apl
 		{
 			_TypeOfItems = typeof ( GKQNPt );
 			// The handler is removed in RemoveDelegates before the page is deleted.
-			Module1.baet().VisualizeEle += new VisualizeEleEventHandler ( OnVisualizeEle );
+			Module1.GetCadEvntDispatcher().VisualizeEle += new VisualizeEleEventHandler ( OnVisualizeEle );
 		}
 
 		public bool VisuEleReady
@@ -35,7 +35,7 @@ namespace Apl
 		{
 			get
 			{
-				if ( _PicTextBox == null ) _PicTextBox = Module1.badu().MainPicTextBox;
+				if ( _PicTextBox == null ) _PicTextBox = Module1.GetMainWnd().MainPicTextBox;
 				return _PicTextBox;
 			}
 		}
@@ -45,11 +45,11 @@ namespace Apl
 			// The main window's CAD service keeps the view and makes the shared NPt view box.
 			get
 			{
-				return Module1.badu().NPtViewToUse;
+				return Module1.GetMainWnd().NPtViewToUse;
 			}
 			set
 			{
-				Module1.badu().NPtViewToUse = value;
+				Module1.GetMainWnd().NPtViewToUse = value;
 			}
 		}
 		
@@ -280,13 +280,13 @@ namespace Apl
 
 		protected void RemoveDelegates()
 		{
-			Module1.baet().VisualizeEle -= new VisualizeEleEventHandler ( OnVisualizeEle );
+			Module1.GetCadEvntDispatcher().VisualizeEle -= new VisualizeEleEventHandler ( OnVisualizeEle );
 		}
 		
 		protected void DoVisualizeEle ( int line, int code )
 		{
 			// Visualization events are sent only while the page waits for user input.
-			if ( WaitingForUser ) Module1.baet().OnVisualizeEle ( this, new VisualizeEleEventArgs ( PageId, _VisuEle, line, (CCId) code ) );
+			if ( WaitingForUser ) Module1.GetCadEvntDispatcher().OnVisualizeEle ( this, new VisualizeEleEventArgs ( PageId, _VisuEle, line, (CCId) code ) );
 		}
 		
 		protected void DoVisualizeEle ( int code )

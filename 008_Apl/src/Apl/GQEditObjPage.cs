@@ -102,7 +102,7 @@ namespace Apl
             {
                 DBsObjChangedEventHandler del = new DBsObjChangedEventHandler(OnDBsObjChanged);
                 _DBsObjChangedDlg = del;
-                Module1.badw().DBsObjChanged += del;
+                Module1.GetDBsEvntDispatcher().DBsObjChanged += del;
             }
         }
         /// <summary>
@@ -194,7 +194,7 @@ namespace Apl
         {
             if (_DBsObjChangedDlg != null)
             {
-                Module1.badw().DBsObjChanged -= _DBsObjChangedDlg;
+                Module1.GetDBsEvntDispatcher().DBsObjChanged -= _DBsObjChangedDlg;
                 _DBsObjChangedDlg = null;
             }
         }

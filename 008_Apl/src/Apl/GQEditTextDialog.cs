@@ -54,8 +54,8 @@ namespace Apl
         {
 
             this._Ready = false;
-            int w = Module1.badu().ClientSize.Width;
-            int h = Module1.badu().ClientSize.Height;
+            int w = Module1.GetMainWnd().ClientSize.Width;
+            int h = Module1.GetMainWnd().ClientSize.Height;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Edit Dialog";
             this.TopMost = true;
@@ -74,7 +74,7 @@ namespace Apl
             _Ok.TabIndex = 2;
 
             this._EditBox = new GSysFRTextBox();
-            this._EditBox.Font = Module1.baee().GetFontOrDef(new GSysString("AB"), -15f);
+            this._EditBox.Font = Module1.GetFnts().GetFontOrDef(new GSysString("AB"), -15f);
             this._EditBox.Dock = System.Windows.Forms.DockStyle.Top;
             // Leaves 50 pixels below the edit box for the Ok and Cancel buttons.
             this._EditBox.Height = h - 50;

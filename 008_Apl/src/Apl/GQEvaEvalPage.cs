@@ -23,7 +23,7 @@ namespace Apl
             if (_VisuEvalPage == null)
             {
                 _VisuEvalPage = new GQVisuEvalPage(xml);
-                Module1.badu().AddToContainer("VisuEval", _VisuEvalPage, ContainerIndex.RightWIdx);
+                Module1.GetMainWnd().AddToContainer("VisuEval", _VisuEvalPage, ContainerIndex.RightWIdx);
                 _VisuEvalPage.EditEvaPage = this;
                 _VisuEvalPage.HidePage();
             }

@@ -17,7 +17,7 @@ public partial class GQInfoBox
 	{
 		_StillValid = true;
 		_KInfoText = null;
-		Module1.badw().DBsObjChanged += OnDBsObjChanged;
+		Module1.GetDBsEvntDispatcher().DBsObjChanged += OnDBsObjChanged;
 	}
 
 	private unsafe void bima()

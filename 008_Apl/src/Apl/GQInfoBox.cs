@@ -74,11 +74,11 @@ public partial class GQInfoBox : GSysShowBox, IMenuItemActionTarget
 	{
 		_StillValid = false;
 		// Unsubscribes so the shared DBs event no longer reaches a disposed box.
-		Module1.badw().DBsObjChanged -= OnDBsObjChanged;
+		Module1.GetDBsEvntDispatcher().DBsObjChanged -= OnDBsObjChanged;
 		bima();
 	}
 
-	public GSysMainWindow MainWnd => Module1.badp().MainUIForm;
+	public GSysMainWindow MainWnd => Module1.GetUIs().MainUIForm;
 
 	public virtual GSysMainMenu MainMenu => ((GSimpleTextBox)this).GSysCtrl.MainMenu;
 

@@ -28,7 +28,7 @@ namespace Apl
             if (_CmdDialogPage == null)
             {
                 _CmdDialogPage = new GQCmdDialogPage();
-                Module1.badu().AddToContainer("CmdDialog", _CmdDialogPage, ContainerIndex.DialogWIdx);
+                Module1.GetMainWnd().AddToContainer("CmdDialog", _CmdDialogPage, ContainerIndex.DialogWIdx);
                 _CmdDialogPage.WaitForCreated();
             }
             return _CmdDialogPage;
@@ -60,7 +60,7 @@ namespace Apl
         public void OnUnsolMsgFromDME(object s, UnsolMsgFromDMEEventArgs ea)
         {
             if (!ea._handled)
-                Module1.badt().HandleUnsolErrorFromDME(ea);
+                Module1.GetMainUI().HandleUnsolErrorFromDME(ea);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Apl
             if (_VisuMeasPage == null)
             {
                 _VisuMeasPage = new GQVisuMeasPage(null);
-                Module1.badu().AddToContainer("VisuMeas", _VisuMeasPage, ContainerIndex.RightWIdx);
+                Module1.GetMainWnd().AddToContainer("VisuMeas", _VisuMeasPage, ContainerIndex.RightWIdx);
                 _VisuMeasPage.InitControls();
                 _VisuMeasPage.CadDoubleLinkVisualizeEle();
             }

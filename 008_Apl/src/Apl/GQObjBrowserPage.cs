@@ -89,7 +89,7 @@ namespace Apl
 		}
 		public void AddDelegates()
 		{
-			Module1.badw().DBsObjChanged += new DBsObjChangedEventHandler(OnDBsObjChanged);
+			Module1.GetDBsEvntDispatcher().DBsObjChanged += new DBsObjChangedEventHandler(OnDBsObjChanged);
 		}
 		/// <summary>
 		/// The names are wrapped before any thread switch, so only managed copies cross threads
@@ -174,7 +174,7 @@ namespace Apl
 		// Privates:
 		private void RemoveDelegates()
 		{
-			Module1.badw().DBsObjChanged -= new DBsObjChangedEventHandler(OnDBsObjChanged);
+			Module1.GetDBsEvntDispatcher().DBsObjChanged -= new DBsObjChangedEventHandler(OnDBsObjChanged);
 		}
 		private void InitInst()
 		{

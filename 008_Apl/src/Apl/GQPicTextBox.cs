@@ -39,7 +39,7 @@ namespace Apl
             if (_DBsObjChangedDlg == null)
             {
                 _DBsObjChangedDlg = new DBsObjChangedEventHandler(OnDBsObjChanged);
-                Module1.badw().DBsObjChanged += _DBsObjChangedDlg;
+                Module1.GetDBsEvntDispatcher().DBsObjChanged += _DBsObjChangedDlg;
             }
         }
 
@@ -47,7 +47,7 @@ namespace Apl
         {
             if (_DBsObjChangedDlg != null)
             {
-                Module1.badw().DBsObjChanged -= _DBsObjChangedDlg;
+                Module1.GetDBsEvntDispatcher().DBsObjChanged -= _DBsObjChangedDlg;
                 _DBsObjChangedDlg = null;
             }
         }

@@ -174,7 +174,7 @@ namespace Apl
             if (_TableObjDialogPage == null)
             {
                 _TableObjDialogPage = new GQTableObjDialogPage();
-                Module1.badu().AddToContainer("TableObjDialog", _TableObjDialogPage, ContainerIndex.DialogWIdx);
+                Module1.GetMainWnd().AddToContainer("TableObjDialog", _TableObjDialogPage, ContainerIndex.DialogWIdx);
                 _TableObjDialogPage.WaitForCreated();
                 _TableObjDialogPage.HidePage();
             }

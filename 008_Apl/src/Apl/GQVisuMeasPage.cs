@@ -70,7 +70,7 @@ namespace Apl
                     // Any action id outside 160-163 and 165-168 is signalled as unavailable and
                     // reported as unhandled.
                     default:
-                        Module1.baea().SignalNoAction();
+                        Module1.GetSysStatic().SignalNoAction();
                         h = false;
                         break;
                 }
@@ -205,12 +205,12 @@ namespace Apl
             // Each call adds another subscription, so every call must be paired with
             // RemVisualizeEleDlg. Otherwise the handler runs several times and the page stays
             // referenced.
-            Module1.baet().VisualizeEle += this.OnVisualizeEle;
+            Module1.GetCadEvntDispatcher().VisualizeEle += this.OnVisualizeEle;
         }
 
         public void RemVisualizeEleDlg()
         {
-            Module1.baet().VisualizeEle -= this.OnVisualizeEle;
+            Module1.GetCadEvntDispatcher().VisualizeEle -= this.OnVisualizeEle;
         }
 
         private unsafe void InitInst(GXmlElement xml)
@@ -438,7 +438,7 @@ namespace Apl
                     if (d.SelectedChanged)
                     {
 
-                        int measptspagergl = (int)((GQTablePage)Module1.badu().MainNPtMeas).FindDBALineInBuf((uint)d.Tag);
+                        int measptspagergl = (int)((GQTablePage)Module1.GetMainWnd().MainNPtMeas).FindDBALineInBuf((uint)d.Tag);
 
                         // A result of 0 means the tagged line was not found in the buffer, and no
                         // event is raised.
@@ -449,7 +449,7 @@ namespace Apl
 
                             VisualizeEleEventArgs va = new VisualizeEleEventArgs(this.PageId, this.VisuPtsEle, measptspagergl, cod);
 
-                            Module1.baet().OnVisualizeEle(this, va);
+                            Module1.GetCadEvntDispatcher().OnVisualizeEle(this, va);
 
                         }
                     }

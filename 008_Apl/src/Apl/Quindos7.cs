@@ -584,7 +584,7 @@ namespace Apl
                 // the type name.
                 GSysString gSysString = new GSysString("GObj");
                 gSysString.Concat(Text);
-                Module1.baeh().GetTVImgIndices(gSysString, true, _ImgIndices);
+                Module1.GetImgL().GetTVImgIndices(gSysString, true, _ImgIndices);
                 flag = true;
             }
             finally

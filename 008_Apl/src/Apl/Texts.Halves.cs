@@ -127,7 +127,7 @@ namespace Apl
 				return;
 			GSysIOTraceLog log = new GSysIOTraceLog();
 			_IpTraceLogId = GQ6Static.UIs.MainUI.TraceLogs.OpenIOTraceLog(log);
-			Module1.badu().AddToContainer("IpTrace", log, ContainerIndex.LeftWIdx);
+			Module1.GetMainWnd().AddToContainer("IpTrace", log, ContainerIndex.LeftWIdx);
 			_TraceIsOn = true;
 		}
 	}

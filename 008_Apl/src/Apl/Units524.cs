@@ -97,7 +97,7 @@ namespace Apl
             Pen pen = this._Pen;
             if (pen == null)
             {
-                pen = Module1.baef().GetPen();
+                pen = Module1.GetPns().GetPen();
             }
             return pen;
         }
@@ -107,7 +107,7 @@ namespace Apl
             Font font = this._Font;
             if (font == null)
             {
-                font = Module1.baee().GetDefFont();
+                font = Module1.GetFnts().GetDefFont();
             }
             return font;
         }
@@ -117,7 +117,7 @@ namespace Apl
             SolidBrush strBrush = this._StrBrush;
             if (strBrush == null)
             {
-                strBrush = Module1.baec().GetBlackBrush();
+                strBrush = Module1.GetBrshs().GetBlackBrush();
             }
             return strBrush;
         }
@@ -138,7 +138,7 @@ namespace Apl
             // KString. This depends on that 32-bit layout, because the pointer is truncated to
             // uint/int.
             byte* ptrRef = (byte*)*((int*)(((uint)pen) + 0x10));
-            this._Pen = Module1.baef().GetPenOrNil(new GSysString(ptrRef));
+            this._Pen = Module1.GetPns().GetPenOrNil(new GSysString(ptrRef));
         }
 
         public void SetLen(float len)
@@ -155,7 +155,7 @@ namespace Apl
         {
             this._GridDis = dis;
             byte* ptrRef = (byte*)*((int*)(((uint)pen) + 0x10));
-            this._GridPen = Module1.baef().GetPenOrNil(new GSysString(ptrRef));
+            this._GridPen = Module1.GetPns().GetPenOrNil(new GSysString(ptrRef));
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace Apl
             this._ScaleMode = GSPPlotAxis.ScaleMode.Lin;
             // Each axis starts with the pen named "1" and the linear scale mode. Ranges stay
             // unusable until both SetP and SetM succeed.
-            this._Pen = Module1.baef().GetPenOrNil(new GSysString("1"));
+            this._Pen = Module1.GetPns().GetPenOrNil(new GSysString("1"));
             this._MScaleOk = false;
             this._PScaleOk = false;
             this._AllowRev = true;
@@ -363,7 +363,7 @@ namespace Apl
 
         public void DrawAxis(GSysString pen)
         {
-            this._Pen = Module1.baef().GetPenOrNil(pen);
+            this._Pen = Module1.GetPns().GetPenOrNil(pen);
         }
 
         public virtual void DrawBar(Graphics gc)
@@ -404,9 +404,9 @@ namespace Apl
             if (tic != null)
             {
                 byte* ptrRef1 = (byte*)*((int*)(((uint)fi) + 0x10));
-                Font font = Module1.baee().GetFontOrNil(new GSysString(ptrRef1), (float)*((double*)(((uint)fi) + 0x18)));
+                Font font = Module1.GetFnts().GetFontOrNil(new GSysString(ptrRef1), (float)*((double*)(((uint)fi) + 0x18)));
                 byte* ptrRef = (byte*)*((int*)(((uint)fi) + 0x30));
-                tic.SetStrAtt(font, Module1.baec().GetBrushOrNil(new GSysString(ptrRef)));
+                tic.SetStrAtt(font, Module1.GetBrshs().GetBrushOrNil(new GSysString(ptrRef)));
                 tic.SetEach(*((int*)(((uint)fi) + 0x34)));
             }
         }
@@ -843,7 +843,7 @@ namespace Apl
         public unsafe void SetAxisAtt(GSPBasePlot.Ax a, KString* pn, int er, int mr)
         {
             byte* ptrRef = (byte*)*((int*)(((uint)pn) + 0x10));
-            this[a].SetPen(Module1.baef().GetPenOrNil(new GSysString(ptrRef)));
+            this[a].SetPen(Module1.GetPns().GetPenOrNil(new GSysString(ptrRef)));
             this[a].SetRev(er, mr);
         }
 
@@ -1158,7 +1158,7 @@ namespace Apl
 
         public void DBsDoubleLinkDscObjChanged()
         {
-            this.DscObjChanged += new DscObjChangedEventHandler(Module1.badw().OnDscObjChanged);
+            this.DscObjChanged += new DscObjChangedEventHandler(Module1.GetDBsEvntDispatcher().OnDscObjChanged);
         }
 
         public event DscObjChangedEventHandler DscObjChanged
@@ -1284,14 +1284,14 @@ namespace Apl
             this._DataSaveEnabled = false;
             // The page subscribes to the shared object source. BeforeDeletePage must unsubscribe,
             // or the source keeps the page alive and calls it after deletion.
-            Module1.badw().DscObjChanged += new DscObjChangedEventHandler(this.OnDscObjChanged);
+            Module1.GetDBsEvntDispatcher().DscObjChanged += new DscObjChangedEventHandler(this.OnDscObjChanged);
         }
 
         private void RemoveDelegates()
         {
             // Removing through a new delegate works because delegates compare equal by target and
             // method.
-            Module1.badw().DscObjChanged -= new DscObjChangedEventHandler(this.OnDscObjChanged);
+            Module1.GetDBsEvntDispatcher().DscObjChanged -= new DscObjChangedEventHandler(this.OnDscObjChanged);
         }
 
         protected override void Dispose(bool a)

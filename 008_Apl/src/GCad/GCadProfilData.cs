@@ -160,10 +160,10 @@ namespace GCad
 		/// </summary>
 		public virtual Color BackColor {
 			get {
-				return Module1.baeb().GetColor(_backColor);
+				return Module1.GetClrs().GetColor(_backColor);
 			}
 			set {
-				GSysString gSysString = Module1.baeb().GetColorName(value);
+				GSysString gSysString = Module1.GetClrs().GetColorName(value);
 				_backColor = gSysString;
 				SetGSVal(16676, gSysString);
 			}
@@ -171,20 +171,20 @@ namespace GCad
 
 		public virtual Color BackColorPlot {
 			get {
-				return Module1.baeb().GetColor(_backColorPlot);
+				return Module1.GetClrs().GetColor(_backColorPlot);
 			}
 			set {
-				_backColorPlot = Module1.baeb().GetColorName(value);
+				_backColorPlot = Module1.GetClrs().GetColorName(value);
 				SetGSVal(18980, _backColorPlot);
 			}
 		}
 
 		public virtual Color SelectionColor {
 			get {
-				return Module1.baeb().GetColor(_selColor);
+				return Module1.GetClrs().GetColor(_selColor);
 			}
 			set {
-				GSysString gSysString = Module1.baeb().GetColorName(value);
+				GSysString gSysString = Module1.GetClrs().GetColorName(value);
 				_selColor = gSysString;
 				SetGSVal(16932, gSysString);
 			}
@@ -192,10 +192,10 @@ namespace GCad
 
 		public virtual Color HilightColor {
 			get {
-				return Module1.baeb().GetColor(_hiColor);
+				return Module1.GetClrs().GetColor(_hiColor);
 			}
 			set {
-				GSysString gSysString = Module1.baeb().GetColorName(value);
+				GSysString gSysString = Module1.GetClrs().GetColorName(value);
 				_hiColor = gSysString;
 				SetGSVal(17188, gSysString);
 			}
@@ -203,10 +203,10 @@ namespace GCad
 
 		public virtual Color PartColor {
 			get {
-				return Module1.baeb().GetColor(_partColor);
+				return Module1.GetClrs().GetColor(_partColor);
 			}
 			set {
-				GSysString gSysString = Module1.baeb().GetColorName(value);
+				GSysString gSysString = Module1.GetClrs().GetColorName(value);
 				_partColor = gSysString;
 				SetGSVal(17956, gSysString);
 			}
@@ -214,10 +214,10 @@ namespace GCad
 
 		public virtual Color GroupColor {
 			get {
-				return Module1.baeb().GetColor(_groupColor);
+				return Module1.GetClrs().GetColor(_groupColor);
 			}
 			set {
-				GSysString gSysString = Module1.baeb().GetColorName(value);
+				GSysString gSysString = Module1.GetClrs().GetColorName(value);
 				_groupColor = gSysString;
 				SetGSVal(18212, gSysString);
 			}
@@ -225,10 +225,10 @@ namespace GCad
 
 		public virtual Color RemainColor {
 			get {
-				return Module1.baeb().GetColor(_remainColor);
+				return Module1.GetClrs().GetColor(_remainColor);
 			}
 			set {
-				GSysString gSysString = Module1.baeb().GetColorName(value);
+				GSysString gSysString = Module1.GetClrs().GetColorName(value);
 				_remainColor = gSysString;
 				SetGSVal(18468, gSysString);
 			}

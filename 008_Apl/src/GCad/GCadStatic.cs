@@ -326,11 +326,11 @@ namespace GCad
         }
         protected void RaiseVisualizeEle(object sender, VisualizeEleEventArgs ea)
         {
-            Module1.baet().OnVisualizeEle(sender, ea);
+            Module1.GetCadEvntDispatcher().OnVisualizeEle(sender, ea);
         }
         protected void RaiseSomeKeyPress(object sender, SomeKeyPressEventArgs ea)
         {
-            Module1.baet().OnSomeKeyPress(sender, ea);
+            Module1.GetCadEvntDispatcher().OnSomeKeyPress(sender, ea);
         }
         /// <summary>
         /// During disposal the panel is detached before base disposal runs, and the finally block

@@ -122,7 +122,7 @@ namespace GCad {
       get { return null; }
     }
     public override GSysMainWindow SysMainWnd {
-      get { return Module1.badu(); }
+      get { return Module1.GetMainWnd(); }
     }
     #endregion
 
@@ -430,7 +430,7 @@ namespace GCad {
 
     #region Properties
     public override GSysMainWindow SysMainWnd {
-      get { return Module1.badu(); }
+      get { return Module1.GetMainWnd(); }
     }
     public override GSysMainMenu MainMenu {
       get { return null; }

@@ -26,7 +26,7 @@ public class GDialogXmlFormat
 		// characters after "Cad$" map to the same stored template.
 		if (key.Length >= 16) { key = key.Substring(0, 16); }
 		string xmlKey = GCadLocalizer.AddXmlPrefix(key);
-		string xml = Module1.baem().LoadSysStr(xmlKey);
+		string xml = Module1.GetDBsMgr().LoadSysStr(xmlKey);
 		Boolean done = false;
 		// A stored template is applied only if it parses; a missing, empty or malformed one falls
 		// through and the template is rebuilt from the current control texts.
@@ -54,7 +54,7 @@ public class GDialogXmlFormat
 				StringWriter sw = new StringWriter();
 				doc.Save(sw);
 				string s = sw.ToString();
-				Module1.baem().SaveSysStr(xmlKey, s);
+				Module1.GetDBsMgr().SaveSysStr(xmlKey, s);
 			}
 			catch (Exception err)
 			{

@@ -1315,7 +1315,7 @@ namespace GCad
 
         static public XmlDocument GetProfile(GQViewBox pge)
         {
-            GModel md = C.badu();
+            GModel md = C.GetMainWnd();
             GCadViewService svc = md.CadViewService;
             XmlDocument xdoc = svc.GetProfile(pge);
 
@@ -1328,7 +1328,7 @@ namespace GCad
         /// </summary>
         static public void LoadProfile(GQViewBox pge, GSysString profName)
         {
-            GModel md = C.badu();
+            GModel md = C.GetMainWnd();
             GCadViewService svc = md.CadViewService;
 
             GSysString profName2 = new GSysString(profName);
@@ -1346,7 +1346,7 @@ namespace GCad
         {
             if (profName != null)
             {
-                GModel md = C.badu();
+                GModel md = C.GetMainWnd();
                 GCadViewService svc = md.CadViewService;
 
                 svc.SaveProfile(pge, profName);
@@ -1355,7 +1355,7 @@ namespace GCad
 
         static public void SetProfile(GQViewBox pge, XmlDocument old)
         {
-            GModel md = C.badu();
+            GModel md = C.GetMainWnd();
             GCadViewService svc = md.CadViewService;
 
             svc.SetProfile(pge, old);

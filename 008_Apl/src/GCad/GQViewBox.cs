@@ -1279,7 +1279,7 @@ namespace GCad
 
             Session.DocumentRemoved += new GDocumentHandler(WhenDocRemoved);
             Session.DocumentChanged += new GDocumentHandler(WhenDocChanged);
-            Module1.baet().VisualizeEle += new VisualizeEleEventHandler(OnVisualizeEle);
+            Module1.GetCadEvntDispatcher().VisualizeEle += new VisualizeEleEventHandler(OnVisualizeEle);
         }
         private unsafe void RemoveDelegates()
         {
@@ -1302,7 +1302,7 @@ namespace GCad
             // to detach here would keep the box reachable.
             Session.DocumentRemoved -= new GDocumentHandler(WhenDocRemoved);
             Session.DocumentChanged -= new GDocumentHandler(WhenDocChanged);
-            Module1.baet().VisualizeEle -= new VisualizeEleEventHandler(OnVisualizeEle);
+            Module1.GetCadEvntDispatcher().VisualizeEle -= new VisualizeEleEventHandler(OnVisualizeEle);
         }
 
         private unsafe void AddDocuments(GQViewBox org)

@@ -41,7 +41,7 @@ namespace GCad {
 
       // Files are looked up last in the install folder plus "Examples\Cad\".
       _Files = new GDefaultFiles();      
-      GSysString ds = Module1.baen().QuindosInstDir();
+      GSysString ds = Module1.GetGEnv().QuindosInstDir();
       ds.Concat("Examples\\Cad\\");
 
 // -------------------------------------------------------- 
@@ -277,7 +277,7 @@ namespace GCad {
       try {
         // An empty setting writes the current defaults, so the next start finds an entry.
         // Malformed XML or a failed import is logged as a warning and not rethrown.
-        pathStr = Module1.baem().LoadSysStr( _pathName.Value );        
+        pathStr = Module1.GetDBsMgr().LoadSysStr( _pathName.Value );        
               
         if( Module1.StringNotEmpty( pathStr ) ) {
           pathXml = new XmlDocument();        
@@ -309,7 +309,7 @@ namespace GCad {
         // string.
         pathXml.Save( str ); 
         
-        Module1.baem().SaveSysStr( _pathName, str.ToString() );
+        Module1.GetDBsMgr().SaveSysStr( _pathName, str.ToString() );
       }
       catch( System.Exception e) {
         System.Exception exp = e;

@@ -360,7 +360,7 @@ namespace GCad
 		unsafe protected void ProgressBarInit(bool init)
 		{
 			*((sbyte *)Module1.Sys() + 109) = 0;
-			((GSys.GSysMainWindow)(Module1.badu())).MainStatusStrip.ClearStopped(init);
+			((GSys.GSysMainWindow)(Module1.GetMainWnd())).MainStatusStrip.ClearStopped(init);
 		}			
 
 		#endregion methods
