@@ -636,12 +636,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Passes the whole wrapper to bgxl. The other context calls below instead pass the word at
-    /// offset 4.
+    /// Passes the whole wrapper to ContextEraseSelected. The other context calls below instead
+    /// pass the word at offset 4.
     /// </summary>
     internal unsafe static void avum(OCAS.KOCAISCtx* self)
     {
-        bgxl(self);
+        ContextEraseSelected(self);
     }
 
     /// <summary>
@@ -658,7 +658,7 @@ internal partial class Module1
     /// The int is cast straight to AIS_DisplayMode with no range check, so the caller must pass a
     /// valid enumerator value.
     /// </summary>
-    internal unsafe static void avut(OCAS.KOCAISCtx* self, int m)
+    internal unsafe static void ContextSetDisplayMode(OCAS.KOCAISCtx* self, int m)
     {
         bgzv(*(int*)((int)self + 4), (AIS_DisplayMode)m, 1U);
     }

@@ -63,7 +63,7 @@ namespace GCad
 			bool constructed = false;
 			try
 			{
-				this._viewer = (mem != null) ? Module1.bgxz(mem) : null;
+				this._viewer = (mem != null) ? Module1.ViewerConstruct(mem) : null;
 				constructed = true;
 			}
 			finally
@@ -78,7 +78,7 @@ namespace GCad
             KOCViewer* d = _viewer;
             if (d != null) {
                 KOCViewer* _p = d;
-                Module1.bgya(_p);
+                Module1.ViewerDestroy(_p);
                 Module1.delete((void*)_p);
             }
             _viewer = null;
@@ -92,7 +92,7 @@ namespace GCad
             KOCViewer* d = _viewer;
             if (d != null) {
                 KOCViewer* _p = d;
-                Module1.bgya(_p);
+                Module1.ViewerDestroy(_p);
                 Module1.delete((void*)_p);
             }
             _viewer = null;
@@ -114,7 +114,7 @@ namespace GCad
 			{
 				if (mem != null)
 				{
-					view = (KView*)Module1.bgxv((KOCView*)mem, _viewer, handle.ToPointer());
+					view = (KView*)Module1.ViewConstruct((KOCView*)mem, _viewer, handle.ToPointer());
 				}
 				constructed = true;
 			}
@@ -127,52 +127,52 @@ namespace GCad
         
         public unsafe void SetViewOff(KView* view)
 		{
-            Module1.bgxn((KOCView*)view);
+            Module1.ViewSetOff((KOCView*)view);
         }
 
         public unsafe void Deselect()
 		{
-            Module1.bgxh(Ctx);
+            Module1.ContextClearSelection(Ctx);
         }
 		
 		public unsafe void DeselectFaces(KOCTDSShape* face)
 		{
-            Module1.bgxi(Ctx,face);
+            Module1.ContextDeselectFaces(Ctx,face);
         }
 		
 		public unsafe void DeselectWires(KOCTDSShape* wire)
 		{
-            Module1.bgxj(Ctx,wire);
+            Module1.ContextDeselectWires(Ctx,wire);
         }
 		
 		public unsafe void Erase(KOCAISShape* obj)
 		{
-            Module1.avul(Ctx,obj);
+            Module1.ContextErase(Ctx,obj);
         }
 
         public unsafe void Erase(KOCAISObj* obj)
 		{
-            Module1.avul(Ctx,obj);
+            Module1.ContextErase(Ctx,obj);
         }
 
         public unsafe void EraseCurrent()
 		{
-            Module1.bgxl(Ctx);
+            Module1.ContextEraseSelected(Ctx);
         }
 
 		public unsafe void Display(KOCAISObj* obj)
 		{
-            Module1.avuj(Ctx,obj,false);
+            Module1.ContextDisplay(Ctx,obj,false);
         }
 
         public unsafe void Display(KOCAISShape* shape)
 		{
-            Module1.avuj(Ctx,shape,false);
+            Module1.ContextDisplay(Ctx,shape,false);
         }
 		
 		public unsafe bool DisplayShape(KOCAISShape* shape, bool w)
 		{
-            return Module1.bicz(Ctx,shape,w);
+            return Module1.ContextDisplayShape(Ctx,shape,w);
 		}
 
         /// <summary>
@@ -186,187 +186,187 @@ namespace GCad
         public unsafe void Redisplay(KOCAISObj* obj)
 		{
 			// Redisplay object
-            Module1.avuk(Ctx,obj,false);
+            Module1.ContextRedisplay(Ctx,obj,false);
         }
 	
 		public unsafe void Redisplay(KOCAISShape* shape)
 		{
-            Module1.avuk(Ctx,shape,false);
+            Module1.ContextRedisplay(Ctx,shape,false);
 		}	
 		
 		public unsafe bool IsDisplayed(KOCAISObj* obj)
 		{
-            return Module1.avux(Ctx,obj);
+            return Module1.ContextIsDisplayed(Ctx,obj);
         }
 
         public unsafe void Hilight(KOCAISObj* obj)
 		{
-            Module1.avup(Ctx,obj);
+            Module1.ContextHighlight(Ctx,obj);
 		}
 		
 		public unsafe void UnHilight(KOCAISObj* obj)
 		{
-            Module1.avur(Ctx,obj);
+            Module1.ContextUnhighlight(Ctx,obj);
 		}
 		
 		public unsafe void UnHilightShape(KOCAISShape* shape)
 		{
-            Module1.avus(Ctx,shape);
+            Module1.ContextUnhighlightShape(Ctx,shape);
 		}
 		
 		public unsafe void HilightShape(KOCAISShape* shape)
 		{
-            Module1.avuq(Ctx,shape);
+            Module1.ContextHighlightShape(Ctx,shape);
 		}
 		
 		public unsafe void EnableTransparency(bool use)
 		{
-            Module1.bgxe(Ctx,use);
+            Module1.ContextEnableTransparency(Ctx,use);
 		}
 		
 		public virtual unsafe void Remove(KOCAISShape* shape)
 		{
-            Module1.avuo(Ctx,shape);
+            Module1.ContextRemove(Ctx,shape);
 		}
 		
 		public virtual unsafe void Remove(KOCAISObj* obj)
 		{
-            Module1.avuo(Ctx,obj);
+            Module1.ContextRemove(Ctx,obj);
 		}
 		
 		public unsafe void BoundsOfShape(KOCGroup* grp, K3DP* min, K3DP* max)
 		{
-            Module1.bgyu(Ctx,grp,min,max);
+            Module1.ContextGetBounds(Ctx,grp,min,max);
 		}
 		
 		public unsafe void BoundsOfShape(KOCAISShape* shape, K3DP* min, K3DP* max)
 		{
-            Module1.bgyu(Ctx,shape,min,max);
+            Module1.ContextGetBounds(Ctx,shape,min,max);
 		}
 		
 		public unsafe void SetModeGeoShp(KOCAISShape* shape)
 		{
-            Module1.bgyk(Ctx,shape);
+            Module1.ContextSetModeGeoShape(Ctx,shape);
 		}
 		
 		public unsafe void SetModeEvaShp(KOCAISShape* shape)
 		{
-            Module1.bgyl(Ctx,shape);
+            Module1.ContextSetModeEvaShape(Ctx,shape);
 		}
 		
 		public unsafe void SetModeSafShp(KOCAISShape* shape)
 		{
-            Module1.bgym(Ctx,shape);
+            Module1.ContextSetModeSafShape(Ctx,shape);
 		}
 		
 		public unsafe void SetModeSec(KOCAISShape* shape)
 		{
-            Module1.bgyn(Ctx,shape);
+            Module1.ContextSetModeSection(Ctx,shape);
 		}
 
 		public unsafe void SetTrsfSec(KOCAISShape* shape, K3DP* P)
 		{
-            Module1.bgyo(Ctx,shape,P);
+            Module1.ContextSetTranslation(Ctx,shape,P);
 		}
 
 		public unsafe void SetTrsfShp(KOCAISObj* obj, K3DP* P)
 		{
-            Module1.bgyo(Ctx,obj,P);
+            Module1.ContextSetTranslation(Ctx,obj,P);
 		}
 		
 		public unsafe void SetRotSec(KOCAISShape* shape, K3DP* P, KD3* zDir, KD3* xDir, K3DP* PA)
 		{
-            Module1.bgyp(Ctx,shape,P,zDir,xDir,PA);
+            Module1.ContextSetRotation(Ctx,shape,P,zDir,xDir,PA);
 		}
 		
 		public unsafe void SetRotSec(KOCAISShape* shape, K3DP* P, KD3* zDir, K3DP* PA)
 		{
-            Module1.bgyp(Ctx,shape,P,zDir,PA);
+            Module1.ContextSetRotation(Ctx,shape,P,zDir,PA);
 		}
 		
 		public unsafe void SetRotSec(KOCAISShape* shape, K3DP* P, K3DP* PA)
 		{
-            Module1.bgyp(Ctx,shape,P,PA);
+            Module1.ContextSetRotation(Ctx,shape,P,PA);
 		}
 		
 		public unsafe void SetRotSec(KOCAISShape* shape, K3DP* P, double delta, int n)
 		{
-            Module1.bgyp(Ctx,shape,P,delta,n);
+            Module1.ContextSetRotation(Ctx,shape,P,delta,n);
 		}
 		
 		public unsafe void ResetLocation(KOCAISShape* shp)
 		{
-            Module1.avuw(Ctx,shp);
+            Module1.ContextResetLocation(Ctx,shp);
 		}
 		
 		public unsafe KShapePtrAry* GenSecLines(KOCAISShape* shape, KOCGroup* mnShp)
 		{
-            return Module1.bgyq(Ctx,shape,mnShp);
+            return Module1.ContextGenSectionLines(Ctx,shape,mnShp);
 		}
 		
 		public unsafe bool GetSelectedFace(KOCTDSShape* face)
 		{
-            return Module1.bgyd(Ctx,face);
+            return Module1.ContextGetSelectedFace(Ctx,face);
 		}
 
 		public unsafe bool GetSelectedWire(KOCTDSShape* wire)
 		{
-            return Module1.bgyf(Ctx,wire);
+            return Module1.ContextGetSelectedWire(Ctx,wire);
 		}
 
 		public unsafe bool GetSelectedWires(TopoDS_Compound* comp)
 		{
-            return Module1.bgyg(Ctx,comp);
+            return Module1.ContextGetSelectedWires(Ctx,comp);
 		}
 
 		public unsafe bool GetSelectedEdge(K3DP* P1, K3DP* P2)
 		{
-            return Module1.bgye(Ctx,P1,P2);
+            return Module1.ContextGetSelectedEdge(Ctx,P1,P2);
     	}
 
 		public unsafe bool GetSelectedQdsPnts(KIVec* vIdx)
 		{
-            return Module1.bgyr(Ctx,vIdx);
+            return Module1.ContextGetSelectedQdsPoints(Ctx,vIdx);
     	}
 
 		public unsafe bool GetSelectedVertex(K3DP* P1)
 		{
-            return Module1.bgyh(Ctx,P1);
+            return Module1.ContextGetSelectedVertex(Ctx,P1);
     	}
 
 		public unsafe bool GetGeoFaceMainDir(KD3* D, KOCGroup* mnShp)
 		{
-            return Module1.bgyj(Ctx,D,mnShp);
+            return Module1.ContextGetGeoFaceMainDir(Ctx,D,mnShp);
     	}
 		
 		public unsafe bool GenPntOnSurf(K3DP* P, KD3* D, K3DP* pt, KD3* di, KGenPntData* d)
 		{
-            return Module1.bgyi(Ctx,P,D,pt,di,d);
+            return Module1.ContextGenPointOnSurface(Ctx,P,D,pt,di,d);
     	}
 		
 		public unsafe void Activate(KOCAISObj* obj, int type)
 		{
-            Module1.avvj(Ctx,obj,type);
+            Module1.ContextActivate(Ctx,obj,type);
 		}
 
 		public unsafe void Activate(KOCAISShape* shape, int type)
 		{
-            Module1.avvj(Ctx,shape,type);
+            Module1.ContextActivate(Ctx,shape,type);
 		}
 
 		public unsafe void Load(KOCAISObj* obj, int type, bool decomp)
 		{
-            Module1.bgxd(Ctx,obj,type,decomp);
+            Module1.ContextLoad(Ctx,obj,type,decomp);
 		}
 
 		public unsafe void Load(KOCAISShape* shape, int type, bool decomp)
 		{
-            Module1.bgxd(Ctx,shape,type,decomp);
+            Module1.ContextLoad(Ctx,shape,type,decomp);
 		}
 
 		public unsafe void EnableDrawHiddenLine(bool y)
 		{
-            Module1.bgxf(Ctx,y);
+            Module1.ContextEnableHiddenLines(Ctx,y);
 		}
 		
 		/// <summary>
@@ -375,42 +375,42 @@ namespace GCad
 		/// </summary>
 		public unsafe bool AddOrRemoveSelected(KOCGroup* grp)
 		{
-            return Module1.bgxg(Ctx,grp,_selMode);
+            return Module1.ContextAddOrRemoveSelected(Ctx,grp,_selMode);
     	}
 		
 		public unsafe bool AddOrRemoveSelected(TopoDS_Shape* shp)
 		{
-            return Module1.bgxg(Ctx,shp,_selMode);
+            return Module1.ContextAddOrRemoveSelected(Ctx,shp,_selMode);
     	}
 		
 		public unsafe void RestoreSelectedFaces(TopoDS_Shape* shp)
 		{
-            Module1.bgys(Ctx,shp,_selMode);
+            Module1.ContextRestoreSelectedFaces(Ctx,shp,_selMode);
 		}
 		
 		public unsafe void RestoreSelectedGroup(KOCGroup* grp)
 		{
-            Module1.bgyt(Ctx,grp,_selMode);
+            Module1.ContextRestoreSelectedGroup(Ctx,grp,_selMode);
 		}
 
 		public unsafe void SetDisplayPriority(KOCAISShape* shp, int prio)
 		{
-            Module1.avuu(Ctx,shp,prio);
+            Module1.ContextSetDisplayPriority(Ctx,shp,prio);
 		}
 
 		public unsafe void SetDisplayPriority(KOCAISObj* obj, int prio)
 		{
-            Module1.avuu(Ctx,obj,prio);
+            Module1.ContextSetDisplayPriority(Ctx,obj,prio);
 		}
 
 		public unsafe void SetDisplayMode(KOCAISShape* shp, int mod)
 		{
-            Module1.avut(Ctx,shp,mod);
+            Module1.ContextSetDisplayMode(Ctx,shp,mod);
 		}
 
 		public unsafe void SetDisplayMode(KOCAISObj* obj, int mod)
 		{
-            Module1.avut(Ctx,obj,mod);
+            Module1.ContextSetDisplayMode(Ctx,obj,mod);
         }
 
         // Returns 3d context
