@@ -392,7 +392,7 @@ unsafe internal partial class Module1
             bido(viewPtr, *(double *)((byte *)P + 8), *(double *)((byte *)P + 16), *(double *)((byte *)P + 24), x, y);
         }
     }
-    internal static void SetBackgroundColor(OCAS.KOCView * view, double r, double g, double b) => bidn(*(int *)((byte *)view + 4), Quantity_TypeOfColor.Quantity_TOC_RGB, r, g, b);
+    internal static void SetBackgroundColor(OCAS.KOCView * view, double r, double g, double b) => ViewSetBackground(*(int *)((byte *)view + 4), Quantity_TypeOfColor.Quantity_TOC_RGB, r, g, b);
     /// <summary>
     /// StartZoom and StartPan store the same anchor fields that DragZoom and DragPan read at
     /// offsets 12 and 16.
@@ -488,7 +488,7 @@ unsafe internal partial class Module1
         uint viewPtr = (uint)(*(int *)((byte *)view + 4));
         if (viewPtr != 4277993472) // 0xff12c000
         {
-            bieb(viewPtr);
+            ViewRedraw(viewPtr);
         }
     }
     /// <summary>
@@ -523,7 +523,7 @@ unsafe internal partial class Module1
     /// <summary>
     /// Makes its call without the marker check, like StartRotation and Rotate.
     /// </summary>
-    internal static void WindowZoom(OCAS.KOCView * view, int ax1, int ay1, int ax2, int ay2) => bieq(*(int *)((byte *)view + 4), ax1, ay1, ax2, ay2);
+    internal static void WindowZoom(OCAS.KOCView * view, int ax1, int ay1, int ax2, int ay2) => ViewZoom(*(int *)((byte *)view + 4), ax1, ay1, ax2, ay2);
     internal static void FitAll(OCAS.KOCView * view)
     {
         uint viewPtr = (uint)(*(int *)((byte *)view + 4));
@@ -574,7 +574,7 @@ unsafe internal partial class Module1
     internal static void DragZoom(OCAS.KView * view, int x, int y)
     {
         int lastY = *(int *)((byte *)view + 16);
-        bieq(*(int *)((byte *)view + 4), lastY, lastY, y, y);
+        ViewZoom(*(int *)((byte *)view + 4), lastY, lastY, y, y);
         *(int *)((byte *)view + 12) = x;
         *(int *)((byte *)view + 16) = y;
     }

@@ -18,26 +18,26 @@ internal unsafe partial class Module1
     static void Mouse(CadViewRecord v, int x, int y) { v.MouseX = x; v.MouseY = y; }
 
     // Size, first set-up, projection, fit-all, redraw.
-    internal static void bidq(OCAS.KOCView* view, int w, int h, bool upd) { var v = CadView(view); v.Width = w; v.Height = h; }
-    internal static void bdui(OCAS.KOCView* view) => CadView(view).Initialized = true;
-    internal static void bidr(OCAS.KOCView* view, uint proj) => CadView(view).Projection = proj;
-    internal static void bdun(OCAS.KOCView* view) => CadView(view).FitAlls++;
+    internal static void ViewResize(OCAS.KOCView* view, int w, int h, bool upd) { var v = CadView(view); v.Width = w; v.Height = h; }
+    internal static void ViewInitialize(OCAS.KOCView* view) => CadView(view).Initialized = true;
+    internal static void ViewSetProjection(OCAS.KOCView* view, uint proj) => CadView(view).Projection = proj;
+    internal static void ViewFitAll(OCAS.KOCView* view) => CadView(view).FitAlls++;
     /// <summary>A redraw request for the view whose (parent) handle this is.</summary>
-    internal static void bieb(uint parent) => CadView(parent).Redraws++;
+    internal static void ViewRedraw(uint parent) => CadView(parent).Redraws++;
 
     // Mouse: zoom start and drag (right button), pan (middle), rotate (left), hover, selection, wheel zoom.
-    internal static void bdud(OCAS.KOCView* view, int x, int y) => Mouse(CadView(view), x, y);
-    internal static void bduc(OCAS.KOCView* view, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Zooms++; }
-    internal static void bduo(OCAS.KView* view, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Pans++; }
-    internal static void bdup(OCAS.KView* view, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Rotations++; }
-    internal static void bidy(OCAS.KView* view, int x, int y) => Mouse(CadView(view), x, y);
-    internal static void bidz(OCAS.KView* view, bool start, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Selects++; }
-    internal static void biea(OCAS.KView* view, bool start, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Selects++; }
-    internal static int bieq(int view, int x1, int y1, int x2, int y2) { CadView(view).Zooms++; return 0; }
+    internal static void ViewStartZoom(OCAS.KOCView* view, int x, int y) => Mouse(CadView(view), x, y);
+    internal static void ViewDragZoom(OCAS.KOCView* view, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Zooms++; }
+    internal static void ViewDragPan(OCAS.KView* view, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Pans++; }
+    internal static void ViewDragRotate(OCAS.KView* view, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Rotations++; }
+    internal static void ViewMoveTo(OCAS.KView* view, int x, int y) => Mouse(CadView(view), x, y);
+    internal static void ViewSelect(OCAS.KView* view, bool start, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Selects++; }
+    internal static void ViewShiftSelect(OCAS.KView* view, bool start, int x, int y) { var v = CadView(view); Mouse(v, x, y); v.Selects++; }
+    internal static int ViewZoom(int view, int x1, int y1, int x2, int y2) { CadView(view).Zooms++; return 0; }
 
     // Background colour, by the view's handle: 0..255 or 0..1 per channel.
-    internal static void bidn(int view, Quantity_TypeOfColor toc, int r, int g, int b) => bidn(view, toc, r / 255.0, g / 255.0, b / 255.0);
-    internal static int bidn(int view, Quantity_TypeOfColor toc, double r, double g, double b)
+    internal static void ViewSetBackground(int view, Quantity_TypeOfColor toc, int r, int g, int b) => ViewSetBackground(view, toc, r / 255.0, g / 255.0, b / 255.0);
+    internal static int ViewSetBackground(int view, Quantity_TypeOfColor toc, double r, double g, double b)
     {
         var v = CadView(view);
         v.Background = new[] { r, g, b };
@@ -46,5 +46,5 @@ internal unsafe partial class Module1
 
     // Image capture: counted; the stand-in draws nothing, so there is no image to give.
     internal static void bidx(OCAS.KView* view) => CadView(view).Captures++;
-    internal static HBITMAP__* bidw(OCAS.KView* view, int w, int h, int bits) => null;
+    internal static HBITMAP__* ViewCaptureImage(OCAS.KView* view, int w, int h, int bits) => null;
 }

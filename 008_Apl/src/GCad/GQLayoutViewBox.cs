@@ -74,7 +74,7 @@ namespace GCad
 
                 unsafe
                 {
-                    C.bidn(this.View->Vpw, Quantity_TypeOfColor.Quantity_TOC_RGB, 255, 255, 255);
+                    C.ViewSetBackground(this.View->Vpw, Quantity_TypeOfColor.Quantity_TOC_RGB, 255, 255, 255);
                 }
                 this.PerformLayout();
 

@@ -234,7 +234,7 @@ namespace GCad
                         int g = (int)(ProfilData.ImageScale * s.Height);
                         // The last argument is the bit depth passed to the native capture; 24
                         // gives an RGB image with no alpha channel.
-                        h = Module1.bidw(_View, w, g, 24);
+                        h = Module1.ViewCaptureImage(_View, w, g, 24);
                         if (h != null)
                             bm = Bitmap.FromHbitmap((IntPtr)h);
                     }
@@ -644,13 +644,13 @@ namespace GCad
         {
             // Native selection runs first, then the rubber-band frame is updated in screen
             // coordinates, then the trees and dialogs are synced.
-            Module1.bidz(_View, start, x, y);
+            Module1.ViewSelect(_View, start, x, y);
             SetRevFrame(start, false, x, y);
             UpdateSelection();
         }
         public override unsafe void ShiftSelect(Boolean start, Int32 x, Int32 y)
         {
-            Module1.biea(_View, start, x, y);
+            Module1.ViewShiftSelect(_View, start, x, y);
             SetRevFrame(start, false, x, y);
             UpdateSelection();
         }
@@ -952,7 +952,7 @@ namespace GCad
                 // then no redraw is requested.
                 p = (UInt32)v->c_Parent;
                 if (p != 0xFEFD0000)
-                    Module1.bieb(p);
+                    Module1.ViewRedraw(p);
             }
             return true;
         }
@@ -972,7 +972,7 @@ namespace GCad
                     {
                         // The same "no parent" value as in RedrawView, compared as a signed int.
                         if ((int)view->c_Parent != unchecked((int)0xFEFD0000))
-                            Module1.bdui((OCAS.KOCView*)view);
+                            Module1.ViewInitialize((OCAS.KOCView*)view);
                     }
                 }
                 // Enabling makes this box the current view of the tree views; disabling gives that
@@ -1033,7 +1033,7 @@ namespace GCad
                             && GSysTabPage.CtrlDown == false)
                         {
                             if (GSysTabPage.ShiftDown)
-                                Module1.bdud((OCAS.KOCView*)_View, x, y);
+                                Module1.ViewStartZoom((OCAS.KOCView*)_View, x, y);
                             else
                                 ShowContextMenu();
                         }
@@ -1082,7 +1082,7 @@ namespace GCad
                     case MouseButtons.Left:
                         if (GSysTabPage.ShiftDown)
                         {
-                            Module1.bdup(_View, x, y);
+                            Module1.ViewDragRotate(_View, x, y);
                             erl = true;
                         }
                         else
@@ -1091,7 +1091,7 @@ namespace GCad
                     case MouseButtons.Middle:
                         if (GSysTabPage.ShiftDown)
                         {
-                            Module1.bduo(_View, x, y);
+                            Module1.ViewDragPan(_View, x, y);
                             erl = true;
                         }
                         else
@@ -1100,15 +1100,15 @@ namespace GCad
                     case MouseButtons.Right:
                         if (GSysTabPage.ShiftDown)
                         {
-                            Module1.bduc((OCAS.KOCView*)_View, x, y);
+                            Module1.ViewDragZoom((OCAS.KOCView*)_View, x, y);
                             erl = true;
                         }
                         else
                             erl = Workers.VisuEle.HandleMouseMove(e);
                         break;
-                    // With no button held, the move goes to native hover handling (bidy).
+                    // With no button held, the move goes to native hover handling (ViewMoveTo).
                     default:
-                        Module1.bidy(_View, x, y);
+                        Module1.ViewMoveTo(_View, x, y);
                         erl = true;
                         break;
                 }
@@ -1142,7 +1142,7 @@ namespace GCad
                 Int32 newY = view->c_YOld + ww;
                 Int32 newX = view->c_XOld + ww;
                 Int32 oldY = view->c_YOld;
-                Module1.bieq((Int32)view->c_Parent, oldY, oldY, newY, newY);
+                Module1.ViewZoom((Int32)view->c_Parent, oldY, oldY, newY, newY);
                 view->c_XOld = newX;
                 view->c_YOld = newY;
             }
@@ -1443,7 +1443,7 @@ namespace GCad
             OCAS.KView* v = _View;
 
             if (v != null)
-                Module1.bidr((OCAS.KOCView*)v, (UInt32)m);
+                Module1.ViewSetProjection((OCAS.KOCView*)v, (UInt32)m);
             ReFresh(true);
         }
         private void ExecDisplayPtAry(GCadPntAry pts)
@@ -1463,7 +1463,7 @@ namespace GCad
                 {
                     Workers.ViewProps.ApplyTo(shape);
 
-                    Module1.bdun((OCAS.KOCView*)View);
+                    Module1.ViewFitAll((OCAS.KOCView*)View);
                     UpdateDialogState();
                     UpdateState();
                 }
@@ -1485,7 +1485,7 @@ namespace GCad
         private unsafe void ExecReSize()
         {
             if (_View != null)
-                Module1.bidq((OCAS.KOCView*)_View, ClientRectangle.Width, ClientRectangle.Height, false);
+                Module1.ViewResize((OCAS.KOCView*)_View, ClientRectangle.Width, ClientRectangle.Height, false);
         }
 
         private void ExecReDrawGroups()

@@ -165,7 +165,7 @@ namespace GCad
             if (_View != null)
             {
                 if (fitall)
-                    Module1.bdun((OCAS.KOCView*)_View);
+                    Module1.ViewFitAll((OCAS.KOCView*)_View);
                 RedrawView();
             }
         }

@@ -291,7 +291,7 @@ namespace GCad
 			// 0.502.
 			double b = (double)(uint)(bc.B) / 255.0, g = (double)(uint)(bc.G) / 255.0, r = (double)(uint)(bc.R) / 255.0;
 
-			Module1.bidn(*(int*)((ulong)this.ViewBox.View + 4UL), ((Quantity_TypeOfColor)0), r, g, b);
+			Module1.ViewSetBackground(*(int*)((ulong)this.ViewBox.View + 4UL), ((Quantity_TypeOfColor)0), r, g, b);
 
 			// Erase TempPntsss
 
