@@ -79,9 +79,9 @@ internal static unsafe class KDocPtrAryX
 internal static unsafe class OGeom
 {
     /// <summary>Copies a 3D direction.</summary>
-    internal static void cpd(KD3* a, KD3* b) { *a = *b; }
+    internal static void CopyDir(KD3* a, KD3* b) { *a = *b; }
     /// <summary>Builds the simple presentation tool in place; the stand-in keeps the block as it is.</summary>
-    internal static KOCAISSimpleTool* bcui(KOCAISSimpleTool* tool, KVisuTool* vt) => tool;
+    internal static KOCAISSimpleTool* SimpleToolConstruct(KOCAISSimpleTool* tool, KVisuTool* vt) => tool;
 }
 
 internal static unsafe class OMath

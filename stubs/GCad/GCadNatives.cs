@@ -13,7 +13,7 @@ public unsafe struct KQColorXml
 internal unsafe partial class Module1
 {
     internal static bool UseNomSurfaces;
-    internal static bool bhyj(KEnv* env) => UseNomSurfaces;
+    internal static bool EnvUseNomSurfaces(KEnv* env) => UseNomSurfaces;
 
     // Scales the direction to unit length; a zero vector stays as it is.
     internal static void Normalize(KD3* v)

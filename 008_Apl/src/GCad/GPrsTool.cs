@@ -186,7 +186,7 @@ public unsafe GPrsObj CreateSimplePrsTool(KVisuTool *vt)
 		{
 			// If allocation returned null, pgo stays null and the tool is wrapped around a null
 			// object.
-			if (tool != null) pgo = OGeom.bcui(tool, vt);
+			if (tool != null) pgo = OGeom.SimpleToolConstruct(tool, vt);
 			constructed = true;
 		}
 		finally
@@ -226,8 +226,8 @@ public unsafe void SetTrihdrTr(KTriHedron *th)
 	KTriHedron* ath = _TriHedronPosition;
 
 	ath->O = th->O;
-	OGeom.cpd(&ath->X, &th->X);
-	OGeom.cpd(&ath->Z, &th->Z);
+	OGeom.CopyDir(&ath->X, &th->X);
+	OGeom.CopyDir(&ath->Z, &th->Z);
 }
 
 public unsafe void GetTrihdrTr(KTriHedron *th)
@@ -235,8 +235,8 @@ public unsafe void GetTrihdrTr(KTriHedron *th)
 	KTriHedron* ath = _TriHedronPosition;
 
 	th->O = ath->O;
-	OGeom.cpd(&th->X, &ath->X);
-	OGeom.cpd(&th->Z, &ath->Z);
+	OGeom.CopyDir(&th->X, &ath->X);
+	OGeom.CopyDir(&th->Z, &ath->Z);
 }
 
 public void UpdateCsyData(GCadQdsPntsData data)

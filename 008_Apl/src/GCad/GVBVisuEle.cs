@@ -401,7 +401,7 @@ private unsafe void RemoveGeoShape()
  {
   KBaseGeoEle.GeoTyp gt;
   K3DEle* ke;
-  bool useSrf = Module1.bhyj(Module1.Env());
+  bool useSrf = Module1.EnvUseNomSurfaces(Module1.Env());
   if( Viewer.SelectedDoc == null  
     || (Viewer.SelectedDoc != null && Viewer.SelectedDoc.Doc->bNomSrfUpd) )
  {
