@@ -1299,7 +1299,7 @@ internal partial class Module1
 		// be larger than len.
 		if (len > (uint)a->Ds)
 		{
-			avhx(a, len);
+			GrowActPtsBuffer(a, len);
 		}
 		return (uint)a->Ds;
 	}

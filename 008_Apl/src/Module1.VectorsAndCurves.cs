@@ -33,7 +33,7 @@ internal partial class Module1
 		// exceeds the current capacity.
 		if (dim > b->blocksize)
 		{
-			avhx(b, dim);
+			GrowActPtsBuffer(b, dim);
 		}
 
 		// The return value is the capacity, which can be larger than dim.
@@ -314,7 +314,7 @@ internal partial class Module1
 	{
 		if (len > a->blocksize)
 		{
-			avhx(a, len);
+			GrowActPtsBuffer(a, len);
 		}
 
 		a->size = len;
@@ -398,7 +398,7 @@ internal partial class Module1
 	{
 		if (len > a->blocksize)
 		{
-			avhx(a, len);
+			GrowActPtsBuffer(a, len);
 		}
 
 		return a->blocksize;
@@ -783,7 +783,7 @@ internal partial class Module1
 			l = ato + n - 1u;
 			if (l > a->blocksize)
 			{
-				avhx(a, l);
+				GrowActPtsBuffer(a, l);
 			}
 			if (l > a->blocksize)
 			{

@@ -10,7 +10,7 @@ using DBs;
 internal unsafe partial class Module1
 {
     /// <summary>Grows a buffer of 176-byte actual-point records to room for n, keeping the records it holds.</summary>
-    internal static void avhx(zb* a, uint n)
+    internal static void GrowActPtsBuffer(zb* a, uint n)
     {
         byte* v = (byte*)NativeHeap.Alloc(n * 176u);
         if (a->val != 0)
