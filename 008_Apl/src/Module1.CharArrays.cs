@@ -592,7 +592,7 @@ internal partial class Module1
 
     internal static unsafe void bgco(DBs.KQDBTxt* b, KString* a)
     {
-        Module1.aqqt(a, (KString*)((byte*)b + 0x140));
+        Module1.StringAssign(a, (KString*)((byte*)b + 0x140));
     }
 
     internal static unsafe uint bgcr(emg* a)

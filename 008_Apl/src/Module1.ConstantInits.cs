@@ -77,7 +77,7 @@ unsafe partial class Module1 {
   internal static void bcaj() { abhh = (Single)abid; }
   internal static void bcak() { abih = (Single)abgx; }
   internal static void bcal() { abhb = (Single)abhs; }
-  internal static void bcap(K3DGeoEle* a, KString* s) { aqqt((KString*)(((Byte*)(a)) + 1116), s); }
+  internal static void bcap(K3DGeoEle* a, KString* s) { StringAssign((KString*)(((Byte*)(a)) + 1116), s); }
   internal static void bcaq(Boolean y) { aqnp = y; }
   internal static Boolean bcar(az* a) { return *(Int32*)(((Byte*)(a)) + 4) == 0 ? false : true; }
   internal static void bcas() { abjq = Math.Sqrt(2); }
@@ -94,10 +94,10 @@ unsafe partial class Module1 {
   /// </summary>
   internal static Boolean bcba(K3DGeoEle* a) { return *((Byte*)(a) + 1136) != 0 && bcba((KString*)(((Byte*)(a)) + 1116)) ? true : false; }
   /// <summary>
-  /// True when bgrw returns 0 for the string at offset 1116 with argument 32; bchw treats the same
+  /// True when StringFindFirstNot returns 0 for the string at offset 1116 with argument 32; bchw treats the same
   /// call's non-zero result as a present shape id.
   /// </summary>
-  internal static Boolean bcbb(K3DGeoEle* a) { return bgrw((KString*)(((Byte*)(a)) + 1116), 32) == 0 ? true : false; }
+  internal static Boolean bcbb(K3DGeoEle* a) { return StringFindFirstNot((KString*)(((Byte*)(a)) + 1116), 32) == 0 ? true : false; }
   internal static void bcbh() { abjg = abjf; }
   internal static void bcbi() { abiy = abkp * (1.0 / 60.0); }
   internal static void bcbj() { abjl = abkp * (1.0 / 60.0); }
@@ -315,7 +315,7 @@ unsafe partial class Module1 {
   /// Returns false and selects nothing when the shape id is empty or no NODE database view exists.
   /// The char pointer at offset 16 is read as a 32-bit value, which ties this to a 32-bit process.
   /// </summary>
-  internal static Boolean bchw(KString* shpid) { Boolean b = bgrw(shpid, 32) != 0; if (b) { Apl.GQDBsView VW = GetDBsEvntDispatcher().FindDBsView(DBs.DBsU.NODE); b = VW != null; if (b) { string Id;Id = new string((Char*)(*(Int32*)(((Byte*)(shpid)) + 16))); VW.SelectFromShapeId(Id, 1); } } return b; }
+  internal static Boolean bchw(KString* shpid) { Boolean b = StringFindFirstNot(shpid, 32) != 0; if (b) { Apl.GQDBsView VW = GetDBsEvntDispatcher().FindDBsView(DBs.DBsU.NODE); b = VW != null; if (b) { string Id;Id = new string((Char*)(*(Int32*)(((Byte*)(shpid)) + 16))); VW.SelectFromShapeId(Id, 1); } } return b; }
   /// <summary>
   /// Index i is 1-based: i=1 yields the first 4-byte pointer slot of the array whose address is
   /// stored at offset 16, and i=0 points one slot before it. Pointers are assumed to be 4 bytes, so

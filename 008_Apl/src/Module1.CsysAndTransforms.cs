@@ -411,7 +411,7 @@ internal partial class Module1
         // unchanged.
         bool found = dsc == 21342;
         if (found)
-            aqqt(s, (KString*)((byte*)vec - 100));
+            StringAssign(s, (KString*)((byte*)vec - 100));
         return found;
     }
 

@@ -761,7 +761,7 @@ aqqu(KString* a, byte* b) {
         // Length of the C string up to its terminating 0. A null pointer gives length 0.
         t = ((uint)(((int)(((long)c) - ((long)b)))));
     };
-    return aqqw(a, b, t);
+    return StringAssignBytes(a, b, t);
 }
 
 internal static void

@@ -17,7 +17,7 @@ internal partial class Module1
 		// but are always reported as undefined.
 		if (n == 1u)
 		{
-			result = (bgpe((KString*)((byte*)self + 12)) != 0u);
+			result = (StringLength((KString*)((byte*)self + 12)) != 0u);
 		}
 		else
 		{
@@ -36,7 +36,7 @@ internal partial class Module1
 		}
 		// Any part other than 1 always counts as empty. Part 1 is empty when its string test
 		// returns 0.
-		return n != 1u || bgpe((KString*)((byte*)self + 12)) == 0u;
+		return n != 1u || StringLength((KString*)((byte*)self + 12)) == 0u;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -51,7 +51,7 @@ internal partial class Module1
 		// callers cannot use it to detect success.
 		if (n == 1u)
 		{
-			bgpi((KString*)((byte*)self + 12), s, 1u);
+			StringSetCString((KString*)((byte*)self + 12), s, 1u);
 		}
 		return false;
 	}
@@ -85,7 +85,7 @@ internal partial class Module1
 		// outside 1 to 6 are not range-checked in this method.
 		if (n == 1u)
 		{
-			Module1.aqxf((KName*)((byte*)self + 12));
+			Module1.NameDestroy((KName*)((byte*)self + 12));
 			result = 1;
 		}
 		else
@@ -163,7 +163,7 @@ internal partial class Module1
 			*(int*)((byte*)self + 28) = 0;
 		}
 		KFileName* ptr;
-		// A null source passes a null string pointer on to aqqt rather than an offset from null.
+		// A null source passes a null string pointer on to StringAssign rather than an offset from null.
 		if (other != null)
 		{
 			ptr = (KFileName*)((byte*)other + 32);
@@ -172,7 +172,7 @@ internal partial class Module1
 		{
 			ptr = null;
 		}
-		Module1.aqqt((KString*)((byte*)self + 32), (KString*)ptr);
+		Module1.StringAssign((KString*)((byte*)self + 32), (KString*)ptr);
 		return self;
 	}
 

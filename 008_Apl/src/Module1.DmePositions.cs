@@ -793,7 +793,7 @@ internal partial class Module1
 
 	internal unsafe static void CopyLtzMsg(IppDME.KLtzMsg* target, IppDME.KLtzMsg* source)
 	{
-		aqqt((KString*)target, (KStr*)source);
+		StringAssign((KString*)target, (KStr*)source);
 		*(int*)((byte*)target + 24L) = *(int*)((byte*)source + 24L);
 		*(int*)((byte*)target + 28L) = *(int*)((byte*)source + 28L);
 		*(int*)((byte*)target + 32L) = *(int*)((byte*)source + 32L);

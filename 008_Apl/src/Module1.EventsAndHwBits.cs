@@ -55,7 +55,7 @@ internal partial class Module1
 		*(int*)((nint)target + 1112) = *(int*)((nint)source + 1112);
 		// The string field is copied through a helper rather than by bytes, so the target gets its
 		// own string.
-		aqqt((KString*)((nint)target + 1116), (KString*)((nint)source + 1116));
+		StringAssign((KString*)((nint)target + 1116), (KString*)((nint)source + 1116));
 		*(byte*)((nint)target + 1136) = *(byte*)((nint)source + 1136);
 		return target;
 	}
@@ -210,12 +210,12 @@ internal partial class Module1
 
 	internal unsafe static void GetEnvString(KEnv* env, KString* text)
 	{
-		aqqt(text, (KString*)((nint)env + 4));
+		StringAssign(text, (KString*)((nint)env + 4));
 	}
 
 	internal unsafe static void GetCmmString(KBaseCmm* cmm, KString* text)
 	{
-		aqqt(text, (KString*)((nint)cmm + 60));
+		StringAssign(text, (KString*)((nint)cmm + 60));
 	}
 
 	internal static void InitCopy_01()

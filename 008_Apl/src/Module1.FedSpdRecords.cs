@@ -1046,8 +1046,8 @@ KOCXDEDocRef * tObj = (KOCXDEDocRef*) ((byte*) (* (int*) ((byte*) a+ 16))+ i * 4
 {
 // Only the two string fields at offsets 4 and 24 are copied into the new slot; the other bytes
 // stay as the grow call left them.
-aqqt((KString*) ((byte*) tObj+ 4), (KString*) ((byte*) b+ 4));
-aqqt((KString*) ((byte*) tObj+ 24), (KString*) ((byte*) b+ 24));
+StringAssign((KString*) ((byte*) tObj+ 4), (KString*) ((byte*) b+ 4));
+StringAssign((KString*) ((byte*) tObj+ 24), (KString*) ((byte*) b+ 24));
 }
 return (uint) * (int*) ((byte*) a+ 4);
 }

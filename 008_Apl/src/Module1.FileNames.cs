@@ -508,8 +508,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool baof(KString* a, uint c, uint ofs)
 	{
-		// A zero result from bhie maps to false; any non-zero position or count maps to true.
-		return (bhie(a, c, ofs) != 0) ? true : false;
+		// A zero result from StringFindChar maps to false; any non-zero position or count maps to true.
+		return (StringFindChar(a, c, ofs) != 0) ? true : false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -644,7 +644,7 @@ internal partial class Module1
 			}
 			// The directory is created through baoj only when character 43 is not found from
 			// offset 1.
-			if (bhie(ptr, 43u, 1u) == 0)
+			if (StringFindChar(ptr, 43u, 1u) == 0)
 			{
 				bgpf(ptr);
 				if (!baoj(filnam))

@@ -1207,12 +1207,12 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Only the two strings are copied, each through aqqt; the other bytes of self are left as they
+    /// Only the two strings are copied, each through StringAssign; the other bytes of self are left as they
     /// were.
     /// </summary>
     internal static unsafe OCAS.KOCXDEDocRef* axdk(OCAS.KOCXDEDocRef* self, OCAS.KOCXDEDocRef* src) {
-        aqqt((KString*)((nint)self + (nint)4U), (KString*)((nint)src + (nint)4U));
-        aqqt((KString*)((nint)self + (nint)24U), (KString*)((nint)src + (nint)24U));
+        StringAssign((KString*)((nint)self + (nint)4U), (KString*)((nint)src + (nint)4U));
+        StringAssign((KString*)((nint)self + (nint)24U), (KString*)((nint)src + (nint)24U));
         return self;
     }
 

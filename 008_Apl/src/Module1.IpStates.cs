@@ -305,8 +305,8 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool azbr(KName* a)
     {
-        // True when bgpe returns 0 for the name viewed as a KString.
-        return bgpe((KString*)a) == 0 ? true : false;
+        // True when StringLength returns 0 for the name viewed as a KString.
+        return StringLength((KString*)a) == 0 ? true : false;
     }
 
     internal static void InfoLine(KString* infos,
@@ -775,7 +775,7 @@ internal unsafe partial class Module1
     internal static void azep(K3DGeoEle* a,
         KString* s)
     {
-        aqqt(s, (KString*)((nint)a + 1116));
+        StringAssign(s, (KString*)((nint)a + 1116));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -833,7 +833,7 @@ internal unsafe partial class Module1
     {
         KQName* b;
         KQName* c = (KQName*)((nint)a + 1024);
-        // A null elenam gives a null name for aqwv. Otherwise the name starts 12 bytes into
+        // A null elenam gives a null name for NameAssign. Otherwise the name starts 12 bytes into
         // elenam.
         if (elenam != null)
         {
@@ -844,8 +844,8 @@ internal unsafe partial class Module1
             b = null;
         }
 
-        aqwv((KName*)((nint)c + 12), (KName*)b);
-        aqyi(c, (KIQNamBlk*)elenam);
+        NameAssign((KName*)((nint)c + 12), (KName*)b);
+        QNameAssignBlock(c, (KIQNamBlk*)elenam);
     }
 
     internal static void azfa(KQDMEXeEng* a)
@@ -1291,7 +1291,7 @@ internal unsafe partial class Module1
 
     internal static void azjd(KString* s)
     {
-        aqqt(aqly, s);
+        StringAssign(aqly, s);
     }
 
     /// <summary>
@@ -1441,6 +1441,6 @@ internal unsafe partial class Module1
             b = null;
         }
 
-        aqqt(img, (KString*)b);
+        StringAssign(img, (KString*)b);
     }
 }

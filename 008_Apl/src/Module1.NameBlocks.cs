@@ -278,7 +278,7 @@ unsafe partial class Module1
         return (uint)dscid;
     }
     /// <summary>
-    /// Returns true when bgpe reports a nonzero value for the slot's name; atxg below returns the
+    /// Returns true when StringLength reports a nonzero value for the slot's name; atxg below returns the
     /// opposite.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
@@ -292,7 +292,7 @@ unsafe partial class Module1
         if ((n == 1u))
         {
             int empty;
-            if ((bgpe((KString*)((sbyte*)self + 12)) == 0u))
+            if ((StringLength((KString*)((sbyte*)self + 12)) == 0u))
             {
                 empty = 0;
             }
@@ -305,7 +305,7 @@ unsafe partial class Module1
         else
         {
             int empty;
-            if ((bgpe((KString*)((sbyte*)self + (int)((n << 6)) - 72)) == 0u))
+            if ((StringLength((KString*)((sbyte*)self + (int)((n << 6)) - 72)) == 0u))
             {
                 empty = 0;
             }
@@ -328,7 +328,7 @@ unsafe partial class Module1
         if ((n == 1u))
         {
             int empty;
-            if ((bgpe((KString*)((sbyte*)self + 12)) == 0u))
+            if ((StringLength((KString*)((sbyte*)self + 12)) == 0u))
             {
                 empty = 1;
             }
@@ -341,7 +341,7 @@ unsafe partial class Module1
         else
         {
             int empty;
-            if ((bgpe((KString*)((sbyte*)self + (int)((n << 6)) - 72)) == 0u))
+            if ((StringLength((KString*)((sbyte*)self + (int)((n << 6)) - 72)) == 0u))
             {
                 empty = 1;
             }
@@ -371,14 +371,14 @@ unsafe partial class Module1
             {
                 na2 = null;
             }
-            aqwv(na, na2);
+            NameAssign(na, na2);
         }
         else
         {
-            aqwv(na, (KName*)((sbyte*)self + (int)((n << 6)) - 72));
+            NameAssign(na, (KName*)((sbyte*)self + (int)((n << 6)) - 72));
         }
         int empty;
-        if ((bgpe((KString*)na) == 0u))
+        if ((StringLength((KString*)na) == 0u))
         {
             empty = 0;
         }
@@ -403,14 +403,14 @@ unsafe partial class Module1
         {
             KName* ptr;
             ptr = (KName*)((sbyte*)self + 12);
-            aqqt(s, (KString*)ptr);
+            StringAssign(s, (KString*)ptr);
             *i = *(int*)((sbyte*)ptr + 24);
         }
         else
         {
             KName* ptr;
             ptr = (KName*)((sbyte*)self + (int)((n << 6)) - 72);
-            aqqt(s, (KString*)ptr);
+            StringAssign(s, (KString*)ptr);
             *i = *(int*)((sbyte*)ptr + 24);
         }
         int empty;
@@ -442,11 +442,11 @@ unsafe partial class Module1
             {
                 na = null;
             }
-            aqqt(s, (KString*)na);
+            StringAssign(s, (KString*)na);
         }
         else
         {
-            aqqt(s, (KString*)((sbyte*)self + (int)((n << 6)) - 72));
+            StringAssign(s, (KString*)((sbyte*)self + (int)((n << 6)) - 72));
         }
         int empty;
         if ((*(int*)((sbyte*)s + 4) == 0))
@@ -486,7 +486,7 @@ unsafe partial class Module1
         {
             LogFatalError((DrareNoClassId)45080, 99, 0);
         }
-        // Slot 1 is written through atkd and the other slots through aqwv. Note that here the slot
+        // Slot 1 is written through atkd and the other slots through NameAssign. Note that here the slot
         // is the first argument, whereas in atxh it is the source.
         if ((n == 1u))
         {
@@ -494,7 +494,7 @@ unsafe partial class Module1
         }
         else
         {
-            aqwv((KName*)((sbyte*)self + (int)((n << 6)) - 72), s);
+            NameAssign((KName*)((sbyte*)self + (int)((n << 6)) - 72), s);
         }
         return true;
     }
@@ -524,11 +524,11 @@ unsafe partial class Module1
         }
         if ((n == 1u))
         {
-            aqxf((KName*)((sbyte*)self + 12));
+            NameDestroy((KName*)((sbyte*)self + 12));
         }
         else
         {
-            aqxf((KName*)((sbyte*)self + (int)((n << 6)) - 72));
+            NameDestroy((KName*)((sbyte*)self + (int)((n << 6)) - 72));
         }
         return true;
     }
@@ -545,7 +545,7 @@ unsafe partial class Module1
         num = 5u;
         do
         {
-            aqxf(ptr);
+            NameDestroy(ptr);
             ptr = (KName*)((sbyte*)ptr + 64);
             num--;
         } while ((num > 0u));

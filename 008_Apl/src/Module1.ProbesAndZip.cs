@@ -1035,8 +1035,8 @@ partial class Module1 : object
             v2 = (DBs.KQDBsName*)((int)b + 12);
         else
             v2 = null;
-        Module1.aqwv((KName*)((int)a + 12), (KName*)v2);
-        Module1.aqyi((DBs.KQName*)a, (DBs.KIQNamBlk*)b);
+        Module1.NameAssign((KName*)((int)a + 12), (KName*)v2);
+        Module1.QNameAssignBlock((DBs.KQName*)a, (DBs.KIQNamBlk*)b);
         return a;
     }
 

@@ -166,19 +166,19 @@ partial class Module1
 
     internal static unsafe Cqstrg* axqo(Cqstrg* a, Cqstrg* s)
     {
-        aqqt((KString*)a, (KString*)s);
+        StringAssign((KString*)a, (KString*)s);
         return a;
     }
 
     internal static unsafe Cqstrg* axqo(Cqstrg* a, KString* s)
     {
-        aqqt((KString*)a, s);
+        StringAssign((KString*)a, s);
         return a;
     }
 
     internal static unsafe Cqstrg* axqo(Cqstrg* a, byte* chs)
     {
-        aqqt((KString*)a, chs);
+        StringAssign((KString*)a, chs);
         return a;
     }
 
@@ -196,7 +196,7 @@ partial class Module1
             }
             sizeid = (uint)(chesptr - chs);
         }
-        aqqw((KString*)a, chs, sizeid);
+        StringAssignBytes((KString*)a, chs, sizeid);
         return a;
     }
 
@@ -225,7 +225,7 @@ partial class Module1
             byte* q = (byte*)a + first * 20 + 4;
             for (int k = 6 - first; k != 0; k--)
             {
-                aqqt((KString*)q, (KString*)(q + delta));
+                StringAssign((KString*)q, (KString*)(q + delta));
                 q += 20;
             }
         }
@@ -249,7 +249,7 @@ partial class Module1
             LogFatalError((DrareNoClassId)45080, 98, 0);
         // Slot n holds a 20-byte string at offset n*20 - 16, so slot 1 is at 4 and slot 6 at 104;
         // its paired int lives at n*4 + 120, so 124 through 144.
-        aqqt(s, (KString*)((byte*)a + (int)(n * 20u) - 16));
+        StringAssign(s, (KString*)((byte*)a + (int)(n * 20u) - 16));
         *i = *(int*)((byte*)a + (int)(n * 4u) + 120);
     }
 
@@ -257,7 +257,7 @@ partial class Module1
     {
         if (n - 1 > 5)
             LogFatalError((DrareNoClassId)45080, 98, 0);
-        aqqt((KString*)((byte*)a + (int)(n * 20u) - 16), s);
+        StringAssign((KString*)((byte*)a + (int)(n * 20u) - 16), s);
         *(int*)((byte*)a + (int)(n * 4u) + 120) = i;
     }
 
@@ -319,14 +319,14 @@ partial class Module1
         // The string slots here sit 148 bytes lower than in the base block: n*20 - 164 equals
         // (n*20 - 16) - 148, which is the same shift axrm and axrs apply before calling axqy and
         // axqz.
-        return (bgrw((KString*)((byte*)a + (int)(n * 20u) - 164), (uint)32) != 0);
+        return (StringFindFirstNot((KString*)((byte*)a + (int)(n * 20u) - 164), (uint)32) != 0);
     }
 
     internal static unsafe bool axrk(KQ6NBl* a, uint n)
     {
         if (n - 1 > 5)
             LogFatalError((DrareNoClassId)45080, 99, 0);
-        return (bgrw((KString*)((byte*)a + (int)(n * 20u) - 164), (uint)32) == 0);
+        return (StringFindFirstNot((KString*)((byte*)a + (int)(n * 20u) - 164), (uint)32) == 0);
     }
 
     internal static unsafe bool axrm(KQ6NBl* a, uint n, KName* na)
@@ -344,7 +344,7 @@ partial class Module1
         // Stepping back 204 bytes gives the block that holds the single leading string at offset 4
         // and its int at offset 124.
         KQBaseNBl* A = (KQBaseNBl*)((byte*)a - 204);
-        aqqt(s, (KString*)((byte*)A + 4));
+        StringAssign(s, (KString*)((byte*)A + 4));
         *i = *(int*)((byte*)A + 124);
         // The result is true only when the field at offset 4 of the copied string is nonzero.
         return (*(int*)((byte*)s + 4) != 0);
@@ -362,7 +362,7 @@ partial class Module1
     {
         if (n - 1 > 5)
             LogFatalError((DrareNoClassId)45080, 99, 0);
-        aqqt(s, (KString*)((byte*)a + (int)(n * 20u) - 164));
+        StringAssign(s, (KString*)((byte*)a + (int)(n * 20u) - 164));
         return (*(int*)((byte*)s + 4) != 0);
     }
 
@@ -376,7 +376,7 @@ partial class Module1
     internal static unsafe bool axrr(KQ6NBl* a, KString* s, int i)
     {
         KQBaseNBl* A = (KQBaseNBl*)((byte*)a - 204);
-        aqqt((KString*)((byte*)A + 4), s);
+        StringAssign((KString*)((byte*)A + 4), s);
         *(int*)((byte*)A + 124) = i;
         return true;
     }
@@ -391,7 +391,7 @@ partial class Module1
     {
         if (n - 1 > 5)
             LogFatalError((DrareNoClassId)45080, 99, 0);
-        aqqt((KString*)((byte*)a + (int)(n * 20u) - 164), s);
+        StringAssign((KString*)((byte*)a + (int)(n * 20u) - 164), s);
         return true;
     }
 
@@ -557,7 +557,7 @@ partial class Module1
         // Looks for the first space character (0x20) from position 1, then takes the position
         // before the next space; a result of zero or less is a fatal error, so the field at 20 is
         // always set positive.
-        int t = (int)bhie((KString*)a, (uint)0x20, 1u);
+        int t = (int)StringFindChar((KString*)a, (uint)0x20, 1u);
 
         if (t > 0)
             t = (int)bhif((KString*)a, (uint)0x20, (uint)t) - 1;
@@ -715,7 +715,7 @@ partial class Module1
 
     internal static unsafe void axuz(KQDBChs* a, KString* str)
     {
-        aqqt(str, (KString*)((byte*)a + 72));
+        StringAssign(str, (KString*)((byte*)a + 72));
     }
 
     internal static unsafe void axvb(KQDBChs* a)
@@ -741,7 +741,7 @@ partial class Module1
         b = (dsc == 21342);
         if (b)
         {
-            aqqt(s, (KString*)((byte*)a - 96));
+            StringAssign(s, (KString*)((byte*)a - 96));
         }
         return b;
     }

@@ -111,27 +111,27 @@ return name;
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atjz(KString* a)
 {
-return bgrw(a, 32) == 0;
+return StringFindFirstNot(a, 32) == 0;
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atka(KString* a)
 {
 Int32 name;
-if(bgrw(a, 32) == 0) name = 0;
+if(StringFindFirstNot(a, 32) == 0) name = 0;
 else name = 1;
 return (name != 0);
 }
 
-internal static unsafe KString* atkb(KString* a, UInt32 bgn, 
+internal static unsafe KString* StringInsert(KString* a, UInt32 bgn, 
 KString* b, UInt32 from, UInt32 to)
 {
-return atkb(a, bgn, 0, b, from, to);
+return StringInsert(a, bgn, 0, b, from, to);
 }
 
 internal static unsafe void atkf(KName* a)
 {
-aqxf(a);
+NameDestroy(a);
 }
 
 internal static unsafe void atkg(DBs.KQName* a)
@@ -341,7 +341,7 @@ return (UInt32)((*(DBs.KDscStatement*)a).m);
 
 internal static unsafe UInt32 atmy(DBs.KDscStatement* a)
 {
-return bgrw(&((*(DBs.KDscStatement*)a).l), 32);
+return StringFindFirstNot(&((*(DBs.KDscStatement*)a).l), 32);
 }
 
 internal static unsafe Int32 atmz(DBs.KDscStatement* a)
@@ -357,35 +357,35 @@ return atnb(a, 2, s);
 
 internal static unsafe void atnd(DBs.KDscStatement* a, KString* s)
 {
-aqqt(s, (KStr*)&(((DBs.KDscStatement*)a)->l));
+StringAssign(s, (KStr*)&(((DBs.KDscStatement*)a)->l));
 }
 
 internal static unsafe void atne(DBs.KDscStatement* a, KString* s)
 {
-aqqt(s, (KStr*)&(((DBs.KDscStatement*)a)->l));
+StringAssign(s, (KStr*)&(((DBs.KDscStatement*)a)->l));
 }
 
 internal static unsafe void atnf(DBs.KDscStatement* a)
 {
-bgth(&((*(DBs.KDscStatement*)a).l));
+StringToUpper(&((*(DBs.KDscStatement*)a).l));
 }
 
 internal static unsafe void atng(DBs.KDscStatement* a, UInt32 n)
 {
-bgti(&((*(DBs.KDscStatement*)a).l), n);
+StringCharToUpper(&((*(DBs.KDscStatement*)a).l), n);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atnh(DBs.KDscStatement* a)
 {
-return bgrw(&((*(DBs.KDscStatement*)a).l), 32) == 0;
+return StringFindFirstNot(&((*(DBs.KDscStatement*)a).l), 32) == 0;
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atni(DBs.KDscStatement* a)
 {
 Int32 name;
-if(bgrw(&((*(DBs.KDscStatement*)a).l), 32) == 0) name = 0;
+if(StringFindFirstNot(&((*(DBs.KDscStatement*)a).l), 32) == 0) name = 0;
 else name = 1;
 return (name != 0);
 }
@@ -454,7 +454,7 @@ return (UInt32)atml(&(((DBs.KDscStatement*)a)->c), dscpos);
 Boolean b = dsc == 21342;
 if (b)
  {
-aqqt(s, (KStr*)&(((DBs.KDscStatement*)a)->l));
+StringAssign(s, (KStr*)&(((DBs.KDscStatement*)a)->l));
 }
 return b;
 }
@@ -480,7 +480,7 @@ return b;
 
 internal static unsafe void atox(DBs.KQDscStatement* a, KString* stm)
 {
-aqqt(stm, (KStr*)&(a->m));
+StringAssign(stm, (KStr*)&(a->m));
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
@@ -552,8 +552,8 @@ return (UInt32)((*(DBs.KQDscStatement*)a).p);
 KString* q;
 q = &((*(DBs.KQDscStatement*)a).m);
 // The range is removed before the insert at b, so the insert lands where the removed text began.
-bgte(q, (UInt32)b, (UInt32)e);
-atkb(q, (UInt32)b, 0, s, 1, 0);
+StringDelete(q, (UInt32)b, (UInt32)e);
+StringInsert(q, (UInt32)b, 0, s, 1, 0);
 return atov(a, 0);
 }
 
@@ -1219,6 +1219,6 @@ aqvd(&((*(DBs.KV7NPt*)a).d), &((*(DBs.KV7NPt*)b).d));
 
 internal static unsafe void atuj(DBs.KV7NPt* a)
 {
-attn((KP3D3*)(&*a));
+P3D3Destroy((KP3D3*)(&*a));
 }
 }

@@ -125,7 +125,7 @@ unsafe partial class Module1
         aqky = 0;
         return a;
     }
-    static internal void EnvSetString(KEnv* a, KString* s) { aqqt((KString*)((byte*)a + 4), s); }
+    static internal void EnvSetString(KEnv* a, KString* s) { StringAssign((KString*)((byte*)a + 4), s); }
     static internal void EnvSetWindow(KEnv* a, HWND__* h) { *(HWND__**)((byte*)a + 140) = h; }
     static internal bool EnvFlagAt162(KEnv* a) { return *((byte*)a + 162) != 0; }
     static internal qds_kynstv_t* InitKynstv(qds_kynstv_t* a) { axqn((Cqstrg*)((byte*)a + 28)); return a; }

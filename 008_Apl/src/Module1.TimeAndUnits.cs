@@ -223,9 +223,9 @@ internal partial class Module1
 		// do nothing.
 		if (QIp()->RunMode == 100)
 		{
-			DBsPageId(azwl(), u);
+			DBsPageId(GetDataBaseTable(), u);
 			int pageId = GetMainUI().AddDBsXplorerPage(u);
-			KQDataBase* db = axkw(azwl(), u);
+			KQDataBase* db = axkw(GetDataBaseTable(), u);
 			// The new page id is stored only when the database entry exists. Otherwise the page
 			// stays open with no owner recorded.
 			if (db != null)

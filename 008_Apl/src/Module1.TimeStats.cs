@@ -575,7 +575,7 @@ internal partial class Module1
 		}
 		else
 		{
-			aqqt((KString*)*(int*)((byte*)node + 12), s);
+			StringAssign((KString*)*(int*)((byte*)node + 12), s);
 		}
 	}
 

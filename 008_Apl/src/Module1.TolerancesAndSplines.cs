@@ -566,7 +566,7 @@ internal unsafe partial class Module1 {
         // false.
         bool r = dsc == 21342;
         if (r) {
-            aqqt(s, (KString*)((byte*)a - 100));
+            StringAssign(s, (KString*)((byte*)a - 100));
         }
         return r;
     }
@@ -601,7 +601,7 @@ internal unsafe partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool bevk(KQDBEsy* a, KString* s) {
-        aqqt(s, (KString*)((byte*)a + 8));
+        StringAssign(s, (KString*)((byte*)a + 8));
         return true;
     }
     [return: MarshalAs(UnmanagedType.U1)]

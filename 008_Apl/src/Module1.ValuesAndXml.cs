@@ -38,7 +38,7 @@ internal partial class Module1 {
     {
         // The string part is copied first. The two tag words at offsets 24 and 28 are then copied
         // as plain integers.
-        aqqt((KString*)a, (KStr*)b);
+        StringAssign((KString*)a, (KStr*)b);
         *(int*)((byte*)a + 24) = *(int*)((byte*)b + 24);
         *(int*)((byte*)a + 28) = *(int*)((byte*)b + 28);
     }
@@ -57,7 +57,7 @@ internal partial class Module1 {
     {
         // The three integers at 24, 28 and 32 are copied after the string part, so every field of
         // b ends up in a.
-        aqqt((KString*)a, (KStr*)b);
+        StringAssign((KString*)a, (KStr*)b);
         *(int*)((byte*)a + 24) = *(int*)((byte*)b + 24);
         *(int*)((byte*)a + 28) = *(int*)((byte*)b + 28);
         *(int*)((byte*)a + 32) = *(int*)((byte*)b + 32);
@@ -179,12 +179,12 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool arvt(KName* a)
     {
-        return bgpe((KString*)a) != 0u;
+        return StringLength((KString*)a) != 0u;
     }
 
     internal static unsafe KQName* aqxm(KQName* a, KName* n)
     {
-        aqwv((KName*)((byte*)a + 12), n);
+        NameAssign((KName*)((byte*)a + 12), n);
         return a;
     }
 
@@ -312,7 +312,7 @@ internal partial class Module1 {
         {
             // The text is taken from 100 bytes before the pointer passed in, so a must be that
             // inner pointer.
-            aqqt(s, (KString*)((byte*)a - 100));
+            StringAssign(s, (KString*)((byte*)a - 100));
         }
         return b;
     }
@@ -427,12 +427,12 @@ internal partial class Module1 {
     {
         // When n is null, a null name is passed on. Otherwise the name inside n, at offset 12, is
         // used.
-        aqwv((KName*)((byte*)a + 12), n != null ? (KName*)((byte*)n + 12) : null);
-        aqyi((KQName*)a, (KIQNamBlk*)n);
+        NameAssign((KName*)((byte*)a + 12), n != null ? (KName*)((byte*)n + 12) : null);
+        QNameAssignBlock((KQName*)a, (KIQNamBlk*)n);
         KString* pattern = (KString*)((byte*)a + 132);
         // The pattern string at offset 132 gets the same text as the name. bgqw then works on the
         // pattern copy only.
-        aqqt(pattern, n != null ? (KString*)((byte*)n + 12) : null);
+        StringAssign(pattern, n != null ? (KString*)((byte*)n + 12) : null);
         bgqw(pattern);
     }
 
@@ -944,7 +944,7 @@ internal partial class Module1 {
             }
             n = (uint)(s - b);
         }
-        return aqqw(a, b, n);
+        return StringAssignBytes(a, b, n);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -968,7 +968,7 @@ internal partial class Module1 {
 
     internal static unsafe uint asez(KString* a)
     {
-        return bgrw(a, 32u);
+        return StringFindFirstNot(a, 32u);
     }
 
     internal static unsafe double asfc(KV3* a)
@@ -1104,8 +1104,8 @@ internal partial class Module1 {
 
     internal static unsafe void asfn(KQName* a, KString* s)
     {
-        // A null name passes a null source to aqqt.
-        aqqt(s, a != null ? (KString*)((byte*)a + 12) : null);
+        // A null name passes a null source to StringAssign.
+        StringAssign(s, a != null ? (KString*)((byte*)a + 12) : null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -192,7 +192,7 @@ internal partial class Module1
                 // does not leak. Once construction succeeds, the handle owns it.
                 if (!constructed)
                 {
-                    ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&avlr), (void*)memory);
+                    ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteBlock), (void*)memory);
                 }
             }
             bgwn((Handle_Standard_Transient*)allocatorHandle, (Standard_Transient*)allocator);
@@ -241,7 +241,7 @@ internal partial class Module1
             {
                 if (!constructed)
                 {
-                    ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&avlr), (void*)memory);
+                    ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteBlock), (void*)memory);
                 }
             }
             bgwn((Handle_Standard_Transient*)allocatorHandle, (Standard_Transient*)allocator);
@@ -415,7 +415,7 @@ internal partial class Module1
     internal unsafe static KName* AssignCString(KName* name, byte* text)
     {
         // The name is cleared first, so a null text leaves it empty and is stored with length 0.
-        aqxf(name);
+        NameDestroy(name);
         byte* end = null;
         uint length = 0U;
         bool hasText = text != null;
@@ -434,7 +434,7 @@ internal partial class Module1
             // The length excludes the terminating zero byte.
             length = (uint)((int)end - (int)text);
         }
-        aqqw((KString*)name, text, length);
+        StringAssignBytes((KString*)name, text, length);
         return name;
     }
 
@@ -592,8 +592,8 @@ internal partial class Module1
             sourceText = null;
         }
         KQName* targetName = (KQName*)((byte*)target + 8);
-        aqwv((KName*)((byte*)targetName + 12), (KName*)sourceText);
-        aqyi(targetName, (KIQNamBlk*)sourceName);
+        NameAssign((KName*)((byte*)targetName + 12), (KName*)sourceText);
+        QNameAssignBlock(targetName, (KIQNamBlk*)sourceName);
         *(byte*)((byte*)target + 64) = *(byte*)((byte*)source + 64);
         *(byte*)((byte*)target + 65) = *(byte*)((byte*)source + 65);
         return target;

@@ -810,8 +810,8 @@ unsafe partial class Module1
 			sourceName = (KName*)((long)n+12);
 		else
 			sourceName = null;
-		aqwv((KName*)((long)qname+12),sourceName);
-		aqyi(qname,(DBs.KIQNamBlk*)(n));
+		NameAssign((KName*)((long)qname+12),sourceName);
+		QNameAssignBlock(qname,(DBs.KIQNamBlk*)(n));
 		return qname;
 	}
 
@@ -826,8 +826,8 @@ unsafe partial class Module1
 			sourceName = (KName*)((long)owner+12);
 		else
 			sourceName = null;
-		aqwv((KName*)((long)n+12),sourceName);
-		aqyi(n,(DBs.KIQNamBlk*)(owner));
+		NameAssign((KName*)((long)n+12),sourceName);
+		QNameAssignBlock(n,(DBs.KIQNamBlk*)(owner));
 		return true;
 	}
 
@@ -844,7 +844,7 @@ unsafe partial class Module1
 				sourceName = (KName*)((long)qname+12);
 			else
 				sourceName = null;
-			aqwv(na,sourceName);
+			NameAssign(na,sourceName);
 		}
 		return found;
 	}
@@ -915,7 +915,7 @@ unsafe partial class Module1
 
 		if(n==1u)
 		{
-			aqwv((KName*)((long)qname+12),s);
+			NameAssign((KName*)((long)qname+12),s);
 			return true;
 		}
 		return false;

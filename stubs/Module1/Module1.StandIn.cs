@@ -19,7 +19,7 @@ internal unsafe partial class Module1
     private static uint Block(int size) => (uint)Math.Max(size, 65536);
     internal static void* @new(uint size) => NativeHeap.Alloc(size);
     /// <summary>Frees a raw block whose construction failed.</summary>
-    internal static void avlr(void* p) => NativeHeap.Free(p);
+    internal static void DeleteBlock(void* p) => NativeHeap.Free(p);
     internal static void ___CxxCallUnwindDelDtor(delegate*<void*, void> dtor, void* p) => dtor(p);
     internal static void delete(void* p) => NativeHeap.Free(p);
     internal static void LogFatalError(DrareNoClassId cid, long fep, long s = 0) => LogFatalError(cid, (int)fep, (byte*)s);
@@ -28,44 +28,44 @@ internal unsafe partial class Module1
     internal static void Wait(uint ms) => System.Threading.Thread.Sleep((int)ms);
     internal static void* memmove(int dst, int src, uint n) => memmove((void*)(uint)dst, (void*)(uint)src, n);
 
-    internal static DBs.KQDataBaseTable* azwl() => DataBaseTable();
+    internal static DBs.KQDataBaseTable* GetDataBaseTable() => DataBaseTable();
 
     // Strings and names (KString at +0 of a KName; a KQName holds its KName at +12).
-    internal static KString* aqqj(KString* a, KString* b) => KStrings.Assign(a, b);
-    internal static KString* aqqt(KString* a, KStr* b) => KStrings.Assign(a, (KString*)b);
-    internal static KString* aqqt(KString* a, KString* b) => KStrings.Assign(a, b);
-    internal static KString* aqqt(KString* a, byte* s) { AssignCString((KName*)a, s); return a; }
-    internal static KName* aqwv(KName* a, KString* b) { KStrings.Assign((KString*)a, b); return a; }
-    internal static KString* aqqw(KString* a, byte* s, uint n) { KStrings.Set(a, s, n); return a; }
-    internal static uint bgpe(KString* a) => a->c_CurSize;
-    internal static void bgpi(KString* a, byte* s, uint f) => AssignCString((KName*)a, s);
-    internal static void aqxf(KName* a) => KStrings.Clear((KString*)a);
-    internal static KName* aqwu(KName* a, int f) { NativeHeap.Zero((byte*)a, (uint)sizeof(KName)); return a; }
-    internal static KName* aqwu(KName* a, KName* b, int f) { aqwu(a, f); KStrings.Assign((KString*)a, (KString*)b); return a; }
-    internal static KName* aqwu(KName* a, byte* b, int f) { aqwu(a, f); return AssignCString(a, b); }
-    internal static KName* aqwv(KName* a, KName* b) { KStrings.Assign((KString*)a, (KString*)b); return a; }
-    internal static int bgpd(KName* a, KName* b) => KStrings.Compare((KString*)a, (KString*)b);
-    internal static DBs.KQName* aqxk(DBs.KQName* a, int f) => KStrings.ConstructQName(a);
-    internal static DBs.KQName* aqxk(DBs.KQName* a, DBs.KQName* b, int f) => KStrings.CopyQName(a, b);
+    internal static KString* StringConstructCopy(KString* a, KString* b) => KStrings.Assign(a, b);
+    internal static KString* StringAssign(KString* a, KStr* b) => KStrings.Assign(a, (KString*)b);
+    internal static KString* StringAssign(KString* a, KString* b) => KStrings.Assign(a, b);
+    internal static KString* StringAssign(KString* a, byte* s) { AssignCString((KName*)a, s); return a; }
+    internal static KName* NameAssign(KName* a, KString* b) { KStrings.Assign((KString*)a, b); return a; }
+    internal static KString* StringAssignBytes(KString* a, byte* s, uint n) { KStrings.Set(a, s, n); return a; }
+    internal static uint StringLength(KString* a) => a->c_CurSize;
+    internal static void StringSetCString(KString* a, byte* s, uint f) => AssignCString((KName*)a, s);
+    internal static void NameDestroy(KName* a) => KStrings.Clear((KString*)a);
+    internal static KName* NameConstruct(KName* a, int f) { NativeHeap.Zero((byte*)a, (uint)sizeof(KName)); return a; }
+    internal static KName* NameConstruct(KName* a, KName* b, int f) { NameConstruct(a, f); KStrings.Assign((KString*)a, (KString*)b); return a; }
+    internal static KName* NameConstruct(KName* a, byte* b, int f) { NameConstruct(a, f); return AssignCString(a, b); }
+    internal static KName* NameAssign(KName* a, KName* b) { KStrings.Assign((KString*)a, (KString*)b); return a; }
+    internal static int NameCompare(KName* a, KName* b) => KStrings.Compare((KString*)a, (KString*)b);
+    internal static DBs.KQName* QNameConstruct(DBs.KQName* a, int f) => KStrings.ConstructQName(a);
+    internal static DBs.KQName* QNameConstruct(DBs.KQName* a, DBs.KQName* b, int f) => KStrings.CopyQName(a, b);
     internal static DBs.KQName* ConstructKQName(DBs.KQName* a, int f) => KStrings.ConstructQName(a);
-    internal static void aqxl(DBs.KQName* a) => KStrings.DestroyQName(a);
+    internal static void QNameDestroy(DBs.KQName* a) => KStrings.DestroyQName(a);
     /// <summary>Takes over the name block of another KQName (the part from +44: usage, type, flags).</summary>
-    internal static void aqyi(DBs.KQName* a, DBs.KIQNamBlk* b) { if (b != null) System.Buffer.MemoryCopy((byte*)b + 44, (byte*)a + 44, 56, 56); }
+    internal static void QNameAssignBlock(DBs.KQName* a, DBs.KIQNamBlk* b) { if (b != null) System.Buffer.MemoryCopy((byte*)b + 44, (byte*)a + 44, 56, 56); }
     /// <summary>Position (1-based) of the first character other than c; 0 when there is none.</summary>
-    internal static uint bgrw(KString* s, uint c)
+    internal static uint StringFindFirstNot(KString* s, uint c)
     {
         for (uint i = 0; i < s->c_CurSize; i++) if (((byte*)s->c_Text)[i] != c) return i + 1;
         return 0;
     }
     /// <summary>Position (1-based) of character c at or after ofs; 0 when it is not found.</summary>
-    internal static uint bhie(KString* s, uint c, uint ofs)
+    internal static uint StringFindChar(KString* s, uint c, uint ofs)
     {
         for (uint i = ofs < 1 ? 1 : ofs; i <= s->c_CurSize; i++) if (((byte*)s->c_Text)[i - 1] == c) return i;
         return 0;
     }
-    internal static void bgte(KString* s, uint from, uint to) => KStrings.Splice(s, from, to, null, 0);
+    internal static void StringDelete(KString* s, uint from, uint to) => KStrings.Splice(s, from, to, null, 0);
     /// <summary>Inserts the characters from..to of b (to 0: up to its end) into a before position bgn.</summary>
-    internal static KString* atkb(KString* a, uint bgn, int z, KString* b, uint from, uint to)
+    internal static KString* StringInsert(KString* a, uint bgn, int z, KString* b, uint from, uint to)
     {
         if (to == 0 || to > b->c_CurSize) to = b->c_CurSize;
         if (from < 1) from = 1;
@@ -76,9 +76,9 @@ internal unsafe partial class Module1
         NativeHeap.Free(tmp);
         return a;
     }
-    internal static KString* ayks(KString* a, uint bgn, int z, KString* b, uint from, uint to) => atkb(a, bgn, z, b, from, to);
-    internal static void bgth(KString* s) { for (uint i = 1; i <= s->c_CurSize; i++) bgti(s, i); }
-    internal static void bgti(KString* s, uint i)
+    internal static KString* ayks(KString* a, uint bgn, int z, KString* b, uint from, uint to) => StringInsert(a, bgn, z, b, from, to);
+    internal static void StringToUpper(KString* s) { for (uint i = 1; i <= s->c_CurSize; i++) StringCharToUpper(s, i); }
+    internal static void StringCharToUpper(KString* s, uint i)
     {
         if (i < 1 || i > s->c_CurSize) return;
         byte* c = (byte*)s->c_Text + i - 1;
@@ -86,8 +86,8 @@ internal unsafe partial class Module1
     }
     internal static uint GToKString(string s, KString* k) { KStrings.Set(k, s); return k->c_CurSize; }
     internal static int RoundToInt(double x) => (int)Math.Round(x, MidpointRounding.AwayFromZero);
-    internal static void atuh(KP3D3* a, KP3D3* b, int f) => System.Buffer.MemoryCopy(b, a, sizeof(KP3D3), sizeof(KP3D3));
-    internal static void attn(KP3D3* a) { }
+    internal static void P3D3ConstructCopy(KP3D3* a, KP3D3* b, int f) => System.Buffer.MemoryCopy(b, a, sizeof(KP3D3), sizeof(KP3D3));
+    internal static void P3D3Destroy(KP3D3* a) { }
 
     // Host.
     internal static bool DeferredLinkUsage, EditableTableUsage;

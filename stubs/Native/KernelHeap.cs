@@ -299,9 +299,9 @@ public static unsafe class KStrings
 
 internal static unsafe class Module1
 {
-    internal static KString* aqqj(KString* a, KString* b) => KStrings.Assign(a, b);
-    internal static DBs.KQName* aqxk(DBs.KQName* a, DBs.KQName* b, int flag) => KStrings.CopyQName(a, b);
-    internal static void aqxl(DBs.KQName* a) => KStrings.DestroyQName(a);
-    internal static void atuh(KP3D3* a, KP3D3* b, int flag) => System.Buffer.MemoryCopy(b, a, sizeof(KP3D3), sizeof(KP3D3));
-    internal static void attn(KP3D3* a) { }
+    internal static KString* StringConstructCopy(KString* a, KString* b) => KStrings.Assign(a, b);
+    internal static DBs.KQName* QNameConstruct(DBs.KQName* a, DBs.KQName* b, int flag) => KStrings.CopyQName(a, b);
+    internal static void QNameDestroy(DBs.KQName* a) => KStrings.DestroyQName(a);
+    internal static void P3D3ConstructCopy(KP3D3* a, KP3D3* b, int flag) => System.Buffer.MemoryCopy(b, a, sizeof(KP3D3), sizeof(KP3D3));
+    internal static void P3D3Destroy(KP3D3* a) { }
 }

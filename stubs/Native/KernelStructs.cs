@@ -13,7 +13,7 @@ public partial struct KString
     [SpecialName]
     public unsafe static void bile(KString* a, KString* b)
     {
-        Module1.aqqj(a, b);
+        Module1.StringConstructCopy(a, b);
     }
 }
 
@@ -28,13 +28,13 @@ namespace DBs
         [SpecialName]
         public unsafe static void bilg(KQName* a, KQName* b)
         {
-            Module1.aqxk(a, b, 1);
+            Module1.QNameConstruct(a, b, 1);
         }
 
         [SpecialName]
         public unsafe static void bilh(KQName* a)
         {
-            Module1.aqxl(a);
+            Module1.QNameDestroy(a);
         }
     }
 }
@@ -48,12 +48,12 @@ public partial struct KP3D3
     [SpecialName]
     public unsafe static void bilm(KP3D3* a, KP3D3* b)
     {
-        Module1.atuh(a, b, 1);
+        Module1.P3D3ConstructCopy(a, b, 1);
     }
 
     [SpecialName]
     public unsafe static void biln(KP3D3* a)
     {
-        Module1.attn(a);
+        Module1.P3D3Destroy(a);
     }
 }

@@ -374,7 +374,7 @@ namespace Apl
         {
             if (_CurrentConfigName != null)
             {
-                Module1.aqxl(_CurrentConfigName);
+                Module1.QNameDestroy(_CurrentConfigName);
                 Module1.delete(_CurrentConfigName);
                 _CurrentConfigName = null;
             }

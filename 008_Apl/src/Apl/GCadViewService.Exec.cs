@@ -149,7 +149,7 @@ namespace Apl
 				return;
 			uint i = Module1.DocRefAryAdd((aaa*) ary);
 			OCAS.KOCXDEDocRef* r = Module1.DocRefAryItem((aaa*) ary, i);
-			Module1.aqqt((KString*) ((byte*) r + 4), (KString*) ((byte*) doc + 8));
+			Module1.StringAssign((KString*) ((byte*) r + 4), (KString*) ((byte*) doc + 8));
 		}
 
 		/// <summary>

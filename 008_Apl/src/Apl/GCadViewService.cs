@@ -1145,7 +1145,7 @@ namespace Apl
 			int rc = 0;
 			// Decides the source before anything else: when this comparison yields zero the model
 			// is taken only from stored XML and the file is never read.
-			bool xml = Module1.bgrw((KString*) ((int) filnam + 32), 32) == 0u;
+			bool xml = Module1.StringFindFirstNot((KString*) ((int) filnam + 32), 32) == 0u;
 			Module1.awuy(filnam);
 			
 			// The stored XML is looked up in every case, because a file load also prefers an

@@ -21,7 +21,7 @@ namespace Apl
             {
                 // A null allocation leaves _Name as a null pointer instead of throwing.
                 if(p!=null)
-                _Name=A.aqwu(p, b, 1);
+                _Name=A.NameConstruct(p, b, 1);
                 else
                 _Name=(KName *) 0;
                 done=true;
@@ -37,7 +37,7 @@ namespace Apl
             {
                 // A null b throws here, before done is set, so the block is freed.
                 if(p!=null)
-                _Name=A.aqwu(p, b._Name, 1);
+                _Name=A.NameConstruct(p, b._Name, 1);
                 else
                 _Name=(KName *) 0;
                 done=true;
@@ -52,7 +52,7 @@ namespace Apl
             try
             {
                 if(p!=null)
-                _Name=A.aqwu(p, b, 1);
+                _Name=A.NameConstruct(p, b, 1);
                 else
                 _Name=(KName *) 0;
                 done=true;
@@ -67,7 +67,7 @@ namespace Apl
             try
             {
                 if(p!=null)
-                _Name=A.aqwu(p, 1);
+                _Name=A.NameConstruct(p, 1);
                 else
                 _Name=(KName *) 0;
                 done=true;
@@ -84,7 +84,7 @@ namespace Apl
             var k=obj as GKName;
             // An argument that is not a GKName, including null, is reported as a fatal error.
             if (k==null) A.LogFatalError((DrareNoClassId)44546,1,0);
-            return A.bgpd((KName * ) _Name,(KName * ) k._Name);
+            return A.NameCompare((KName * ) _Name,(KName * ) k._Name);
         }
 
         public void Dispose()

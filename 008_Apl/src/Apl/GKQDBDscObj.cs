@@ -148,8 +148,8 @@ namespace Apl
                 blk_ptr = null;
             else
                 blk_ptr = (DBs.KIQNamBlk*)((byte*)ptr+12);
-            Module1.aqwv((KName*)((byte*)name+12), (KName*)blk_ptr);
-            Module1.aqyi(name, (DBs.KIQNamBlk*)ptr);
+            Module1.NameAssign((KName*)((byte*)name+12), (KName*)blk_ptr);
+            Module1.QNameAssignBlock(name, (DBs.KIQNamBlk*)ptr);
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace Apl
          KString k = default(KString);
          Module1.GToKString(ch.ToString(), &k);
          KString* adr = (KString*)StmKStr;
-         Module1.atkb(adr, chapos + 1, 0, &k, 1, 0);
+         Module1.StringInsert(adr, chapos + 1, 0, &k, 1, 0);
          _Dirty = true;
       }
 
@@ -102,7 +102,7 @@ namespace Apl
       {
          int n = LineLen;
          if (n > 0)
-            Module1.bgte((KString*)StmKStr, 1, (uint)n);
+            Module1.StringDelete((KString*)StmKStr, 1, (uint)n);
          UnMarkColumns();
          _Dirty = true;
       }

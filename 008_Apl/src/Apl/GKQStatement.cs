@@ -268,13 +268,13 @@ namespace Apl
       public virtual bool AllSpa
       {
           [return: MarshalAs(UnmanagedType.U1)]
-       get { unsafe { return 0 == Module1.bgrw((KString*)StmKStr, 32); } }
+       get { unsafe { return 0 == Module1.StringFindFirstNot((KString*)StmKStr, 32); } }
       }
 
       public virtual bool NotAllSpa
       {
           [return: MarshalAs(UnmanagedType.U1)]
-       get { unsafe { return 0 != Module1.bgrw((KString*)StmKStr, 32); } }
+       get { unsafe { return 0 != Module1.StringFindFirstNot((KString*)StmKStr, 32); } }
       }
 
       /// <summary>
@@ -435,7 +435,7 @@ namespace Apl
 
       public unsafe void MakeUpper()
       {
-         Module1.bgth((KString*)StmKStr);
+         Module1.StringToUpper((KString*)StmKStr);
       }
 
       public unsafe void MakeMarkedColsUpper()
@@ -443,7 +443,7 @@ namespace Apl
          // The loop runs over the inclusive range, so it does nothing when the range is empty (end
          // < begin).
          for (int i = _SecBgn; i <= _SecEnd; i++)
-            Module1.bgti((KString*)StmKStr, (uint)i);
+            Module1.StringCharToUpper((KString*)StmKStr, (uint)i);
       }
 
       /// <summary>
@@ -602,7 +602,7 @@ namespace Apl
       {
          unsafe
          {
-            Module1.aqqt( newstm, StmKStr);
+            Module1.StringAssign( newstm, StmKStr);
          }
       }
 
@@ -664,8 +664,8 @@ namespace Apl
          KString* adr = (KString*)StmKStr;
          // The KString is changed in place, then atov(_Statement, 0) is called, the same call
          // Parse makes, so the type and fields follow the new text.
-         Module1.bgte(adr, (uint)b, (uint)e);
-         Module1.atkb(adr, (uint)b, 0, s, 1, 0);
+         Module1.StringDelete(adr, (uint)b, (uint)e);
+         Module1.StringInsert(adr, (uint)b, 0, s, 1, 0);
          Module1.atov( this._Statement, 0);
       }
 
@@ -723,14 +723,14 @@ namespace Apl
       {
          unsafe
          {
-            Module1.aqqt( s, StmKStr);
+            Module1.StringAssign( s, StmKStr);
          }
       }
       #endregion
       #region Kstring access
       public unsafe void GetString(KString* s)
       {
-         unsafe { Module1.aqqt( s, StmKStr); }
+         unsafe { Module1.StringAssign( s, StmKStr); }
       }
 
       public unsafe void ReplaceString(KString* s)

@@ -375,7 +375,7 @@ public partial class GMainUI : GUI
 			checked
 			{
 				// Copies the KString stored 8 bytes into the shape's document.
-				Module1.aqqt(label, (KString*)(unchecked((nint)doc) + 8L));
+				Module1.StringAssign(label, (KString*)(unchecked((nint)doc) + 8L));
 			}
 		}
 		return hasShape;

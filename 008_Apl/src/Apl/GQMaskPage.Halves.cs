@@ -105,7 +105,7 @@ namespace Apl
    KString s = default(KString);
    for (int l = 1; Module1.MaskLineText(_Mask, l, &s); l++)
     _MaskLines.Add(new GString(KText(&s)));
-   Module1.aqxf((KName*)&s);
+   Module1.NameDestroy((KName*)&s);
    _MaskLoaded = true;
   }
 
@@ -127,7 +127,7 @@ namespace Apl
     float x = EditAreaLeft + ea.Graphics.MeasureString(NthLine(l, 0, 0) + " ", UseFont()).Width;
     ea.Graphics.DrawString(KText(&s), UseFont(), LineForeBrush(l), x, LineTop(l));
    }
-   Module1.aqxf((KName*)&s);
+   Module1.NameDestroy((KName*)&s);
   }
 
   protected unsafe void FreeUnmanaged()

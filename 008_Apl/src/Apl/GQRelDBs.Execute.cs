@@ -19,7 +19,7 @@ namespace Apl
     {
         static unsafe string SectionName(KString* secnam)
         {
-            return secnam == null || Module1.bgrw(secnam, 32) == 0 ? null : Marshal.PtrToStringUni((IntPtr)secnam->A);
+            return secnam == null || Module1.StringFindFirstNot(secnam, 32) == 0 ? null : Marshal.PtrToStringUni((IntPtr)secnam->A);
         }
 
         unsafe string SectionSql(GXmlElement sec, string tblnam, KStringAry* ary, Errors missing)

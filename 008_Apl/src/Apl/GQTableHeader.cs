@@ -37,7 +37,7 @@ namespace Apl
             UpdColumnBounds();
             if (SaveConfigInDB(name))
             {
-                Module1.aqxk(_CurrentConfigName, name, 1);
+                Module1.QNameConstruct(_CurrentConfigName, name, 1);
                 return true;
             }
             return false;
@@ -78,7 +78,7 @@ namespace Apl
             KQName* p = (KQName*)Module1.@new(100);
             try
             {
-                p = p != null ? Module1.aqxk(p, 1) : null;
+                p = p != null ? Module1.QNameConstruct(p, 1) : null;
             }
             catch
             {

@@ -113,8 +113,8 @@ namespace Apl
 			{
 				dvcName = (KName*)null;
 			}
-			Module1.aqwv((KName*)((byte*)elenam + 12), dvcName);
-			Module1.aqyi(elenam, (KIQNamBlk*)dvc);
+			Module1.NameAssign((KName*)((byte*)elenam + 12), dvcName);
+			Module1.QNameAssignBlock(elenam, (KIQNamBlk*)dvc);
 		}
 
 		public void ClearEvas()

@@ -479,8 +479,8 @@ namespace Apl
         {
             // The name part, 12 bytes in, is copied first and the name block second. A null
             // _EleName passes null to both calls.
-            Module1.aqwv((KName*)((byte*)elenam + 12), (KName*)((_EleName == null) ? null : ((byte*)_EleName + 12)));
-            Module1.aqyi(elenam, (KIQNamBlk*)_EleName);
+            Module1.NameAssign((KName*)((byte*)elenam + 12), (KName*)((_EleName == null) ? null : ((byte*)_EleName + 12)));
+            Module1.QNameAssignBlock(elenam, (KIQNamBlk*)_EleName);
         }
 
         public unsafe void GetCsyName(KQName* csynam)
@@ -489,8 +489,8 @@ namespace Apl
             // The name record starts 8 bytes into the coordinate-system block. When no coordinate
             // system is set, as after construction, null is passed to both calls.
             KQCsyName* k = ((csyName != null) ? (KQCsyName*)((byte*)csyName + 8) : null);
-            Module1.aqwv((KName*)((byte*)csynam + 12), (KName*)((k == null) ? null : ((byte*)k + 12)));
-            Module1.aqyi(csynam, (KIQNamBlk*)k);
+            Module1.NameAssign((KName*)((byte*)csynam + 12), (KName*)((k == null) ? null : ((byte*)k + 12)));
+            Module1.QNameAssignBlock(csynam, (KIQNamBlk*)k);
         }
 
         public void UpdCellInSelectedObjects(int dsc, double val)
@@ -558,14 +558,14 @@ namespace Apl
             _UnsolPtMeasMode = UnsolMeasMode.Add;
             _EnableCalculate = true;
             _DBs = null;
-            // The raw 100-byte block is freed in the finally if aqxk throws, so a failed
+            // The raw 100-byte block is freed in the finally if QNameConstruct throws, so a failed
             // initialisation leaks nothing. If the allocation returns null, _EleName stays null.
             KQName* mem = (KQName*)Module1.@new(100u);
             bool ok = false;
             KQName* eleName;
             try
             {
-                eleName = (mem != null) ? Module1.aqxk(mem, 1) : null;
+                eleName = (mem != null) ? Module1.QNameConstruct(mem, 1) : null;
                 ok = true;
             }
             finally

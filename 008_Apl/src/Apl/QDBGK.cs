@@ -14,13 +14,13 @@ namespace Apl
 				DBs.KQName* mem=(DBs.KQName*)Module1.@new(100u);
 				bool done=false;
 				try {
-					 _Name= mem==null? null: Module1.aqxk(mem, 1);
+					 _Name= mem==null? null: Module1.QNameConstruct(mem, 1);
 					 done=true;
 				} finally {
 					 if (!done) Module1.delete((void*)mem);
 				}
 				// Copies the given name into the KName held 12 bytes into the new qualified name.
-				Module1.aqwv((KName*)((Int32)_Name+12), name);
+				Module1.NameAssign((KName*)((Int32)_Name+12), name);
 
 		  }
 		  
@@ -29,7 +29,7 @@ namespace Apl
 				DBs.KQName* mem=(DBs.KQName*)Module1.@new(100u);
 				bool done=false;
 				try {
-					 _Name= mem==null? null: Module1.aqxk(mem, name, 1);
+					 _Name= mem==null? null: Module1.QNameConstruct(mem, name, 1);
 					 done=true;
 				} finally {
 					 if (!done) Module1.delete((void*)mem);
@@ -37,7 +37,7 @@ namespace Apl
 
 		  }
 		  
-		  public virtual unsafe bool Valid {[return: MarshalAs(UnmanagedType.U1)] get {return Module1.bgpe((KString*)((Int32)_Name+12))!=0;}}
+		  public virtual unsafe bool Valid {[return: MarshalAs(UnmanagedType.U1)] get {return Module1.StringLength((KString*)((Int32)_Name+12))!=0;}}
 		  
 		  public unsafe DBs.KQName* Name() {
 				return _Name;
@@ -47,7 +47,7 @@ namespace Apl
 				GKQName tobj=obj as GKQName;
 				if (tobj ==null) Module1.LogFatalError((DrareNoClassId)44547, 1, null);
 				// A null native name on the other side is passed on as a null KName.
-				return Module1.bgpd((KName*)((Int32)_Name+12), tobj._Name==null? null: (KName*)((Int32)tobj._Name+12));
+				return Module1.NameCompare((KName*)((Int32)_Name+12), tobj._Name==null? null: (KName*)((Int32)tobj._Name+12));
 		  }
 		  
 		  public void Dispose(){
@@ -124,10 +124,10 @@ namespace Apl
 		protected unsafe DBs.KQDBObj* _obj;
 		protected GKQName _msknam;
 		  public unsafe void ToKQName(DBs.KQName* name) {
-				// The name part is copied first, then aqyi fills the rest from the object's name
+				// The name part is copied first, then QNameAssignBlock fills the rest from the object's name
 				// block.
-				Module1.aqwv((KName*)((Int32)name+12), _obj==null? null: (KName*)((Int32)_obj+12));
-				Module1.aqyi(name, (DBs.KIQNamBlk*)_obj);
+				Module1.NameAssign((KName*)((Int32)name+12), _obj==null? null: (KName*)((Int32)_obj+12));
+				Module1.QNameAssignBlock(name, (DBs.KIQNamBlk*)_obj);
 						 
 		  }
 		  

@@ -44,8 +44,8 @@ namespace Apl
             if (SaveConfigInDB(name))
             {
                 KName* cfnme = name != null ? &(name->Name) : null;
-                Module1.aqwv(&(_cnfnam->Name), cfnme);
-                Module1.aqyi(_cnfnam, (KIQNamBlk*)name);
+                Module1.NameAssign(&(_cnfnam->Name), cfnme);
+                Module1.QNameAssignBlock(_cnfnam, (KIQNamBlk*)name);
                 return true;
             }
             return false;
@@ -61,12 +61,12 @@ namespace Apl
             try
             {
                 // A null buffer from the allocation leaves _cnfnam null.
-                cnfnam = (buf != null) ? Module1.aqxk(buf, 1) : null;
+                cnfnam = (buf != null) ? Module1.QNameConstruct(buf, 1) : null;
                 done = true;
             }
             finally
             {
-                // The buffer is freed only if aqxk threw; on success it is not freed here.
+                // The buffer is freed only if QNameConstruct threw; on success it is not freed here.
                 if (!done)
                     Module1.delete(buf);
             }

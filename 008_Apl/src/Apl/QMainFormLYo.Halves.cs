@@ -94,7 +94,7 @@ namespace Apl
             }
             if (_cnfnam != null)
             {
-                Module1.aqxl(_cnfnam);
+                Module1.QNameDestroy(_cnfnam);
                 Module1.delete(_cnfnam);
                 _cnfnam = null;
             }

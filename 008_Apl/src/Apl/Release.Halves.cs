@@ -25,7 +25,7 @@ namespace Apl
 		{
 			if (_Name != null)
 			{
-				Module1.aqxl(_Name);
+				Module1.QNameDestroy(_Name);
 				Module1.delete(_Name);
 				_Name = null;
 			}

@@ -420,7 +420,7 @@ Module1.baew((ay*)strary, 0);
 string retstr = null;
 // The reset keeps an earlier failure from showing up in RelDBsOk after this call.
 _ErrorCode = 0;
-string section = Module1.bgrw(secnam, 32) == 0 ? null : Marshal.PtrToStringUni((IntPtr)secnam->A);
+string section = Module1.StringFindFirstNot(secnam, 32) == 0 ? null : Marshal.PtrToStringUni((IntPtr)secnam->A);
 GXmlElement secele = retSingleColumnSelectSection(sqlxml, section);
 if(secele != null)
 {

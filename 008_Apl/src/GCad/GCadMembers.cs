@@ -903,7 +903,7 @@ namespace GCad
         {
             if (_lastName != null)
             {
-                Module1.aqxl(_lastName);
+                Module1.QNameDestroy(_lastName);
                 StaticInit.delete(_lastName);
                 _lastName = null;
             }

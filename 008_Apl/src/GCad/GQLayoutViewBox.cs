@@ -1306,9 +1306,9 @@ namespace GCad
 
                 const uint slashChar = 47;
 
-                if (C.bhie(frame, slashChar, 1) == 1)
+                if (C.StringFindChar(frame, slashChar, 1) == 1)
                 {
-                    C.bgte(frame, 1, 1);
+                    C.StringDelete(frame, 1, 1);
                 }
             }
         }

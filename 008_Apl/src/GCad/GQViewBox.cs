@@ -606,8 +606,8 @@ namespace GCad
             // A null name is passed on as a null KName pointer instead of taking the address of a
             // field through a null pointer.
             k = (n != null) ? &n->Name : null;
-            Module1.aqwv(&u->Name, k);
-            Module1.aqyi(u, (DBs.KIQNamBlk*)n);
+            Module1.NameAssign(&u->Name, k);
+            Module1.QNameAssignBlock(u, (DBs.KIQNamBlk*)n);
             // The flag marks that the next database export uses _nextImgName.
             _useNextImgName = true;
         }

@@ -127,8 +127,8 @@ namespace GCad
                     _Viewer.SetViewOff(_View);
                 _View = null;
             }
-            if (_lastImgName != null) { Module1.aqxl(_lastImgName); Module1.delete(_lastImgName); _lastImgName = null; }
-            if (_nextImgName != null) { Module1.aqxl(_nextImgName); Module1.delete(_nextImgName); _nextImgName = null; }
+            if (_lastImgName != null) { Module1.QNameDestroy(_lastImgName); Module1.delete(_lastImgName); _lastImgName = null; }
+            if (_nextImgName != null) { Module1.QNameDestroy(_nextImgName); Module1.delete(_nextImgName); _nextImgName = null; }
         }
 
         // The Invoke targets: pointers travel boxed as IntPtr.
