@@ -414,14 +414,14 @@ unsafe partial class Module1 {
   internal static void bcln() { adcd = addm * (1.0 / 60.0); }
   internal static void bclo() { adco = addm * (1.0 / 60.0); }
   /// <summary>
-  /// asfq is read before aryl writes the new string, so the returned flag reflects the state before
+  /// RabNext is read before DBStrReadLine writes the new string, so the returned flag reflects the state before
   /// the write.
   /// </summary>
-  internal static Boolean bclp(DBs.KQDBStr* a, KString* s) { Boolean b = asfq((DBs.KQRAB*)(((Byte*)(a)) + 92)); aryl(a, s, false); return b; }
+  internal static Boolean bclp(DBs.KQDBStr* a, KString* s) { Boolean b = RabNext((DBs.KQRAB*)(((Byte*)(a)) + 92)); DBStrReadLine(a, s, false); return b; }
   /// <summary>
   /// Same order as bclp, applied to the string embedded 168 bytes into the text object.
   /// </summary>
-  internal static Boolean bclq(DBs.KQDBTxt* a, KString* s) { DBs.KQDBStr* WS = ((DBs.KQDBStr*)(((Byte*)(a)) + 168)); Boolean b = asfq((DBs.KQRAB*)(((Byte*)(WS)) + 92)); aryl(WS, s, false); return b; }
+  internal static Boolean bclq(DBs.KQDBTxt* a, KString* s) { DBs.KQDBStr* WS = ((DBs.KQDBStr*)(((Byte*)(a)) + 168)); Boolean b = RabNext((DBs.KQRAB*)(((Byte*)(WS)) + 92)); DBStrReadLine(WS, s, false); return b; }
   internal static void bclr() { adet = Math.Sqrt(2); }
   internal static void bcls() { adeg = Math.Sqrt(3); }
   internal static void bclt() { ader = 1 / adet; }

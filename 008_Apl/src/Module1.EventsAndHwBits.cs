@@ -167,7 +167,7 @@ internal partial class Module1
 	{
 		// The name block is added only when the check on the field at offset 260 succeeds, and the
 		// result of that check is returned so the caller knows whether the name was added.
-		bool available = asfq((DBs.KQRAB*)((nint)queue + 260));
+		bool available = RabNext((DBs.KQRAB*)((nint)queue + 260));
 		if (available)
 		{
 			audf((DBs.KQDBNameList*)((nint)queue + 168), nameBlock);

@@ -562,7 +562,7 @@ internal unsafe partial class Module1
     internal static bool aude(KQDBNameList* a,
         KIQNamBlk* inb)
     {
-        bool b = asfq((KQRAB*)((nint)a + 92));
+        bool b = RabNext((KQRAB*)((nint)a + 92));
         if (b)
         {
             audf(a, inb);
@@ -576,7 +576,7 @@ internal unsafe partial class Module1
         KIQNamBlk* inb)
     {
         *(int*)((nint)a + 100) = -2;
-        bool b = asfq((KQRAB*)((nint)a + 92));
+        bool b = RabNext((KQRAB*)((nint)a + 92));
         if (b)
         {
             audf(a, inb);

@@ -625,7 +625,7 @@ partial class Module1
 
     internal static unsafe void axuf(KQBaseIpState* a)
     {
-        bhhw((Cq_rab*)((byte*)a + 576), (DBsU)0x00000051);
+        IpSetCmdRange((Cq_rab*)((byte*)a + 576), (DBsU)0x00000051);
     }
 
     internal static unsafe bool axug(KQBaseIpState* a)
@@ -1221,7 +1221,7 @@ partial class Module1
     internal static unsafe bool axzu(KDscStatement* a, uint n, KString* s)
     {
         // Statement operands are offset by 2, so n = 1 reads the operand stored at index 3.
-        return atnb(a, n + 2, s);
+        return StatementFieldText(a, n + 2, s);
     }
 
     internal static void ayab()

@@ -352,7 +352,7 @@ return -1;
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atnc(DBs.KDscStatement* a, KString* s)
 {
-return atnb(a, 2, s);
+return StatementFieldText(a, 2, s);
 }
 
 internal static unsafe void atnd(DBs.KDscStatement* a, KString* s)
@@ -486,7 +486,7 @@ StringAssign(stm, (KStr*)&(a->m));
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atoy(DBs.KQDscStatement* a, KString* s)
 {
-return atnb((DBs.KDscStatement*)a, 2, s);
+return StatementFieldText((DBs.KDscStatement*)a, 2, s);
 }
 
 internal static void atoz([MarshalAs(UnmanagedType.U1)] Boolean y)
@@ -529,20 +529,20 @@ Int32 n;
 n = bguc(a, d);
 // The offset of 4 bytes treats the structure from there on as a KDscStatement. This relies on the
 // memory layout of KQDscStatement.
-return atnb((DBs.KDscStatement*)((Byte*)a + 4), (UInt32)n, s);
+return StatementFieldText((DBs.KDscStatement*)((Byte*)a + 4), (UInt32)n, s);
 }
 
 internal static unsafe UInt32 atpf(DBs.KQDscStatement* a, Int32 d)
 {
 Int32 n;
 n = bguc(a, d);
-return (UInt32)bgtk(&((*(DBs.KQDscStatement*)a).c), (UInt32)n);
+return (UInt32)StatementFieldLength(&((*(DBs.KQDscStatement*)a).c), (UInt32)n);
 }
 
 internal static unsafe UInt32 atpg(DBs.KQDscStatement* a, KString* sym)
 {
 bgud((DBs.KDscStatement*)((Byte*)a + 4), sym);
-atov(a, 0);
+StatementParse(a, 0);
 return (UInt32)((*(DBs.KQDscStatement*)a).p);
 }
 
@@ -554,7 +554,7 @@ q = &((*(DBs.KQDscStatement*)a).m);
 // The range is removed before the insert at b, so the insert lands where the removed text began.
 StringDelete(q, (UInt32)b, (UInt32)e);
 StringInsert(q, (UInt32)b, 0, s, 1, 0);
-return atov(a, 0);
+return StatementParse(a, 0);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]

@@ -48,15 +48,15 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Constructs a statement in its block, with the given text or empty, and parses it.</summary>
-    internal static KQDscStatement* atos(KQDscStatement* a, KString* s, int f)
+    internal static KQDscStatement* StatementConstruct(KQDscStatement* a, KString* s, int f)
     {
-        atos(a, f);
+        StatementConstruct(a, f);
         KStrings.Assign(StmKText((byte*)a), s);
-        atov(a, 0);
+        StatementParse(a, 0);
         return a;
     }
 
-    internal static KQDscStatement* atos(KQDscStatement* a, int f)
+    internal static KQDscStatement* StatementConstruct(KQDscStatement* a, int f)
     {
         NativeHeap.Zero((byte*)a, StmSize);
         *(int*)((byte*)a + StmType) = (int)KBaseStatement.StatemntType.kTsComment;
@@ -64,7 +64,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Parses the statement's text: sets its type; false for a line that is no statement.</summary>
-    internal static bool atov(KQDscStatement* a, int f)
+    internal static bool StatementParse(KQDscStatement* a, int f)
     {
         var t = StmParse(KStrings.Text(StmKText((byte*)a)));
         *(int*)((byte*)a + StmType) = (int)t;
@@ -78,12 +78,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Column before field n's first; its last column (0 when there is no field n); its length.</summary>
-    internal static int atmk(KBaseStatement* h, uint n) => StmField((byte*)h - 12, n).b;
-    internal static int atml(KBaseStatement* h, uint n) => StmField((byte*)h - 12, n).e;
-    internal static uint bgtk(KBaseStatement* h, uint n) { var f = StmField((byte*)h - 12, n); return (uint)(f.e - f.b); }
+    internal static int StatementFieldBegin(KBaseStatement* h, uint n) => StmField((byte*)h - 12, n).b;
+    internal static int StatementFieldEnd(KBaseStatement* h, uint n) => StmField((byte*)h - 12, n).e;
+    internal static uint StatementFieldLength(KBaseStatement* h, uint n) { var f = StmField((byte*)h - 12, n); return (uint)(f.e - f.b); }
 
     /// <summary>The text of field n; false when there is none.</summary>
-    internal static bool atnb(KDscStatement* d, uint n, KString* s)
+    internal static bool StatementFieldText(KDscStatement* d, uint n, KString* s)
     {
         byte* stm = (byte*)d - 4;
         var f = StmField(stm, n);
@@ -92,10 +92,10 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static bool atnb(KDscStatement* d, int n, KString* s) => atnb(d, (uint)n, s);
+    internal static bool StatementFieldText(KDscStatement* d, int n, KString* s) => StatementFieldText(d, (uint)n, s);
 
     /// <summary>Removes the character left or right of cursor position p (0-based); returns the new position.</summary>
-    internal static uint atnu(KDscStatement* d, uint p, bool left)
+    internal static uint StatementDeleteChar(KDscStatement* d, uint p, bool left)
     {
         KString* k = StmKText((byte*)d - 4);
         uint c = left ? p : p + 1;
@@ -111,13 +111,13 @@ internal unsafe partial class Module1
     const int StrRAB = 92, RABIdx = 2, RABFrs = 3, RABLst = 4, RABThs = 5;
 
     /// <summary>Writes line s at address adr of buffer b.</summary>
-    internal static void bgtq(KQDBStr* b, uint adr, KString* s, bool bs)
+    internal static void DBStrWriteLine(KQDBStr* b, uint adr, KString* s, bool bs)
     {
         lock (DBStrLines) DBStrLines[((long)b, adr)] = KStrings.Text(s);
     }
 
     /// <summary>Sets the addresses of the lines buffer b holds: first to last, this one current, before the first to read.</summary>
-    internal static void bgtr(KQDBSqO* b, KQDataBase* dbs, uint frs, uint lst, uint ths)
+    internal static void DBStrSetAddresses(KQDBSqO* b, KQDataBase* dbs, uint frs, uint lst, uint ths)
     {
         int* r = (int*)((byte*)b + StrRAB);
         r[RABIdx] = -1;
@@ -127,7 +127,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Steps the RAB to its next address (the first after AccFirst); false past the last or when empty.</summary>
-    internal static bool asfq(KQRAB* rab)
+    internal static bool RabNext(KQRAB* rab)
     {
         int* r = (int*)rab;
         int i = r[RABIdx] + 1;
@@ -138,7 +138,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Reads the line at the buffer's current address into s (empty where none was written).</summary>
-    internal static void aryl(KQDBStr* b, KString* s, bool bs)
+    internal static void DBStrReadLine(KQDBStr* b, KString* s, bool bs)
     {
         string t;
         lock (DBStrLines) DBStrLines.TryGetValue(((long)b, (uint)((int*)((byte*)b + StrRAB))[RABThs]), out t);
@@ -146,7 +146,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Constructs a RAB in block a as a copy of rab (empty for none).</summary>
-    internal static KQRAB* arab(KQRAB* a, KQRAB* rab, int f)
+    internal static KQRAB* RabConstruct(KQRAB* a, KQRAB* rab, int f)
     {
         if (rab == null) NativeHeap.Zero((byte*)a, (uint)sizeof(KQRAB));
         else *a = *rab;
@@ -157,7 +157,7 @@ internal unsafe partial class Module1
     internal static readonly Dictionary<long, (DBsU u, int frs, int lst, int ths)> IpCmdRanges = new Dictionary<long, (DBsU, int, int, int)>();
 
     /// <summary>Takes over the interpreter's command-line range (first, last, this at rab) for unit u.</summary>
-    internal static void bhhw(Cq_rab* rab, DBsU u)
+    internal static void IpSetCmdRange(Cq_rab* rab, DBsU u)
     {
         int* r = (int*)rab;
         lock (IpCmdRanges) IpCmdRanges[(long)rab] = (u, r[0], r[1], r[2]);

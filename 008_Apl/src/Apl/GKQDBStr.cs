@@ -92,7 +92,7 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public bool NextDBA()
         {
-            return Module1.asfq((KQRAB*) ((byte*) this._DBStr + 92));
+            return Module1.RabNext((KQRAB*) ((byte*) this._DBStr + 92));
         }
 
         public unsafe void Requeue(KDBAAry* newdbas)
@@ -106,7 +106,7 @@ namespace Apl
 
         public unsafe void UpdStringInDB(uint adr, KString* s, [MarshalAs(UnmanagedType.U1)] bool bs)
         {
-            Module1.bgtq(this._DBStr, adr, s, bs);
+            Module1.DBStrWriteLine(this._DBStr, adr, s, bs);
         }
         public int DscObjectType()
         {
@@ -115,7 +115,7 @@ namespace Apl
 
         public unsafe void SetRAB(KQDataBase* dbs, uint frs, uint lst, uint ths)
         {
-            Module1.bgtr((KQDBSqO*) this._DBStr, (KQDataBase*) dbs, frs, lst, ths);
+            Module1.DBStrSetAddresses((KQDBSqO*) this._DBStr, (KQDataBase*) dbs, frs, lst, ths);
         }
 
         private void InitInst()

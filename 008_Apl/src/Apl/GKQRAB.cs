@@ -80,7 +80,7 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool NextDBA()
         {
-            return Module1.asfq(this._RAB);
+            return Module1.RabNext(this._RAB);
         }
 
         public unsafe void Requeue(KDBAAry* newdbas)

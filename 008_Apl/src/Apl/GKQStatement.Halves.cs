@@ -65,10 +65,10 @@ namespace Apl
          DBs.KBaseStatement* H = StmBase;
          for (uint f = 1; f <= 256; f++)
          {
-            int e = Module1.atml(H, f);
+            int e = Module1.StatementFieldEnd(H, f);
             if (e <= 0)
                break;
-            int b = Module1.atmk(H, f) + 1;
+            int b = Module1.StatementFieldBegin(H, f) + 1;
             if (chapos + 1 >= b && chapos + 1 <= e)
                return (int)f;
          }
@@ -116,8 +116,8 @@ namespace Apl
          if (fld <= 0)
             return chapos;
          DBs.KBaseStatement* H = StmBase;
-         int b = Module1.atmk(H, (uint)fld) + 1;
-         int e = Module1.atml(H, (uint)fld);
+         int b = Module1.StatementFieldBegin(H, (uint)fld) + 1;
+         int e = Module1.StatementFieldEnd(H, (uint)fld);
          uint np = DeleteFldSec(remove ? b - 1 : b, e);
          _Dirty = true;
          return np;

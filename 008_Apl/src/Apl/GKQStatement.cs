@@ -74,11 +74,11 @@ namespace Apl
             try
             {
                if (temp != null)
-                  _Statement = Module1.atos(temp, s, 1);
+                  _Statement = Module1.StatementConstruct(temp, s, 1);
             }
             catch
             {
-               // If atos throws, the raw buffer has not yet reached _Statement, so it must be
+               // If StatementConstruct throws, the raw buffer has not yet reached _Statement, so it must be
                // freed here or it leaks; the exception is then rethrown.
                Module1.delete((void*)temp);
                throw;
@@ -99,7 +99,7 @@ namespace Apl
             try
             {
                if (temp != null)
-                  _Statement = Module1.atos(temp, 1);
+                  _Statement = Module1.StatementConstruct(temp, 1);
             }
             catch
             {
@@ -389,7 +389,7 @@ namespace Apl
       /// <param name="left"> Löschung nach links</param>
       public unsafe uint RemoveCharAt(uint chapos,[MarshalAs(UnmanagedType.U1)] bool left)
       {
-         return Module1.atnu(StmDsc, chapos, left);
+         return Module1.StatementDeleteChar(StmDsc, chapos, left);
       }
 
       /// <summary>
@@ -549,11 +549,11 @@ namespace Apl
             unsafe
             {
                DBs.KBaseStatement* H = StmBase;
-               // Field numbers start at 1, which is why fld > 0 means a field was found. The atmk
-               // result plus one becomes the begin column and atml the end, giving the same
+               // Field numbers start at 1, which is why fld > 0 means a field was found. The StatementFieldBegin
+               // result plus one becomes the begin column and StatementFieldEnd the end, giving the same
                // inclusive range that the other mark members use.
-               this._SecBgn = Module1.atmk( H, (uint)fld) + 1;
-               this._SecEnd = Module1.atml( H, (uint)fld);
+               this._SecBgn = Module1.StatementFieldBegin( H, (uint)fld) + 1;
+               this._SecEnd = Module1.StatementFieldEnd( H, (uint)fld);
             }
          }
          return retval;
@@ -587,7 +587,7 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool Parse()
       {
-          return Module1.atov(this._Statement, 0);
+          return Module1.StatementParse(this._Statement, 0);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
@@ -662,11 +662,11 @@ namespace Apl
       public unsafe void ReplaceColumns(int b,int e,KString* s)
       {
          KString* adr = (KString*)StmKStr;
-         // The KString is changed in place, then atov(_Statement, 0) is called, the same call
+         // The KString is changed in place, then StatementParse(_Statement, 0) is called, the same call
          // Parse makes, so the type and fields follow the new text.
          Module1.StringDelete(adr, (uint)b, (uint)e);
          Module1.StringInsert(adr, (uint)b, 0, s, 1, 0);
-         Module1.atov( this._Statement, 0);
+         Module1.StatementParse( this._Statement, 0);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
@@ -682,12 +682,12 @@ namespace Apl
       #region Symbol access (in case of QStatement)
       public unsafe int GetNthFldBgn(uint n)
       {
-         return Module1.atmk(StmBase, n);
+         return Module1.StatementFieldBegin(StmBase, n);
       }
 
       public unsafe int GetNthFldEnd(uint n)
       {
-         return Module1.atml(StmBase, n);
+         return Module1.StatementFieldEnd(StmBase, n);
       }
 
       public unsafe DBs.KQDBSym* cSymbol()
@@ -706,17 +706,17 @@ namespace Apl
       {
          DBs.KQDscStatement* H = this._Statement;
          Module1.bgud(StmDsc, s);
-         Module1.atov(H,0);
-         // The length is read after atov, so it reflects the statement as reparsed.
+         Module1.StatementParse(H,0);
+         // The length is read after StatementParse, so it reflects the statement as reparsed.
          return (uint)StmStrLen;
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool GetSymbol(KString* s)
       {
-         // This always reads field number 2 via atnb, the same call GetKSVal makes with a mapped
+         // This always reads field number 2 via StatementFieldText, the same call GetKSVal makes with a mapped
          // field.
-         return Module1.atnb(StmDsc, 2, s);
+         return Module1.StatementFieldText(StmDsc, 2, s);
       }
 
       public unsafe void GetWldSymbol(KString* s)
@@ -874,13 +874,13 @@ namespace Apl
       public unsafe bool GetKSVal(int dsc, KString* s)
       {
           int fld = Module1.bguc(this._Statement, dsc);
-          return Module1.atnb(StmDsc, (uint)fld, s);
+          return Module1.StatementFieldText(StmDsc, (uint)fld, s);
       }
 
       public unsafe uint GetFldSLen(int dsc)
       {
           int fld = Module1.bguc(this._Statement, dsc);
-          return (uint)(Module1.bgtk(StmBase, (uint)fld));
+          return (uint)(Module1.StatementFieldLength(StmBase, (uint)fld));
       }
       #region =====  Zeichenkettfelder  =====
       public override unsafe int GetNthSDsc(uint n)

@@ -38,7 +38,7 @@ namespace Apl
 			try
 			{
                 if (tmpRAB != null)
-				    _CmdRAB = Module1.arab(tmpRAB, rab, 1);
+				    _CmdRAB = Module1.RabConstruct(tmpRAB, rab, 1);
 				else
 					_CmdRAB = null;
 			}
@@ -143,7 +143,7 @@ namespace Apl
 			set { *((int *) BaseIpState + 146) = (int) value;
 				// Setting the current position also pushes the record range starting at the first
 				// field to the native side.
-				Module1.bhhw((Cq_rab *) ((int *) BaseIpState + 144), (DBs.DBsU) 81);
+				Module1.IpSetCmdRange((Cq_rab *) ((int *) BaseIpState + 144), (DBs.DBsU) 81);
 			}
 		}
 		public bool IpError
