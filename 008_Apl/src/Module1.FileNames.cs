@@ -1098,7 +1098,7 @@ internal partial class Module1
 		a->c = l;
 	}
 
-	internal unsafe static int ascm(KADscData* a, byte* dsc)
+	internal unsafe static int DscGetInt(KADscData* a, byte* dsc)
 	{
 		return *ascu(a, dsc);
 	}

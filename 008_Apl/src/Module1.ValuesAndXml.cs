@@ -618,7 +618,7 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ascm(KADscData* a, byte* dsc, int* v)
+    internal static unsafe bool DscGetInt(KADscData* a, byte* dsc, int* v)
     {
         // A null from ascu means the descriptor is absent. In that case *v is left unchanged and
         // false is returned.
@@ -632,7 +632,7 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ascn(KADscData* a, byte* dsc, double* v)
+    internal static unsafe bool DscGetReal(KADscData* a, byte* dsc, double* v)
     {
         double* b = ascv(a, dsc);
         bool r = b != null;
@@ -1135,7 +1135,7 @@ internal partial class Module1 {
         return r == 0u ? 1u << 5 : r;
     }
 
-    internal static unsafe double ascn(KADscData* a, byte* dsc)
+    internal static unsafe double DscGetReal(KADscData* a, byte* dsc)
     {
         // There is no null check here, unlike the bool overload. The descriptor must be present
         // before this is called.

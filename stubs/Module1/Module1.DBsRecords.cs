@@ -41,8 +41,8 @@ internal unsafe partial class Module1
         return (byte*)a;
     }
 
-    internal static KQDBEle* asqz(KQDBEle* a, KIQNamBlk* n, int f) => (KQDBEle*)NewDBRec(a, 1128u, 712u, (KQName*)n);
-    internal static KQDBWkP* ashz(KQDBWkP* a, KQName* n, int f) => (KQDBWkP*)NewDBRec(a, 292u, 12u, n);
+    internal static KQDBEle* KQDBEle_Construct(KQDBEle* a, KIQNamBlk* n, int f) => (KQDBEle*)NewDBRec(a, 1128u, 712u, (KQName*)n);
+    internal static KQDBWkP* KQDBWkP_Construct(KQDBWkP* a, KQName* n, int f) => (KQDBWkP*)NewDBRec(a, 292u, 12u, n);
     internal static KQDBQue* KQDBQue_Construct(KQDBQue* a, KIQNamBlk* n, int f) => (KQDBQue*)NewDBRec(a, 400u, 12u, (KQName*)n);
     internal static KQDBPri* KQDBPri_Construct(KQDBPri* a, KQName* n, int f) => (KQDBPri*)NewDBRec(a, 236u, 0u, n);
     internal static KQDBPrt* KQDBPrt_Construct(KQDBPrt* a, KQName* n, int f) => (KQDBPrt*)NewDBRec(a, 236u, 0u, n);
@@ -53,7 +53,7 @@ internal unsafe partial class Module1
     static readonly KQDBHrc.Maker HrcMaker = KQDBHrc.Make = (a, n) => (KQDBHrc*)NewDBRec(a, 224u, 12u, (KQName*)n);
 
     /// <summary>The dialog page name of a DB object: "Dialog" and its data type (its unit and type kept).</summary>
-    internal static void bgrm(KIQNamBlk* a, KQName* b)
+    internal static void DBObjDialogName(KIQNamBlk* a, KQName* b)
     {
         KStrings.AssignQName(b, (KQName*)a);
         KStrings.Set((KString*)((byte*)b + 12), "Dialog" + GetDataType(b));

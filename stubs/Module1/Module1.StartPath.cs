@@ -8,10 +8,10 @@ using OCAS;
 internal unsafe partial class Module1
 {
     /// <summary>A new, empty CAD session; its documents are kept by GSessionPtrX.</summary>
-    internal static KOCXDESession* bidc() => (KOCXDESession*)@new((uint)sizeof(KOCXDESession));
+    internal static KOCXDESession* NewCadSession() => (KOCXDESession*)@new((uint)sizeof(KOCXDESession));
 
     /// <summary>Constructs a DB string buffer (the command buffer) in its zeroed block: empty.</summary>
-    internal static KQDBStr* arca(KQDBStr* a, int p1, int p2)
+    internal static KQDBStr* KQDBStr_Construct(KQDBStr* a, int p1, int p2)
     {
         NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBStr));
         return a;
@@ -21,28 +21,28 @@ internal unsafe partial class Module1
     internal static readonly System.Collections.Generic.HashSet<DBsU> ReadOnlyUnits = new System.Collections.Generic.HashSet<DBsU>();
 
     /// <summary>Whether DB unit u of the table is read-only (DB views ask on selection, label edit and drop).</summary>
-    internal static bool bijz(KQDataBaseTable* t, DBsU u) => ReadOnlyUnits.Contains(u);
+    internal static bool DBsUnitIsReadOnly(KQDataBaseTable* t, DBsU u) => ReadOnlyUnits.Contains(u);
 
     /// <summary>Number of items in the paste buffer (an array: count at +4); none while no buffer exists.</summary>
-    internal static uint bikb(int buf) => buf == 0 ? 0u : *(uint*)((uint)buf + 4);
+    internal static uint PasteBufferCount(int buf) => buf == 0 ? 0u : *(uint*)((uint)buf + 4);
 
     /// <summary>Constructs an actual-points buffer (the measuring page's visual points) in its zeroed block: empty.</summary>
-    internal static K3DActPts* avdg(K3DActPts* a, uint p1, uint p2)
+    internal static K3DActPts* ActPtsConstruct(K3DActPts* a, uint p1, uint p2)
     {
         NativeHeap.Zero((byte*)a, (uint)sizeof(K3DActPts));
         return a;
     }
 
     /// <summary>Constructs a DB object record (by unit and name, or by qualified name) in its zeroed block: empty.</summary>
-    internal static KQDBUVS* avmj(KQDBUVS* a, DBsU u, byte* name, int i, int p4) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
-    internal static KQDBUVS* avmj(KQDBUVS* a, DBsU u, KString* name, int i, int p4) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
-    internal static KQDBUVS* avmj(KQDBUVS* a, KQName* name, int p2) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
+    internal static KQDBUVS* KQDBUVS_Construct(KQDBUVS* a, DBsU u, byte* name, int i, int p4) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
+    internal static KQDBUVS* KQDBUVS_Construct(KQDBUVS* a, DBsU u, KString* name, int i, int p4) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
+    internal static KQDBUVS* KQDBUVS_Construct(KQDBUVS* a, KQName* name, int p2) { NativeHeap.Zero((byte*)a, (uint)sizeof(KQDBUVS)); return a; }
 
     /// <summary>Field values of descriptor records by (record, descriptor), as the kernel kept them in the record.</summary>
     static readonly System.Collections.Generic.Dictionary<(long, int), double> DscValues = new System.Collections.Generic.Dictionary<(long, int), double>();
 
     /// <summary>Reads an int field; false when the record holds no value for the descriptor.</summary>
-    internal static bool ascm(KADscData* d, int dsc, int* v)
+    internal static bool DscGetInt(KADscData* d, int dsc, int* v)
     {
         double r;
         lock (DscValues) { if (!DscValues.TryGetValue(((long)d, dsc), out r)) return false; }
@@ -51,7 +51,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Reads a real field; false when the record holds no value for the descriptor.</summary>
-    internal static bool ascn(KADscData* d, int dsc, double* v)
+    internal static bool DscGetReal(KADscData* d, int dsc, double* v)
     {
         double r;
         double* f = RecField(d, dsc);
@@ -61,9 +61,9 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static bool ascq(KADscData* d, int dsc, int v) { lock (DscValues) DscValues[((long)d, dsc)] = v; return true; }
+    internal static bool DscSetInt(KADscData* d, int dsc, int v) { lock (DscValues) DscValues[((long)d, dsc)] = v; return true; }
 
-    internal static bool ascr(KADscData* d, int dsc, double v)
+    internal static bool DscSetReal(KADscData* d, int dsc, double v)
     {
         double* f = RecField(d, dsc);
         if (f != null) { *f = v; return true; }

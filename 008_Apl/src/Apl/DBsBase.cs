@@ -126,25 +126,25 @@ namespace Apl
         {
             // The value getters and setters forward the descriptor index to the native object and
             // return its success flag unchanged.
-            return Module1.ascm(this.DscData, dsc, v);
+            return Module1.DscGetInt(this.DscData, dsc, v);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool GetRVal(int dsc, double* v)
         {
-            return Module1.ascn(this.DscData, dsc, v);
+            return Module1.DscGetReal(this.DscData, dsc, v);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetIVal(int dsc, int v)
         {
-            return Module1.ascq(this.DscData, dsc, v);
+            return Module1.DscSetInt(this.DscData, dsc, v);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetRVal(int dsc, double v)
         {
-            return Module1.ascr(this.DscData, dsc, v);
+            return Module1.DscSetReal(this.DscData, dsc, v);
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace Apl
                 {
                     if (mem != null)
                     {
-                        wkp = Module1.ashz(mem, n, 1);
+                        wkp = Module1.KQDBWkP_Construct(mem, n, 1);
                     }
                     initialized = true;
                 }
@@ -367,7 +367,7 @@ namespace Apl
                 {
                     if (mem != null)
                     {
-                        ele = Module1.asqz(mem, (KIQNamBlk*)n, 1);
+                        ele = Module1.KQDBEle_Construct(mem, (KIQNamBlk*)n, 1);
                     }
                     initialized = true;
                 }

@@ -116,7 +116,7 @@ namespace Apl
 
         public override unsafe bool GetDialogPageName(DBs.KQName *dlpnam)
         {
-            Module1.bgrm((DBs.KIQNamBlk*)((byte*)_obj + 4), dlpnam);
+            Module1.DBObjDialogName((DBs.KIQNamBlk*)((byte*)_obj + 4), dlpnam);
             return true;
         }
         public override unsafe bool GetMaskName(KString* m, int *i)

@@ -27,7 +27,7 @@ namespace Apl
             {
                 if (a != null)
                 {
-                    b = Module1.arca(a, 0, 1);
+                    b = Module1.KQDBStr_Construct(a, 0, 1);
                     c = true;
                 }
                 else

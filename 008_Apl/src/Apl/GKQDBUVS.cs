@@ -23,7 +23,7 @@ namespace Apl
 				KQDBUVS* obj;
 				try {
 					if (ptr != null) {
-						obj = Module1.avmj(ptr, u, n, i, 1);
+						obj = Module1.KQDBUVS_Construct(ptr, u, n, i, 1);
 					} else {
 						obj = null;
 					}
@@ -48,7 +48,7 @@ namespace Apl
 				KQDBUVS* obj;
 				try {
 					if (ptr != null) {
-						obj = Module1.avmj(ptr, u, n, i, 1);
+						obj = Module1.KQDBUVS_Construct(ptr, u, n, i, 1);
 					} else {
 						obj = null;
 					}
@@ -69,7 +69,7 @@ namespace Apl
 				KQDBUVS* obj;
 				try {
 					if (ptr != null) {
-						obj = Module1.avmj(ptr, n, 1);
+						obj = Module1.KQDBUVS_Construct(ptr, n, 1);
 					} else {
 						obj = null;
 					}

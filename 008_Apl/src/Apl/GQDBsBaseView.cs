@@ -86,12 +86,12 @@ namespace Apl
 		public virtual uint			BufferedMarkedItems { get { return (uint) _MarkedItemsBuffer.Count; } }
 		public virtual bool			MarkedItemsBufferEmpty { get { return BufferedMarkedItems == 0; } }
 		public virtual bool			PasteEmpty { get { return ItemsToPaste == 0; } }
-		public virtual unsafe uint	ItemsToPaste { get { return (uint) Module1.bikb(*((int *) Module1.GetDataBaseTable() + 28)); } }
+		public virtual unsafe uint	ItemsToPaste { get { return (uint) Module1.PasteBufferCount(*((int *) Module1.GetDataBaseTable() + 28)); } }
 		public virtual unsafe bool	IsReadOnly
 		{
 			get
 			{
-				return Module1.bijz(Module1.GetDataBaseTable(), GetUnit());
+				return Module1.DBsUnitIsReadOnly(Module1.GetDataBaseTable(), GetUnit());
 			}
 		}
 		public DBs.DBsU				DBsUnit { get { return GetUnit(); } }
@@ -300,7 +300,7 @@ namespace Apl
 			GSysTreeNode		nd = ea.Node as GSysTreeNode;
 			GQDBsNameDataNode	dNd = nd != null ? nd.NodeData as GQDBsNameDataNode : null;
 			// Only object names in writable units may be renamed.
-			if (dNd == null || Module1.bijz(Module1.GetDataBaseTable(), dNd.Unit))
+			if (dNd == null || Module1.DBsUnitIsReadOnly(Module1.GetDataBaseTable(), dNd.Unit))
 				ea.CancelEdit = true;
 
 			base.OnBeforeLabelEdit(ea);
@@ -321,7 +321,7 @@ namespace Apl
 				acd = ActionCode.AcCodeDsb;
 			else
 			{
-				if (Module1.bijz(Module1.GetDataBaseTable(), unit))
+				if (Module1.DBsUnitIsReadOnly(Module1.GetDataBaseTable(), unit))
 					acd = ActionCode.AcCodeDsb;
 			}
 			return acd;

@@ -63,7 +63,7 @@ namespace Apl
 			// a copy with Ctrl held.
 			if ((ea.KeyState & 8) == 0 && ft.Unit == tUnit)
 				return false;
-			return !Module1.bijz(Module1.GetDataBaseTable(), tUnit);
+			return !Module1.DBsUnitIsReadOnly(Module1.GetDataBaseTable(), tUnit);
 		}
 
 		public void DeSelectAll()
@@ -79,7 +79,7 @@ namespace Apl
 			// The view becomes the top view before the check, so the read-only test uses this
 			// view's unit.
 			SetTop();
-			if (! Module1.bijz(Module1.GetDataBaseTable(), _TopDBsU))
+			if (! Module1.DBsUnitIsReadOnly(Module1.GetDataBaseTable(), _TopDBsU))
 			{
 				UpdateView();
 			}

@@ -219,13 +219,13 @@ namespace Apl
             {
                 this.ExecStateFromXmlDoc(xml);
             }
-            // The 160-byte native block is freed here only if avdg throws. After that, _actpts
+            // The 160-byte native block is freed here only if ActPtsConstruct throws. After that, _actpts
             // owns it.
             K3DActPts* mem = (K3DActPts*)Module1.@new(160U);
             Boolean constructed = false;
             try
             {
-                _actpts = (mem != null) ? Module1.avdg(mem, 0U, 1U) : null;
+                _actpts = (mem != null) ? Module1.ActPtsConstruct(mem, 0U, 1U) : null;
                 constructed = true;
             }
             finally

@@ -37,7 +37,7 @@ namespace GCad {
     public GSession () {
       // Every document query in this class goes through this native session pointer, so it must be
       // set before any other member runs.
-      _Documents = Module1.bidc();
+      _Documents = Module1.NewCadSession();
 
       // Files are looked up last in the install folder plus "Examples\Cad\".
       _Files = new GDefaultFiles();      
