@@ -1202,7 +1202,7 @@ internal partial class Module1
     /// <param name="a">Type: ay *</param>
     internal static unsafe uint AyIndexFromStart(ay* a) 
     {
-      return baew(a ,0);
+      return StringArrayTruncate(a ,0);
     }
 
     /// <returns>Type: System.UInt32</returns>

@@ -778,7 +778,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe GSys.GXmlElement QNameToXml(DBs.KQName* n) {
-		return GSys.GXmlElement.TopFromString(arst(n));
+		return GSys.GXmlElement.TopFromString(DBsXmlText(n));
 	}
 
 	internal static void InitSqrt2Third() {

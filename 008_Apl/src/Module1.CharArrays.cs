@@ -1365,7 +1365,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint bghc(DBs.KQName* n, GSys.GSysTextListBox box)
     {
-        GSys.GXmlElement gxmlElement = GSys.GXmlElement.TopKwdFromString(Module1.arst(n), "ItemList");
+        GSys.GXmlElement gxmlElement = GSys.GXmlElement.TopKwdFromString(Module1.DBsXmlText(n), "ItemList");
         uint result;
         if ((object)gxmlElement == null)
         {
@@ -1401,7 +1401,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe GSys.GXmlElement bghf(DBs.KQName* n)
     {
-        GSys.GXmlElement gxmlElement = GSys.GXmlElement.TopFromString(Module1.arst(n));
+        GSys.GXmlElement gxmlElement = GSys.GXmlElement.TopFromString(Module1.DBsXmlText(n));
         GSys.GXmlElement result;
         if ((object)gxmlElement == null)
         {
@@ -1846,7 +1846,7 @@ internal partial class Module1
         KState* state = (KState*)b;
         DrareNoClassId classId = (DrareNoClassId)40962;
         Facility facility = (Facility)40960;
-        Module1.aqsg(state, 39u, (uint)a, (ErrSevCode)4, classId, facility);
+        Module1.StateAddError(state, 39u, (uint)a, (ErrSevCode)4, classId, facility);
     }
 
     internal static unsafe void bgku(KQIpArgs* b, int a)
@@ -1854,7 +1854,7 @@ internal partial class Module1
         KState* state = (KState*)b;
         DrareNoClassId classId = (DrareNoClassId)40962;
         Facility facility = (Facility)40960;
-        Module1.aqsg(state, 40u, (uint)a, (ErrSevCode)4, classId, facility);
+        Module1.StateAddError(state, 40u, (uint)a, (ErrSevCode)4, classId, facility);
     }
 
     internal static void bgkv()

@@ -1080,12 +1080,12 @@ atjh(KFile* a, uint ep) {
     // The count at 28 is reset to 0 after the release so that a second call does not release the
     // same buffer again.
     if ((((byte)t)) != 0) {
-        arlv(((be*)((byte*)(((void*)a)) + 8)), 0);
+        ListTruncate(((be*)((byte*)(((void*)a)) + 8)), 0);
         *(int*)((byte*)(((void*)a)) + 28) = 0;
     };
-    // The Win32 error is read after the buffer release, so arlv must not change the thread's last
+    // The Win32 error is read after the buffer release, so ListTruncate must not change the thread's last
     // error or the reported code will be wrong.
     int ec = GetLastW32Error();
-    aqsg(((KState*)a), ec, ep, ((ErrSevCode)4), ((DrareNoClassId)57399), ((Facility)61440));
+    StateAddError(((KState*)a), ec, ep, ((ErrSevCode)4), ((DrareNoClassId)57399), ((Facility)61440));
 }
 }

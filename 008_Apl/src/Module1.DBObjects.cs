@@ -126,7 +126,7 @@ internal partial class Module1
 		}
 		if (result != 0)
 		{
-			Module1.arlv((be*)((byte*)self + 8), 0u);
+			Module1.ListTruncate((be*)((byte*)self + 8), 0u);
 			*(int*)((byte*)self + 28) = 0;
 		}
 		return Module1.GetLastW32Error();
@@ -134,7 +134,7 @@ internal partial class Module1
 
 	internal unsafe static void SetError(KWinState* self, int ec, uint ep, ErrSevCode sv, DrareNoClassId cl)
 	{
-		Module1.aqsg((KState*)self, ec, ep, sv, cl, Facility.Facility_Root);
+		Module1.StateAddError((KState*)self, ec, ep, sv, cl, Facility.Facility_Root);
 	}
 
 	internal unsafe static void SetWin32Error(KWinState* self, uint ep)
@@ -142,7 +142,7 @@ internal partial class Module1
 		// The error code comes from ResetAndGetLastError, so the state is cleared before it is
 		// recorded with Win32 facility and severity c.
 		int ec = Module1.ResetAndGetLastError(self);
-		Module1.aqsg((KState*)self, ec, ep, ErrSevCode.ErrSevCode_c, DrareNoClassId.DrareNoClassId_KWinState, Facility.Facility_Win32);
+		Module1.StateAddError((KState*)self, ec, ep, ErrSevCode.ErrSevCode_c, DrareNoClassId.DrareNoClassId_KWinState, Facility.Facility_Win32);
 	}
 
 	internal unsafe static KFileName* Assign(KFileName* self, KFileName* other)
@@ -159,7 +159,7 @@ internal partial class Module1
 		}
 		if (result != 0)
 		{
-			Module1.arlv((be*)((byte*)self + 8), 0u);
+			Module1.ListTruncate((be*)((byte*)self + 8), 0u);
 			*(int*)((byte*)self + 28) = 0;
 		}
 		KFileName* ptr;
@@ -204,12 +204,12 @@ internal partial class Module1
 		}
 		if (result != 0)
 		{
-			Module1.arlv((be*)((byte*)self + 8), 0u);
+			Module1.ListTruncate((be*)((byte*)self + 8), 0u);
 			*(int*)((byte*)self + 28) = 0;
 		}
 		// Same reset sequence as ResetAndGetLastError, recorded under the KFileName class id.
 		int ec = Module1.GetLastW32Error();
-		Module1.aqsg((KState*)self, ec, ep, ErrSevCode.ErrSevCode_c, DrareNoClassId.DrareNoClassId_KFileName, Facility.Facility_Win32);
+		Module1.StateAddError((KState*)self, ec, ep, ErrSevCode.ErrSevCode_c, DrareNoClassId.DrareNoClassId_KFileName, Facility.Facility_Win32);
 	}
 
 	/// <summary>
@@ -1012,7 +1012,7 @@ internal partial class Module1
 
 	internal unsafe static uint Release(be* self)
 	{
-		return Module1.arlv(self, 0u);
+		return Module1.ListTruncate(self, 0u);
 	}
 
 	internal unsafe static uint GetCount(bf* self)

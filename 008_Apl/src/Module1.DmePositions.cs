@@ -1088,7 +1088,7 @@ internal partial class Module1
 
 	internal unsafe static void SetArgumentError(KQIpArgs* args, int index)
 	{
-		aqsg((KState*)args, 23, (uint)index, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
+		StateAddError((KState*)args, 23, (uint)index, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
 	}
 
 	internal unsafe static bool NameEqual(DBs.KQDBsName* dbsName, DBs.KQName* n)
@@ -1122,14 +1122,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Calls bhhd when force is set or when the flag byte at offset 321 is set; otherwise it does
+	/// Calls DmeClearErrors when force is set or when the flag byte at offset 321 is set; otherwise it does
 	/// nothing.
 	/// </summary>
 	internal unsafe static void FlushEngine(KQDMEXeEng* engine, bool force)
 	{
 		if (force || *(byte*)((byte*)engine + 321L) != 0)
 		{
-			bhhd(engine);
+			DmeClearErrors(engine);
 		}
 	}
 

@@ -333,7 +333,7 @@ internal partial class Module1
 		{
 			// The error is recorded before the offending name is attached, so the name ends up on
 			// the error that was just set.
-			aqsg((KState*)a, 3u, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.IoDevice);
+			StateAddError((KState*)a, 3u, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.IoDevice);
 			atqz((KState*)a, (a != null) ? ((KString*)(&a->U21.DirNamQv)) : null);
 		}
 		return result;
@@ -534,7 +534,7 @@ internal partial class Module1
 		bool num = bhsp((a != null) ? ((KString*)(&a->U21.DirNamQv)) : null);
 		if (!num)
 		{
-			aqsg((KState*)a, 123u, 2u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.IoDevice);
+			StateAddError((KState*)a, 123u, 2u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.IoDevice);
 			atqz((KState*)a, (a != null) ? ((KString*)(&a->U21.DirNamQv)) : null);
 		}
 		return num;
@@ -548,7 +548,7 @@ internal partial class Module1
 		bool num = baoj((a != null) ? ((KString*)(&a->U21.DirNamQv)) : null);
 		if (!num)
 		{
-			aqsg((KState*)a, 123u, 3u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.IoDevice);
+			StateAddError((KState*)a, 123u, 3u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.IoDevice);
 			atqz((KState*)a, (a != null) ? ((KString*)(&a->U21.DirNamQv)) : null);
 		}
 		return num;

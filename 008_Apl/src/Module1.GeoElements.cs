@@ -154,19 +154,19 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void aukk(KQIpArgs* args, int code)
     {
-        aqsg((KState*)args, 13, (uint)code, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
+        StateAddError((KState*)args, 13, (uint)code, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
         return;
     }
 
     internal static unsafe void aukl(KQIpArgs* args, int code)
     {
-        aqsg((KState*)args, 3, (uint)code, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
+        StateAddError((KState*)args, 3, (uint)code, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
         return;
     }
 
     internal static unsafe void aukm(KQIpArgs* args, int code)
     {
-        aqsg((KState*)args, 29, (uint)code, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
+        StateAddError((KState*)args, 29, (uint)code, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
         return;
     }
 

@@ -307,7 +307,7 @@ internal partial class Module1 {
         // On an illegal name the error is recorded on the state first, and the offending name is
         // then attached, so the report carries the name.
         if (!isLegal) {
-            aqsg((KState*)state, 2, 0U, ErrSevCode.Fatal, DrareNoClassId.KQWzPolyLineSlotDC, Facility.ACP);
+            StateAddError((KState*)state, 2, 0U, ErrSevCode.Fatal, DrareNoClassId.KQWzPolyLineSlotDC, Facility.ACP);
             if (state != null) {
                 errName = (KFileName*)((nint)state + (nint)32U);
             }
@@ -320,7 +320,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void awuz(KFileName* state, int ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac) {
-        aqsg((KState*)state, ec, ep, sv, cl, fac);
+        StateAddError((KState*)state, ec, ep, sv, cl, fac);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -910,7 +910,7 @@ internal unsafe partial class Module1
         // The file name is fixed, so each export overwrites the previous file in the user XML
         // directory.
         string path = GetGEnv().AplUserXmlDirString()+"RadSpeedAccelTable.xml";
-        root = GSys.GXmlElement.TopFromString(arst(xmlnam));
+        root = GSys.GXmlElement.TopFromString(DBsXmlText(xmlnam));
         int found;
         // When the XML string does not parse to a root element, the method returns false and
         // writes no file and no path.

@@ -583,7 +583,7 @@ unsafe partial class Module1
     /// </summary>
     internal static void atyg(KQIpArgs* args, int n)
     {
-        aqsg((KState*)args, 14, (uint)n, ErrSevCode.ErrSevCode_error, (DrareNoClassId)40962, Facility.FacilityQcommon);
+        StateAddError((KState*)args, 14, (uint)n, ErrSevCode.ErrSevCode_error, (DrareNoClassId)40962, Facility.FacilityQcommon);
     }
     /// <summary>
     /// bgva runs first, using the ints at +8 and +4 and the RAB at +12. The result is then taken

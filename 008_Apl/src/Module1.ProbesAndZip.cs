@@ -1583,8 +1583,8 @@ partial class Module1 : object
 
     internal unsafe static void aynw(KQIpArgs* b, int a)
     {
-        // Sets state code 21 with severity 4 and the given value, via aqsg.
-        Module1.aqsg((KState*)b, 21, (uint)a, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
+        // Sets state code 21 with severity 4 and the given value, via StateAddError.
+        Module1.StateAddError((KState*)b, 21, (uint)a, (ErrSevCode)4, (DrareNoClassId)40962, (Facility)40960);
     }
 
     internal static void aynx()

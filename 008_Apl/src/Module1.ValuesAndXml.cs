@@ -190,12 +190,12 @@ internal partial class Module1 {
 
     internal static unsafe void arvu(KQIpArgs* a, int ep)
     {
-        aqsg((KState*)a, 17, (uint)ep, ErrSevCode.ec_Error, DrareNoClassId.QIPapiClt, Facility.fac_MWz);
+        StateAddError((KState*)a, 17, (uint)ep, ErrSevCode.ec_Error, DrareNoClassId.QIPapiClt, Facility.fac_MWz);
     }
 
     internal static unsafe void arvv(KQIpArgs* a, int ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac)
     {
-        aqsg((KState*)a, ec, ep, sv, cl, fac);
+        StateAddError((KState*)a, ec, ep, sv, cl, fac);
     }
 
     /// <summary>
@@ -443,7 +443,7 @@ internal partial class Module1 {
 
     internal static unsafe void arza(KQIpArgs* a, int ep)
     {
-        aqsg((KState*)a, 31, (uint)ep, ErrSevCode.ec_Error, DrareNoClassId.QIPapiClt, Facility.fac_MWz);
+        StateAddError((KState*)a, 31, (uint)ep, ErrSevCode.ec_Error, DrareNoClassId.QIPapiClt, Facility.fac_MWz);
     }
 
     /// <summary>
@@ -817,7 +817,7 @@ internal partial class Module1 {
 
     internal static unsafe void aseb(KQIpArgs* a, int ep)
     {
-        aqsg((KState*)a, 18, (uint)ep, ErrSevCode.ec_Error, DrareNoClassId.QIPapiClt, Facility.fac_MWz);
+        StateAddError((KState*)a, 18, (uint)ep, ErrSevCode.ec_Error, DrareNoClassId.QIPapiClt, Facility.fac_MWz);
     }
 
     internal static void asec()

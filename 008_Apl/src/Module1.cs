@@ -178,7 +178,7 @@ unsafe partial class Module1
 
 	static internal void StringArrayAppend(KStringAry* array,KString* s)
 	{
-		arlj((ay*)(array),s);
+		StringArrayAdd((ay*)(array),s);
 	}
 
 	/// <summary>
@@ -217,7 +217,7 @@ unsafe partial class Module1
 		// is then reset to 0 so StateIsOk holds again.
 		if(*(int*)((long)state+28)!=0)
 		{
-			arlv((be*)((long)state+8),0u);
+			ListTruncate((be*)((long)state+8),0u);
 			*(int*)((long)state+28) = 0;
 		}
 	}
@@ -227,7 +227,7 @@ unsafe partial class Module1
 		*(sbyte*)((long)state+5) = 0;
 		if(*(int*)((long)state+28)!=0)
 		{
-			arlv((be*)((long)state+8),0u);
+			ListTruncate((be*)((long)state+8),0u);
 			*(int*)((long)state+28) = 0;
 		}
 	}
@@ -239,7 +239,7 @@ unsafe partial class Module1
 
 	static internal void SetStateError(KState* state,int ec,uint eid,ErrSevCode sv,DrareNoClassId cl)
 	{
-		aqsg(state,ec,eid,sv,cl,(Facility)0);
+		StateAddError(state,ec,eid,sv,cl,(Facility)0);
 	}
 
 	/// <summary>

@@ -7,7 +7,7 @@ using System;
 internal unsafe partial class Module1
 {
     /// <summary>Appends a copy of s to the string array a.</summary>
-    internal static void arlj(ay* a, KString* s)
+    internal static void StringArrayAdd(ay* a, KString* s)
     {
         byte* p = (byte*)a;
         uint n = *(uint*)(p + 12), cap = *(uint*)(p + 16);
@@ -29,7 +29,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Cuts the string array a down to n strings; returns the count.</summary>
-    internal static uint baew(ay* a, int n)
+    internal static uint StringArrayTruncate(ay* a, int n)
     {
         byte* p = (byte*)a;
         uint c = *(uint*)(p + 12);
@@ -44,20 +44,20 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The XML text the DB keeps under the name's text ("" when there is none).</summary>
-    internal static GSys.GSysString arst(DBs.KQName* n)
+    internal static GSys.GSysString DBsXmlText(DBs.KQName* n)
     {
         GSys.GXmlElement x = GSys.GSysDllStatic.Static.DBsMgr.GetXml(KStrings.Text((KString*)((byte*)n + 12)), null);
         return new GSys.GSysString(x == null ? "" : x.XmlEle.OuterXml);
     }
 
     /// <summary>Clears the device engine's errors: nothing is left to redo.</summary>
-    internal static void bhhd(KQDMEXeEng* e) => e->_Redo = false;
+    internal static void DmeClearErrors(KQDMEXeEng* e) => e->_Redo = false;
 
     /// <summary>
     /// Records an error in the state: a record (laid out by InitError) appended to the state's error
     /// list, and the state's severity raised to sv.
     /// </summary>
-    internal static void aqsg(KState* s, int ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac)
+    internal static void StateAddError(KState* s, int ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac)
     {
         byte* p = (byte*)s;
         uint n = *(uint*)(p + 12);
@@ -71,15 +71,15 @@ internal unsafe partial class Module1
         RaiseSeverity(s, sv);
     }
 
-    internal static void aqsg(KState* s, uint ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac) => aqsg(s, (int)ec, ep, sv, cl, fac);
+    internal static void StateAddError(KState* s, uint ec, uint ep, ErrSevCode sv, DrareNoClassId cl, Facility fac) => StateAddError(s, (int)ec, ep, sv, cl, fac);
 
     /// <summary>Cuts the list a (records at +0, count at +4) down to n records; returns the count.</summary>
-    internal static uint arlv(be* a, uint n)
+    internal static uint ListTruncate(be* a, uint n)
     {
         uint* c = (uint*)((byte*)a + 4);
         if (*c > n) *c = n;
         return *c;
     }
 
-    internal static void arlv(be* a, int n) => arlv(a, (uint)n);
+    internal static void ListTruncate(be* a, int n) => ListTruncate(a, (uint)n);
 }

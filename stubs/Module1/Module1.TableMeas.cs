@@ -29,12 +29,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Constructs an evaluation record: empty, or a copy of another one.</summary>
-    internal static KQDBEva* aspz(KQDBEva* a, KQRAB* rab, int f) => NewRec(a, (KQDBEva*)null, EvaReals);
-    internal static KQDBEva* aspz(KQDBEva* a, KQDBEva* b, int f) => NewRec(a, b, EvaReals);
+    internal static KQDBEva* KQDBEva_Construct(KQDBEva* a, KQRAB* rab, int f) => NewRec(a, (KQDBEva*)null, EvaReals);
+    internal static KQDBEva* KQDBEva_Construct(KQDBEva* a, KQDBEva* b, int f) => NewRec(a, b, EvaReals);
 
     /// <summary>Constructs a nominal-point record: empty, or a copy of another one.</summary>
-    internal static KQDBNPt* asok(KQDBNPt* a, KQDataBase* dbs, int f) => NewRec(a, (KQDBNPt*)null, NPtReals);
-    internal static KQDBNPt* asok(KQDBNPt* a, KQDBNPt* b, int f)
+    internal static KQDBNPt* KQDBNPt_Construct(KQDBNPt* a, KQDataBase* dbs, int f) => NewRec(a, (KQDBNPt*)null, NPtReals);
+    internal static KQDBNPt* KQDBNPt_Construct(KQDBNPt* a, KQDBNPt* b, int f)
     {
         NewRec(a, b, NPtReals);
         foreach (int dsc in NPtReals) *NPtField(a, dsc) = *NPtField(b, dsc);
@@ -58,8 +58,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Sets and compares the evaluation symbol name of a record.</summary>
-    internal static void atkq(KQBaseEva* e, KString* s) { lock (EsyNames) EsyNames[(long)e] = KStrings.Text(s); }
-    internal static bool atkr(KQBaseEva* e, KString* s) { lock (EsyNames) return EsyNames.TryGetValue((long)e, out string n) && n == KStrings.Text(s); }
+    internal static void EvaSetEsyName(KQBaseEva* e, KString* s) { lock (EsyNames) EsyNames[(long)e] = KStrings.Text(s); }
+    internal static bool EvaEsyNameEquals(KQBaseEva* e, KString* s) { lock (EsyNames) return EsyNames.TryGetValue((long)e, out string n) && n == KStrings.Text(s); }
 
     /// <summary>The evaluation symbol name of a record into s (empty when it has none).</summary>
     internal static void EvaEsyName(KQBaseEva* e, KString* s) { string n; lock (EsyNames) EsyNames.TryGetValue((long)e, out n); KStrings.Set(s, n); }

@@ -44,7 +44,7 @@ namespace Apl.Tests
         {
             KStringAry* a = (KStringAry*)Module1.@new(64);
             foreach (string t in s)
-                Module1.arlj((ay*)a, KStr(t));
+                Module1.StringArrayAdd((ay*)a, KStr(t));
             return a;
         }
 

@@ -632,7 +632,7 @@ namespace Apl
 		/// <summary>Reports in the interpreter state that no relational data base is connected.</summary>
 		internal static unsafe void RaiseRelDBsNotConnected(KState* state)
 		{
-			Module1.aqsg(state, (uint)Errors.RelDBsNotConnected, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.DATABASE);
+			Module1.StateAddError(state, (uint)Errors.RelDBsNotConnected, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.DATABASE);
 		}
 
 		/// <summary>Reports the last data-base error in the interpreter state; true when there was none.</summary>
@@ -640,7 +640,7 @@ namespace Apl
 		{
 			if (_ErrorCode == 0)
 				return true;
-			Module1.aqsg(state, (uint)_ErrorCode, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.DATABASE);
+			Module1.StateAddError(state, (uint)_ErrorCode, 0u, ErrSevCode.Error, DrareNoClassId.IoError, Facility.DATABASE);
 			return false;
 		}
 

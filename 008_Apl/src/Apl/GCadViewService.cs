@@ -1215,7 +1215,7 @@ namespace Apl
 			// the next call.
 			if (*(((int*)filnam) + 7) != 0)
 			{
-				Module1.arlv((be*) ((int) filnam + 8), 0u);
+				Module1.ListTruncate((be*) ((int) filnam + 8), 0u);
 				*(int*)((int) filnam + 28) = 0;
 			}
 			return rc;

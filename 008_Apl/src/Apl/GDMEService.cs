@@ -15,7 +15,7 @@ namespace Apl
         {
             KQDMEXeEng* cm = Module1.DME();
             if (cm->_Redo)
-                Module1.bhhd(cm);
+                Module1.DmeClearErrors(cm);
         }
 
         // There is no measuring device here: positions and names are unknown (null), and every

@@ -30,7 +30,7 @@ namespace Apl
             // leaves _eva null instead.
             try
             {
-                _eva = (eva != null) ? Module1.aspz(eva, rab, 1) : null;
+                _eva = (eva != null) ? Module1.KQDBEva_Construct(eva, rab, 1) : null;
             }
             catch
             {
@@ -44,7 +44,7 @@ namespace Apl
             KQDBEva* eva = (KQDBEva*)Module1.@new(132u);
             try
             {
-                _eva = (eva != null) ? Module1.aspz(eva, (KQRAB*)null, 1) : null;
+                _eva = (eva != null) ? Module1.KQDBEva_Construct(eva, (KQRAB*)null, 1) : null;
             }
             catch
             {
@@ -74,7 +74,7 @@ namespace Apl
             KQDBEva* copy;
             try
             {
-                copy = (_b != null) ? Module1.aspz(_b, _eva, 1) : null;
+                copy = (_b != null) ? Module1.KQDBEva_Construct(_b, _eva, 1) : null;
             }
             catch
             {
@@ -143,11 +143,11 @@ namespace Apl
 		}
 		public unsafe bool SameEsyNameStr(KString* s)
 		{
-			return Module1.atkr(&(_eva->Nbase), s) ;
+			return Module1.EvaEsyNameEquals(&(_eva->Nbase), s) ;
 		}
 		public unsafe void SetEsyNameStr(KString* s)
 		{
-			Module1.atkq(&(_eva->Nbase), s) ;
+			Module1.EvaSetEsyName(&(_eva->Nbase), s) ;
 		}
 		public unsafe void CopyActToNom()
 		{
@@ -265,7 +265,7 @@ namespace Apl
 		    KQDBNPt *npt = (KQDBNPt*)Module1.@new(172u); 
 			try
 			{
-				_npt = (npt != null) ? Module1.asok(npt,dbs,1) : null ;
+				_npt = (npt != null) ? Module1.KQDBNPt_Construct(npt,dbs,1) : null ;
 			}
 			catch
 			{
@@ -279,7 +279,7 @@ namespace Apl
 			KQDBNPt *npt = (KQDBNPt*)Module1.@new(172u) ; 
 			try
 			{
-				_npt = (npt != null) ? Module1.asok(npt,(KQDataBase*)null,1) : null ;
+				_npt = (npt != null) ? Module1.KQDBNPt_Construct(npt,(KQDataBase*)null,1) : null ;
 			}
 			catch
 			{
@@ -344,7 +344,7 @@ namespace Apl
 			KQDBNPt *copy ;
 			try
 			{
-				copy = (npt != null) ? Module1.asok(npt,_npt,1) : null ;
+				copy = (npt != null) ? Module1.KQDBNPt_Construct(npt,_npt,1) : null ;
 			}
 			catch
 			{

@@ -139,7 +139,7 @@ namespace Apl
 			_qPrescript = null;
 
 			GXmlElement sur, pre;
-			sur = GXmlElement.TopFromString(Module1.arst(prsnam));
+			sur = GXmlElement.TopFromString(Module1.DBsXmlText(prsnam));
 			if (sur != null) _qPrescript = sur.FindNamedXmlEle("QPrescript");
 
 			if ((pre = _qPrescript) != null) _ll = (uint)pre.Childs;

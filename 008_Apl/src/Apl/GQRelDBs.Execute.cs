@@ -97,7 +97,7 @@ namespace Apl
         /// </summary>
         protected unsafe int RunSelect(IDbConnection con, bool multi, string tblnam, GXmlElement sqlxml, KString* secnam, KStringAry* ary)
         {
-            Module1.baew((ay*)ary, 0);
+            Module1.StringArrayTruncate((ay*)ary, 0);
             _ErrorCode = 0;
             string sec = SectionName(secnam);
             string sql = SectionSql(multi ? retMultiSelectSection(sqlxml, sec) : retSelectSection(sqlxml, sec), tblnam, ary, Errors.SelectSqlNotFound);

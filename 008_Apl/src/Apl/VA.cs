@@ -416,7 +416,7 @@ return ele;
 
 protected unsafe string PrepareSingleColumnSelect(string tblnam, GXmlElement sqlxml, KString *secnam, KStringAry* strary)
 {
-Module1.baew((ay*)strary, 0);
+Module1.StringArrayTruncate((ay*)strary, 0);
 string retstr = null;
 // The reset keeps an earlier failure from showing up in RelDBsOk after this call.
 _ErrorCode = 0;
