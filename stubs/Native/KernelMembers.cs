@@ -17,7 +17,7 @@ public unsafe partial struct KQDMEXeEng
 public unsafe partial struct KD3L
 {
     /// <summary>Sets the direction x,y,z, normalised as the kernel does, with the length indicator at +40.</summary>
-    public KD3L* avll(double x, double y, double z)
+    public KD3L* Construct(double x, double y, double z)
     {
         fixed (KD3L* a = &this)
         {

@@ -11,7 +11,7 @@ using Microsoft.VisualC;
 public partial struct KString
 {
     [SpecialName]
-    public unsafe static void bile(KString* a, KString* b)
+    public unsafe static void MarshalCopy(KString* a, KString* b)
     {
         Module1.StringConstructCopy(a, b);
     }
@@ -26,13 +26,13 @@ namespace DBs
     public partial struct KQName
     {
         [SpecialName]
-        public unsafe static void bilg(KQName* a, KQName* b)
+        public unsafe static void MarshalCopy(KQName* a, KQName* b)
         {
             Module1.QNameConstruct(a, b, 1);
         }
 
         [SpecialName]
-        public unsafe static void bilh(KQName* a)
+        public unsafe static void MarshalDestroy(KQName* a)
         {
             Module1.QNameDestroy(a);
         }
@@ -46,13 +46,13 @@ namespace DBs
 public partial struct KP3D3
 {
     [SpecialName]
-    public unsafe static void bilm(KP3D3* a, KP3D3* b)
+    public unsafe static void MarshalCopy(KP3D3* a, KP3D3* b)
     {
         Module1.P3D3ConstructCopy(a, b, 1);
     }
 
     [SpecialName]
-    public unsafe static void biln(KP3D3* a)
+    public unsafe static void MarshalDestroy(KP3D3* a)
     {
         Module1.P3D3Destroy(a);
     }

@@ -173,7 +173,7 @@ unsafe public virtual uint intersecTyp
 unsafe public virtual K3DP* intersecPnt{set{   _intersec->P.X=value->X;
 							   					_intersec->P.Y=value->Y;
 							   					_intersec->P.Z=value->Z;}}
-unsafe public virtual KD3* intersecDir{set{	_intersec->L.avll(value->I, value->J,value->K);}}
+unsafe public virtual KD3* intersecDir{set{	_intersec->L.Construct(value->I, value->J,value->K);}}
 /// <summary>
 /// A radius of zero or less is ignored and the old radius is kept.
 /// </summary>
