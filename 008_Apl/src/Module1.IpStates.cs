@@ -493,7 +493,7 @@ internal unsafe partial class Module1
     internal static GSys.GXmlElement arsu(KString* n,
         int i)
     {
-        return GSys.GXmlElement.TopFromString(arst(n, i));
+        return GSys.GXmlElement.TopFromString(DBsXmlText(n, i));
     }
 
     internal static void azcs(uint ic)

@@ -438,12 +438,12 @@ return 0;
 
 internal static unsafe UInt32 atoe(DBs.KDscStatement* a, UInt32 dscpos)
 {
-return (UInt32)(atmk(&(((DBs.KDscStatement*)a)->c), dscpos) + 1);
+return (UInt32)(StatementFieldBegin(&(((DBs.KDscStatement*)a)->c), dscpos) + 1);
 }
 
 internal static unsafe UInt32 atof(DBs.KDscStatement* a, UInt32 dscpos)
 {
-return (UInt32)atml(&(((DBs.KDscStatement*)a)->c), dscpos);
+return (UInt32)StatementFieldEnd(&(((DBs.KDscStatement*)a)->c), dscpos);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]

@@ -1270,7 +1270,7 @@ internal partial class Module1
 	//	a: the new vector
 	//	i: axis index; if negative, change the sign
 
-	internal static unsafe KD3L* avll(KD3L* a, int i)
+	internal static unsafe KD3L* KD3L_Construct(KD3L* a, int i)
 	{
 		// set the KD3 part to the unit vector of axis i
 		atti((KD3*)a, i);
@@ -1285,7 +1285,7 @@ internal partial class Module1
 
 	// Allocate with xyz
 
-	internal static unsafe KD3L* avll(KD3L* a, double x, double y, double z)
+	internal static unsafe KD3L* KD3L_Construct(KD3L* a, double x, double y, double z)
 	{
 		// initialize vector coordinates in K3DP portion of KD3L
 		K3DP* pXYZ = (K3DP*)a;

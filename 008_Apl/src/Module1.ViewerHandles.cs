@@ -220,7 +220,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void avni(DBs.KV7NPt* self, double* x, double* y, double* z)
     {
-        avll((KD3L*)((nint)self + 40), *x, *y, *z);
+        KD3L_Construct((KD3L*)((nint)self + 40), *x, *y, *z);
     }
     internal static unsafe void avnj(DBs.KV7NPt* self, double r)
     {

@@ -125,7 +125,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void armb(bk* p0, bk* p1);
     [DllImport(NK)] internal static extern void armd(bt* p0, uint p1);
     [DllImport(NK)] internal static extern uint armo(ay* p0, KString* p1);
-    [DllImport(NK)] internal static extern GSys.GSysString arst(KString* p0, int p1);
+    [DllImport(NK)] internal static extern GSys.GSysString DBsXmlText(KString* p0, int p1);
     [DllImport(NK)] internal static extern void arue(KQDBLongString* p0, DBs.TypeId.QDaTy p1);
     [DllImport(NK)] internal static extern int* ascu(KADscData* p0, byte* p1);
     [DllImport(NK)] internal static extern double* ascv(KADscData* p0, byte* p1);
@@ -134,8 +134,8 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void asfm(KP3D3* p0, int p1);
     [DllImport(NK)] internal static extern DBs.KQDBSND* asgp(DBs.KQDBSND* p0, DBs.KQRAB* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBSND* asgp(DBs.KQDBSND* p0, DBs.KQDBSND* p1, int p2);
-    [DllImport(NK)] internal static extern DBs.KQDBWkP* ashz(DBs.KQDBWkP* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBWkP* ashz(DBs.KQDBWkP* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
+    [DllImport(NK)] internal static extern DBs.KQDBWkP* KQDBWkP_Construct(DBs.KQDBWkP* p0, DBs.DBsU p1, byte* p2, int p3, int p4);
+    [DllImport(NK)] internal static extern DBs.KQDBWkP* KQDBWkP_Construct(DBs.KQDBWkP* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
     [DllImport(NK)] internal static extern void aske(KI3DPoint* p0, KV3* p1);
     [DllImport(NK)] internal static extern void askn(KI3DDir* p0, KV3* p1);
     [DllImport(NK)] internal static extern void asky(DBs.KQBaseANPt* p0, double p1);
@@ -143,10 +143,10 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void aslo(DBs.KQBaseANPt* p0);
     [DllImport(NK)] internal static extern DBs.KQDBAPt* asmr(DBs.KQDBAPt* p0, DBs.KQPtsRAB* p1, int p2);
     [DllImport(NK)] internal static extern DBs.KQDBAPt* asmr(DBs.KQDBAPt* p0, DBs.KQDBAPt* p1, int p2);
-    [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, IppDME.KDMEPoint* p2, IppDME.KDMETaskTbl.TaskId p3, int p4);
-    [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, CsyTyp p2, IppDME.KDMEMsg* p3, IppDME.KDMETaskTbl.TaskId p4, int p5);
-    [DllImport(NK)] internal static extern DBs.KQDBNPt* asok(DBs.KQDBNPt* p0, DBs.KQPtsRAB* p1, int p2);
-    [DllImport(NK)] internal static extern DBs.KQDBEle* asqz(DBs.KQDBEle* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
+    [DllImport(NK)] internal static extern DBs.KQDBNPt* KQDBNPt_Construct(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, IppDME.KDMEPoint* p2, IppDME.KDMETaskTbl.TaskId p3, int p4);
+    [DllImport(NK)] internal static extern DBs.KQDBNPt* KQDBNPt_Construct(DBs.KQDBNPt* p0, DBs.KQDataBase* p1, CsyTyp p2, IppDME.KDMEMsg* p3, IppDME.KDMETaskTbl.TaskId p4, int p5);
+    [DllImport(NK)] internal static extern DBs.KQDBNPt* KQDBNPt_Construct(DBs.KQDBNPt* p0, DBs.KQPtsRAB* p1, int p2);
+    [DllImport(NK)] internal static extern DBs.KQDBEle* KQDBEle_Construct(DBs.KQDBEle* p0, DBs.DBsU p1, KString* p2, int p3, int p4);
     [DllImport(NK)] internal static extern bool asrr(DBs.KQDBEle* p0, KString* p1);
     [DllImport(NK)] internal static extern bool atdo(KDscString* p0, int p1, KString* p2);
     [DllImport(NK)] internal static extern void atkd(KName* p0, KString* p1);
@@ -159,8 +159,8 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern bool atkx(DBs.KQBaseEva* p0);
     [DllImport(NK)] internal static extern bool atky(DBs.KQBaseEva* p0);
     [DllImport(NK)] internal static extern bool atlb(DBs.KQBaseEva* p0);
-    [DllImport(NK)] internal static extern int atmk(int* p0, uint p1);
-    [DllImport(NK)] internal static extern uint atml(int* p0, uint p1);
+    [DllImport(NK)] internal static extern int StatementFieldBegin(int* p0, uint p1);
+    [DllImport(NK)] internal static extern uint StatementFieldEnd(int* p0, uint p1);
     [DllImport(NK)] internal static extern bool atmm(DBs.KBaseStatement* p0, DBs.KQName* p1);
     [DllImport(NK)] internal static extern void atmp(DBs.KBaseStatement* p0);
     [DllImport(NK)] internal static extern void atnl(DBs.KDscStatement* p0, KString* p1);

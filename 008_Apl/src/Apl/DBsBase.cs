@@ -194,7 +194,7 @@ namespace Apl
                 {
                     if (mem != null)
                     {
-                        wkp = Module1.ashz(mem, u, n, i, 1);
+                        wkp = Module1.KQDBWkP_Construct(mem, u, n, i, 1);
                     }
                     initialized = true;
                 }
@@ -230,7 +230,7 @@ namespace Apl
                 {
                     if (mem != null)
                     {
-                        wkp = Module1.ashz(mem, u, n, i, 1);
+                        wkp = Module1.KQDBWkP_Construct(mem, u, n, i, 1);
                     }
                     initialized = true;
                 }
@@ -331,7 +331,7 @@ namespace Apl
                 {
                     if (mem != null)
                     {
-                        ele = Module1.asqz(mem, u, n, i, 1);
+                        ele = Module1.KQDBEle_Construct(mem, u, n, i, 1);
                     }
                     initialized = true;
                 }

@@ -219,7 +219,7 @@ namespace Apl
 			KQDBNPt *npt = (KQDBNPt*)Module1.@new(172u); 
 			try
 			{
-				_npt = (npt != null) ? Module1.asok(npt,dbs,p,id,1) : null ;
+				_npt = (npt != null) ? Module1.KQDBNPt_Construct(npt,dbs,p,id,1) : null ;
 			}
 			catch
 			{
@@ -232,7 +232,7 @@ namespace Apl
 			KQDBNPt *npt = (KQDBNPt*)Module1.@new(172u); 
 			try
 			{
-				_npt = (npt != null) ? Module1.asok(npt,dbs,ct,msg,id,1) : null ;
+				_npt = (npt != null) ? Module1.KQDBNPt_Construct(npt,dbs,ct,msg,id,1) : null ;
 			}
 			catch
 			{
@@ -252,7 +252,7 @@ namespace Apl
 			KQDBNPt *npt = (KQDBNPt*)Module1.@new(172u); 
 			try
 			{
-				_npt = (npt != null) ? Module1.asok(npt,rab,1) : null ;
+				_npt = (npt != null) ? Module1.KQDBNPt_Construct(npt,rab,1) : null ;
 			}
 			catch
 			{
