@@ -999,27 +999,27 @@ internal partial class Module1
 
 	internal unsafe static void ayvb(OCAS.KOCColorTable* self, double r)
 	{
-		bhmd(self, 1u, r);
+		ColorTableSetLimit(self, 1u, r);
 	}
 
 	internal unsafe static void ayvc(OCAS.KOCColorTable* self, double r)
 	{
-		bhmd(self, 2u, r);
+		ColorTableSetLimit(self, 2u, r);
 	}
 
 	internal unsafe static void ayvd(OCAS.KOCColorTable* self, double r)
 	{
-		bhmd(self, 3u, r);
+		ColorTableSetLimit(self, 3u, r);
 	}
 
 	internal unsafe static void ayve(OCAS.KOCColorTable* self, double r)
 	{
-		bhmd(self, 4u, r);
+		ColorTableSetLimit(self, 4u, r);
 	}
 
 	internal unsafe static void ayvf(OCAS.KOCColorTable* self, double r)
 	{
-		bhmd(self, 5u, r);
+		ColorTableSetLimit(self, 5u, r);
 	}
 
 	internal static void ayvg()

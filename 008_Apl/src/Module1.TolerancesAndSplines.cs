@@ -91,16 +91,16 @@ internal unsafe partial class Module1 {
         *(bool*)((byte*)a + 484) = false;
         *(int*)((byte*)a + 476) = 0;
         *(bool*)((byte*)a + 485) = false;
-        awbl((bk*)((byte*)a + 120));
+        VecClear((bk*)((byte*)a + 120));
         KMmn* m = (KMmn*)((byte*)a + 48);
         arkh((bk*)((byte*)m + 4), 0);
         *(int*)((byte*)m + 28) = 0;
         *(int*)((byte*)m + 32) = 0;
-        awbl((bk*)((byte*)a + 240));
-        awbl((bk*)((byte*)a + 300));
-        awbl((bk*)((byte*)a + 360));
-        awbl((bk*)((byte*)a + 420));
-        awbl((bk*)((byte*)a + 180));
+        VecClear((bk*)((byte*)a + 240));
+        VecClear((bk*)((byte*)a + 300));
+        VecClear((bk*)((byte*)a + 360));
+        VecClear((bk*)((byte*)a + 420));
+        VecClear((bk*)((byte*)a + 180));
     }
     internal static KSysBaseCurve.CurveRprs beqv(K3DCurve* a) {
         return KSysBaseCurve.CurveRprs.Generic;

@@ -213,7 +213,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern bool avmg(OCAS.KOCXDEDoc* p0, KString* p1, bool p2);
     [DllImport(NK)] internal static extern bool avty(OCAS.KOCAISObj* p0);
     [DllImport(NK)] internal static extern bool avuf(OCAS.KOCAISShape* p0);
-    [DllImport(NK)] internal static extern void awbl(bk* p0);
+    [DllImport(NK)] internal static extern void VecClear(bk* p0);
     [DllImport(NK)] internal static extern void awdj(ade* p0, uint p1);
     [DllImport(NK)] internal static extern void awim(TopoDS_Wire* p0);
     [DllImport(NK)] internal static extern void awiq(BRepLib_MakeShape* p0);
@@ -428,7 +428,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bgxm(OCAS.KOCView* p0);
     [DllImport(NK)] internal static extern OCAS.KOCXDEDoc* bgxw(OCAS.KDocPtrAry* p0, uint p1);
     [DllImport(NK)] internal static extern OCAS.KOCXDEDoc* bgxx(OCAS.KDocPtrAry* p0, KString* p1);
-    [DllImport(NK)] internal static extern void bgyw(OCAS.KOCColorTable* p0, KVec* p1);
+    [DllImport(NK)] internal static extern void ColorTableGetLevels(OCAS.KOCColorTable* p0, KVec* p1);
     [DllImport(NK)] internal static extern KV3* bgzd(K3DP* p0, KT33* p1);
     [DllImport(NK)] internal static extern void bgzd(K3DP* p0, int* p1);
     [DllImport(NK)] internal static extern void bgze(KR33* p0, KD3* p1, KD3* p2);
@@ -507,7 +507,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bhlr(KQDasDfq* p0);
     [DllImport(NK)] internal static extern void bhmb(OCAS.KOCColorTable* p0);
     [DllImport(NK)] internal static extern void bhmc(OCAS.KOCColorTable* p0);
-    [DllImport(NK)] internal static extern void bhmd(OCAS.KOCColorTable* p0, uint p1, double p2);
+    [DllImport(NK)] internal static extern void ColorTableSetLimit(OCAS.KOCColorTable* p0, uint p1, double p2);
     [DllImport(NK)] internal static extern void bhmk(int p0);
     [DllImport(NK)] internal static extern bool bhnc(KQIpCycleTimes* p0);
     [DllImport(NK)] internal static extern void bhnd(KQIpCycleTimes* p0);

@@ -140,15 +140,15 @@ namespace GCad
         {
             {
                 double val;
-                val = 0.0; K.bhmd(ColorTbl, (uint)ColorMap.ERR, val);
+                val = 0.0; K.ColorTableSetLimit(ColorTbl, (uint)ColorMap.ERR, val);
             }
             {
                 double val, val2;
-                val2 = _ActiveoTol; K.bhmd(ColorTbl, (uint)ColorMap.OTol, val2);
-                val = _ActiveuTol; K.bhmd(ColorTbl, (uint)ColorMap.UTol, val);
+                val2 = _ActiveoTol; K.ColorTableSetLimit(ColorTbl, (uint)ColorMap.OTol, val2);
+                val = _ActiveuTol; K.ColorTableSetLimit(ColorTbl, (uint)ColorMap.UTol, val);
 
-                val = _ActiveWarn * _ActiveoTol / 100.0; K.bhmd(ColorTbl, (uint)ColorMap.OWarn, val);
-                val = _ActiveWarn * _ActiveuTol / 100.0; K.bhmd(ColorTbl, (uint)ColorMap.UWarn, val);
+                val = _ActiveWarn * _ActiveoTol / 100.0; K.ColorTableSetLimit(ColorTbl, (uint)ColorMap.OWarn, val);
+                val = _ActiveWarn * _ActiveuTol / 100.0; K.ColorTableSetLimit(ColorTbl, (uint)ColorMap.UWarn, val);
             }
 
             {

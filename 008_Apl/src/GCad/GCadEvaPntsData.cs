@@ -114,10 +114,10 @@ namespace GCad
 		public unsafe void getLevValsFromClrTbl() {
 			// The level vector is cleared first so that no stale levels remain when no colour
 			// table is present.
-			Module1.awbl((bk*)((byte*)_DevLevels + 4));
+			Module1.VecClear((bk*)((byte*)_DevLevels + 4));
 			KOCColorTable* devColorTbl = _DevColorTbl;
 			if (devColorTbl != null) {
-				Module1.bgyw(devColorTbl, _DevLevels);
+				Module1.ColorTableGetLevels(devColorTbl, _DevLevels);
 			}
 		}
 
@@ -162,18 +162,18 @@ namespace GCad
 		/// and 4 and 2 are warning limits taken as a percentage of them.
 		/// </summary>
 		public unsafe void UpdateColorTable() {
-			Module1.bhmd(ColorTbl, (uint)ColorMap.ERR, 0.0);
+			Module1.ColorTableSetLimit(ColorTbl, (uint)ColorMap.ERR, 0.0);
 			double limit = default(double);
 			limit = _ActiveoTol;
-			Module1.bhmd(ColorTbl, (uint)ColorMap.OTol, limit);
+			Module1.ColorTableSetLimit(ColorTbl, (uint)ColorMap.OTol, limit);
 			double outL = default(double);
 			outL = _ActiveuTol;
-			Module1.bhmd(ColorTbl, (uint)ColorMap.UTol, outL);
+			Module1.ColorTableSetLimit(ColorTbl, (uint)ColorMap.UTol, outL);
 			// Example: warn 80 and oTol 0.05 give a warning limit of 80 * 0.05 / 100 = 0.04.
 			limit = (double)_ActiveWarn * _ActiveoTol / 100.0;
-			Module1.bhmd(ColorTbl, (uint)ColorMap.OWarn, limit);
+			Module1.ColorTableSetLimit(ColorTbl, (uint)ColorMap.OWarn, limit);
 			limit = (double)_ActiveWarn * _ActiveuTol / 100.0;
-			Module1.bhmd(ColorTbl, (uint)ColorMap.UWarn, limit);
+			Module1.ColorTableSetLimit(ColorTbl, (uint)ColorMap.UWarn, limit);
 			// These two calls run only after all five limits are set, so they see a complete set
 			// of values.
 			Module1.bhmb(ColorTbl);
