@@ -856,7 +856,7 @@ internal partial class Module1
 
 	internal static unsafe void avcz(K3DActPnt* point , KD3* di)
 	{
-		aunk(di, (KD3*)((byte*)point + 80));
+		AssignD3(di, (KD3*)((byte*)point + 80));
 	}
 
 	internal static unsafe void avda(K3DActPnt* point , KV3* di)

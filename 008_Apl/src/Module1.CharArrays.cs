@@ -1556,7 +1556,7 @@ internal partial class Module1
 
     internal static unsafe KT33* bgis(KT33* a)
     {
-        return avlp(a);
+        return TraInvert(a);
     }
 
     internal static void bgit()

@@ -176,21 +176,21 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies the vector into the direction and then hands it to aquh. The direction is therefore
-    /// passed through aquh after the copy, not before.
+    /// Copies the vector into the direction and then hands it to NormalizeD3. The direction is therefore
+    /// passed through NormalizeD3 after the copy, not before.
     /// </summary>
     static internal unsafe KD3* SetDirection(KD3* direction, KV3* vector)
     {
         *(double*)((byte*)direction + 8) = *(double*)((byte*)vector + 8);
         *(double*)((byte*)direction + 16) = *(double*)((byte*)vector + 16);
         *(double*)((byte*)direction + 24) = *(double*)((byte*)vector + 24);
-        aquh(direction);
+        NormalizeD3(direction);
         return direction;
     }
 
     /// <summary>
-    /// Returns the length of p2 - p1, squared before aquh is applied. For points (0,0,0) and
-    /// (3,4,0), the result is 5 and the direction is (3,4,0) after aquh.
+    /// Returns the length of p2 - p1, squared before NormalizeD3 is applied. For points (0,0,0) and
+    /// (3,4,0), the result is 5 and the direction is (3,4,0) after NormalizeD3.
     /// </summary>
     static internal unsafe double SetDirectionFromPoints(KD3* direction, KV3* p1, KV3* p2)
     {
@@ -202,7 +202,7 @@ internal partial class Module1
         y = *(double*)((byte*)direction + 16);
         z = *(double*)((byte*)direction + 24);
         squared = x * x + 0.0 + y * y + z * z;
-        aquh(direction);
+        NormalizeD3(direction);
         return Math.Sqrt(squared);
     }
 

@@ -189,7 +189,7 @@ askl(DBs.KIDBs3DPoint* a) {
 internal static unsafe bool
 asko(KI3DDir* a, KD3* di) {
     askn(a, ((KV3*)di));
-    return aquh(di);
+    return NormalizeD3(di);
 }
 
 internal static unsafe void
@@ -200,7 +200,7 @@ internal static unsafe void
 askt(DBs.KIDBs3DPtDi* a, KV3* pt, KD3* di) {
     aske(((KI3DPoint*)a), pt);
     askn(((KI3DDir*)((byte*)(((void*)a)) + 8)), ((KV3*)di));
-    aquh(di);
+    NormalizeD3(di);
 }
 
 internal static unsafe void
@@ -616,7 +616,7 @@ assi(DBs.KQDBEle* a, KV3* def) {
 }
 
 /// <summary>
-/// Like assf, but the result is a direction, so aquh is called on it after the copy.
+/// Like assf, but the result is a direction, so NormalizeD3 is called on it after the copy.
 /// </summary>
 internal static unsafe void
 assk(DBs.KQDBEle* a, KD3* uvw) {
@@ -624,7 +624,7 @@ assk(DBs.KQDBEle* a, KD3* uvw) {
     *(double*)((byte*)(((void*)uvw)) + 8) = *(double*)(((void*)v));
     *(double*)((byte*)(((void*)uvw)) + 16) = *(double*)((byte*)(((void*)v)) + 8);
     *(double*)((byte*)(((void*)uvw)) + 24) = *(double*)((byte*)(((void*)v)) + 16);
-    aquh(uvw);
+    NormalizeD3(uvw);
 }
 
 internal static unsafe void
@@ -633,7 +633,7 @@ assl(DBs.KQDBEle* a, KD3* lmn) {
     *(double*)((byte*)(((void*)lmn)) + 8) = *(double*)(((void*)v));
     *(double*)((byte*)(((void*)lmn)) + 16) = *(double*)((byte*)(((void*)v)) + 8);
     *(double*)((byte*)(((void*)lmn)) + 24) = *(double*)((byte*)(((void*)v)) + 16);
-    aquh(lmn);
+    NormalizeD3(lmn);
 }
 
 internal static unsafe void
@@ -642,7 +642,7 @@ assm(DBs.KQDBEle* a, KD3* rdcdir) {
     *(double*)((byte*)(((void*)rdcdir)) + 8) = *(double*)(((void*)v));
     *(double*)((byte*)(((void*)rdcdir)) + 16) = *(double*)((byte*)(((void*)v)) + 8);
     *(double*)((byte*)(((void*)rdcdir)) + 24) = *(double*)((byte*)(((void*)v)) + 16);
-    aquh(rdcdir);
+    NormalizeD3(rdcdir);
 }
 
 internal static unsafe void
@@ -651,7 +651,7 @@ assn(DBs.KQDBEle* a, KD3* prodir) {
     *(double*)((byte*)(((void*)prodir)) + 8) = *(double*)(((void*)v));
     *(double*)((byte*)(((void*)prodir)) + 16) = *(double*)((byte*)(((void*)v)) + 8);
     *(double*)((byte*)(((void*)prodir)) + 24) = *(double*)((byte*)(((void*)v)) + 16);
-    aquh(prodir);
+    NormalizeD3(prodir);
 }
 
 internal static unsafe void

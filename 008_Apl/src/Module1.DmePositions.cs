@@ -206,7 +206,7 @@ internal partial class Module1
 		uint transformation = (uint)(*(int*)((byte*)element + 1144L));
 		if (transformation != 0u)
 		{
-			bhfz(transformation, tra);
+			TraApplyCsy(transformation, tra);
 		}
 	}
 

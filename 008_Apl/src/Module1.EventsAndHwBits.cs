@@ -44,7 +44,7 @@ internal partial class Module1
 		*(double*)((nint)target + 848 + 8) = *(double*)((nint)source + 856);
 		*(double*)((nint)target + 848 + 16) = *(double*)((nint)source + 864);
 		*(double*)((nint)target + 848 + 24) = *(double*)((nint)source + 872);
-		aunk((KD3*)((nint)target + 880), (KD3*)((nint)source + 880));
+		AssignD3((KD3*)((nint)target + 880), (KD3*)((nint)source + 880));
 		// The frame at offset 952 is copied in two parts: the point through the same helper as
 		// offset 712, then the block 40 bytes further on through its own helper.
 		KP3D3* sourceFrame = (KP3D3*)((nint)source + 952);

@@ -1177,11 +1177,11 @@ internal partial class Module1
 	internal unsafe static void bats(KActPtsAtt* a, KV3* p, KD3* d)
 	{
 		// The three point components are copied field by field, then the direction is set through
-		// aunk.
+		// AssignD3.
 		a->PlatxEaOBf.UMexmwDV.IpncSp01y = p->U3.VcPfa.IpncSb32y;
 		a->PlatxEaOBf.UMexmwDV.IpncTw01yx = p->U4.VcP321.IpncTw01y;
 		a->PlatxEaOBf.UMexmwDV.IpncFw01kx = p->U5.VcP4BC.IpncFw01k;
-		aunk(&a->PlatxEaOBf.Platfoq, d);
+		AssignD3(&a->PlatxEaOBf.Platfoq, d);
 		// Spcl is set last, after position and direction are in place.
 		a->PlatxEaOBf.UMexmwDV.Spcl = 1;
 	}

@@ -1003,7 +1003,7 @@ internal partial class Module1
 
     internal static unsafe void auog(K3DGeoEle* element, KD3* rdcdir)
     {
-        aunk(rdcdir, (KD3*)((nint)element + 880));
+        AssignD3(rdcdir, (KD3*)((nint)element + 880));
     }
 
     /// <summary>
@@ -1020,7 +1020,7 @@ internal partial class Module1
 
     internal static unsafe void auoi(K3DGeoEle* element, KD3* prodir)
     {
-        aunk(prodir, (KD3*)((nint)element + 992));
+        AssignD3(prodir, (KD3*)((nint)element + 992));
     }
     /// <summary>
     /// True exactly when the int at offset 672 is zero.

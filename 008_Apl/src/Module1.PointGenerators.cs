@@ -520,7 +520,7 @@ internal partial class Module1
 		avlo((KT33*)((nint)gen + 352), tra);
 		OCAS.KGenPtsOnCyl* transform = (OCAS.KGenPtsOnCyl*)((nint)gen + 192);
 		avlo((KT33*)transform, tra);
-		avlp((KT33*)transform);
+		TraInvert((KT33*)transform);
 		bigi(gen);
 	}
 
@@ -626,7 +626,7 @@ internal partial class Module1
 
 	internal unsafe static void bebd(OCAS.KGenPtsOnCyl* gen, KD3* di)
 	{
-		aunk(di, (KD3*)((nint)gen + 72));
+		AssignD3(di, (KD3*)((nint)gen + 72));
 	}
 
 	internal unsafe static void bebi(OCAS.KGenPtsOnCyl* gen, K3DP* xyz)
@@ -968,7 +968,7 @@ internal partial class Module1
 
 	internal unsafe static void bedt(OCAS.KGenPtsOnSrf* gen, KD3* ax)
 	{
-		aunk((KD3*)((nint)gen + 160), ax);
+		AssignD3((KD3*)((nint)gen + 160), ax);
 	}
 
 	internal unsafe static void bedu(OCAS.KGenPtsOnSrf* gen, KP3D3* axi)

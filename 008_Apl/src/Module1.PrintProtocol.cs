@@ -1009,14 +1009,14 @@ internal partial class Module1 {
         return r;
     }
     /// <summary>
-    /// Copies the three doubles at offsets 48, 56 and 64 into uvw, then aquh works on the copied
+    /// Copies the three doubles at offsets 48, 56 and 64 into uvw, then NormalizeD3 works on the copied
     /// vector.
     /// </summary>
     internal static unsafe void bfwh(DBs.KQDBV3V3* a, KD3* uvw) {
         *(System.Double*)((byte*)uvw + 8) = *(System.Double*)((byte*)a + 48);
         *(System.Double*)((byte*)uvw + 16) = *(System.Double*)((byte*)a + 56);
         *(System.Double*)((byte*)uvw + 24) = *(System.Double*)((byte*)a + 64);
-        aquh(uvw);
+        NormalizeD3(uvw);
     }
     internal static void bfwl() {
         anij = System.Math.Sqrt(2d);

@@ -1122,7 +1122,7 @@ return a;
 }
 
 /// <summary>
-/// Sets the components and then calls aquh on the result, so the stored values may differ from x, y
+/// Sets the components and then calls NormalizeD3 on the result, so the stored values may differ from x, y
 /// and z.
 /// </summary>
 internal static unsafe KD3* atti(KD3* a, Double x, Double y, 
@@ -1131,7 +1131,7 @@ Double z)
 ((KD3*)a)->a = x;
 ((KD3*)a)->b = y;
 ((KD3*)a)->c = z;
-aquh(a);
+NormalizeD3(a);
 return a;
 }
 

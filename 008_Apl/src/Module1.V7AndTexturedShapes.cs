@@ -624,13 +624,13 @@ internal partial class Module1
 	internal unsafe static void bcrq(DBs.KV7* a, KD3* uvw)
 	{
 		// Copies the doubles at offsets 32, 40 and 48 into the direction and then normalises it
-		// with aquh. The sibling methods bcrr and bcrt copy the same values without that step.
+		// with NormalizeD3. The sibling methods bcrr and bcrt copy the same values without that step.
 		double num = *(double*)((nint)a + 48);
 		double num2 = *(double*)((nint)a + 40);
 		*(double*)((nint)uvw + 8) = *(double*)((nint)a + 32);
 		*(double*)((nint)uvw + 16) = num2;
 		*(double*)((nint)uvw + 24) = num;
-		aquh(uvw);
+		NormalizeD3(uvw);
 	}
 
 	internal unsafe static void bcrr(DBs.KV7* a, KV3* uvw)

@@ -1075,11 +1075,11 @@ internal partial class Module1 {
         r1 = *(double*)((byte*)a + 8);
         r3 = *(double*)((byte*)a + 16);
         r2 = *(double*)((byte*)a + 24);
-        // The length is computed before aquh runs on the direction. For example, (3, 4, 0) stores
+        // The length is computed before NormalizeD3 runs on the direction. For example, (3, 4, 0) stores
         // 5 at offset 40.
         l = r1 * r1 + 0 + r3 * r3 + r2 * r2;
         *(double*)((byte*)a + 40) = Math.Sqrt(l);
-        aquh((KD3*)(a));
+        NormalizeD3((KD3*)(a));
         return b;
     }
 

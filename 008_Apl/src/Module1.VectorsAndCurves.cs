@@ -1204,7 +1204,7 @@ internal partial class Module1
 	// Copy b in a
 	internal static unsafe KD3* aunl(KD3* a, KD3* b)
 	{
-		aunk(a, b);
+		AssignD3(a, b);
 		return a;
 	}
 
@@ -1297,7 +1297,7 @@ internal partial class Module1
 
 		// The normalization call runs both before and after the length is written. The length is
 		// squared-summed from the coordinates after the first call.
-		aquh((KD3*)a);
+		NormalizeD3((KD3*)a);
 		{
 			double swptmp;
 
@@ -1313,7 +1313,7 @@ internal partial class Module1
 		// set len to the euclidean norm of the vector
 		*(double*)((byte*)a + 40) = Math.Sqrt(len);
 
-		aquh((KD3*)a);
+		NormalizeD3((KD3*)a);
 		return a;
 	}
 
@@ -1329,9 +1329,9 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe KT33* avln(KT33* a, KTriHedron* th)
+	internal static unsafe KT33* TraConstruct(KT33* a, KTriHedron* th)
 	{
-		avln(a, (KV3*)th, (KD3*)(&th->dirU), (KD3*)(&th->dirW));
+		TraConstruct(a, (KV3*)th, (KD3*)(&th->dirU), (KD3*)(&th->dirW));
 		return a;
 	}
 
@@ -1341,7 +1341,7 @@ internal partial class Module1
 	//	xyz: The origin
 	//	ijk, lmn: The transformation
 
-	internal static unsafe KT33* avln(KT33* a, KV3* xyz, KD3* ijk, KD3* lmn)
+	internal static unsafe KT33* TraConstruct(KT33* a, KV3* xyz, KD3* ijk, KD3* lmn)
 	{
 		// Stores the origin in the offset part q, builds the rotation from the two directions,
 		// then negates the origin. When the rotation is not the identity, the negated origin is
@@ -1374,7 +1374,7 @@ internal partial class Module1
 
 	// Invert the matrix
 
-	internal static unsafe KT33* avlp(KT33* a)
+	internal static unsafe KT33* TraInvert(KT33* a)
 	{
 		// The offset is negated first, and it is only rotated when the matrix stays non-identity
 		// after the inversion call.

@@ -87,7 +87,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern KString* aqre(KString* p0, uint p1);
     [DllImport(NK)] internal static extern uint aqsr(KStr* p0);
     [DllImport(NK)] internal static extern void aqtg(KData* p0);
-    [DllImport(NK)] internal static extern bool aquh(KD3* p0);
+    [DllImport(NK)] internal static extern bool NormalizeD3(KD3* p0);
     [DllImport(NK)] internal static extern void aquu(KR33* p0);
     [DllImport(NK)] internal static extern void aqvd(KString* p0, KString* p1);
     [DllImport(NK)] internal static extern void aqvd(KD3L* p0, KD3L* p1);
@@ -181,8 +181,8 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern DBs.KQDscNamBlk* aubc(DBs.KQDscNamBlk* p0, DBs.KQDscNamBlk* p1, int p2);
     [DllImport(NK)] internal static extern void audf(DBs.KQDBNameList* p0, DBs.KIQNamBlk* p1);
     [DllImport(NK)] internal static extern uint auly(vq* p0, int* p1);
-    [DllImport(NK)] internal static extern void aunk(int* p0, KD3* p1);
-    [DllImport(NK)] internal static extern void aunk(KD3* p0, KD3* p1);
+    [DllImport(NK)] internal static extern void AssignD3(int* p0, KD3* p1);
+    [DllImport(NK)] internal static extern void AssignD3(KD3* p0, KD3* p1);
     [DllImport(NK)] internal static extern void aunl(KD3* p0, KV3* p1);
     [DllImport(NK)] internal static extern void aunm(KP3* p0, KP3* p1);
     [DllImport(NK)] internal static extern void auop(K3DGeoEle* p0);
@@ -331,7 +331,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern uint bdxo(yt* p0, K2DBox* p1);
     [DllImport(NK)] internal static extern void bdxq(yt* p0, uint p1);
     [DllImport(NK)] internal static extern void beca(oc* p0, uint p1);
-    [DllImport(NK)] internal static extern void behl(KD3* p0);
+    [DllImport(NK)] internal static extern void ResetD3(KD3* p0);
     [DllImport(NK)] internal static extern OCAS.KOCCompositeGroup* beji(OCAS.KOCCompositeGroup* p0, OCAS.KOCCompositeGroup* p1);
     [DllImport(NK)] internal static extern void belx(std.dvn* p0, uint p1, stdext.dvd._List_position* p2);
     [DllImport(NK)] internal static extern void bemd(std.duv.duw* p0);
@@ -479,7 +479,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bhef(KString* p0);
     [DllImport(NK)] internal static extern int bheg(int p0, KString* p1, bool p2);
     [DllImport(NK)] internal static extern void bheh(KQPloSrv* p0);
-    [DllImport(NK)] internal static extern void bhfz(uint p0, KT33* p1);
+    [DllImport(NK)] internal static extern void TraApplyCsy(uint p0, KT33* p1);
     [DllImport(NK)] internal static extern bool bhgp(DBs.KQDBEle* p0);
     [DllImport(NK)] internal static extern int bhgt(KString* p0, uint p1);
     [DllImport(NK)] internal static extern uint bhhm(KString* p0, uint p1, KString* p2, int p3);

@@ -329,7 +329,7 @@ namespace Apl
                 uint tracsy = (uint)ele->qtracsy;
                 if (tracsy != 0)
                 {
-                    Module1.bhfz(tracsy, tra);
+                    Module1.TraApplyCsy(tracsy, tra);
                 }
             }
         }

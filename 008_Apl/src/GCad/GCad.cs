@@ -723,7 +723,7 @@ namespace GCad
 			loc1->y = xyz->y;
 			loc1->z = xyz->z;
 			loc1->w = xyz->w;
-			Module1.behl(_dspDir);
+			Module1.ResetD3(_dspDir);
 			_dspMode = 3;
 			_visuMode = VisuMode.PntDir;
 			_dspPType = (int)mode;
@@ -740,7 +740,7 @@ namespace GCad
 			loc1->y = xyz->y;
 			loc1->z = xyz->z;
 			loc1->w = xyz->w;
-			Module1.behl(_dspDir);
+			Module1.ResetD3(_dspDir);
 			_dspMode =  4;
 			_visuMode = VisuMode.PntDir;
 			_dspPType = 54;
@@ -758,7 +758,7 @@ namespace GCad
 			loc1->y = xyz->y;
 			loc1->z = xyz->z;
 			loc1->w = xyz->w;
-			Module1.aunk(_dspDir,di);
+			Module1.AssignD3(_dspDir,di);
 			_dspMode = 1;
 			_visuMode = VisuMode.PntDir;
 			_dspPType = 50;
@@ -775,7 +775,7 @@ namespace GCad
 			loc1->y = xyz->y;
 			loc1->z = xyz->z;
 			loc1->w = xyz->w;
-			Module1.aunk(_dspDir,di);
+			Module1.AssignD3(_dspDir,di);
 			_dspMode = 3;
 			_visuMode = VisuMode.PntDir;
 			_dspPType = 51;
@@ -963,7 +963,7 @@ namespace GCad
 		// Reads the deviation direction component (_devDir).
 		public unsafe void GetDevDir(KD3* pin)
 		{
-			Module1.aunk(pin,_devDir);
+			Module1.AssignD3(pin,_devDir);
 		}
 
 		public void SetAng(double a)

@@ -174,10 +174,10 @@ namespace GCad
             {
                 return _Pijk;
             }
-            // _Pijk itself is never reassigned; the new value is passed to Module1.aunk with it.
+            // _Pijk itself is never reassigned; the new value is passed to Module1.AssignD3 with it.
             set
             {
-                Module1.aunk(_Pijk, value);
+                Module1.AssignD3(_Pijk, value);
             }
         }
 
@@ -189,7 +189,7 @@ namespace GCad
             }
             set
             {
-                Module1.aunk(_Pijk2, value);
+                Module1.AssignD3(_Pijk2, value);
             }
         }
 
@@ -292,7 +292,7 @@ namespace GCad
 
         public void SetTra(KTriHedron* th)
         {
-            Module1.avln(_tra, (KV3*)th, &th->m_X, &th->m_Y);
+            Module1.TraConstruct(_tra, (KV3*)th, &th->m_X, &th->m_Y);
         }
 
         /// <summary>
@@ -393,11 +393,11 @@ namespace GCad
 
         void SetPIJK(Double i, Double j, Double k)
         {
-            // All three components are written before Module1.aquh is called on the vector.
+            // All three components are written before Module1.NormalizeD3 is called on the vector.
             _Pijk->i = i;
             _Pijk->j = j;
             _Pijk->k = k;
-            Module1.aquh(_Pijk);
+            Module1.NormalizeD3(_Pijk);
         }
 
         void SetPIJK2(Double i, Double j, Double k)
@@ -405,7 +405,7 @@ namespace GCad
             _Pijk2->i = i;
             _Pijk2->j = j;
             _Pijk2->k = k;
-            Module1.aquh(_Pijk2);
+            Module1.NormalizeD3(_Pijk2);
         }
         #endregion
 

@@ -353,7 +353,7 @@ namespace GCad
 		{
 			// Built as the inverse of the CAD-to-Qds transform, computed in place.
 			GetTraCadToQds(tra);
-			Module1.avlp(tra);
+			Module1.TraInvert(tra);
 			return;
 		}
 
