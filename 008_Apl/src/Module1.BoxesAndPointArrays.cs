@@ -807,7 +807,7 @@ internal partial class Module1
 		*(double*)((byte*)point + 40) = *(double*)((byte*)pt + 24);
 	}
 
-	internal static unsafe void avcu(K3DActPnt* point , KV3* pt)
+	internal static unsafe void ActPntGetPosition(K3DActPnt* point , KV3* pt)
 	{
 		// A null point turns into a null position, and the reads below then dereference it, so
 		// point must not be null.
@@ -817,7 +817,7 @@ internal partial class Module1
 		*(double*)((byte*)pt + 24) = *(double*)(position + 24);
 	}
 
-	internal static unsafe double avcv(K3DActPnt* point)
+	internal static unsafe double ActPntDeviation(K3DActPnt* point)
 	{
 		return *(double*)((byte*)point + 56);
 	}

@@ -25,7 +25,7 @@ internal partial class Module1
 	}
 
 	// Set new dimensionality of points
-	internal static unsafe uint avdj(K3DActPts* a, uint dim)
+	internal static unsafe uint ActPtsSetSize(K3DActPts* a, uint dim)
 	{
 		zb* b = &a->point;
 
@@ -43,7 +43,7 @@ internal partial class Module1
 	}
 
 	// Number of actual points
-	internal static unsafe uint avdk(K3DActPts* a)
+	internal static unsafe uint ActPtsCount(K3DActPts* a)
 	{
 		return a->point.size;
 	}
@@ -54,7 +54,7 @@ internal partial class Module1
 	}
 
 	// Get a pointer on the point i
-	internal static unsafe K3DActPnt* avdp(K3DActPts* a, uint i)
+	internal static unsafe K3DActPnt* ActPtsPointAt(K3DActPts* a, uint i)
 	{
 		// Indices are 1-based and each point record is 176 bytes, so point 3 starts 352 bytes past
 		// val. Passing i = 0 wraps the unsigned subtraction.
@@ -62,7 +62,7 @@ internal partial class Module1
 	}
 
 	// Store the coordinates of p in the point i
-	internal static unsafe void avdq(K3DActPts* a, uint i, KV3* p)
+	internal static unsafe void ActPtsSetPosition(K3DActPts* a, uint i, KV3* p)
 	{
 		// The coordinates sit 16 bytes into the 176-byte record of point i: i*176 - 160 equals
 		// (i-1)*176 + 16, so point 1 is written at val + 16.

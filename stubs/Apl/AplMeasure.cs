@@ -46,26 +46,26 @@ internal unsafe partial class Module1
     static uint PtsNeeded(ActForm f) => f == ActForm.Line ? 2u : f == ActForm.Sphere ? 4u : 3u;
 
     /// <summary>True while the element's form needs more points than the buffer holds.</summary>
-    internal static bool EleMorePtsRequired(K3DEle* ele, K3DActPts* pts) => avdk(pts) < PtsNeeded(FormOf(ele));
+    internal static bool EleMorePtsRequired(K3DEle* ele, K3DActPts* pts) => ActPtsCount(pts) < PtsNeeded(FormOf(ele));
 
     /// <summary>Place of an actual point along the calculated form: its angle in degrees about the centre of a round form, its length along a line.</summary>
     internal static double ActPntPlace(K3DActPnt* p) => *(double*)((byte*)p + 64);
 
     /// <summary>
     /// Fits the element's form to the points of the buffer by least squares and writes each point's deviation
-    /// from it (read by avcv) and its place along it; false when there are too few points or they fix no form.
+    /// from it (read by ActPntDeviation) and its place along it; false when there are too few points or they fix no form.
     /// </summary>
     internal static bool EleCalculateAct(K3DEle* ele, K3DActPts* pts)
     {
         ActForm f = FormOf(ele);
-        uint n = avdk(pts);
+        uint n = ActPtsCount(pts);
         if (n < PtsNeeded(f))
             return false;
         double[] x = new double[n], y = new double[n], z = new double[n];
         for (uint i = 0; i < n; i++)
         {
             KV3 v;
-            avcu(avdp(pts, i + 1), &v);
+            ActPntGetPosition(ActPtsPointAt(pts, i + 1), &v);
             x[i] = v.x; y[i] = v.y; z[i] = v.z;
         }
         double[] dev = new double[n], place = new double[n];
@@ -73,7 +73,7 @@ internal unsafe partial class Module1
             return false;
         for (uint i = 0; i < n; i++)
         {
-            byte* p = (byte*)avdp(pts, i + 1);
+            byte* p = (byte*)ActPtsPointAt(pts, i + 1);
             *(double*)(p + 56) = dev[i];
             *(double*)(p + 64) = place[i];
         }

@@ -36,12 +36,12 @@ namespace Apl
             if (_Ele == null)
                 return false;
             uint n = CountPoints;
-            Module1.avdj(pts, n);
+            Module1.ActPtsSetSize(pts, n);
             for (uint i = 1; i <= n; i++)
             {
                 KV3 xyz;
                 GetNthV3Pt(i, &xyz);
-                Module1.avdq(pts, i, &xyz);
+                Module1.ActPtsSetPosition(pts, i, &xyz);
             }
             _CalculateOk = _EnableCalculate && Module1.EleCalculateAct(_Ele, pts);
             return _CalculateOk;
@@ -102,13 +102,13 @@ namespace Apl
             LockAndClearAllControls();
             if (VisuPtsEleOk)
             {
-                uint n = Math.Min(Module1.avdk(_actpts), _VisuPtsEle.CountPoints);
+                uint n = Math.Min(Module1.ActPtsCount(_actpts), _VisuPtsEle.CountPoints);
                 for (uint i = 1; i <= n; i++)
                 {
-                    K3DActPnt* p = Module1.avdp(_actpts, i);
+                    K3DActPnt* p = Module1.ActPtsPointAt(_actpts, i);
                     KV3 xyz;
-                    Module1.avcu(p, &xyz);
-                    float dev = (float)Module1.avcv(p);
+                    Module1.ActPntGetPosition(p, &xyz);
+                    float dev = (float)Module1.ActPntDeviation(p);
                     float place = (float)Module1.ActPntPlace(p);
                     int tag = (int)_VisuPtsEle.get_PointAtn(i).DBA;
                     _PolarPlotControl.Points.Add(new Drareno.PlotControls.Data.Point2d(tag, place, dev));
