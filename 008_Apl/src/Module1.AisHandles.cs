@@ -621,13 +621,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns the negation of avuf. This is the same pattern as avtz, applied to the shape
+    /// Returns the negation of IsShapeNull. This is the same pattern as avtz, applied to the shape
     /// wrapper.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool avug(OCAS.KOCAISShape* self)
     {
-        return (byte)(!avuf(self) ? 1 : 0) != 0;
+        return (byte)(!IsShapeNull(self) ? 1 : 0) != 0;
     }
 
     internal unsafe static void avui(Handle_AIS_Shape* self)

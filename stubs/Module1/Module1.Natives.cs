@@ -208,11 +208,11 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void avkv(KStr* p0, KString* p1, bool p2);
     [DllImport(NK)] internal static extern void avkw(KStr* p0, KString* p1, bool p2);
     [DllImport(NK)] internal static extern void avlo(KT33* p0, KT33* p1);
-    [DllImport(NK)] internal static extern OCAS.KOCTDSShape* avme(OCAS.KOCTDSShape* p0, TopoDS_Shape* p1);
-    [DllImport(NK)] internal static extern void avmf(OCAS.KOCTDSShape* p0);
+    [DllImport(NK)] internal static extern OCAS.KOCTDSShape* TdsShapeConstruct(OCAS.KOCTDSShape* p0, TopoDS_Shape* p1);
+    [DllImport(NK)] internal static extern void TdsShapeDestroy(OCAS.KOCTDSShape* p0);
     [DllImport(NK)] internal static extern bool avmg(OCAS.KOCXDEDoc* p0, KString* p1, bool p2);
     [DllImport(NK)] internal static extern bool avty(OCAS.KOCAISObj* p0);
-    [DllImport(NK)] internal static extern bool avuf(OCAS.KOCAISShape* p0);
+    [DllImport(NK)] internal static extern bool IsShapeNull(OCAS.KOCAISShape* p0);
     [DllImport(NK)] internal static extern void VecClear(bk* p0);
     [DllImport(NK)] internal static extern void awdj(ade* p0, uint p1);
     [DllImport(NK)] internal static extern void awim(TopoDS_Wire* p0);
@@ -537,10 +537,10 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bhso(KQIp* p0, KState* p1, bool p2);
     [DllImport(NK)] internal static extern bool bhsp(KString* p0);
     [DllImport(NK)] internal static extern bool bhte(KEnv* p0);
-    [DllImport(NK)] internal static extern bool bhtq(DBs.KQDBNPt* p0, K3DEle* p1, bool p2, double p3);
-    [DllImport(NK)] internal static extern bool bhtr(DBs.KQDBNPt* p0, K3DEle* p1, bool p2, double p3);
-    [DllImport(NK)] internal static extern bool bhts(DBs.KQDBNPt* p0, K3DEle* p1, bool p2);
-    [DllImport(NK)] internal static extern bool bhtt(DBs.KQDBNPt* p0, K3DEle* p1, bool p2);
+    [DllImport(NK)] internal static extern bool NPtProjToActShape(DBs.KQDBNPt* p0, K3DEle* p1, bool p2, double p3);
+    [DllImport(NK)] internal static extern bool NPtProjToNomShape(DBs.KQDBNPt* p0, K3DEle* p1, bool p2, double p3);
+    [DllImport(NK)] internal static extern bool NPtProjToActEle(DBs.KQDBNPt* p0, K3DEle* p1, bool p2);
+    [DllImport(NK)] internal static extern bool NPtProjToNomEle(DBs.KQDBNPt* p0, K3DEle* p1, bool p2);
     [DllImport(NK)] internal static extern DBs.DBsU bhuz(DBs.KQDataBaseTable* p0, KString* p1);
     [DllImport(NK)] internal static extern bool bhvq(IppDME.KBaseDMEXeEng* p0, KName* p1);
     [DllImport(NK)] internal static extern bool bhxp(DBs.KQRAB* p0, int p1);
@@ -578,7 +578,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern GroupSelectionMode bidj(int p0, OCAS.KOCGroup* p1);
     [DllImport(NK)] internal static extern GroupSelectionMode bidk(int p0);
     [DllImport(NK)] internal static extern void bidl(KString* p0, double p1);
-    [DllImport(NK)] internal static extern int bidm(KEnv* p0);
+    [DllImport(NK)] internal static extern int EnvUtiWarnLimit(KEnv* p0);
     [DllImport(NK)] internal static extern void bido(uint p0, double p1, double p2, double p3, int* p4, int* p5);
     [DllImport(NK)] internal static extern void biec(uint p0, double p1, double p2, double p3);
     [DllImport(NK)] internal static extern void bied(uint p0, double p1, double p2, double p3);
@@ -596,7 +596,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void biep(uint p0, int p1, int p2, double p3);
     [DllImport(NK)] internal static extern int bier(int p0, int p1, int p2, int p3);
     [DllImport(NK)] internal static extern int bies(int p0, int p1, int p2);
-    [DllImport(NK)] internal static extern double biev(OCAS.KOCAISShape* p0, K3DP* p1, KD3* p2, double p3);
+    [DllImport(NK)] internal static extern double ShapeDistFromPoint(OCAS.KOCAISShape* p0, K3DP* p1, KD3* p2, double p3);
     [DllImport(NK)] internal static extern int bifg(OCAS.KView* p0, KT33* p1);
     [DllImport(NK)] internal static extern TopTools_SequenceOfShape* bifj(TopTools_SequenceOfShape* p0, TopTools_SequenceOfShape* p1);
     [DllImport(NK)] internal static extern bool bifl(int p0, TopoDS_Shape* p1);

@@ -415,7 +415,7 @@ namespace Apl
             KQDBNPt* nPt = gnpt.NPt;
             // The checks short-circuit in order. The element projection runs only after the base
             // part of the nominal point, 92 bytes in, passes bati and the actual data is valid.
-            if (Module1.bati((KQBaseNPt*)((byte*)nPt + 92)) && ActDataValid && Module1.bhts(nPt, _Ele, false))
+            if (Module1.bati((KQBaseNPt*)((byte*)nPt + 92)) && ActDataValid && Module1.NPtProjToActEle(nPt, _Ele, false))
             {
                 result = true;
             }
@@ -431,7 +431,7 @@ namespace Apl
                 K3DEle* ele = _Ele;
                 // Nominal projection requires an element with a nominal position, which the actual
                 // variants check through ActDataValid instead.
-                if (ele != null && ele->HasNomPosition() && Module1.bhtt(nPt, _Ele, false))
+                if (ele != null && ele->HasNomPosition() && Module1.NPtProjToNomEle(nPt, _Ele, false))
                 {
                     result = true;
                 }
@@ -443,7 +443,7 @@ namespace Apl
         {
             bool result = false;
             KQDBNPt* nPt = gnpt.NPt;
-            if (Module1.bati((KQBaseNPt*)((byte*)nPt + 92)) && ActDataValid && Module1.bhtq(nPt, _Ele, true, 0.0))
+            if (Module1.bati((KQBaseNPt*)((byte*)nPt + 92)) && ActDataValid && Module1.NPtProjToActShape(nPt, _Ele, true, 0.0))
             {
                 result = true;
             }
@@ -457,7 +457,7 @@ namespace Apl
             if (Module1.bati((KQBaseNPt*)((byte*)nPt + 92)))
             {
                 K3DEle* ele = _Ele;
-                if (ele != null && ele->HasNomPosition() && Module1.bhtr(nPt, _Ele, true, 0.0))
+                if (ele != null && ele->HasNomPosition() && Module1.NPtProjToNomShape(nPt, _Ele, true, 0.0))
                 {
                     result = true;
                 }

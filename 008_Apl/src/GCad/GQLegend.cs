@@ -61,9 +61,9 @@ namespace GCad {
     /// <param name="uti"></param>
     /// <returns></returns>
     public unsafe static Brush GetArrowBrush(int uti) {
-      // Below the Module1.bidm threshold the arrow is YellowGreen, from there to 99 it is Yellow,
+      // Below the Module1.EnvUtiWarnLimit threshold the arrow is YellowGreen, from there to 99 it is Yellow,
       // and from 100 up it is Red. If the threshold is 100 or more, Yellow never appears.
-      if (uti < Module1.bidm(Module1.Env())) {
+      if (uti < Module1.EnvUtiWarnLimit(Module1.Env())) {
         return Brushes.YellowGreen;
       } else if (uti < 100) {
         return Brushes.Yellow;

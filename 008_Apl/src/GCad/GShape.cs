@@ -17,7 +17,7 @@ namespace GCad
             try
             {
                 // A failed allocation leaves the shape null, so Shape can return null.
-                shape = memory != null ? Module1.avme(memory, (TopoDS_Shape*)s) : null;
+                shape = memory != null ? Module1.TdsShapeConstruct(memory, (TopoDS_Shape*)s) : null;
                 constructed = true;
             }
             finally
@@ -38,7 +38,7 @@ namespace GCad
             if ((a = _myShape) != null)
             {
                 OCAS.KOCTDSShape* ptr1 = a;
-                Module1.avmf(ptr1);
+                Module1.TdsShapeDestroy(ptr1);
                 Module1.delete(ptr1);
             }
             _myShape = (OCAS.KOCTDSShape*)0;
@@ -50,7 +50,7 @@ namespace GCad
             if ((a = _myShape) != null)
             {
                 OCAS.KOCTDSShape* ptr1 = a;
-                Module1.avmf(ptr1);
+                Module1.TdsShapeDestroy(ptr1);
                 Module1.delete(ptr1);
             }
             _myShape = (OCAS.KOCTDSShape*)0;
@@ -79,7 +79,7 @@ namespace GCad
                 if ((a = _myShape) != null)
                 {
                     OCAS.KOCTDSShape* ptr1 = a;
-                    Module1.avmf(ptr1);
+                    Module1.TdsShapeDestroy(ptr1);
                     Module1.delete(ptr1);
                 }
                 _myShape = (OCAS.KOCTDSShape*)0;

@@ -96,14 +96,14 @@ namespace GCad
 
         /// <summary>
         /// Without a boundary shape, 5.0 is returned without measuring; P, D and ndist are used
-        /// only by biev.
+        /// only by ShapeDistFromPoint.
         /// </summary>
         public unsafe double GetDistFromBound(K3DP* P, KD3* D, double ndist)
         {
             double dist = 5.0;
             if (_BoundShp != null && _BoundShp.Shape != null)
             {
-                dist = (double)Module1.biev((KOCAISShape*)_BoundShp.Shape, P, D, ndist);
+                dist = (double)Module1.ShapeDistFromPoint((KOCAISShape*)_BoundShp.Shape, P, D, ndist);
             }
             return dist;
         }

@@ -394,7 +394,7 @@ namespace GCad
 			// The shape counts as usable only when the wrapper and its native shape both exist and
 			// the native check returns false.
 			int ii = ((_SafShp != null) && (_SafShp.Shape != null) && 
-				!Module1.avuf((KOCAISShape *)_SafShp.Shape)) ? 1 : 0;
+				!Module1.IsShapeNull((KOCAISShape *)_SafShp.Shape)) ? 1 : 0;
 
 			return (ii > 0)?true:false;
 		}
