@@ -263,7 +263,7 @@ unsafe partial class Module1 {
   internal static void bcfy() { aceo = (Single)acfk; }
   internal static void bcfz() { acfo = (Single)acef; }
   internal static void bcga() { acej = (Single)acez; }
-  internal static GSys.GXmlElement arsu(DBs.KQName* n, String s) { return GSys.GXmlElement.TopKwdFromString(DBsXmlText(n), s); }
+  internal static GSys.GXmlElement DBsXmlElement(DBs.KQName* n, String s) { return GSys.GXmlElement.TopKwdFromString(DBsXmlText(n), s); }
   internal static void bcgb() { acgi = Math.Sqrt(2); }
   internal static void bcgc() { acga = Math.Sqrt(3); }
   internal static void bcgd() { acgg = 1 / acgi; }

@@ -593,9 +593,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool bape(KQArg* b, int a, KFileName* filnam, KString* defnam)
 	{
-		// The error path runs only when bapf succeeds but the resulting file name fails awuy; a
+		// The error path runs only when bapf succeeds but the resulting file name fails IsLegalFileName; a
 		// failing bapf leaves Ls as bapf set it.
-		if (bapf(b, a, filnam, defnam) && !awuy(filnam))
+		if (bapf(b, a, filnam, defnam) && !IsLegalFileName(filnam))
 		{
 			// Reporting is enabled only when Plctjw is set, so with Plctjw zero the failure is not
 			// shown and Ls is left alone by bapl.
@@ -636,11 +636,11 @@ internal partial class Module1
 			// Here filnam is dereferenced without the null check used above; it must be non-null
 			// once Ls is zero.
 			KString* ptr = (KString*)(&filnam->U21.DirNamQv);
-			// Normalisation with asex and bgrv is skipped for an empty string.
+			// Normalisation with asex and StringTrimLeft is skipped for an empty string.
 			if ((uint)ptr->MxCell > 0u)
 			{
 				asex(ptr);
-				bgrv(ptr);
+				StringTrimLeft(ptr);
 			}
 			// The directory is created through baoj only when character 43 is not found from
 			// offset 1.

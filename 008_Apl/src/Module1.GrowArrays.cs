@@ -260,7 +260,7 @@ internal partial class Module1 {
     /// for its data. Any other bhdw result counts as not legal.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool awuy(KString* fnam) {
+    internal static unsafe bool IsLegalFileName(KString* fnam) {
         int nonEmpty;
         if (*(int*)((nint)fnam + (nint)4U) == 0) {
             nonEmpty = 0;
@@ -279,7 +279,7 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool awuy(KFileName* state) {
+    internal static unsafe bool IsLegalFileName(KFileName* state) {
         KFileName* name;
         if (state != null) {
             name = (KFileName*)((nint)state + (nint)32U);

@@ -490,7 +490,7 @@ internal unsafe partial class Module1
         tnb = tnz * (1.0 / 60);
     }
 
-    internal static GSys.GXmlElement arsu(KString* n,
+    internal static GSys.GXmlElement DBsXmlElement(KString* n,
         int i)
     {
         return GSys.GXmlElement.TopFromString(DBsXmlText(n, i));
@@ -1013,7 +1013,7 @@ internal unsafe partial class Module1
         tzh = (float)tzx;
     }
 
-    internal static GCad.GSession azga()
+    internal static GCad.GSession GetCadSession()
     {
         return GCad.GCadStatic.Session();
     }

@@ -960,7 +960,7 @@ internal partial class Module1 {
         if (*(uint*)((byte*)a + 4) > 0u)
         {
             asex(a);
-            bgrv(a);
+            StringTrimLeft(a);
         }
 
         return *(uint*)((byte*)a + 4);

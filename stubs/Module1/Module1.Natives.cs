@@ -370,7 +370,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern bool bgrn(DBs.KQDBObj* p0);
     [DllImport(NK)] internal static extern bool bgro(DBs.KQDBObj* p0, DBs.TypeId.QDaTy p1);
     [DllImport(NK)] internal static extern bool bgrq(KQIpArgs* p0, int p1, KFileName* p2);
-    [DllImport(NK)] internal static extern void bgrv(KString* p0);
+    [DllImport(NK)] internal static extern void StringTrimLeft(KString* p0);
     [DllImport(NK)] internal static extern uint bgry(KString* p0, KString* p1, uint p2, uint p3);
     [DllImport(NK)] internal static extern int bgry(KString* p0, KString* p1, uint p2, int p3);
     [DllImport(NK)] internal static extern uint bgrz(KADscData* p0, uint p1, uint p2);

@@ -36,7 +36,7 @@ namespace Apl
 			if (!string.IsNullOrEmpty(fnam))
 			{
 				KString* f = (KString*) ((byte*) GQBaseViewBox.DbName(fnam) + 12);
-				vb.AddDoc(Module1.azga().AddDoc(f, f));
+				vb.AddDoc(Module1.GetCadSession().AddDoc(f, f));
 			}
 			return vb;
 		}

@@ -560,7 +560,7 @@ namespace Apl
 		public unsafe int GetAllDocRefs(KString* label, OCAS.KDocRefAry* ary)
 		{
 			int shite = -1;
-			OCAS.KOCXDEDoc* doc = Module1.azga().GetDocByName(label);
+			OCAS.KOCXDEDoc* doc = Module1.GetCadSession().GetDocByName(label);
 			
 			if (doc != (OCAS.KOCXDEDoc*) null)
 			{
@@ -777,7 +777,7 @@ namespace Apl
 				xdoc = GCadLocalizer.LoadFromDB(dbName);
 				if (xdoc != null)
 				{
-					GSessionXmlFormat.Parse(Module1.azga(), xdoc);
+					GSessionXmlFormat.Parse(Module1.GetCadSession(), xdoc);
 					rc = true;
 				}
 			}
@@ -800,7 +800,7 @@ namespace Apl
 				{
 					dbName = DBN_DEF_MODEL_SET;
 				}
-				xdoc = GSessionXmlFormat.Format(Module1.azga());
+				xdoc = GSessionXmlFormat.Format(Module1.GetCadSession());
 				rc = GCadLocalizer.SaveToDB(dbName, xdoc);
 			}
 			catch (Exception)
@@ -964,7 +964,7 @@ namespace Apl
 		{
 			try
 			{
-				GXmlElement rootElem = Module1.arsu(name, 0);
+				GXmlElement rootElem = Module1.DBsXmlElement(name, 0);
 				if (obj != null && rootElem != null)
 				{
 					obj.StateFromXmlDoc(rootElem);
@@ -1098,7 +1098,7 @@ namespace Apl
 			GQViewBox vb = this.get_CadViewBox(db);
 			if (vb == null)
 			{
-				this.OnCadDocLoad(this, Module1.azga().GetDocByName(docnam));
+				this.OnCadDocLoad(this, Module1.GetCadSession().GetDocByName(docnam));
 			}
 			else
 			{
@@ -1123,7 +1123,7 @@ namespace Apl
 				GQViewBox vb = this.get_CadViewBox(mdlnam);
 				if (vb == null)
 				{
-					this.OnCadDocLoad(this, Module1.azga().GetDocByName(docnam));
+					this.OnCadDocLoad(this, Module1.GetCadSession().GetDocByName(docnam));
 				}
 				else
 				{
@@ -1146,7 +1146,7 @@ namespace Apl
 			// Decides the source before anything else: when this comparison yields zero the model
 			// is taken only from stored XML and the file is never read.
 			bool xml = Module1.StringFindFirstNot((KString*) ((int) filnam + 32), 32) == 0u;
-			Module1.awuy(filnam);
+			Module1.IsLegalFileName(filnam);
 			
 			// The stored XML is looked up in every case, because a file load also prefers an
 			// existing stored version over reading the file again.
@@ -1177,7 +1177,7 @@ namespace Apl
 						KFileName* fileNamePtr = ((KFileName*) ((int) filnam + 32));
 						// No stored XML exists yet, so the file is read into a new document; when
 						// no name is given a null name pointer is passed.
-						if (Module1.azga().AddDoc((name != (DBs.KQName*) null) ? 
+						if (Module1.GetCadSession().AddDoc((name != (DBs.KQName*) null) ? 
 							(KString*)((uint) name + 12) : (KString*) 0, 
 							(KString*) fileNamePtr, frd) == (OCAS.KOCXDEDoc*) null)
 						{

@@ -1302,7 +1302,7 @@ namespace GCad
 
             if (slash)
             {
-                C.bgrv(frame);
+                C.StringTrimLeft(frame);
 
                 const uint slashChar = 47;
 
