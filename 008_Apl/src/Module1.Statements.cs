@@ -265,7 +265,7 @@ return ((DBs.KBaseStatement*)a)->b == DBs.KBaseStatement.StatemntType.dLCC;
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe Boolean atmd(DBs.KBaseStatement* a)
+	internal static unsafe Boolean StatementMayBeAStm(DBs.KBaseStatement* a)
 {
 // True only for kinds outside dNN, dANPT, dLCC and the three dALV kinds.
 DBs.KBaseStatement.StatemntType st = ((DBs.KBaseStatement*)a)->b;
@@ -278,7 +278,7 @@ return name == 0;
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe Boolean atme(DBs.KBaseStatement* a)
+	internal static unsafe Boolean StatementUseADialog(DBs.KBaseStatement* a)
 {
 // Unlike the test above, dANPT is not counted here.
 DBs.KBaseStatement.StatemntType st = ((DBs.KBaseStatement*)a)->b;
@@ -495,16 +495,16 @@ internal static void atoz([MarshalAs(UnmanagedType.U1)] Boolean y)
 }
 
 /// <summary>
-/// bgtw runs before p is read, so the returned value reflects any update it makes.
+/// StatementToggleKwds runs before p is read, so the returned value reflects any update it makes.
 /// </summary>
 internal static unsafe UInt32 atpb(DBs.KQDscStatement* a)
 {
-bgtw(a);
+StatementToggleKwds(a);
 return (UInt32)((*(DBs.KQDscStatement*)a).p);
 }
 
 /// <summary>
-/// Only statements of kind dNN get atpa applied, and the result reports whether it ran.
+/// Only statements of kind dNN get StatementEnsureNoKwds applied, and the result reports whether it ran.
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atpc(DBs.KQDscStatement* a)
@@ -512,21 +512,21 @@ return (UInt32)((*(DBs.KQDscStatement*)a).p);
 Boolean b = (*(DBs.KQDscStatement*)a).c.b == DBs.KBaseStatement.StatemntType.dNN;
 if (b)
  {
-atpa(a);
+StatementEnsureNoKwds(a);
 }
 return b;
 }
 
 internal static unsafe Int32 atpd(DBs.KQDscStatement* a, UInt32 n)
 {
-return bgub(a, (Int32)n);
+return StatementGetNthSDsc(a, (Int32)n);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe Boolean atpe(DBs.KQDscStatement* a, Int32 d, KString* s)
 {
 Int32 n;
-n = bguc(a, d);
+n = StatementDscToField(a, d);
 // The offset of 4 bytes treats the structure from there on as a KDscStatement. This relies on the
 // memory layout of KQDscStatement.
 return StatementFieldText((DBs.KDscStatement*)((Byte*)a + 4), (UInt32)n, s);
@@ -535,13 +535,13 @@ return StatementFieldText((DBs.KDscStatement*)((Byte*)a + 4), (UInt32)n, s);
 internal static unsafe UInt32 atpf(DBs.KQDscStatement* a, Int32 d)
 {
 Int32 n;
-n = bguc(a, d);
+n = StatementDscToField(a, d);
 return (UInt32)StatementFieldLength(&((*(DBs.KQDscStatement*)a).c), (UInt32)n);
 }
 
 internal static unsafe UInt32 atpg(DBs.KQDscStatement* a, KString* sym)
 {
-bgud((DBs.KDscStatement*)((Byte*)a + 4), sym);
+StatementInsertSymbol((DBs.KDscStatement*)((Byte*)a + 4), sym);
 StatementParse(a, 0);
 return (UInt32)((*(DBs.KQDscStatement*)a).p);
 }
@@ -566,8 +566,8 @@ return false;
 internal static unsafe Int32 atpk(DBs.KQDscStatement* a, Int32 dsc, Int32 fpos)
 {
 Int32 pid;
-pid = bguc(a, dsc);
-return bguj((DBs.KDscStatement*)((Byte*)a + 4), pid, fpos);
+pid = StatementDscToField(a, dsc);
+return StatementGetCharPosFromFld((DBs.KDscStatement*)((Byte*)a + 4), pid, fpos);
 }
 
 internal static unsafe void atpm(DBs.KQDscStatement* a)

@@ -308,13 +308,13 @@ namespace Apl
       public virtual bool MayBeAStm
       {
        [return: MarshalAs(UnmanagedType.U1)]
-       get { unsafe { return Module1.atmd(StmBase); } }
+       get { unsafe { return Module1.StatementMayBeAStm(StmBase); } }
       }
 
       public virtual bool UseADialog
       {
        [return: MarshalAs(UnmanagedType.U1)]
-       get { unsafe { return Module1.atme(StmBase); } }
+       get { unsafe { return Module1.StatementUseADialog(StmBase); } }
       }
 
       #region Symbol access (in case of QStatement)
@@ -351,35 +351,35 @@ namespace Apl
 
       public unsafe uint MoveCharPosInNextFld(uint chapos)
       {
-         return Module1.bguh(StmDsc, chapos);
+         return Module1.StatementMoveCharPosInNextFld(StmDsc, chapos);
       }
 
       public unsafe uint MoveCharPosInPrevFld(uint chapos)
       {
-         return Module1.bgui(StmDsc, chapos);
+         return Module1.StatementMoveCharPosInPrevFld(StmDsc, chapos);
       }
 
       public unsafe int GetFldPosFromCharPos(int fld,uint cpos)
       {
-         return Module1.bguk(StmDsc, fld, cpos);
+         return Module1.StatementGetFldPosFromCharPos(StmDsc, fld, cpos);
       }
 
       public unsafe int GetCharPosFromFld(int fld,int fpos)
       {
-         return Module1.bguj(StmDsc, fld, fpos);
+         return Module1.StatementGetCharPosFromFld(StmDsc, fld, fpos);
       }
       public unsafe int GetCharPosFromFldDsc(int dsc,int fpos)
       {
-         // The descriptor is first turned into a field number by bguc, the same mapping used by
+         // The descriptor is first turned into a field number by StatementDscToField, the same mapping used by
          // GetKSVal and GetFldSLen.
-         int fld = Module1.bguc(_Statement, dsc);
-         return Module1.bguj(StmDsc, fld, fpos);
+         int fld = Module1.StatementDscToField(_Statement, dsc);
+         return Module1.StatementGetCharPosFromFld(StmDsc, fld, fpos);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool MakeDscField(int dsc)
       {
-         return Module1.bgty(_Statement, dsc);
+         return Module1.StatementMakeDscField(_Statement, dsc);
       }
 
       /// <summary>
@@ -403,12 +403,12 @@ namespace Apl
          unsafe
          {
             DBs.KQDscStatement* H=_Statement;
-            // The return value reports whether the statement had keywords before the call. atpa
+            // The return value reports whether the statement had keywords before the call. StatementEnsureNoKwds
             // runs only in that case; any other type is left as it is.
             retval = TypeIs() == DBs.KBaseStatement.StatemntType.kTsKwkOParm;
             if (retval)
             {
-                Module1.atpa(H);
+                Module1.StatementEnsureNoKwds(H);
             }
          }
 
@@ -422,7 +422,7 @@ namespace Apl
       /// </summary>
       public unsafe void MakeComment()
       {
-         Module1.bgue(StmDsc);
+         Module1.StatementMakeComment(StmDsc);
       }
       /// <summary>
       /// If the <em>QStatement</em> is a comment, the "mark" characters are removed from the <em>QStatement</em>,
@@ -430,7 +430,7 @@ namespace Apl
       ///</summary>
       public unsafe void UnComment()
       {
-         Module1.bguf(StmDsc);
+         Module1.StatementUnComment(StmDsc);
       }
 
       public unsafe void MakeUpper()
@@ -506,7 +506,7 @@ namespace Apl
             if (MarkedColumns > 0)
             {
                retval = _SecBgn;
-               Module1.atnr(StmDsc, this._SecBgn, this._SecEnd);
+               Module1.StatementRemoveColumns(StmDsc, this._SecBgn, this._SecEnd);
                // Only the end moves, so the range becomes empty and the begin column is kept.
                // Unlike RemoveMarkedColumns, atow is not called afterwards.
                this._SecEnd = this._SecBgn -1;
@@ -518,7 +518,7 @@ namespace Apl
 
       public unsafe uint DeleteFldSec(int bgn,int end)
       {
-         return Module1.atnm(StmDsc, bgn, end);
+         return Module1.StatementDeleteFldSec(StmDsc, bgn, end);
       }
 
       /// <summary>
@@ -564,22 +564,22 @@ namespace Apl
       public unsafe uint AddKeyWords()
       {
 
-         bool ok = Module1.bgtu( this._Statement);
+         bool ok = Module1.StatementAddKeyWords( this._Statement);
          // The native bool result is passed on as 1 or 0.
          return (uint)(ok ? 1 : 0);
       }
 
       public unsafe uint RmvKeyWords()
       {
-          bool ok = Module1.bgtv(this._Statement);
+          bool ok = Module1.StatementRmvKeyWords(this._Statement);
          return (uint)(ok ? 1 : 0);
       }
 
       public unsafe uint ToggleKwds()
       {
          DBs.KQDscStatement* H = this._Statement;
-         Module1.bgtw(H);
-         // The length is read after bgtw has changed the statement, so callers get the new line
+         Module1.StatementToggleKwds(H);
+         // The length is read after StatementToggleKwds has changed the statement, so callers get the new line
          // length, not the old one.
          return (uint)StmStrLen;
       }
@@ -593,7 +593,7 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool ParseCXC(uint n)
       {
-          return Module1.bgts(this._Statement,n);
+          return Module1.StatementParseCXC(this._Statement,n);
       }
       #endregion
 
@@ -651,7 +651,7 @@ namespace Apl
          if (ColumnsMarked)
          {
             *col = (int)_SecBgn - 1;
-            m = (int)Module1.atnr(StmDsc, _SecBgn, _SecEnd);
+            m = (int)Module1.StatementRemoveColumns(StmDsc, _SecBgn, _SecEnd);
             // atow runs after the columns are removed and before the mark is cleared, so it still
             // sees the range that was just removed.
             Module1.atow( this._Statement,0);
@@ -705,7 +705,7 @@ namespace Apl
       public unsafe uint InsertSymbol(KString* s)
       {
          DBs.KQDscStatement* H = this._Statement;
-         Module1.bgud(StmDsc, s);
+         Module1.StatementInsertSymbol(StmDsc, s);
          Module1.StatementParse(H,0);
          // The length is read after StatementParse, so it reflects the statement as reparsed.
          return (uint)StmStrLen;
@@ -736,13 +736,13 @@ namespace Apl
       public unsafe void ReplaceString(KString* s)
       {
          // Parse is not called here; ReplaceStringAndParse follows the same call with Parse.
-         Module1.atnl(StmDsc, s);
+         Module1.StatementReplaceString(StmDsc, s);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool ReplaceStringAndParse(KString* s)
       {
-         Module1.atnl(StmDsc, s);
+         Module1.StatementReplaceString(StmDsc, s);
          return Parse();
       }
       #endregion
@@ -750,17 +750,17 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool GetSymName(DBs.KQName* sna)
       {
-          return Module1.atmm(StmBase, sna);
+          return Module1.StatementGetSymName(StmBase, sna);
       }
 
       public unsafe int AddArgKwd(uint n)
       {
-         return Module1.bgtz(this._Statement, n);
+         return Module1.StatementAddArgKwd(this._Statement, n);
       }
 
       public unsafe int RemoveArg(uint n)
       {
-         return Module1.bgua(this._Statement, n);
+         return Module1.StatementRemoveArg(this._Statement, n);
       }
 
       /// <summary>
@@ -794,19 +794,19 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool FindNext(KString* s,uint* bgn,uint* end, uint ofs,[MarshalAs(UnmanagedType.U1)]  bool mca)
       {
-          return Module1.bgug(StmDsc, s, bgn, end, ofs, mca);
+          return Module1.StatementFindNext(StmDsc, s, bgn, end, ofs, mca);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public override unsafe bool GetMaskName(KString* m, int* i)
       {
-          return Module1.atpj(_Statement, m, i);
+          return Module1.StatementGetMaskName(_Statement, m, i);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public override unsafe bool GetDialogPageName(DBs.KQName* n)
       {
-          return Module1.atpl(_Statement, n);
+          return Module1.StatementGetDialogPageName(_Statement, n);
       }
 
       public override string GetAttrListXml()
@@ -867,25 +867,25 @@ namespace Apl
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool SetKSVal(int dsc,KString* s)
       {
-          return Module1.bgtx(this._Statement, dsc, s);
+          return Module1.StatementSetKSVal(this._Statement, dsc, s);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
       public unsafe bool GetKSVal(int dsc, KString* s)
       {
-          int fld = Module1.bguc(this._Statement, dsc);
+          int fld = Module1.StatementDscToField(this._Statement, dsc);
           return Module1.StatementFieldText(StmDsc, (uint)fld, s);
       }
 
       public unsafe uint GetFldSLen(int dsc)
       {
-          int fld = Module1.bguc(this._Statement, dsc);
+          int fld = Module1.StatementDscToField(this._Statement, dsc);
           return (uint)(Module1.StatementFieldLength(StmBase, (uint)fld));
       }
       #region =====  Zeichenkettfelder  =====
       public override unsafe int GetNthSDsc(uint n)
       {
-         return Module1.bgub( this._Statement,(int)n);
+         return Module1.StatementGetNthSDsc( this._Statement,(int)n);
       }
 
       [return: MarshalAs(UnmanagedType.U1)]
