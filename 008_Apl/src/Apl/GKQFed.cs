@@ -62,14 +62,14 @@ namespace Apl
 
 		public unsafe GKQFed() : base()
 		{
-			// If bbam throws or gives back null, finally deletes the buffer; otherwise the buffer
+			// If KQDBFed_Construct throws or gives back null, finally deletes the buffer; otherwise the buffer
 			// is kept in _Fed.
 			DBs.KQDBFed *p = (KQDBFed *)Module1.@new(140u);
 			try
 			{
 				if (p != null)
 				{
-					_Fed = Module1.bbam(p, (KQRAB *)null, 1);
+					_Fed = Module1.KQDBFed_Construct(p, (KQRAB *)null, 1);
 				}
 				else
 				{
@@ -96,7 +96,7 @@ namespace Apl
 			{
 				if (p != null)
 				{
-					_Fed = Module1.bbam(p, rab, 1);
+					_Fed = Module1.KQDBFed_Construct(p, rab, 1);
 				}
 				else
 				{
@@ -122,7 +122,7 @@ namespace Apl
 				{
 					// The copy is built from the current record into a fresh buffer; on a null
 					// result finally releases that buffer.
-					n = Module1.bbam(p, _Fed, 1);
+					n = Module1.KQDBFed_Construct(p, _Fed, 1);
 				}
 				else
 				{

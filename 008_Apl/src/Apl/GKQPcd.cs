@@ -63,13 +63,13 @@ namespace Apl
 		public unsafe GKQPcd() : base()
 		{
 			// The finally block frees this buffer only when _Pcd is still null, covering both a
-			// null result and an exception from bbde; a built record stays owned here.
+			// null result and an exception from KQDBPcd_Construct; a built record stays owned here.
 			DBs.KQDBPcd *p = (KQDBPcd *)Module1.@new(132u);
 			try
 			{
 				if (p != null)
 				{
-					_Pcd = Module1.bbde(p, (KQRAB *)null, 1);
+					_Pcd = Module1.KQDBPcd_Construct(p, (KQRAB *)null, 1);
 				}
 				else
 				{
@@ -96,7 +96,7 @@ namespace Apl
 			{
 				if (p != null)
 				{
-					_Pcd = Module1.bbde(p, rab, 1);
+					_Pcd = Module1.KQDBPcd_Construct(p, rab, 1);
 				}
 				else
 				{
@@ -121,7 +121,7 @@ namespace Apl
 				if (p != null)
 				{
 					// On a null result, finally releases the buffer.
-					n = Module1.bbde(p, _Pcd, 1);
+					n = Module1.KQDBPcd_Construct(p, _Pcd, 1);
 				}
 				else
 				{

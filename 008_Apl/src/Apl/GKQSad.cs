@@ -63,13 +63,13 @@ namespace Apl
 		public unsafe GKQSad() : base()
 		{
 			// The buffer is freed in finally only when no record came back, so both a null result
-			// and an exception from bawi release it, while a built record stays in _Sad.
+			// and an exception from KQDBSAD_Construct release it, while a built record stays in _Sad.
 			DBs.KQDBSAD *p = (KQDBSAD *)Module1.@new(132u);
 			try
 			{
 				if (p != null)
 				{
-					_Sad = Module1.bawi(p, (KQRAB *)null, 1);
+					_Sad = Module1.KQDBSAD_Construct(p, (KQRAB *)null, 1);
 				}
 				else
 				{
@@ -96,7 +96,7 @@ namespace Apl
 			{
 				if (p != null)
 				{
-					_Sad = Module1.bawi(p, rab, 1);
+					_Sad = Module1.KQDBSAD_Construct(p, rab, 1);
 				}
 				else
 				{
@@ -121,7 +121,7 @@ namespace Apl
 				if (p != null)
 				{
 					// On a null result, finally releases the buffer.
-					n = Module1.bawi(p, _Sad, 1);
+					n = Module1.KQDBSAD_Construct(p, _Sad, 1);
 				}
 				else
 				{

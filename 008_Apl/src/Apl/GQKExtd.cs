@@ -404,7 +404,7 @@ namespace Apl
 			KQDBAPt *apt = (KQDBAPt*)Module1.@new(164u); 
 			try
 			{
-				_apt = (apt != null) ? Module1.asmr(apt,rab,1) : null ;
+				_apt = (apt != null) ? Module1.KQDBAPt_Construct(apt,rab,1) : null ;
 			}
 			catch
 			{
@@ -418,7 +418,7 @@ namespace Apl
 			KQDBAPt *apt = (KQDBAPt*)Module1.@new(164u) ; 
 			try
 			{
-				_apt = (apt != null) ? Module1.asmr(apt,(KQPtsRAB*)null,1) : null ;
+				_apt = (apt != null) ? Module1.KQDBAPt_Construct(apt,(KQPtsRAB*)null,1) : null ;
 			}
 			catch
 			{
@@ -475,7 +475,7 @@ namespace Apl
 			KQDBAPt *copy ;
 			try
 			{
-				copy = (apt != null) ? Module1.asmr(apt,_apt,1) : null ;
+				copy = (apt != null) ? Module1.KQDBAPt_Construct(apt,_apt,1) : null ;
 			}
 			catch
 			{
@@ -521,7 +521,7 @@ namespace Apl
 			KQDBHis *his = (KQDBHis*)Module1.@new(136u); 
 			try
 			{
-				_his = (his != null) ? Module1.bgsv(his,hrc,1) : null ;
+				_his = (his != null) ? Module1.KQDBHis_Construct(his,hrc,1) : null ;
 			}
 			catch
 			{
@@ -572,7 +572,7 @@ namespace Apl
 			KQDBHis *copy ;
 			try
 			{
-				copy = (his != null) ? Module1.bgsv(his,_his,1) : null ;
+				copy = (his != null) ? Module1.KQDBHis_Construct(his,_his,1) : null ;
 			}
 			catch
 			{
@@ -606,7 +606,7 @@ namespace Apl
 			KQDscNamBlk *nam = (KQDscNamBlk*)Module1.@new(180u); 
 			try
 			{
-				_nam = (nam != null) ? Module1.aubc(nam,1u,1) : null ;
+				_nam = (nam != null) ? Module1.KQDscNamBlk_Construct(nam,1u,1) : null ;
 			}
 			catch
 			{
@@ -672,7 +672,7 @@ namespace Apl
 			KQDscNamBlk *copy ;
 			try
 			{
-				copy = (nam != null) ? Module1.aubc(nam,_nam,1) : null ;
+				copy = (nam != null) ? Module1.KQDscNamBlk_Construct(nam,_nam,1) : null ;
 			}
 			catch
 			{
@@ -710,7 +710,7 @@ namespace Apl
 			KQDBSND *snd = (KQDBSND*)Module1.@new(140u); 
 			try
 			{
-				_snd = (snd != null) ? Module1.asgp(snd,rab,1) : null ;
+				_snd = (snd != null) ? Module1.KQDBSND_Construct(snd,rab,1) : null ;
 			}
 			catch
 			{
@@ -724,7 +724,7 @@ namespace Apl
 			KQDBSND *snd = (KQDBSND*)Module1.@new(140u) ; 
 			try
 			{
-				_snd = (snd != null) ? Module1.asgp(snd,(KQRAB*)null,1) : null ;
+				_snd = (snd != null) ? Module1.KQDBSND_Construct(snd,(KQRAB*)null,1) : null ;
 			}
 			catch
 			{
@@ -785,7 +785,7 @@ namespace Apl
 			KQDBSND *copy ;
 			try
 			{
-				copy = (snd != null) ? Module1.asgp(snd,_snd,1) : null ;
+				copy = (snd != null) ? Module1.KQDBSND_Construct(snd,_snd,1) : null ;
 			}
 			catch
 			{
