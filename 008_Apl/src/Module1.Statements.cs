@@ -1147,9 +1147,9 @@ aqvd(&((*(KP3D3*)a).g), &((*(KP3D3*)b).g));
 return a;
 }
 
-internal static unsafe void attq(DBs.KQBaseANPt* a)
+internal static unsafe void ANPtReverseDir(DBs.KQBaseANPt* a)
 {
-attq(a, (CsyTyp)((*(DBs.KQBaseANPt*)a).g));
+ANPtReverseDir(a, (CsyTyp)((*(DBs.KQBaseANPt*)a).g));
 }
 
 internal static unsafe DBs.KQCsyName* attu(DBs.KQDBEle* a)

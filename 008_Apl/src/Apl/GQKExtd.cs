@@ -61,7 +61,7 @@ namespace Apl
 		{
 			get
 			{
-				return Module1.atlb(&(_eva->Nbase)) ;
+				return Module1.EvaIsBad(&(_eva->Nbase)) ;
 			}
 		}
 		/// <summary>
@@ -151,20 +151,20 @@ namespace Apl
 		}
 		public unsafe void CopyActToNom()
 		{
-			Module1.bgto(&(_eva->Nbase)) ;
+			Module1.EvaCopyActToNom(&(_eva->Nbase)) ;
 		}
 		public unsafe bool IsDMESy 
 		{
 			get 
 			{
-				return Module1.atkx(&(_eva->Nbase))  ;
+				return Module1.EvaIsDMESy(&(_eva->Nbase))  ;
 			}
 		}
 		public unsafe bool IsFormESy
 		{
 			get
 			{
-				return Module1.atky(&(_eva->Nbase)) ;
+				return Module1.EvaIsFormESy(&(_eva->Nbase)) ;
 			}
 		}
 		/// <summary>
@@ -187,11 +187,11 @@ namespace Apl
 		}
 		public unsafe bool GetTextName(KQName*n )
 		{
-			return Module1.bgtm(&(_eva->Nbase), n) ;
+			return Module1.EvaGetTextName(&(_eva->Nbase), n) ;
 		}
 		public unsafe void SetTextName(KQName*n )
 		{
-			Module1.bgtn(&(_eva->Nbase), n) ;
+			Module1.EvaSetTextName(&(_eva->Nbase), n) ;
 		}
 		#region IDisposable members
 		protected virtual void Dispose(bool a)
@@ -302,7 +302,7 @@ namespace Apl
         {
             get
             {
-                return (Module1.bgut((KQBaseNPt *)&(_npt->Nbase))) ;
+                return (Module1.NPtMayHaveAPts((KQBaseNPt *)&(_npt->Nbase))) ;
             }
         }
 
@@ -357,7 +357,7 @@ namespace Apl
 		public unsafe uint DeleteEmbdApts()
 		{
             KQDBNPt *n = _npt ;
-		    return (Module1.bgux(n)) ;
+		    return (Module1.NPtDeleteEmbdApts(n)) ;
 		}
 
 		/// <summary>
@@ -366,7 +366,7 @@ namespace Apl
 		public unsafe void ReverseDir()
 		{
 			KQBaseANPt *p = (KQBaseANPt *)&(_npt->Nbase) ;
-			Module1.attq(p, p->Typ) ;
+			Module1.ANPtReverseDir(p, p->Typ) ;
 		}
 		/// <summary>
 		/// Skips the database reload when the point cannot have actual points attached.
@@ -649,7 +649,7 @@ namespace Apl
 		}
 		public override unsafe uint SaveObjInDB(KQDataBase *dbs)
 		{
-			return Module1.bgvj(_nam, dbs) ;
+			return Module1.NamBlkSaveObjInDB(_nam, dbs) ;
 		}
 		/// <summary>
 		/// Name blocks are never reloaded; this override does nothing.
