@@ -417,9 +417,9 @@ unsafe partial class Module1 {
   /// RabNext is read before DBStrReadLine writes the new string, so the returned flag reflects the state before
   /// the write.
   /// </summary>
-  internal static Boolean bclp(DBs.KQDBStr* a, KString* s) { Boolean b = RabNext((DBs.KQRAB*)(((Byte*)(a)) + 92)); DBStrReadLine(a, s, false); return b; }
+  internal static Boolean DBStrNextString(DBs.KQDBStr* a, KString* s) { Boolean b = RabNext((DBs.KQRAB*)(((Byte*)(a)) + 92)); DBStrReadLine(a, s, false); return b; }
   /// <summary>
-  /// Same order as bclp, applied to the string embedded 168 bytes into the text object.
+  /// Same order as DBStrNextString, applied to the string embedded 168 bytes into the text object.
   /// </summary>
   internal static Boolean bclq(DBs.KQDBTxt* a, KString* s) { DBs.KQDBStr* WS = ((DBs.KQDBStr*)(((Byte*)(a)) + 168)); Boolean b = RabNext((DBs.KQRAB*)(((Byte*)(WS)) + 92)); DBStrReadLine(WS, s, false); return b; }
   internal static void bclr() { adet = Math.Sqrt(2); }

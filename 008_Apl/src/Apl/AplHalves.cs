@@ -158,7 +158,7 @@ namespace Apl
         /// <summary>Steps to the buffer's next line (the first after AccFirst) and reads it into s; false past the last.</summary>
         public bool NextString(KString* s)
         {
-            return Module1.bclp(this._DBStr, s);
+            return Module1.DBStrNextString(this._DBStr, s);
         }
     }
 }

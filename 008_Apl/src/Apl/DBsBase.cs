@@ -437,7 +437,7 @@ namespace Apl
         [return: MarshalAs(UnmanagedType.U1)]
         public bool NewReportId()
         {
-            return Module1.bgsg(this.cEle());
+            return Module1.DBEleNewReportId(this.cEle());
         }
 
         public KQPtsRAB* NPts()

@@ -170,17 +170,17 @@ namespace Apl
         /// </summary>
         public unsafe bool IsAValidSubType(DBs.TypeId.QDaTy sty)
         {
-            return Module1.bgro((DBs.KQDBObj*)((byte*)_obj+4), sty);
+            return Module1.DBObjIsValidSubType((DBs.KQDBObj*)((byte*)_obj+4), sty);
         }
 
         public unsafe bool MakeInLDBIfNotRW()
         {
-            return Module1.bgqo((DBs.KQDBObj*)((byte*)_obj + 4));
+            return Module1.DBObjMakeInLDBIfNotRW((DBs.KQDBObj*)((byte*)_obj + 4));
         }
 
         public unsafe bool MakeInLDBIfNotFound()
         {
-            return Module1.bgrn((DBs.KQDBObj*)((byte*)_obj + 4));
+            return Module1.DBObjMakeInLDBIfNotFound((DBs.KQDBObj*)((byte*)_obj + 4));
         }
 
         

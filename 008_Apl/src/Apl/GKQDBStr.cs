@@ -69,7 +69,7 @@ namespace Apl
             get
             {
                 // Count, NextDBA and Requeue all act on the structure at offset 92.
-                return Module1.bgsm((KQRAB*) ((byte*) this._DBStr + 92));
+                return Module1.RabCount((KQRAB*) ((byte*) this._DBStr + 92));
             }
         }
         public uint FrsDBA
@@ -97,7 +97,7 @@ namespace Apl
 
         public unsafe void Requeue(KDBAAry* newdbas)
         {
-            Module1.bgum((KQRAB*) ((byte*) this._DBStr + 92), (KDBAAry*) newdbas);
+            Module1.RabRequeue((KQRAB*) ((byte*) this._DBStr + 92), (KDBAAry*) newdbas);
         }
         public void AccFirst()
         {

@@ -85,7 +85,7 @@ namespace Apl
 
         public unsafe void Requeue(KDBAAry* newdbas)
         {
-            Module1.bgum(this._RAB, newdbas);
+            Module1.RabRequeue(this._RAB, newdbas);
         }
 
         public void KeepKObject()

@@ -138,12 +138,12 @@ namespace Apl
 		  
 		  [return: MarshalAs(UnmanagedType.U1)]
 		  public unsafe bool MakeInLDBIfNotRW() {
-				return (bool)Module1.bgqo(_obj);
+				return (bool)Module1.DBObjMakeInLDBIfNotRW(_obj);
 		  }
 		  
 		  [return: MarshalAs(UnmanagedType.U1)]
 		  public unsafe bool MakeInLDBIfNotFound() {
-				return (bool)Module1.bgrn(_obj);
+				return (bool)Module1.DBObjMakeInLDBIfNotFound(_obj);
 		  }
 
 	 }
