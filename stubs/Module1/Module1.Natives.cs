@@ -314,7 +314,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern void bbww(lx* p0, uint p1, uint p2);
     [DllImport(NK)] internal static extern bool bcba(KString* p0);
     [DllImport(NK)] internal static extern bool bccs(KAlgInfo.CalcTyp p0, KString* p1);
-    [DllImport(NK)] internal static extern void bcia(ars* p0);
+    [DllImport(NK)] internal static extern void CrossReferenceListClear(ars* p0);
     [DllImport(NK)] internal static extern void bcid(art* p0, uint p1, uint p2, bool p3, bool p4);
     [DllImport(NK)] internal static extern void bcig(art* p0, int p1, uint p2);
     [DllImport(NK)] internal static extern void bcih(ars* p0, KString* p1, KString* p2);
@@ -476,7 +476,7 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern TopoDS_Shape* bhdo(TopTools_SequenceOfShape* p0, int p1);
     [DllImport(NK)] internal static extern bool bhdq(KStringList* p0, KString* p1, uint p2, StringTrimCodes p3);
     [DllImport(NK)] internal static extern int bhdw(int p0);
-    [DllImport(NK)] internal static extern void bhef(KString* p0);
+    [DllImport(NK)] internal static extern void StringBinEncode(KString* p0);
     [DllImport(NK)] internal static extern int bheg(int p0, KString* p1, bool p2);
     [DllImport(NK)] internal static extern void bheh(KQPloSrv* p0);
     [DllImport(NK)] internal static extern void TraApplyCsy(uint p0, KT33* p1);
@@ -608,11 +608,11 @@ internal unsafe partial class Module1
     [DllImport(NK)] internal static extern double bihw(Quantity_Color* p0);
     [DllImport(NK)] internal static extern void biig(OCAS.KOCOrientIterator* p0, OCAS.KOCOriTbl* p1);
     [DllImport(NK)] internal static extern void biij(TopTools_DataMapOfShapeInteger* p0);
-    [DllImport(NK)] internal static extern void bijl(KString* p0);
+    [DllImport(NK)] internal static extern void StringBinDecode(KString* p0);
     [DllImport(NK)] internal static extern bool bijo(KBoolXpr* p0, KStr* p1);
     [DllImport(NK)] internal static extern bool bijp(DBs.KQWldName* p0, DBs.KQName* p1, bool p2);
     [DllImport(NK)] internal static extern uint bijv(KSysDMEPosTbl* p0, DMEAxis p1);
-    [DllImport(NK)] internal static extern void bijy(DBs.KQDataBaseTable* p0, DBs.DBsU p1, DBs.DBsU p2);
+    [DllImport(NK)] internal static extern void DataBaseTablePaste(DBs.KQDataBaseTable* p0, DBs.DBsU p1, DBs.DBsU p2);
     [DllImport(NK)] internal static extern bool biks(DBs.KQDBNameList* p0, DBs.KIQNamBlk* p1);
     [DllImport(NK)] internal static extern uint bikt(DBs.KQDBNameList* p0, DBs.KQName* p1);
     [DllImport(NK)] internal static extern void getArgNBl(int p0, KQIpArgsEco* p1, int p2, Cq_rab* p3, KQ6NBl* p4, bool p5);

@@ -165,7 +165,7 @@ namespace Apl
 				unit = GetUnit();
 				// Unit 0 means the tree has no data node, so there is no target to paste into.
 				if (unit != 0)
-					Module1.bijy(Module1.GetDataBaseTable(), DBs.DBsU.BBasDBs, unit);
+					Module1.DataBaseTablePaste(Module1.GetDataBaseTable(), DBs.DBsU.BBasDBs, unit);
 			}
 			return items;
 		}

@@ -134,7 +134,7 @@ namespace Apl
 		{
 			if (_EleNameBindCrossReferenceList != null)
 			{
-				Module1.bcia((ars *) ((byte *) _EleNameBindCrossReferenceList + 4));
+				Module1.CrossReferenceListClear((ars *) ((byte *) _EleNameBindCrossReferenceList + 4));
 				// Clearing the list also restores the white background and clears all marks.
 				BackColor = System.Drawing.Color.White;
 				DeSelectAll();

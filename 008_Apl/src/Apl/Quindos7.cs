@@ -318,7 +318,7 @@ namespace Apl
             bool zipped = ToZippedKBytes(s, ks);
             if (zipped)
             {
-                Module1.bhef(ks);
+                Module1.StringBinEncode(ks);
             }
             return zipped;
         }
@@ -327,7 +327,7 @@ namespace Apl
         {
             // Decodes zs in place before it is read, so the caller's buffer is changed by this
             // call.
-            Module1.bijl(zs);
+            Module1.StringBinDecode(zs);
             GQByteAry gQByteAry = new GQByteAry(zs);
             return gQByteAry.UnZipToString();
         }
