@@ -308,7 +308,8 @@ namespace CyveRio.DsgControls
 		{
 			Color fillColor;
 			// Only colorName is refreshed here. The color field keeps its previous value until
-			// ColorName or ColorInt is set.
+			// ColorName or ColorInt is set. A cleared selection (-1) leaves colorName as it was.
+			if (this.SelectedIndex < 0) return;
 			fillColor = ColorHelper.GetColor(base.Items[this.SelectedIndex].ToString());
 			colorName= ColorHelper.FormatColor(fillColor);
 		}
