@@ -54,10 +54,8 @@ namespace CyveRio.DsgControls
             rt.Right = rt.Left + rect.Width;
             rt.Bottom = rt.Top + rect.Height;
 
-            // DT_MODIFYSTRING lets GDI write the ellipsis into the string buffer it is given.
             WindowsAPI.DrawText(hdc, text, text.Length, ref rt,
                 DT_ATTRIB.DT_SINGLELINE
-                | DT_ATTRIB.DT_MODIFYSTRING
                 | DT_ATTRIB.DT_WORD_ELLIPSIS
                 );
 
