@@ -527,9 +527,9 @@ namespace RalreRix
 				// Frage nach dirty-objects
 				DialogResult dlgRes;
 				// Button2 (No) is the default, so pressing Enter answers No. The method returns
-				// true only on Yes; No or closing the box gives false.
+				// false only on Yes, so that the caller saves; No or closing the box gives true.
 				dlgRes = MessageBox.Show(this, Util.GetLng("SaveChanges"),Util.GetLng("SaveChanges"),MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
-				if (dlgRes != DialogResult.Yes)
+				if (dlgRes == DialogResult.Yes)
 				{
 					return false;
 				}
