@@ -189,9 +189,10 @@ namespace CyveRio.DsgControls
 				DateTime result = new DateTime();
         
 				// Only text matching CustomFormat exactly in the chosen culture updates the
-				// picker; partial or invalid input leaves its value unchanged. A parsed date
-				// outside MinDate or MaxDate makes the Value setter throw.
-				if(DateTime.TryParseExact(textBox1.Text, dateTimePicker1.CustomFormat, provider, System.Globalization.DateTimeStyles.None, out result ))
+				// picker; partial or invalid input, or a date outside MinDate and MaxDate, leaves
+				// its value unchanged.
+				if(DateTime.TryParseExact(textBox1.Text, dateTimePicker1.CustomFormat, provider, System.Globalization.DateTimeStyles.None, out result )
+					&& result >= dateTimePicker1.MinDate && result <= dateTimePicker1.MaxDate)
 				{				
 					dateTimePicker1.Value = result;
 				}
