@@ -813,7 +813,9 @@ public class Table : EnterDataGridView
                 if (!this.IsLastRow(row + 1))
                 {
                     this.ClearSelection();
-                    for (int i = this.rowBuffer.Length - 1; i >= 0; i--)
+                    // Each row is inserted at the same place, pushing the earlier ones down, so the
+                    // bottom-up buffer is walked from its start to keep the block's order.
+                    for (int i = 0; i < this.rowBuffer.Length; i++)
                     {
                         this.InsertNewRow(row + 1, false);
                         object[] objA = (object[])this.rowBuffer[i];
