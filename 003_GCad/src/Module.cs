@@ -1195,9 +1195,9 @@ byte * AD;
 
 raw=(byte *)obj;
 AD=(byte *)uvw;
-*(double *)(AD + 4) = *(double *)(raw -8 + 40);
-*(double *)(AD + 12) = *(double *)(raw -8 + 48);
-*(double *)(AD + 20) = *(double *)(raw -8 + 56);
+*(double *)(AD + 4) = *(double *)(raw + 40);
+*(double *)(AD + 12) = *(double *)(raw + 48);
+*(double *)(AD + 20) = *(double *)(raw + 56);
  }
 
 /// <summary>
@@ -1211,9 +1211,9 @@ byte * AD;
 
 raw=(byte *)obj;
 AD=(byte *)ijk;
-*(double *)(AD + 4) = *(double *)(raw -8 + 40);
-*(double *)(AD + 12) = *(double *)(raw -8 + 48);
-*(double *)(AD + 20) = *(double *)(raw -8 + 56);
+*(double *)(AD + 4) = *(double *)(raw + 40);
+*(double *)(AD + 12) = *(double *)(raw + 48);
+*(double *)(AD + 20) = *(double *)(raw + 56);
 gqn (ijk);
  }
 
@@ -1270,11 +1270,11 @@ byte * AD;
 raw=(byte *)obj;
 AD=(byte *)uvw;
 typ=1;
-*(double *)(raw -8 + 40) = *(double *)(AD + 4 + (typ - 1) * 8);
+*(double *)(raw + 40) = *(double *)(AD + 4 + (typ - 1) * 8);
 typ=2;
-*(double *)(raw -8 + 48) = *(double *)(AD + 4 + (typ - 1) * 8);
+*(double *)(raw + 48) = *(double *)(AD + 4 + (typ - 1) * 8);
 typ=3;
-*(double *)(raw -8 + 56) = *(double *)(AD + 4 + (typ - 1) * 8);
+*(double *)(raw + 56) = *(double *)(AD + 4 + (typ - 1) * 8);
  }
 
 public static unsafe double gzq(DBs.KV7 * obj)
