@@ -54,7 +54,7 @@ namespace GSys
             set { _TextBox.BoxAutoSize = value; }
         }
 
-        public Boolean Empty { get { return _Active == null && Empty; } }
+        public Boolean Empty { get { return _Active == null && _TextBox.Empty; } }
 
         public Boolean PicAutoSize
         {
