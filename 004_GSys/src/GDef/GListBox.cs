@@ -9,7 +9,7 @@ namespace GDef
 			InitStatic();
 		}
 		/// <summary>
-		/// Reads the XML directly; design data is null here, so reading starts without it.
+		/// Reads the XML into the design data that the base constructor made.
 		/// </summary>
 		public GListBox(GSys.GXmlElement xml) {
 			bool bInz=false;
@@ -20,9 +20,6 @@ namespace GDef
 				if (!bInz) base.Dispose(true);
 			}
 		}
-		/// <summary>
-		/// Creates no design data, so the design data members are unusable on this instance.
-		/// </summary>
 		public GListBox() {}
 		
 		private void InitInst() { }

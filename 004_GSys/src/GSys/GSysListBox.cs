@@ -69,8 +69,7 @@ namespace GSys
 
 		private void InitInst()
 		{
-			// Left null; design data must be supplied before any XML call.
-			_DsgData=		null;
+			_DsgData=		new GXmlDsgData(this);
 			Text=			"ListBox";
 		}
 		/// <summary>
