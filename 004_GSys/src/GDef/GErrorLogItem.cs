@@ -31,6 +31,7 @@ namespace GDef
 			// An empty ErrPosId gives 0x53, the code that SetIconName maps to "SError".
 			int length = this._ErrPosId.Length;
 			this._SevCodeChar = (length <= 0) ? 0x53 : ((int) this._ErrPosId[0]);
+			this.SetIconName();
 		}
 
 		public GErrorLogItem(string pi, string ep, string em, string ms)
