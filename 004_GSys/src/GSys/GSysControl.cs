@@ -158,7 +158,7 @@ namespace GSys
 			 string shu = null;
 			 if (_HelpUrl.Length == 0)
 			 { IGSysControl ogsc; Control cp = _ctr.Parent;
-			ogsc= cp as IGSysControl; if (ogsc == null)
+			ogsc= cp as IGSysControl; if (ogsc == null && cp != null)
 			{ Control cg = cp.Parent; if (cg != null)
 			ogsc= FindParentSysControl(cg); }
 			if (ogsc != null)
@@ -199,7 +199,7 @@ namespace GSys
 			 string result = null;
 			 if (_HelpKwd.Length == 0)
 			 { IGSysControl ogsc; Control cp = _ctr.Parent;
-			ogsc= cp as IGSysControl; if (ogsc == null)
+			ogsc= cp as IGSysControl; if (ogsc == null && cp != null)
 			{ Control cg = cp.Parent; if (cg != null)
 			ogsc= FindParentSysControl(cg); }
 			if (ogsc != null)
