@@ -78,7 +78,9 @@ namespace Drareno.PlotControls.Data
       
       set
       {
-        if(value != _locked) {
+        // Locked counts as set for this thread only while it also holds the monitor, so a second
+        // thread that locks waits for the first to unlock, and its unlock without a lock does nothing.
+        if(value != (_locked && Monitor.IsEntered(this.SyncRoot))) {
           if(value) {
             // Locking enters the monitor on SyncRoot, so unlocking must happen on the same thread.
             // Pending flags start cleared, so only changes made while locked are reported.
