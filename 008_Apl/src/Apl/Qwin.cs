@@ -68,7 +68,9 @@ namespace Apl
                     , int nbr
                     )
   {
-    // Change ignores its nbr argument, so the event limit set in the constructor stays in force.
+    // The new event limit counts from zero again.
+    this._nbr  = nbr;
+    this._cnt  = 0;
     this._Watcher.Path  =  path;
     this._Watcher.Filter  =  filter;
     this._Watcher.NotifyFilter   =   notifyfilter;
@@ -91,8 +93,7 @@ namespace Apl
           )
       {
         // Turning off EnableRaisingEvents stops further events but keeps the watcher; Change turns
-        // it back on without resetting _cnt, so after a restart each following event switches it
-        // off again.
+        // it back on with a fresh count.
         wtr.EnableRaisingEvents  =  false;
       }
     }
