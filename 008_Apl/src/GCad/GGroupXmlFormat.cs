@@ -60,7 +60,7 @@ namespace GCad
 
     //---------------------------------------------------------------------
     // Gets the filename from doc node of the XmlDocument container
-    public static void GetFile(XmlDocument doc, string filnam)
+    public static void GetFile(XmlDocument doc, ref string filnam)
     {
       if (doc != null)
       {
@@ -72,8 +72,6 @@ namespace GCad
             docNode = rootNode[$"Doc"];
           if (docNode == null) return;
         }
-        // This assigns to a parameter passed by value, so the caller never receives the read
-        // attribute.
         filnam = docNode.GetAttribute($"File");
       }
     }
