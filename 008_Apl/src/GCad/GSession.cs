@@ -224,8 +224,6 @@ namespace GCad {
 // Document
       KOCXDEDoc* doc = KDocPtrAryX.GetDocByName( this._Documents, name);
       if ( doc != null ) {
-// update database
-        UpdateDatabase();
 // Event        
         GDocumentHandler handler = DocumentRemoved;
         // Handlers run before RemoveDoc, so the document is still in the session while they see
@@ -233,6 +231,8 @@ namespace GCad {
         if  (handler != null) handler( this, doc );
 // Dokument aus liste entfernen
         ret = GSessionPtrX.RemoveDoc( _Documents, name );
+// update database
+        UpdateDatabase();
       }
 
       return ret;
@@ -247,14 +247,14 @@ namespace GCad {
         // The name handed to RemoveDoc is read at a fixed offset inside the native document, so
         // this depends on that layout.
         if ( doc != null ) {
-// update database
-          UpdateDatabase();
 // Event        
           GDocumentHandler handler = DocumentRemoved;
           if  (handler != null) handler( this, doc );
 // Dokument aus liste entfernen
           GSessionPtrX.RemoveDoc( _Documents,
                         (KString*) ( ((byte*) doc) + 8 ) );
+// update database
+          UpdateDatabase();
         }
       }        
 
