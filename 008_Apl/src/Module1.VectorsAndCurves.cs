@@ -1295,9 +1295,8 @@ internal partial class Module1
 		pXYZ->y = y;
 		pXYZ->z = z;
 
-		// The normalization call runs both before and after the length is written. The length is
-		// squared-summed from the coordinates after the first call.
-		NormalizeD3((KD3*)a);
+		// The length is squared-summed from the given coordinates; the vector is normalized
+		// after the length is written.
 		{
 			double swptmp;
 
