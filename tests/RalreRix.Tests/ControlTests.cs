@@ -89,6 +89,17 @@ namespace RalreRix.Tests
             Priv.Call(t, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
             Assert.Equal("y0", t.DataTbl.Rows[2][0]);
             Assert.Equal("x0", t.DataTbl.Rows[2][1]);
+
+            t.SelectionMode = TableSelectionMode.RowHeaderSelect;
+            t.ClearSelection();
+            t.Rows[0].Selected = true; t.Rows[1].Selected = true;
+            Priv.Call(t, "OnSelectionChanged", EventArgs.Empty);
+            Priv.Call(t, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+            t.ClearSelection();
+            t.Rows[3].Selected = true;
+            Priv.Call(t, "OnSelectionChanged", EventArgs.Empty);
+            Priv.Call(t, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+            Assert.Equal(new object[] { "y3", "y0", "y1" }, Enumerable.Range(3, 3).Select(r => t.DataTbl.Rows[r][0]));
             f.Dispose();
         }
 
@@ -112,6 +123,17 @@ namespace RalreRix.Tests
         {
             public double Seen = double.NaN;
             protected override void OnValueChanged(double v) { Seen = v; base.OnValueChanged(v); }
+        }
+
+        // Clearing the selection (as refilling the list does under .NET) keeps the picked colour.
+        [Fact]
+        public void ComboColorPickerKeepsItsColourWhenTheSelectionIsCleared()
+        {
+            ComboColorPicker c = new ComboColorPicker();
+            c.SelectedIndex = 2;
+            string name = c.ColorName;
+            c.SelectedIndex = -1;
+            Assert.Equal(name, c.ColorName);
         }
 
         [Fact]
@@ -241,6 +263,9 @@ namespace RalreRix.Tests
             Assert.Equal(new DateTime(2024, 2, 29), picker.Value.Date);
             picker.Value = new DateTime(2025, 7, 1);
             Assert.Equal("2025-07-01", b.Text);
+            b.MaxDate = new DateTime(2025, 12, 31);
+            b.Text = "2026-01-05";
+            Assert.Equal(new DateTime(2025, 7, 1), picker.Value.Date);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Drareno.Services;
@@ -48,6 +49,21 @@ namespace RalreRix.Tests
                 Assert.Equal("60", saved.SelectSingleNode("/Root/Dialog/TextBox/Location/X").InnerText);
                 Assert.Equal("70", saved.SelectSingleNode("/Root/Dialog/TextBox/Location/Y").InnerText);
                 Assert.False(page.Dirty);
+
+                // Closing the page after another move and answering Yes to the save question saves it.
+                TypeDescriptor.GetProperties(tb)["Location"].SetValue(tb, new Point(80, 90));
+                using (Timer yes = new Timer { Interval = 50 })
+                {
+                    yes.Tick += delegate
+                    {
+                        foreach (Form m in Application.OpenForms.Cast<Form>().ToList())
+                            if (m.Modal) m.DialogResult = DialogResult.Yes;
+                    };
+                    yes.Start();
+                    Priv.Call(d.ViewDesign, "RemovePage", null, System.EventArgs.Empty);
+                }
+                saved.LoadXml(db.Strings["DLP:Test"]);
+                Assert.Equal("80", saved.SelectSingleNode("/Root/Dialog/TextBox/Location/X").InnerText);
             }
         }
     
