@@ -264,6 +264,13 @@ namespace Apl.Tests
                 File.WriteAllText(Path.Combine(dir, "a.txt"), "x");
                 Assert.True(Module1.IpWaitEventFlag(ips, 8, 10000));
                 Assert.Equal("a.txt", xe.FindWatcher(8).LastEvent.Name);
+                // Changed to a limit of 2, the watcher, switched off by its first limit, sees two more files.
+                xe.FindWatcher(8).Change(dir, "*.txt", NotifyFilters.FileName, false, 2);
+                File.WriteAllText(Path.Combine(dir, "b.txt"), "x");
+                Assert.True(Module1.IpWaitEventFlag(ips, 8, 10000));
+                File.WriteAllText(Path.Combine(dir, "c.txt"), "x");
+                Module1.IpWaitEventFlag(ips, 8, 5000);
+                Assert.Equal("c.txt", xe.FindWatcher(8).LastEvent.Name);
                 Assert.True(xe.DisposeTimer(7));
                 Assert.Null(xe.FindTimer(7));
                 Assert.True(xe.DisposeWatcher(8));

@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using Drareno.PlotControls;
 using Drareno.PlotControls.Data;
@@ -81,6 +83,21 @@ namespace Drareno.Tests
                 dev.Deviations.Add(new Deviation(i, 0.01f));
             dev.Click(150, 150);
             Assert.False(dev.Deviations.IsSelected(0));
+        }
+
+        // While the plot holds its point list locked, a second thread that locks it waits its turn instead of throwing.
+        [Fact]
+        public void SecondThreadLockingAListWaitsForTheFirst()
+        {
+            var list = new Point2dList();
+            Exception err = null;
+            list.Locked = true;
+            var b = new Thread(() => { try { list.Locked = true; list.Locked = false; } catch (Exception e) { err = e; } }) { IsBackground = true };
+            b.Start();
+            Assert.False(b.Join(200), "the second thread did not wait: " + err);
+            list.Locked = false;
+            Assert.True(b.Join(5000), "the second thread never got the lock");
+            Assert.Null(err);
         }
 
         class DragPolar : PolarPlotControl

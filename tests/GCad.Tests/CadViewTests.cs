@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using System.Xml;
 using Apl;
 using GCad;
@@ -21,6 +22,20 @@ public unsafe class CadViewTests
         XmlElement d = (XmlElement)x.SelectSingleNode("/Root/Doc[@Name='XmlDoc']");
         Assert.NotNull(d);
         Assert.Equal("xml.step", d.GetAttribute("File"));
+    }
+
+    // The file name stored in a group's XML is read back from it.
+    [Fact]
+    public void GroupXml_FileNameIsReadBack()
+    {
+        XmlDocument x = GGroupXmlFormat.Format(GCadStatic.Session().AddDoc(K("GrpDoc"), K("grp.step")));
+        KFileName f = default(KFileName);
+        f.Buffer = (char*)Marshal.StringToHGlobalUni("grp.step");
+        GGroupXmlFormat.SetFile(x, &f);
+        Marshal.FreeHGlobal((System.IntPtr)f.Buffer);
+        string file = null;
+        GGroupXmlFormat.GetFile(x, ref file);
+        Assert.Equal("grp.step", file);
     }
 
     // A section line is built and shown in the viewer with the line pool.

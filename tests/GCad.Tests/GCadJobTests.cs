@@ -29,8 +29,11 @@ public unsafe class GCadJobTests
         KOCXDEDoc* d = s.AddDoc(K("SessDoc"), K("sess.step"));
         Assert.True(d == s.GetDocByName(K("SessDoc")));
         Assert.True(s.SelectedDoc == d);
+        Assert.Contains("SessDoc", GCadLocalizer.LoadItemList(new GSysString("XML:Cad$OpenDocs")).Cast<string>());
         Assert.True(s.RemoveDocByName(K("SessDoc")));
         Assert.False(s.Contains(K("SessDoc")));
+        // The saved list of open documents no longer holds the removed one.
+        Assert.DoesNotContain("SessDoc", GCadLocalizer.LoadItemList(new GSysString("XML:Cad$OpenDocs")).Cast<string>());
     }
 
     // A group edit in group mode puts the new group, named and typed, below the selected one.
