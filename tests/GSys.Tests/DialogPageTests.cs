@@ -43,7 +43,7 @@ namespace GSys.Tests
         public void DialogXmlRendersBoundControls()
         {
             const string xml = "<Root><Dialog><TabLabel>Part</TabLabel>" +
-                "<TextBox DsgName=\"PartName\" Dsc=\"$N\"><BindTo/></TextBox></Dialog></Root>";
+                "<TextBox DsgName=\"PartName\" Dsc=\"$N\"><BindTo/></TextBox><ListBox DsgName=\"Parts\"/></Dialog></Root>";
             DemoMW mw = _f.UI.MW;
             int dsc = new GSysString("$N").IntDsc();
             DemoRecord rec = new DemoRecord();
@@ -53,6 +53,8 @@ namespace GSys.Tests
             mw.Invoke(new MethodInvoker(() => box = (TextBox)BindFirst(mw, xml, "Part", rec, out page)));
             Assert.Equal("Part", page.TabLabel);
             Assert.Same(page, box.Parent);
+            GListBox list = Assert.IsType<GListBox>(page.DsgData[2].BaseCtrl);
+            Assert.Equal("Parts", list.DsgNameS);
             Assert.Equal("Gear", mw.Invoke(new System.Func<string>(() => box.Text)));
             mw.Invoke(new MethodInvoker(() =>
             {

@@ -32,6 +32,15 @@ namespace GSys.Tests
             }
         }
 
+        // An error log entry read back from a list row shows the icon of its severity (W: warning).
+        [Fact]
+        public void ErrorLogItemFromRowHasSeverityIcon()
+        {
+            GXmlElement row = GXmlElement.TopFromString("<Item><Field Dsc=\"$E\">W0815</Field></Item>");
+            GErrorLogItem item = new GErrorLogItem(new GXmlLVItemElement(row));
+            Assert.Equal("WError", item.IconName);
+        }
+
         // A label text box bound to a single-part field shows the field and saves it back unchanged.
         [Fact]
         public void LabelTextBoxShowsAndKeepsSingleValue()

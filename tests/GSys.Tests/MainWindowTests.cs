@@ -26,6 +26,16 @@ namespace GSys.Tests
             Assert.Same(_f.UI.InfoLog, _f.UI[_f.UI.InfoLogId]);
         }
 
+        // Help on the main window, which has no parent and no help file or keyword of its own,
+        // finds no help file (none installed) and no keyword.
+        [Fact]
+        public void MainWindowHelpWithoutParent()
+        {
+            GSysControl sc = _f.UI.MW.GSysCtrl;
+            Assert.Null(OnUi(_f.UI.MW, () => sc.FindHelpFileUrl()));
+            Assert.Null(OnUi(_f.UI.MW, () => sc.FindHelpKwd()));
+        }
+
         // A log page takes entries from any thread and saves them as text lines.
         [Fact]
         public unsafe void LogPageSavesEntriesAsText()

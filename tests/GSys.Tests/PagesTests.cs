@@ -72,6 +72,22 @@ namespace GSys.Tests
             Assert.Same(tree.Nodes[1], OnUi(() => tree.FirstMarkedNode()));
         }
 
+        // A page's info box is empty until it shows a text.
+        [Fact]
+        public void InfoBoxEmptyUntilTextShown()
+        {
+            bool[] empty = OnUi(() =>
+            {
+                using (GSysPicTextInfoBox box = new GSysPicTextInfoBox(null))
+                {
+                    bool before = box.Empty;
+                    box.ExecShowInfoBox("Probe not calibrated", null, null);
+                    return new[] { before, box.Empty };
+                }
+            });
+            Assert.Equal(new[] { true, false }, empty);
+        }
+
         // The command box runs its text on Return and keeps it in its history.
         [Fact]
         public void ExecBoxRunsCommandOnReturn()

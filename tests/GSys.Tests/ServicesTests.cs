@@ -9,7 +9,7 @@ namespace GSys.Tests
     {
         public ServicesTests(UiFixture f) { }
 
-        // The global services hand out fonts, colours and number formats by name.
+        // The global services hand out fonts, colours, fill brushes and number formats by name.
         [Fact]
         public void GlobalServicesResolveNames()
         {
@@ -23,6 +23,8 @@ namespace GSys.Tests
             fmt.RealPrecision = 2;
             fmt.RealWidth = 8;
             Assert.Equal("   -1.50", fmt.FormatR8(-1.5));
+            st.Brushes.DfnFillBrush(1u, new GSysString("Horizontal"), new GSysString("Warn"), new GSysString(""));
+            Assert.Equal(System.Drawing.Drawing2D.HatchStyle.Horizontal, st.Brushes.GetHillBrush().HatchStyle);
         }
 
         // Strings, XML attributes and byte arrays (zip and the password hash).
