@@ -7,8 +7,7 @@ namespace GSys
 		/// </summary>
 		protected virtual void	ExecStateFromXmlDoc(GXmlElement inxml)
 		{
-			if (_DsgData != null)
-				_DsgData.StateFromXmlDoc(inxml);
+			_DsgData.StateFromXmlDoc(inxml);
 		}
 	}
 }
