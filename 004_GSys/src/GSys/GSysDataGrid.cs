@@ -446,11 +446,11 @@ namespace GSys {
          uint j, m, r = SelectedItems;
          if (r > 0u) {
             DataBuffer.LockW();
-            if (!apn) { DataBuffer.ClearDelete(); }
+            if (!apn) { DataBuffer.ClearPaste(); }
             m = NumOfRows;
             for (j = 0u; j < m; j++) {
                if (IsSelected((int)j)) {
-                  GSysDscData rec = DataBuffer.ValidObjAtn((int)j + 1) as GSysDscData;
+                  GSysDscData rec = DataBuffer.ValidObjAtn((int)j) as GSysDscData;
                   DataBuffer.AddItemToPaste(rec);
                }
             }
