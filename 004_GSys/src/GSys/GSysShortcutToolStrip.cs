@@ -63,8 +63,8 @@ namespace GSys
 		private void InitInst()
 		{
 			SetStyle(ControlStyles.ResizeRedraw, true);
-			Color control = SystemColors.Control;
-			base.ForeColor = control;
+			Color controlText = SystemColors.ControlText;
+			base.ForeColor = controlText;
 			Dock = DockStyle.None;
 			AutoSize = true;
 			ImageList = Module1.GetImageLists().List16.List;

@@ -376,8 +376,8 @@ public class GSysToolStrip : ToolStrip, IIsNamed, IXmlFormatted
 	{
 		// Height 26 fits the 16-pixel image list with padding.
 		SetStyle(ControlStyles.ResizeRedraw, value: true);
-		Color control = SystemColors.Control;
-		base.ForeColor = control;
+		Color controlText = SystemColors.ControlText;
+		base.ForeColor = controlText;
 		base.Height = 26;
 		SetImgList(Module1.GetImageLists().List16);
 		_BaseControl = new GSysControl(this);
