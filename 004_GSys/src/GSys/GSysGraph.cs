@@ -694,7 +694,7 @@ namespace GSys
 			else
 			{
 				System.Drawing.Color col2c =
-				  Color.FromName((new GSysString(col2)).Value);
+				  Module1.GetColors().GetColor(col2);
 				if(code != 0)
 				{
 					_HillBrush =
