@@ -326,12 +326,12 @@ internal partial class Module1 {
         return 19u;
     }
     /// <summary>
-    /// After the base setup, the int 156 bytes past the header start (a - 4) is set to the int at
-    /// 112 plus 12. This runs after bgra, so it uses the value bgra leaves at 112.
+    /// After the base setup, the int at 156 is set to the int at 112 plus 12, as bfkg does. This
+    /// runs after bgra, so it uses the value bgra leaves at 112.
     /// </summary>
     internal static unsafe void bfjq(DBs.KQDBPrt* a, DBs.DBsU u) {
         bgra((DBs.KQDBObj*)a, u, DBs.TypeId.QDaTy.prots);
-        *(System.Int32*)((byte*)a - 4 + 156) = *(System.Int32*)((byte*)a - 4 + 112) + 12;
+        *(System.Int32*)((byte*)a + 156) = *(System.Int32*)((byte*)a + 112) + 12;
     }
     internal static unsafe System.Int32 bfjr(DBs.KQDBPrt* a) {
         return 0;
@@ -375,10 +375,6 @@ internal partial class Module1 {
     internal static unsafe System.UInt32 bfke(DBs.KQDBPrt* a, System.UInt32 dscpos) {
         return dscpos * 32u;
     }
-    /// <summary>
-    /// Offsets here are taken from a itself, not from a - 4 as in bfjq, so the two methods touch
-    /// different addresses.
-    /// </summary>
     internal static unsafe void bfkg(DBs.KQDBPrt* a) {
         *(System.Int32*)((byte*)a + 156) = *(System.Int32*)((byte*)a + 112) + 12;
     }
