@@ -11,6 +11,7 @@ namespace Q6
 	public class GKQNam : GQTblObj
 	{
 		private unsafe DBs.KQDscNamBlk * _nam;
+		private unsafe DBs.KQDscNamBlk * _mem;
 
 		/// <summary>
 		/// The pointer is kept as given and is not copied.
@@ -21,9 +22,14 @@ namespace Q6
 		}
 		public unsafe GKQNam()
 		{
-			_nam = (KQDscNamBlk *)Marshal.AllocHGlobal( sizeof(KQDscNamBlk));
-			// Init may return a different address, so its result replaces the pointer.
-			_nam = (KQDscNamBlk *)_nam->Init( 1u, 1);
+			_mem = (KQDscNamBlk *)Marshal.AllocHGlobal( sizeof(KQDscNamBlk));
+			// Init may return a different address, so its result becomes the pointer; the
+			// allocated block is kept in _mem and freed when the object is destroyed.
+			_nam = (KQDscNamBlk *)_mem->Init( 1u, 1);
+		}
+		unsafe ~GKQNam()
+		{
+			if( _mem != null) Marshal.FreeHGlobal( (System.IntPtr)_mem);
 		}
 		public override uint DBA
 		{
