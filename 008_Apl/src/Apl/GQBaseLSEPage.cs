@@ -979,13 +979,13 @@ namespace Apl {
 	    lastln = _LastDownLine;
 	    uint mibeg;
 	    uint miend;
-	    if( lnr > lastln) {
+	    if( (int)lnr > lastln) {
 	       mibeg = lastln;
 	       miend = lnr - 1;
 	    } else {
 	       // A line of 0 or below means the pointer is past the top, so the range runs from the
 	       // anchor to the last line.
-	       if( lnr <= 0 ) {
+	       if( (int)lnr <= 0 ) {
 		  mibeg = lastln;
 		  miend = Lines;
 	       } else {
@@ -1071,9 +1071,9 @@ namespace Apl {
 		  cbeg = cm; cend = cbeg - 1;
 	       }
 	    } else if( fdlm < fdlc ) {
-	       cbeg = cbf;
+	       cbeg = cbf; cend = _LastDownCharPos;
 	    } else {
-	       cend = cef;
+	       cbeg = _LastDownCharPos + 1; cend = cef;
 	    }
 	 }
 	 int tmpl = ActiveObj.LineLen;
