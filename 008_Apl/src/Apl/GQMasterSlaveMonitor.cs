@@ -35,8 +35,8 @@ namespace Apl
         public void LockCDB()
         {
             // Only waits when the count is zero or below, so a call while the lock is already held
-            // returns without waiting and without raising the count. If the mutex is abandoned,
-            // the field is cleared and every later lock and unlock call does nothing.
+            // returns without waiting and without raising the count. A wait on an abandoned mutex
+            // still takes it, so it is counted and released as usual.
             if ((this._CDBLockMutex != null) && (this._CDBLockMutexLockCount <= 0))
             {
                 try
@@ -45,7 +45,6 @@ namespace Apl
                 }
                 catch (AbandonedMutexException)
                 {
-                    this._CDBLockMutex = null;
                 }
                 this._CDBLockMutexLockCount++;
             }
