@@ -546,7 +546,7 @@ public class Table : EnterDataGridView
         private void SetCellValue(int row, int col, string s)
         {
             int colIndex = GetTableColumnIndex(col);
-            if (this.dataTbl.Rows.Count > row && this.dataTbl.Columns.Count > colIndex)
+            if (this.dataTbl.Rows.Count > row && colIndex >= 0 && this.dataTbl.Columns.Count > colIndex)
             {
                 this.dataTbl.Rows[row][colIndex] = s;
             }
@@ -630,6 +630,7 @@ public class Table : EnterDataGridView
         {
             if (this.ReadOnly) return;
             ClearCopyBuffer();
+            if (this.currentSelection == null) return;
             // Copying a non-contiguous selection is refused with a warning.
             if (!this.currentSelection.IsJoining)
             {
@@ -832,7 +833,8 @@ public class Table : EnterDataGridView
         {
             if (this.ReadOnly) return;
             ClearCopyBuffer();
-            if (this.currentSelection != null && !this.currentSelection.IsJoining)
+            if (this.currentSelection == null) return;
+            if (!this.currentSelection.IsJoining)
             {
                 MessageBox.Show(this, "nonjoining cells !\n\nnicht angrenzende Zellen !", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -1060,7 +1062,7 @@ public class Table : EnterDataGridView
                     // Return inserts an empty row directly below the selected cell's row and makes
                     // it current. The copy buffer is cleared because stored row indices would
                     // shift.
-                    if (this.currentSelection.SelectionTyp == SelectionTyp.OneCell || this.currentSelection.SelectionTyp == SelectionTyp.OneRow)
+                    if (this.currentSelection != null && (this.currentSelection.SelectionTyp == SelectionTyp.OneCell || this.currentSelection.SelectionTyp == SelectionTyp.OneRow))
                     {
                         int r = this.SelectedCells[0].RowIndex + 1;
                         // r may equal the row count, which appends at the end.
@@ -1088,7 +1090,7 @@ public class Table : EnterDataGridView
                 }
                 // Delete is checked even after Return or a Ctrl combination. Selected rows are
                 // removed, while selected cells are only emptied.
-                if (e.KeyCode == Keys.Delete && this.AllowUserToDeleteRows)
+                if (e.KeyCode == Keys.Delete && this.AllowUserToDeleteRows && this.currentSelection != null)
                 {
                     this.DeleteSelectedCells();
                     this.ClearSelection();
