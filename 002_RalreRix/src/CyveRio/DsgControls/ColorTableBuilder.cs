@@ -114,8 +114,8 @@ namespace CyveRio.DsgControls
 
         public XmlNode GetColorTableNode()
         {
-            // Returns the whole document, Root wrapper included, just like GetColorTable.
-            return Format();
+            // The ColorTable element under Root, the node that SetColorTable(XmlNode) reads.
+            return Format().DocumentElement.SelectSingleNode("ColorTable");
         }
 
         public void SetColorTable(XmlDocument xd)
