@@ -231,11 +231,11 @@ namespace RalreRix
 				case TextDestination.GridColumnName:
 					// The header and the DataTable column are renamed together so the grid column
 					// and its data stay matched.
-					gridAttributes.TableStyles[0].GridColumnStyles[0].HeaderText = text;
+					if (gridAttributes.TableStyles.Count > 0) gridAttributes.TableStyles[0].GridColumnStyles[0].HeaderText = text;
 					dataSetAttributes.Tables[0].Columns[0].ColumnName = text;
 					break;
 				case TextDestination.GridColumValue:
-					gridAttributes.TableStyles[0].GridColumnStyles[1].HeaderText = text;
+					if (gridAttributes.TableStyles.Count > 0) gridAttributes.TableStyles[0].GridColumnStyles[1].HeaderText = text;
 					dataSetAttributes.Tables[0].Columns[1].ColumnName = text;
 					break;
 				case TextDestination.InputPrompt:
@@ -1596,7 +1596,7 @@ namespace RalreRix
 				// returns.
 				currentRow = hitTestInfo.Row;
                 int addedCount = 0;
-                if (!ParseAttributes(node.InnerText, true, ref addedCount, node) && hitTestInfo.Column == 1)
+                if (!ParseAttributes(node.InnerText, true, ref addedCount, node) && hitTestInfo.Column == 1 && gridAttributes.TableStyles.Count > 0)
 				{ // Set edit mode for columns 2
 					gridAttributes.BeginEdit(gridAttributes.TableStyles[0].GridColumnStyles[0], currentRow);
 				}
