@@ -150,11 +150,12 @@ namespace Svg
 			}
 			set
 			{
-				// The font is written back as family and size only, so style such as bold is not
-				// stored in the properties.
+				// The font is written back as family, size, weight and style, which CreateRegion reads.
 				font = value;
 				props.Set("font-family", font.FontFamily.Name);
 				props.Set("font-size", font.Size.ToString(CultureInfo.InvariantCulture));
+				props.Set("font-weight", font.Bold ? "bold" : "normal");
+				props.Set("font-style", font.Italic ? "italic" : "normal");
 				CreateRegion();
 			}
 		}
