@@ -45,7 +45,11 @@ namespace Svg.Tests
 			Assert.Equal(4, again.BaseShapes.Count);
 			Assert.IsType<SvgCommentElement>(again.BaseShapes[0].SVG);
 			Assert.Equal(Color.Red, ((SvgLineElement)again.BaseShapes[1].SVG).StrokeColor);
-			Assert.Equal("Hi & you", ((SvgTextElement)again.BaseShapes[3].SVG).Text);
+			SvgTextElement t = (SvgTextElement)again.BaseShapes[3].SVG;
+			Assert.Equal("Hi & you", t.Text);
+			// A bold italic font set in the property grid stays bold italic.
+			t.Font = new Font("Arial", 12, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Pixel);
+			Assert.Equal(FontStyle.Bold | FontStyle.Italic, t.Font.Style);
 		}
 
 		// Slip: moving both end points of a line (as the designer does) moves the line by that much.
