@@ -1,5 +1,7 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GDef;
 using GSys;
@@ -86,6 +88,50 @@ namespace GSys.Tests
                 }
             });
             Assert.Equal(new[] { true, false }, empty);
+        }
+
+        // A data grid page cuts its selected row on Ctrl+X: the paste list then holds that row's
+        // record alone, not what an earlier Ctrl+C copied.
+        [Fact]
+        public void GridCutPutsOnlyTheCutRowInPasteList()
+        {
+            int dsc = new GSysString("$N").IntDsc();
+            DemoRecord[] recs = new DemoRecord[3];
+            for (int i = 0; i < 3; i++)
+            {
+                recs[i] = new DemoRecord();
+                recs[i].Fields[dsc] = "Part" + i;
+            }
+            GDataGrid grid = _f.UI.MW.AddGDataGrid("Grid", "<Root><DataGrid><DataView><DataTable TableName=\"Parts\">" +
+                "<DataColumn Dsc=\"$N\"/></DataTable></DataView></DataGrid></Root>", ContainerIndex.MainWIdx);
+            MethodInfo key = typeof(GSysDataGrid).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+            object[] paste = OnUi(() =>
+            {
+                grid.MakeTopPage();
+                foreach (DemoRecord r in recs) grid.AddItemToBuf(r);
+                grid.CallUpdDataGrid();
+                grid.Select(0);
+                key.Invoke(grid, new object[] { new KeyPressEventArgs((char)3) });
+                grid.UnSelect(0);
+                grid.Select(2);
+                key.Invoke(grid, new object[] { new KeyPressEventArgs((char)24) });
+                return new[] { grid.DataBuffer.get_PasteItemAtn(1), grid.DataBuffer.get_PasteItemAtn(2) };
+            });
+            Assert.Same(recs[2], paste[0]);
+            Assert.Null(paste[1]);
+        }
+
+        // Tool strips draw their item text in the control text colour.
+        [Fact]
+        public void ToolStripsDrawTextInControlTextColour()
+        {
+            Color[] fore = OnUi(() =>
+            {
+                using (GSysToolStrip strip = new GSysToolStrip(null))
+                using (GSysShortcutToolStrip shortcut = new GSysShortcutToolStrip())
+                    return new[] { strip.ForeColor, shortcut.ForeColor };
+            });
+            Assert.Equal(new[] { SystemColors.ControlText, SystemColors.ControlText }, fore);
         }
 
         // The command box runs its text on Return and keeps it in its history.

@@ -25,6 +25,9 @@ namespace GSys.Tests
             Assert.Equal("   -1.50", fmt.FormatR8(-1.5));
             st.Brushes.DfnFillBrush(1u, new GSysString("Horizontal"), new GSysString("Warn"), new GSysString(""));
             Assert.Equal(System.Drawing.Drawing2D.HatchStyle.Horizontal, st.Brushes.GetHillBrush().HatchStyle);
+            // A second colour is looked up by name in the colour table too.
+            st.Brushes.DfnFillBrush(1u, new GSysString("Horizontal"), new GSysString("Warn"), new GSysString("Warn"));
+            Assert.Equal(System.Drawing.Color.FromArgb(255, 128, 0).ToArgb(), st.Brushes.GetHillBrush().BackgroundColor.ToArgb());
         }
 
         // Strings, XML attributes and byte arrays (zip and the password hash).
