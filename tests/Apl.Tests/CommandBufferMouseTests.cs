@@ -71,6 +71,63 @@ namespace Apl.Tests
             Assert.Equal(0u, lines);
         }
 
+        unsafe delegate void MarkFld(int* col);
+        unsafe delegate void MarkLns(uint* line, bool forde);
+
+        // Marking past the page top (a line below 1) runs from the anchor to the last line, at once; marking
+        // from inside a field into an earlier field ends at the mouse-down column, into a later one it runs
+        // from there to the end of the field pressed in.
+        [Fact]
+        public unsafe void MarkingPastTopAndIntoOtherFieldKeepsAnchor()
+        {
+            GQMainLSEPage l = CmdHost.MainLSE;
+            MarkFld fld = (MarkFld)System.Delegate.CreateDelegate(typeof(MarkFld), l,
+                typeof(GQBaseLSEPage).GetMethod("MarkFldColumns", BindingFlags.NonPublic | BindingFlags.Instance));
+            MarkLns lns = (MarkLns)System.Delegate.CreateDelegate(typeof(MarkLns), l,
+                typeof(GQBaseLSEPage).GetMethod("MarkLines", BindingFlags.NonPublic | BindingFlags.Instance));
+            int bgn = 0, end = 0;
+            string later = null;
+            object[] marked = null;
+            try
+            {
+                CmdHost.User(() =>
+                {
+                    l.NewCmdBuf(false);
+                    CmdHost.Type(l, "MEAS(P1,P2)");
+                    foreach (string s in new[] { "PRINT(P1)", "DIST(P2)", "PRINT(P2)" })
+                    {
+                        l.HandleMenuItemAction(null, new GMenuItemActionInfo(MenuItemActionBy.ByOnClick) { ActionId = ActionId.AcIdInsert });
+                        CmdHost.Type(l, s);
+                    }
+                    int col = 5, lb, le;
+                    Mouse(l, "OnMouseDown", At(l, 1, 9));
+                    fld(&col);
+                    l.NthLineSec(1, &lb, &le);
+                    bgn = lb; end = le;
+                    col = 9;
+                    Mouse(l, "OnMouseDown", At(l, 1, 5));
+                    fld(&col);
+                    later = l.StringToFind;
+                    Drag(l, 2, -1, 3, -1);
+                });
+                System.IAsyncResult r = l.BeginInvoke(new System.Action(() =>
+                {
+                    int line = -2;
+                    lns((uint*)&line, false);
+                }));
+                Assert.True(r.AsyncWaitHandle.WaitOne(5000), "marking past the top did not end within 5 s");
+                CmdHost.User(() => marked = new object[] { l.MarkedLinesCount, ((GKQStatement)l[1]).Text, ((GKQStatement)l[3]).Text });
+            }
+            finally
+            {
+                CmdHost.User(() => { l.ResetSelecting(); l.NewCmdBuf(false); });
+            }
+            Assert.Equal(9, end);
+            Assert.InRange(bgn, 1, 9);
+            Assert.Equal("P1", later);
+            Assert.Equal(new object[] { 3u, "PRINT(P1)", "PRINT(P2)" }, marked);
+        }
+
         // The buffer as drag source hands on its marked lines in order; moved onto the last line they
         // land before it.
         [Fact]

@@ -88,5 +88,33 @@ namespace Apl.Tests
             m.SetOperDone("AplTestOper", false, false);
             Assert.False(m.WaitForOperDone("AplTestOper", 0));
         }
+
+        // A slave's data-base lock taken over from a thread that ended holding it is let go on unlock,
+        // so another thread can take it.
+        [Fact]
+        public void LockCDBReleasesMutexTakenOverAbandoned()
+        {
+            System.Threading.Mutex held = null;
+            System.Threading.Thread t = new System.Threading.Thread(() =>
+                (held = new System.Threading.Mutex(false, GQMasterSlaveMonitor.CDBLockName)).WaitOne());
+            t.Start();
+            Assert.True(t.Join(5000));
+            GQMasterSlaveMonitor m = new GQMasterSlaveMonitor(true);
+            m.LockCDB();
+            m.UnLockCDB();
+            bool taken = false;
+            System.Threading.Thread o = new System.Threading.Thread(() =>
+            {
+                System.Threading.Mutex x = new System.Threading.Mutex(false, GQMasterSlaveMonitor.CDBLockName);
+                try { taken = x.WaitOne(1000); }
+                catch (System.Threading.AbandonedMutexException) { taken = true; }
+                if (taken) x.ReleaseMutex();
+                x.Dispose();
+            });
+            o.Start();
+            Assert.True(o.Join(5000));
+            held.Dispose();
+            Assert.True(taken, "another thread could not take the data-base lock after UnLockCDB");
+        }
     }
 }
