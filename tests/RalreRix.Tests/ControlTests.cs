@@ -72,6 +72,10 @@ namespace RalreRix.Tests
             Assert.Equal(new[] { "Y", "X" }, t.HeaderList.Dscs);
             t.DataTbl.Columns.Add("Y"); t.DataTbl.Columns.Add("X");
             for (int i = 0; i < 4; i++) t.DataTbl.Rows.Add("y" + i, "x" + i);
+            // Keys before any selection change do nothing.
+            Priv.Call(t, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.X));
+            Priv.Call(t, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal(4, t.DataTbl.Rows.Count);
             Form f = new Form();
             f.Controls.Add(t);
             f.Show();
@@ -100,6 +104,15 @@ namespace RalreRix.Tests
             Priv.Call(t, "OnSelectionChanged", EventArgs.Empty);
             Priv.Call(t, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
             Assert.Equal(new object[] { "y3", "y0", "y1" }, Enumerable.Range(3, 3).Select(r => t.DataTbl.Rows[r][0]));
+
+            // Delete empties the selected cells; one of a grid column bound to no table column is skipped.
+            t.Columns.Add("Note", "Note");
+            t.ClearSelection();
+            t[0, 0].Selected = true; t[2, 0].Selected = true;
+            Priv.Call(t, "OnSelectionChanged", EventArgs.Empty);
+            Priv.Call(t, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal("", t.DataTbl.Rows[0][0]);
+            Assert.Equal("x0", t.DataTbl.Rows[0][1]);
             f.Dispose();
         }
 
@@ -208,6 +221,20 @@ namespace RalreRix.Tests
             Assert.Equal("-1", ((XmlElement)vcs[0]).GetAttribute("Value"));
             Assert.Equal("#102030", ((XmlElement)vcs[1]).GetAttribute("UpperColor"));
             Assert.Equal("UPT", ((XmlElement)vcs[1]).GetAttribute("Allocation"));
+            b.SetColorTable(b.GetColorTableNode());
+            Assert.Equal(2, b.GetColorTable().SelectNodes("Root/ColorTable/ValueColor").Count);
+        }
+
+        // The grid has no table styles; naming its columns still renames the attribute table's columns.
+        [Fact]
+        public void XmlEditorNamesTheAttributeColumns()
+        {
+            ExtXmlEditor e = new ExtXmlEditor();
+            e.ApplyText(TextDestination.GridColumnName, "X");
+            e.ApplyText(TextDestination.GridColumValue, "V");
+            System.Data.DataTable a = ((System.Data.DataSet)Priv.Get(e, "dataSetAttributes")).Tables[0];
+            Assert.Equal("X", a.Columns[0].ColumnName);
+            Assert.Equal("V", a.Columns[1].ColumnName);
         }
 
         [Fact]
